@@ -1,0 +1,10 @@
+/// <summary>
+/// The same five-slot layout with AREAMAP first; AREAn equals 5 - n.
+/// </summary>
+public class AeAREA_E101_L2 {
+    public const int AREAMAP = 0;
+    public const int AREA4 = 1;
+    public const int AREA3 = 2;
+    public const int AREA2 = 3;
+    public const int AREA1 = 4;
+}

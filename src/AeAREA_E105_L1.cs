@@ -1,0 +1,10 @@
+/// <summary>
+/// AREAn equals 5 - n; AREA1, at index 4, is the highest.
+/// </summary>
+public class AeAREA_E105_L1 {
+    public const int AREAMAP = 0;
+    public const int AREA4 = 1;
+    public const int AREA3 = 2;
+    public const int AREA2 = 3;
+    public const int AREA1 = 4;
+}

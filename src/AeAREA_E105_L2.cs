@@ -1,0 +1,10 @@
+/// <summary>
+/// AREAMAP is 0 and AREA4 through AREA1 fill indices 1 to 4.
+/// </summary>
+public class AeAREA_E105_L2 {
+    public const int AREAMAP = 0;
+    public const int AREA4 = 1;
+    public const int AREA3 = 2;
+    public const int AREA2 = 3;
+    public const int AREA1 = 4;
+}

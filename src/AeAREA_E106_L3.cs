@@ -1,0 +1,10 @@
+/// <summary>
+/// AREA2 is 3 and AREA1 is 4, following 5 - n.
+/// </summary>
+public class AeAREA_E106_L3 {
+    public const int AREAMAP = 0;
+    public const int AREA4 = 1;
+    public const int AREA3 = 2;
+    public const int AREA2 = 3;
+    public const int AREA1 = 4;
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// AREAn sits at 5 - n; for example, AREA4 gives 1.
+/// </summary>
+public class AeAREA_E504_L1 {
+    public const int AREAMAP = 0;
+    public const int AREA4 = 1;
+    public const int AREA3 = 2;
+    public const int AREA2 = 3;
+    public const int AREA1 = 4;
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// AREAn is 5 - n; for example, AREA2 gives 3.
+/// </summary>
+public class AeAREA_E507_L1 {
+    public const int AREAMAP = 0;
+    public const int AREA4 = 1;
+    public const int AREA3 = 2;
+    public const int AREA2 = 3;
+    public const int AREA1 = 4;
+}

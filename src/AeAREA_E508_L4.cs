@@ -1,0 +1,10 @@
+/// <summary>
+/// Reversed area order, with AREAMAP leading at 0.
+/// </summary>
+public class AeAREA_E508_L4 {
+    public const int AREAMAP = 0;
+    public const int AREA4 = 1;
+    public const int AREA3 = 2;
+    public const int AREA2 = 3;
+    public const int AREA1 = 4;
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// For example, AREA2 is 5 - 2 = 3.
+/// </summary>
+public class AeAREA_I003 {
+    public const int AREAMAP = 0;
+    public const int AREA4 = 1;
+    public const int AREA3 = 2;
+    public const int AREA2 = 3;
+    public const int AREA1 = 4;
+}

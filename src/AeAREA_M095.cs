@@ -1,0 +1,10 @@
+/// <summary>
+/// Same five-index layout, with the map layer first.
+/// </summary>
+public class AeAREA_M095 {
+    public const int AREAMAP = 0;
+    public const int AREA4 = 1;
+    public const int AREA3 = 2;
+    public const int AREA2 = 3;
+    public const int AREA1 = 4;
+}

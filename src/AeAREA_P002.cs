@@ -1,0 +1,10 @@
+/// <summary>
+/// For example, AREA4 is 5 - 4 = 1.
+/// </summary>
+public class AeAREA_P002 {
+    public const int AREAMAP = 0;
+    public const int AREA4 = 1;
+    public const int AREA3 = 2;
+    public const int AREA2 = 3;
+    public const int AREA1 = 4;
+}

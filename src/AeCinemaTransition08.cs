@@ -1,0 +1,13 @@
+/// <summary>
+/// This transition has a single layer at index 0.
+/// </summary>
+public class AeCinemaTransition08
+{
+	public const int IN = 0;
+
+	public const int LOOP = 1;
+
+	public const int OUT = 2;
+
+	public const int CINEMATRANSITION1 = 0;
+}

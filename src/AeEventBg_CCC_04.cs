@@ -1,0 +1,10 @@
+using UnityEngine;
+using OblerelLib;
+
+/// <summary>
+/// Single layer at index 0.
+/// </summary>
+public class AeEventBg_CCC_04
+{
+	public const int CCC_04 = 0; // CCC_04
+}

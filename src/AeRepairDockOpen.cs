@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Layer indices 0 to 11. DRAFT7 directly follows DRAFT3, so the number in a name is not its
+/// position.
+/// </summary>
+public class AeRepairDockOpen {
+	public const int		BG				= 0;
+	public const int		BGBLACK			= 1;
+	public const int		DRAFT1			= 2;
+	public const int		DRAFT2			= 3;
+	public const int		DRAFT3			= 4;
+	public const int		DRAFT7			= 5;
+	public const int		ROCK01			= 6;
+	public const int		ROCK02			= 7;
+	public const int		ROCK03			= 8;
+	public const int		OPENTEXT1		= 9;
+	public const int		OPENTEXT2		= 10;
+	public const int		WHITE			= 11;
+}

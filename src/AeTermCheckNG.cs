@@ -1,0 +1,12 @@
+/// <summary>
+/// Same layout as AeUserDateNG. The warning part sits at 3.
+/// </summary>
+public class AeTermCheckNG {
+    public const int BASE  = 0;
+    public const int BUTTON  =  1;
+    public const int BTNFONT  = 2;
+
+    public const int WARNING = 3;
+
+    public const int FONT = 4;
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Same layout as every face table: BASE 0, EYE1 to EYE3 at 1 to 3, MOUTH1 to MOUTH3 at 4 to 6.
+/// </summary>
+public class AtlasGirlsCutInBLSABIK_BTL_ATTACK_FACE
+{
+	public const int BASE	= 0;
+	public const int EYE1	= 1;
+	public const int EYE2	= 2;
+	public const int EYE3	= 3;
+	public const int MOUTH1	= 4;
+	public const int MOUTH2	= 5;
+	public const int MOUTH3	= 6;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Same seven-frame face layout; code that selects frames by these names can treat this atlas like
+/// any other face atlas.
+/// </summary>
+public class AtlasGirlsCutInBLSABIK_BTL_DAMAGE_FACE
+{
+	public const int BASE	= 0;
+	public const int EYE1	= 1;
+	public const int EYE2	= 2;
+	public const int EYE3	= 3;
+	public const int MOUTH1	= 4;
+	public const int MOUTH2	= 5;
+	public const int MOUTH3	= 6;
+}

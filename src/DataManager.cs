@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public static class DataManager
+{
+	public static void Init()
+	{
+	}
+
+	public static void OnDestroy()
+	{
+		AssetManager.OnDestroy();
+		Installer.CloseFile();
+	}
+}

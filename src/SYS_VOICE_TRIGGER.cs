@@ -1,0 +1,103 @@
+using UnityEngine;
+
+/// <summary>
+/// NONE is -1, so the first real trigger is 0 and LENGTH equals the trigger count, usable as an
+/// array size. Values are positional, so inserting a member shifts every later one.
+/// </summary>
+public enum SYS_VOICE_TRIGGER
+{
+	NONE = -1,
+	
+	SRT_MISSION_SELECT,
+	SRT_START1,
+	SRT_START2,
+	SRT_START3,
+	SRT_START4,
+	
+	BTL_SRC_OK1,
+	BTL_SRC_OK2,
+	MSN_ARRIVAL,
+	
+	MSN_ESCAPE1,
+	MSN_ESCAPE2,
+
+	MSN_BOSS_FIND,
+	
+	MSN_ROOT_FIND,
+	MSN_RESOURCE_FIND,
+	MSN_ITEM_FIND,
+	MSN_NOTHING,
+	MSN_ROOT_BRANCH,
+	BTL_START1,
+	BTL_START2,
+	BTL_END,
+	BTL_BOSS_DESTROY,
+	BTL_EXPANSION,
+	BTL_LINK_ATTACK,
+	BTL_ATK_SP,
+	BTL_ATK_SP_ALERT,
+	RES_INFORMATION,
+	RES_WIN,
+	RES_LOSE,
+	RES_GET_GIRL,
+	RES_ROOT_END,
+	RES_MISSION_END,
+	RES_NEW_AREA,
+	RES_NEW_MISSION,
+	RES_NEW_CHALLENGE,
+	RES_NEW_GENERIC,
+	CCC_RETURN,
+	CCC_PROBE_FINISH,
+	CCC_MAIL1,
+	CCC_MAIL2,
+	CCC_GACHAUP,
+	REG_USER_NAME,
+	CONNECTING,
+	SYS_EXPLAIN_START,
+	SYS_CONFIRM1,
+	SYS_CONFIRM2,
+	SYS_RECONFIRM,
+	SYS_DICIDE,
+	SYS_YES,
+	SYS_NO,
+	SYS_REPLY,
+	SYS_CONFIRMED,
+	SYS_APPROVAL,
+	SYS_CANCEL,
+	SYS_ERROR,
+	
+	/// <summary>
+	/// CCC_LOGIN, CCC_SG_TOUCH1 and the other names shared with VOICE_TRIGGER have different values
+	/// here. Convert between the two enums by name, never by casting the int.
+	/// </summary>
+	CCC_GREET,
+	CCC_AFK,
+	CCC_FLATTERY,
+	CCC_ASK,
+	CCC_TITLE_CALL,
+	CCC_LOGIN,
+	
+	CCC_SG_TOUCH1,
+	CCC_SG_TOUCH2,
+	CCC_SG_TOUCH3,		
+	CCC_AFK1,	
+	CCC_AFK2,
+	CCC_AFK3,
+	
+	EVENT_START,
+	LOGIN_BONUS,
+	RECOVERY_USER1,
+	RECOVERY_USER2,
+	
+	CCC_TITLE_CALL2,
+	CCC_TITLE_CALL2_SP,
+	CCC_TITLE_CALL3,
+	CCC_TITLE_CALL3_SP,
+	CCC_TITLE_CALL4,
+	CCC_TITLE_CALL4_SP,
+	
+	SUB_EVENT1,
+	
+	//総数
+	LENGTH,
+}

@@ -1,0 +1,31 @@
+using System.Text;
+using UnityEngine;
+
+namespace Script
+{
+    public class FlagSetEnable : ScriptCommand
+    {
+        private string flag_name;
+        private bool flag_value;
+
+        public FlagSetEnable()
+        {
+
+        }
+
+        public override void Start(ScriptPlayer scr)
+        {
+            flag_name = scr.GetString();
+            // Any nonzero value means true.
+            flag_value = scr.GetInt() == 0 ? false : true;
+        }
+
+
+        public override bool Update(ScriptPlayer scr)
+        {
+            // Written on the first Update, then the command finishes.
+            UserData.StoryFlag.FlagSetEnable(flag_name, flag_value);
+	        return true;
+        }
+    }
+}
