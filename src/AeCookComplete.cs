@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Two separate index sets share this class: LOOP and IN (0 and 1) pick an animation, while

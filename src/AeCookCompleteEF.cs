@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// LOOP and IN number animations. EF09 through FLOWERS1 are a separate layer sequence from 0 to 25,

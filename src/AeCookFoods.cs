@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Six layer indices from 0 to 5. The FOODSICONPOS here is a single layer and does not line up with

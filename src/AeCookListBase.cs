@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Layer indices 0 to 18. The window-piece names match AeCookTop, but the numbers differ, so an

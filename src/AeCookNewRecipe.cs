@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// LOOP and IN number animations. The layer indices from 0 to 89 are a separate sequence and share

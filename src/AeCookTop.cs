@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Layer indices 0 to 36 with no gaps. The window-piece values differ from AeCookListBase's entries

@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// IN, LOOP and OUT are animation numbers from 0 to 2. Note that LOOP is 1 here but 0 in the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Same as AeCutInTelop_Enemy for indices 0 to 24, with one extra WHITE layer at 25. Code written

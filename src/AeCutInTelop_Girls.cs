@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// This matches AeCutInTelop_Enemy value for value, from the IN/LOOP/OUT animation numbers through

@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Same as AeCutInTelop_Girls for indices 0 to 24, plus one WHITE layer at 25 that exists only in

@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// The extra NAMEWIN3 at 12 moves every later layer up by one compared with the other telop tables.

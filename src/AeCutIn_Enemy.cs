@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Animation numbers from 0 to 2 and one layer index. GIRLSPOS is 0, the same value as IN, but it

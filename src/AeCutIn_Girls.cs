@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Same values as AeCut In_Enemy: animation numbers from 0 to 2 and a single GIRLSPOS layer at 0.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Layer indices 0 to 24. Each button's group of frames comes before its DR_ButtonW entry, so there

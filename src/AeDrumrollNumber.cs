@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// The digit layers run in reverse, so DR_NUMBER0 is 6 and DR_NUMBERn is 6 - n. For example

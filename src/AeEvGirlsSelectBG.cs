@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Layer indices 0 to 16 with the bottom rows first. Within each group of four the order is R1, R2,

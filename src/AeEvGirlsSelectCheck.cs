@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Layer indices 0 to 23. MESSAGEWIN2 does not exist, so MESSAGEWIN1 is 22 and sits right after

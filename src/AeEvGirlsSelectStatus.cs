@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Layer indices 0 to 68. Each of the ten stats takes a block of six in the order Frame, PlusBar,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Layer indices 0 to 11. The circle order is 2, 3, 1, so the index cannot be worked out from the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Seven layer indices from 0 to 6, with BLACK first.

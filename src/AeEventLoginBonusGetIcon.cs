@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Four animation numbers from 0 to 3, followed by a separate layer set from 0 to 35 that shares

@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Layer indices 0 to 21. The window parts are interleaved (2_2, 3_1, 2_3, 2_1), so they are not

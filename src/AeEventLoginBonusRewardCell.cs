@@ -1,5 +1,4 @@
 using UnityEngine;
-using OblerelLib;
 
 /// <summary>
 /// Layer indices 0 to 7. The reward cell layers count down from 3 to 1 as the index goes up.
