@@ -1,6 +1,6 @@
 using UnityEngine;
 using Garrimex;
-using Sprite = Sx.Sprite;
+using Sprite = Garrimex.Sprite;
 
 //!-----------------------------------------------------.
 //! カラーレイヤー(貼り付け有り).

@@ -65,6 +65,6 @@ public class AeLayerGauge : Garrimex.AeLayerAtlas
 			}
 		}
 		// Any Direction other than 0 or 1 draws the sprite at full size.
-		Sprite.Disp ( Tex, ref pos_, ref uv, col, dat.Attr );
+		Garrimex.Sprite.Disp ( Tex, ref pos_, ref uv, col, dat.Attr );
 	}
 }

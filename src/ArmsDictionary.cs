@@ -292,11 +292,11 @@ public class ArmsDictionary{
         // used.
         string  recipeID    =   data.Rank == data.RankMin ? data.BuildRecipe : OriginData.Arms[data.BaseWeapon].RankUpRecipe;
         //  マテリアル
-        DataArmsRecipe  recipe  =   recipeID != "NONE" ? OriginData.ArmsRecipes[recipeID] : null;
+        DataArmsRecipe? recipe  =   recipeID != "NONE" ? OriginData.ArmsRecipes[recipeID] : null;
         // With no recipe every slot is "NONE" and the counts are zero, so all six slots are
         // blanked.
-        mMIDList    = recipe == null ? new[]{ "NONE","NONE","NONE","NONE","NONE","NONE" } : recipe.Materials;
-        int[]   quantitys   =   recipe == null ? new int[MAT_MAX] : recipe.Quantitys;
+        mMIDList    = recipe == null ? new[]{ "NONE","NONE","NONE","NONE","NONE","NONE" } : recipe.Value.Materials;
+        int[]   quantitys   =   recipe == null ? new int[MAT_MAX] : recipe.Value.Quantitys;
         for (int i = 0; i < MAT_MAX; i++)
         {
             if (mMIDList[i] != "NONE")
@@ -327,7 +327,7 @@ public class ArmsDictionary{
         _ae["DetailText"].String                    = data.Text;
         // Toggles between 0 and 1 on each fill.
         mPageIndex                                  = mPageIndex == 0 ? 1 : 0;
-        _arms.Flag |= (int)CARD_FLAG.DICTIONARY;
+        _arms.Flag |= (int)UserLog.FCONF;
     }
     public  void  Main()
     {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Garrimex;
-using Sx.UI;
 using LitJson;
 
 public class ArmsRankUp : BaseRoom

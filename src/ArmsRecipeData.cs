@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityDebug = UnityEngine;
 
 using System;
 using System.Collections.Generic;

@@ -503,7 +503,7 @@ public class ArmsRecipeStatus
 
 
     // 属性アイコンの設定 //
-    if (_dArms.Element == ELEMENT_TYPE.EXPLOSIVE)
+    if (_dArms.Element == ELEMENT_TYPE.PHYSICAL)
     {
       // 爆発属性
       _ae["AttributeIcon"] = (AeLayer)mAtlas["AttributeIcon_1"];
@@ -525,7 +525,7 @@ public class ArmsRecipeStatus
     }
 
     // 射撃可能距離アイコンの設定 //
-    if (GameCalc.GetArmsRangeType(_dArms.Range_crt) == MOVE_TYPE.SHORT)
+    if (GameCalc.GetArmsRangeType(_dArms.Range_crt) == MOVE_TYPE.NEAR)
     {
       // 近距離
       _ae["RangeIcon"] = (AeLayer)mAtlas["RangeIcon_1"];

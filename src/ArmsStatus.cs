@@ -141,7 +141,7 @@ public class ArmsStatus {
     Loader.Atlas atlaspath = Loader.Atlas.FindData( path ) ;
     if( atlaspath != null && atlaspath.IsLoaded == true ) {
       Loader.Atlas.Clear( path ) ;
-      Graphic.Clear() ;
+      Garrimex.Graphic.Clear() ;
       Memory.Clear() ;
     }
   }
@@ -405,7 +405,7 @@ public class ArmsStatus {
 
     // An element not listed here keeps the previous card's icon. The same applies to a range type
     // not listed below.
-    if( arms.Element == ELEMENT_TYPE.EXPLODE ) {
+    if( arms.Element == ELEMENT_TYPE.PHYSICAL ) {
       _ae["AttributeIcon"] = mAtlas["AttributeIcon_1"];
     }  else if( arms.Element == ELEMENT_TYPE.ENERGY ) {
       _ae["AttributeIcon"] = mAtlas["AttributeIcon_2"];

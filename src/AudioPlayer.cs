@@ -63,7 +63,7 @@ class AudioPlayer {
   public static bool Ready{
     get{
       // True only when BaseLoader is idle overall, not just for audio.
-      return !Loader.BaseLoader.IsBusy;
+      return !BaseLoader.IsBusy;
     }
   }
   //----------------------------------------

@@ -71,7 +71,7 @@ public class Backup : Garrimex.BaseScene
 	}
 
 	[SerializeField]
-	private InputText mInputText = null;
+	private InputText mInputText = new InputText();
 	private string mTakeOverId = string.Empty;
 	private string mTakeOverPW1 = string.Empty;
 	private string mTakeOverPW2 = string.Empty;

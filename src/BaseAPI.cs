@@ -1363,7 +1363,7 @@ public class BaseAPI
 		{
 			// Polled every frame until OK is tapped. The task then clears itself before running
 			// the callback, so the callback may open a new window safely.
-			if( SysWindow.Tap == SysWindow.Button.OK ) {
+			if( SysWindow.Tap == SysWindow.TAP.OK ) {
 				SePlayer.Play( "Se/sysse0002", 128, 1.0f, false );
 				task_error_.Clear();
 				task_error_ = null;
@@ -1393,7 +1393,7 @@ public class BaseAPI
 		BaseLoader.Enable = false;
 		task_error_ = new Task( delegate()
 		{
-			if( SysWindow.Tap == SysWindow.Button.OK ) {
+			if( SysWindow.Tap == SysWindow.TAP.OK ) {
 				SePlayer.Play( "Se/sysse0002", 128, 1.0f, false );
 				task_error_.Clear();
 				task_error_ = null;
@@ -1419,7 +1419,7 @@ public class BaseAPI
 		BaseLoader.Enable = false;
 		task_error_ = new Task( delegate()
 		{
-			if( SysWindow.Tap == SysWindow.Button.OK ) {
+			if( SysWindow.Tap == SysWindow.TAP.OK ) {
 				SePlayer.Play( "Se/sysse0002", 128, 1.0f, false );
 				BgmPlayer.Stop( 0.0f );
 
@@ -1450,7 +1450,7 @@ public class BaseAPI
 			if( BaseLoader.IsBusy ) {
 				return;
 			}
-			if( SysWindow.Tap == SysWindow.Button.OK ) {
+			if( SysWindow.Tap == SysWindow.TAP.OK ) {
 				SePlayer.Play( "Se/sysse0002", 128, 1.0f, false );
 				BgmPlayer.Stop( 0.0f );
 
@@ -1478,7 +1478,7 @@ public class BaseAPI
 			if( BaseLoader.IsBusy ) {
 				return;
 			}
-			if( SysWindow.Tap == SysWindow.Button.OK ) {
+			if( SysWindow.Tap == SysWindow.TAP.OK ) {
 				SePlayer.Play( "Se/sysse0002", 128, 1.0f, false );
 				BgmPlayer.Stop( 0.0f );
 
@@ -1530,7 +1530,7 @@ public class BaseAPI
 			return;
 		}
 
-		if( SysWindow.Tap == SysWindow.Button.OK ) {
+		if( SysWindow.Tap == SysWindow.TAP.OK ) {
 			SePlayer.Play( "Se/sysse0002", 128, 1.0f, false );
 			BgmPlayer.Stop( 0.0f );
 

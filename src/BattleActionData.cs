@@ -16,7 +16,7 @@ public class BattleActionData : MonoBehaviour
     /// <summary>
     /// Prefab used to create map units.
     /// </summary>
-    public Object m_SpaceMap_Unit;
+    public GameObject m_SpaceMap_Unit;
 
     public AnimationCurve m_UnitMoveCurve;//通常移動.
 

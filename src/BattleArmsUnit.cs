@@ -503,7 +503,7 @@ public class ArmsSkill_PShield : ArmsSkill
     {
         // The return value is a damage multiplier. opt 30 gives 0.7 for physical hits, and other
         // elements pass through at 1.
-        return element == ELEMENT_TYPE.PHYSICS ? (100 - opt) * 0.01f : 1f;
+        return element == ELEMENT_TYPE.PHYSICAL ? (100 - opt) * 0.01f : 1f;
     }
 }
 

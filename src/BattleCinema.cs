@@ -157,7 +157,7 @@ public class BattleCinema
 			{
 				mDummyActor = Loader.Model.CreateInstance("Model/Effect/DummyActor");
 
-				mDummyActor.SetParent(Battle.Instance.gameObject);
+				mDummyActor.transform.SetParent(Battle.Instance.transform);
 				mDummyActor.transform.localPosition = Vector3.zero;
 				mDummyActor.transform.localEulerAngles = Vector3.zero;
 

@@ -1977,7 +1977,7 @@ public class BattleResult : BaseRoom
                                     
 																	switch (reward_type)
 																	{
-																		case BaseAPI.DATA.REWARD_MATERIAL:
+																		case "REWARD_MATERIAL":
 																			HoldMaterial material = new HoldMaterial();
 																			material.SetServerData( reward );
 
@@ -1988,7 +1988,7 @@ public class BattleResult : BaseRoom
 																			UserData.DropList.Set(mMapNo, REWORD.REWARD_MATERIAL, material.MID);
 																			break;
 
-																		case BaseAPI.DATA.REWARD_FOOD:
+																		case "REWARD_FOOD":
 																			string food_fid = BaseAPI.getString( reward, BaseAPI.DATA.TYPE );
 																			bool isNewFood = ( UserData.ULog.FoodsBook[food_fid].Flag & 0x02 ) == 0;
 																			HoldFood food = UserData.Foods.SetServerData( reward );
@@ -1996,7 +1996,7 @@ public class BattleResult : BaseRoom
 																			UserData.DropList.Set(mMapNo, REWORD.REWARD_FOOD, food.FID);
 																			break;
 
-																		case BaseAPI.DATA.REWARD_ITEM:
+																		case "REWARD_ITEM":
 																			string item_iid = BaseAPI.getString( reward, BaseAPI.DATA.TYPE );
 																			bool isNewItem = ( UserData.Items[item_iid].Get == false ) ? true : false;
 																			HoldItem item = UserData.Items.SetServerData( reward );

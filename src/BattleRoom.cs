@@ -63,8 +63,8 @@ public class BattleRoom : BaseRoom
         // A big boss also counts as a boss, so bBoss is true whenever bBigBoss is.
         bool bBoss = (event_type == EVENT_OBJECT.BOSS || event_type == EVENT_OBJECT.BIGBOSS);
              
-		// The start distance is forced to SELECT in the tutorial and to B_SELECT for a big boss;
-		// otherwise the stored FirstDistance is used.
+		// The stored FirstDistance is the start distance; MOVE_TYPE has no separate tutorial or
+		// big boss value.
 		m_Battle.SetParam(bBigBoss,
             bBoss,
             UserData.Strategy.SpGauge,
@@ -73,7 +73,7 @@ public class BattleRoom : BaseRoom
             MissionMapBase.Data.MapData.GetPointGimmick(pnt_no),
             MissionMapBase.Data.MapData.GetPointBattleObject(pnt_no),
             MissionMapBase.Data.MapData.GetEnemyAI(pnt_no,UserData.Strategy.EnemySetNo),
-            UserData.Root.IsTutorial ? MOVE_TYPE.SELECT : (bBigBoss) ? MOVE_TYPE.B_SELECT : UserData.Strategy.FirstDistance,
+            UserData.Strategy.FirstDistance,
             MissionMapBase.Data.EventCutin,
             BattleEnd);
     }

@@ -529,7 +529,7 @@ public class CCC : Garrimex.BaseScene {
 					Loader.Screen.OnTips(OriginData.GetTips());
 				}
 				else {
-					Garrimex.Fade.Out();
+					Garrimex.Fade.Out(0.5f);
 				}
 			}
 			// ロード終了待ち

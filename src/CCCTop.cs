@@ -106,7 +106,7 @@ public class CCCTop : BaseRoom {
 					GirlsVoiceManager.Touch = true;
 				}
 				else
-				if (Touch.CheckTap(0f, 0f, 1920f, 1080f))
+				if (Garrimex.Touch.CheckTap(0f, 0f, 1920f, 1080f))
 				{
 					ViewModeOn = false;
 				}

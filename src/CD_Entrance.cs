@@ -1,5 +1,4 @@
 using UnityEngine;
-using OutGame;
 
 /// <summary>
 /// This is the entrance room of the scene; it owns two Ae players, and the HoldCp player is nested
@@ -55,13 +54,13 @@ public class CD_Entrance : BaseRoom
 		{
 			mAe[i] = null;
 		}
-		Loader.AePlayer.CreateAsync<Garrimex.AePlayer>("Ae/CosmicDraftTop", "Atlas/CosmicDraft", (Garrimex.AePlayer ap) =>
+		Loader.AePlayer.CreateAsync("Ae/CosmicDraftTop", "Atlas/CosmicDraft", (Garrimex.AePlayer ap) =>
 		{
 			// AE
 			mAe[(int)AEDATA.TOP] = ap;
 			return;
 		});
-		Loader.AePlayer.CreateAsync<Garrimex.AePlayer>("Ae/CosmicDraftHoldCp", "Atlas/CosmicDraft", (Garrimex.AePlayer ap) =>
+		Loader.AePlayer.CreateAsync("Ae/CosmicDraftHoldCp", "Atlas/CosmicDraft", (Garrimex.AePlayer ap) =>
 		{
 			// AE
 			mAe[(int)AEDATA.HOLDCP] = ap;

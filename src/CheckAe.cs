@@ -1,16 +1,16 @@
 using UnityEngine;
 
-using SxSys = Sx.Sys;
-using SxScene = Sx.Sys.Scene;
-using SxFileNX = Sx.FileNX;
-using SxNotch = Sx.Notch;
-using SxTouch = Sx.Touch;
-using SxKey = Sx.Key;
+using SxSys = Garrimex.Sys;
+using SxScene = Garrimex.Sys.Scene;
+using SxFileNX = Garrimex.FileNX;
+using SxNotch = Garrimex.Notch;
+using SxTouch = Garrimex.Touch;
+using SxKey = Garrimex.Key;
 using SxLoader = Loader;
-using SxAePlayer = Sx.AePlayer;
-using SxText = Sx.Text;
-using SxEase = Sx.Ease;
-using SxTpf = Sx.Tpf;
+using SxAePlayer = Garrimex.AePlayer;
+using SxText = Garrimex.Text;
+using SxEase = Garrimex.Ease;
+using SxTpf = Garrimex.Tpf;
 
 /// <summary>
 /// Scene type with no behaviour beyond the base scene constructor.

@@ -604,9 +604,9 @@ public class CinemaCutin
             // リンクゲージのエイならば人数が増えるエイ演出も再生する
             mLinkAe[(int)LINK_AE.NUMBER].Play();
             mLinkAe[(int)LINK_AE.NUMBER].Loop = false;
-            // The count animation stops when the bubble track ends. Each link Play adds one more
-            // handler.
-            BattleCinema.OnTrackEnds[BattleCinema.TRACK_NO.BUBBLE] += () =>
+            // The count animation stops when the link attack track ends. Each link Play adds
+            // one more handler.
+            BattleCinema.OnTrackEnds[BattleCinema.TRACK_NO.LINK_ATTACK] += () =>
             {
                 mLinkAe[(int)LINK_AE.NUMBER].Stop();
             };

@@ -1,6 +1,5 @@
 using LitJson;
 using Garrimex;
-using Sx.Extension;
 
 
 /// <summary>

@@ -254,7 +254,7 @@ public class CookingDictionary
             }
         }
         mPageIndex                  =   mPageIndex == 0 ? 1 : 0;
-        _cooking.Flag   |=   (int)CARD_FLAG.DICTIONARY;
+        _cooking.Flag   |=   (int)UserLog.FCONF;
     }
     public  void  Main()
     {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Garrimex;
-using OutGame;
 
 /// <summary>
 /// The scene runs as a step machine, INIT through QUIT, moving to the next step on each UpdateMain
@@ -93,7 +92,7 @@ public class CosmicDraft : Garrimex.BaseScene
 		MainMenu.TEvSet(sTouchEv);
 
 		Loader.Atlas.CreateAsync("Atlas/CosmicDraft");
-		Loader.AePlayer.CreateAsync<Garrimex.AePlayer>("Ae/CosmicDraftBg", "Atlas/CosmicDraft", (Garrimex.AePlayer ap) =>
+		Loader.AePlayer.CreateAsync("Ae/CosmicDraftBg", "Atlas/CosmicDraft", (Garrimex.AePlayer ap) =>
 		{
 			// AE
 			mAeBg = ap;
@@ -157,7 +156,7 @@ public class CosmicDraft : Garrimex.BaseScene
 					// the fade and the loading screen.
 					if ( (!Loader.Screen.IsBusy ) )
 					{
-						Garrimex.Fade.In();
+						Garrimex.Fade.In(0.5f);
 					}
 					mStep = STEP.FIN;
 				}
@@ -212,7 +211,7 @@ public class CosmicDraft : Garrimex.BaseScene
 					if (mUseLoader)
 						Loader.Screen.OnTips(OriginData.GetTips());
 					else
-						Garrimex.Fade.Out();
+						Garrimex.Fade.Out(0.5f);
 				}
 				mStep = STEP.FOUT;
 				break;

@@ -256,7 +256,7 @@ public class CreateUser : BaseScene{
 
   //=========
   [UnityEngine.SerializeField]	
-  private InputText	mInputText;
+  private InputText	mInputText = new InputText();
 
   //=========
   private STEP		mStep;

@@ -484,7 +484,7 @@ public class Dictionary : BaseScene
 										// Sets the detail view's browsing list to the DICTIONARY
 										// list and positions it on the tapped entry. If the ID is
 										// not found, the Index keeps its previous value.
-										List<BookGirl> WkBookGirl = UserData.ULog.GirlsGetList( (byte)UserData.ULogGirlGetType.DICTIONARY );
+										List<BookGirl> WkBookGirl = UserData.ULog.GirlsGetList();
 
 										mGirlDic.Girls = WkBookGirl;
 
@@ -516,7 +516,7 @@ public class Dictionary : BaseScene
 								{
 									if( mGGDic != null )
 									{
-										List<BookRobot> WkBookRobot = UserData.ULog.RobotsGetList( (byte)UserData.ULogRobotGetType.DICTIONARY );
+										List<BookRobot> WkBookRobot = UserData.ULog.RobotsGetList();
 
 										mGGDic.Robot = WkBookRobot;
 										for( int i2 = 0; i2 < WkBookRobot.Count; i2++ )
@@ -544,7 +544,7 @@ public class Dictionary : BaseScene
 								{
 									if( mArmsDic != null )
 									{
-										List<BookArms> WkBookArms = UserData.ULog.ArmsGetList( (byte)UserData.ULogArmGetType.DICTIONARY );
+										List<BookArms> WkBookArms = UserData.ULog.ArmsGetList();
 
 										mArmsDic.Arms = WkBookArms;
 										for( int i2 = 0; i2 < WkBookArms.Count; i2++ )
@@ -572,7 +572,7 @@ public class Dictionary : BaseScene
 								{
 									if( mCookingDic != null )
 									{
-										List<BookCooking> WkBookCooking = UserData.ULog.CookingsGetList( (byte)UserData.ULogCookingGetType.DICTIONARY );
+										List<BookCooking> WkBookCooking = UserData.ULog.CookingsGetList();
 
 										mCookingDic.Cooking = WkBookCooking;
 										for( int i2 = 0; i2 < WkBookCooking.Count; i2++ )
@@ -608,7 +608,7 @@ public class Dictionary : BaseScene
 					if( mGirlDic.IsLoadComplete == true )
 					{
 						mGirlDic.Init( this.gameObject.transform );
-						List<BookGirl> WkBookGirl = UserData.ULog.GirlsGetList( (byte)UserData.ULogGirlGetType.DICTIONARY );
+						List<BookGirl> WkBookGirl = UserData.ULog.GirlsGetList();
 						mGirlDic.Girls = WkBookGirl;
 
 						for( int i = 0; i < WkBookGirl.Count; i++ )
@@ -630,7 +630,7 @@ public class Dictionary : BaseScene
 					if( mGGDic.IsLoadComplete == true )
 					{
 						mGGDic.Init( this.gameObject.transform );
-						List<BookRobot> WkBookRobot = UserData.ULog.RobotsGetList( (byte)UserData.ULogRobotGetType.DICTIONARY );
+						List<BookRobot> WkBookRobot = UserData.ULog.RobotsGetList();
 						mGGDic.Robot = WkBookRobot;
 						for( int i = 0; i < WkBookRobot.Count; i++ )
 						{
@@ -651,7 +651,7 @@ public class Dictionary : BaseScene
 					if( mArmsDic.IsLoadComplete == true )
 					{
 						mArmsDic.Init( this.gameObject.transform );
-						List<BookArms> WkBookArms = UserData.ULog.ArmsGetList( (byte)UserData.ULogArmGetType.DICTIONARY );
+						List<BookArms> WkBookArms = UserData.ULog.ArmsGetList();
 						mArmsDic.Arms = WkBookArms;
 						for( int i = 0; i < WkBookArms.Count; i++ )
 						{
@@ -672,7 +672,7 @@ public class Dictionary : BaseScene
 					if( mCookingDic.IsLoadComplete == true )
 					{
 						mCookingDic.Init( this.gameObject.transform );
-						List<BookCooking> WkBookCooking = UserData.ULog.CookingsGetList( (byte)UserData.ULogCookingGetType.DICTIONARY );
+						List<BookCooking> WkBookCooking = UserData.ULog.CookingsGetList();
 						mCookingDic.Cooking = WkBookCooking;
 						for( int i = 0; i < WkBookCooking.Count; i++ )
 						{

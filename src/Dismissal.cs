@@ -49,7 +49,7 @@ public class Dismissal : BaseRoom {
 				} else if (mGirlsList.TapGirl() != null) {
 					mSelectGirl = mGirlsList.TapGirl().Girl;
 					if (!MessageBox.DispOn) {
-						MessageBox.PlayYesNo(string.Format(OriginData.SysTexts["DISMISSAL_CONF_TEXT"], mSelectGirl.Name));
+						MessageBox.PlayYesNo(string.Format(OriginData.SysTexts["DISMISSAL_CONF_TEXT"], mSelectGirl.Name), null, null);
 						MessageBox.LabelYes = OriginData.SysTexts["YES"];
 						MessageBox.LabelNo  = OriginData.SysTexts["NO"];
 					}

@@ -417,7 +417,7 @@ public class DropStatus
 
 				// 次開くエリアを知る
 				foreach( var item in mOpenArea ) {
-					if( OriginData.Areas[ item.Key ].AreaType == AREA_TYPE.DAILY_AREA ) {
+					if( OriginData.Areas[ item.Key ].AreaType == AREA_TYPE.MAIN_AREA ) {
 						if( string.IsNullOrEmpty( mNextArea ) == false ) {
 							if( OriginData.Areas[ mNextArea ].MapID >= OriginData.Areas[ item.Key ].MapID ) {
 								continue;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Garrimex;
+using Touch = Garrimex.Touch;
 using LitJson;
 
 /// <summary>

@@ -481,7 +481,7 @@ public class FactoryScrap : BaseRoom
 					else if ( mCategory == CATEGORY.MAT ) {
 						count		= mScrapMat.Count;
 						for ( int i = 0; i < count; i++ ) {
-							if ( OriginData.Materials[mScrapMat[i].Material.MID].Rank >= 3 ) {
+							if ( OriginData.Materials[mScrapMat[i].Material.MID].Rank >= RANK.Rank3 ) {
 								// ☆3以上の場合
 								sysText	= OriginData.SysTexts["SCRAP_WARNING_MATERIAL"];
 							}

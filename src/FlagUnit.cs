@@ -245,7 +245,7 @@ public class FlagUnit : GirlsUnit
 				if (!bulletTarget.IsDead)
 				{
 					HoldArms mainArms = bulletTarget.GUnit.MainArms;
-					if (mainArms.EffectActionData.ActionType == MoveActionType.Attack)
+					if (mainArms.EffectActionData.ActionType == ACTION_TYPE.ATTACK)
 					{
 						if (holdArms == null || holdArms.Recharge > mainArms.Recharge)
 						{

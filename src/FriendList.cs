@@ -233,7 +233,7 @@ public class FriendList : BaseRoom
 		// Drawing runs even while inactive, so the panels stay on screen during transitions as
 		// long as the object is active.
 		if (gameObject.activeSelf) {
-			Graphic.SetLayer(Layer.MAIN);
+			Garrimex.Graphic.SetLayer(Layer.MAIN);
 			if (mAe[0] != null) { mAe[0].Disp(); }
 			if (mAe[1] != null) { mAe[1].Disp(); }
 			if(m_Sort!=null) {	m_Sort.Disp(); }

@@ -30,7 +30,7 @@ public class FriendSearch : BaseRoom
 	private STATE					mStateNext = STATE.NONE;	
 
 	[SerializeField]
-	private	InputText				mInputText = null;
+	private	InputText				mInputText = new InputText();
 
 	// AE関連.
 	private Garrimex.Atlas				mAtlas = null;

@@ -65,7 +65,7 @@ public class FullInstall : BaseScene {
         Loader.Screen.GaugeOn(false, 800f, -400f);
         Loader.Screen.Progress = 0f;
         //読み込み数を表示.
-        ae_ = Loader.AePlayer.CreateDirect("PkgAe/LoadNum");
+        ae_ = Loader.AePlayer.CreateDirect("PkgAe/LoadNum", null);
         //フェードイン開始.
         Fade.In(0.5f);
         state_ = State.FADE_IN;

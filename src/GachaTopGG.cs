@@ -312,7 +312,7 @@ public class GachaTopGG : BaseRoom
 					IsActive = false;
 					
 					if( !UserData.Option.GachaSkip ) {
-						ChangeRoom = BaseRoom.Room.GACHA;
+						ChangeRoom = (int)Gacha.ROOM.GACHA_CINEMA;
 						// The cinema room receives the result and forwards to the GG result
 						// screen. The result room is also given the prize list, since it is shown
 						// after the cinema.
@@ -328,7 +328,7 @@ public class GachaTopGG : BaseRoom
 					{
 						// When the player has chosen to skip the draw animation, the room goes
 						// straight to the results with the same data.
-						ChangeRoom = BaseRoom.Room.GACHA_RESULT;
+						ChangeRoom = (int)Gacha.ROOM.GG_RESULT;
 						GachaResultGG.NextRoom = Gacha.ROOM.GG_TOP;
 						GachaResultGG.GetResult = mGetList.ToArray();
 						GachaResultGG.ResultText = mResultText;
@@ -456,7 +456,7 @@ public class GachaTopGG : BaseRoom
 		} else {
 
 			MessageBox.PlayDialogOK (OriginData.SysTexts ["GACHA_ERROR_ID"], ()=> {
-				ChangeRoom = BaseRoom.Room.MAIN_MENU;
+				ChangeRoom = (int)Gacha.ROOM.TOP;
 				IsActive = false;
 			});
 		}
@@ -474,19 +474,19 @@ public class GachaTopGG : BaseRoom
 	public override void UpdateStart()
 	{
 		IsActive = true;
-		ChangeRoom = Room.NONE;
+		ChangeRoom = (int)Gacha.ROOM.NONE;
 	}
 
 	public override void UpdateEnd()
 	{
 		IsActive = false;
-		ChangeRoom = Room.NONE;
+		ChangeRoom = (int)Gacha.ROOM.NONE;
 	}
 
 	public override void ReturnEnd()
 	{
 		IsActive = false;
-		ChangeRoom = BaseRoom.Room.MAIN_MENU;
+		ChangeRoom = (int)Gacha.ROOM.TOP;
 	}
 
 	/// <summary>
@@ -614,7 +614,7 @@ public class GachaTopGG : BaseRoom
 				mAe [(int)AE.TOP] ["Btn" + ((i + 1)) + "Icon"].Visible = false;
 				mAe [(int)AE.TOP] ["Btn" + ((i + 1)) + "OwnIcon"].Visible = false;
 
-				if (PathUtils.CheckExistAsset ((int)PathUtils.ASSET.PRODUCTS,OriginData.ItemToIconPath (data.Button [i].ID))) {
+				if (PathUtils.CheckExistAsset (Loader.Atlas.DATA_ASSET,OriginData.ItemToIconPath (data.Button [i].ID))) {
 					int loop = i;
 					Loader.Atlas.CreateAsync (OriginData.ItemToIconPath (data.Button [loop].ID), (Garrimex.Atlas icon) => {
 						mAe [(int)AE.TOP] ["Btn" + ((loop + 1)) + "CostIcon"] = (Garrimex.AeLayer)icon [0];
@@ -869,7 +869,7 @@ public class GachaTopGG : BaseRoom
 					work.SetServerData(reward);
 					// The new flag is read before the unit is stored, because storing it may mark
 					// it as obtained.
-					bool newget = (UserData.ULog.RobotsBook[work.RID].Flag & UserLog.BOOKFLAG.INVENTRY_GET) == 0;
+					bool newget = (UserData.ULog.RobotsBook[work.RID].Flag & UserLog.FGET) == 0;
 					UserData.Robots.Set(work);
 
 					mGetList.Add( new CommonListEvent.EventPrize((REWORD)type, work.RID, work.DUID, newget, false, 0, 0, 1) );
@@ -879,7 +879,7 @@ public class GachaTopGG : BaseRoom
 				{
 					HoldArms work = new HoldArms();
 					work.SetServerData(reward);
-					bool newget = (UserData.ULog.ArmsBook[work.AID].Flag & UserLog.BOOKFLAG.INVENTRY_GET) == 0;
+					bool newget = (UserData.ULog.ArmsBook[work.AID].Flag & UserLog.FGET) == 0;
 					UserData.Arms.Set(work);
 
 					mGetList.Add( new CommonListEvent.EventPrize((REWORD)type, work.AID, work.DUID, newget, false, 0, 0, 1) );

@@ -5,7 +5,6 @@ using UnityEngine;
 
 using LitJson;
 using Garrimex;
-using Dalrenex.StateMachine;
 
 /// <summary>
 /// This is the kitchen room. It runs a per-frame state machine covering recipe selection, character
@@ -117,7 +116,7 @@ public class Galley : BaseRoom
                     {
                         BaseLoader.Enable = false;
                         mTapReturn = false;
-                        ChangeRoom = GlobalDefine.SCENE.STARLOBBY;
+                        ChangeRoom = (int)StarLobby.ROOM.LOUNGE;
                         IsActive = false;
                     }
                     else if (mAe[(int)AEDATA.CookTop]["CookGirlsChangeBtn"].Tap)	// ユニット変更
@@ -180,7 +179,7 @@ public class Galley : BaseRoom
                                 continue;
                             }
 
-                            if (data.Type == DataCooking.TYPE.REJECT)
+                            if (data.Type == COOKING_TYPE.CT_FAILED)
                             {
                                 continue;
                             }
@@ -355,7 +354,7 @@ public class Galley : BaseRoom
 					                                // requested, because auto mode hid them.
 					                                SetUpFoodIcon(OriginData.Cookings[mTryCookId]);
                                                     SetCookingComplete(mResultCookId, mTryCookId);
-                                                    if( OriginData.Cookings[mResultCookId].Type != DataCooking.TYPE.REJECT )
+                                                    if( OriginData.Cookings[mResultCookId].Type != COOKING_TYPE.CT_FAILED )
                                                         SePlayer.Play("Se/sysse0049", 128, 1.0f, false);
                                                     else	
                                                         SePlayer.Play("Se/sysse0050", 128, 1.0f, false);
@@ -374,7 +373,7 @@ public class Galley : BaseRoom
                                                 {
 					                                SetUpFoodIcon(OriginData.Cookings[mTryCookId]);
                                                     SetCookingComplete(mResultCookId, mTryCookId);
-                                                    if( OriginData.Cookings[mResultCookId].Type != DataCooking.TYPE.REJECT )
+                                                    if( OriginData.Cookings[mResultCookId].Type != COOKING_TYPE.CT_FAILED )
                                                         SePlayer.Play("Se/sysse0049", 128, 1.0f, false);
                                                     else	
                                                         SePlayer.Play("Se/sysse0050", 128, 1.0f, false);
@@ -514,7 +513,7 @@ public class Galley : BaseRoom
                     if (mAe[(int)AEDATA.CookComplete]["CompleteOkBtn"].Tap)
                     {
                         TouchEffect.Se = "Se/sysse0002";
-                        ChangeRoom = GlobalDefine.SCENE.STARLOBBY;
+                        ChangeRoom = (int)StarLobby.ROOM.LOUNGE;
                         IsActive = false;
                     }
 
@@ -531,7 +530,7 @@ public class Galley : BaseRoom
                     if (mAe[(int)AEDATA.CookNewRecipe]["CompleteOkBtn"].Tap)
                     {
                         TouchEffect.Se = "Se/sysse0002";
-                        ChangeRoom = GlobalDefine.SCENE.STARLOBBY;
+                        ChangeRoom = (int)StarLobby.ROOM.LOUNGE;
                         IsActive = false;
                     }
 
@@ -683,7 +682,7 @@ public class Galley : BaseRoom
                     continue;
                 }
                 DataCooking data = OriginData.Cookings[item];
-                if (data.Type == DataCooking.TYPE.REJECT)
+                if (data.Type == COOKING_TYPE.CT_FAILED)
                 {
                     continue;
                 }
@@ -1205,7 +1204,7 @@ public class Galley : BaseRoom
     private void SetCookingComplete( string _cook_id, string _try_id )
     {
         DataCooking data = OriginData.Cookings[_cook_id];
-        bool is_new = ( data.Type != DataCooking.TYPE.REJECT ) && (UserData.Receip[_cook_id].Enable == false);
+        bool is_new = ( data.Type != COOKING_TYPE.CT_FAILED ) && (UserData.Receip[_cook_id].Enable == false);
         
         // 新レシピ適用可能なら
         AePlayer ae = null;
@@ -1223,7 +1222,7 @@ public class Galley : BaseRoom
             mState = STATE.COMPLETE;
         }
 
-        UserData.ULog.CookingsBook[_cook_id].Flag |= ULog.CookingBook.DEFINE.FLAG.ACHIEVEMENT;
+        UserData.ULog.CookingsBook[_cook_id].Flag |= UserLog.FGET;
 
         ae.Play();
         ae.Loop = false;
@@ -1236,7 +1235,7 @@ public class Galley : BaseRoom
             ae["CookingIcon"] = (AeLayer)atlas[0];
         });
 
-        if (data.Type != DataCooking.TYPE.REJECT)
+        if (data.Type != COOKING_TYPE.CT_FAILED)
         {
             // The extra completion effect plays only for a repeat success. A new recipe uses its
             // own animation instead.
@@ -1275,7 +1274,7 @@ public class Galley : BaseRoom
     {
         IsActive = true;
         mState = STATE.TOP;
-        ChangeRoom = GlobalDefine.SCENE.NONE;
+        ChangeRoom = (int)StarLobby.ROOM.NONE;
     }
     public override void UpdateEnd()
     {
@@ -1286,7 +1285,7 @@ public class Galley : BaseRoom
         }
         IsActive = false;
         mState = STATE.NONE;
-        ChangeRoom = GlobalDefine.SCENE.NONE;
+        ChangeRoom = (int)StarLobby.ROOM.NONE;
     }
 
     /// <summary>

@@ -128,7 +128,7 @@ public class GameStart : BaseScene
 			// appears before it can be skipped.
 			if (Fade.Check() == false)
 			{
-				if (Touch.CheckTap() == true)
+				if (Garrimex.Touch.CheckTap() == true)
 				{
 					// A tap zeroes the timer, so the fade-out starts on this same frame.
 					mWaitTimer = 0.0f;

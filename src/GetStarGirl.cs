@@ -1,7 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Garrimex;
-using Sx.Text;
+using Touch = Garrimex.Touch;
+using static Garrimex.Text;
 
 /// <summary>
 /// Shows the girls in GetGirl one per scene load, reloading itself until every entry is shown, then

@@ -1128,7 +1128,7 @@ public abstract class GirlsUnit
 
         // Critical range is measured to the target's flagship, not to the target unit.
         var distance = Distance(_target.FlagShip);
-        return MainArms.CheckCriticalRange(distance);
+        return MainArms.CheckCriticalRange(distance, MainAddRange);
     }
 
     public virtual bool IsMove()

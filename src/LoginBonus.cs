@@ -1,5 +1,6 @@
 using UnityEngine;
 using Garrimex;
+using Touch = Garrimex.Touch;
 using LitJson;
 
 /// <summary>
@@ -346,7 +347,7 @@ public class LoginBonus : BaseRoom
 
                         // strNum is read as digits from the lowest index up: index 0 is the ones
                         // digit and index 3 the thousands.
-                        Utility.Number.Analysis(item.Num, ref strNum);
+                        Number.Analysis(item.Num, ref strNum);
 
                         // Cutting "000" to i characters gives layer suffixes "000", "00", "0" and
                         // "", i.e. Reward_1000 down to Reward_1.

@@ -771,7 +771,7 @@ public class MainMenu
 							MessageBox.LabelYes = OriginData.SysTexts["SORTIE_READY_YES"];
 							MessageBox.LabelNo = OriginData.SysTexts["SORTIE_READY_NO"];
 							MessageBox.LabelOk = OriginData.SysTexts["SORTIE_READY_CANCEL"];
-							MessageBox.Disp();
+							MessageBox.Disp(true);
 							sortie_ready_ = tev_list_[i];
 						}
 						else

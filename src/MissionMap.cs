@@ -1309,7 +1309,7 @@ public class MissionMap : BaseRoom {
 
             MessageBox.CountText = "×" + mGetResourceNum;
             MessageBox.Text = OriginData.SysTexts["MISSION_MAP_GET_RESOURCE"];
-            MessageBox.Disp();
+            MessageBox.Disp(true);
             MessageBox.TapAction = ( MessageBox.TAP tap ) => {
                 if( tap == MessageBox.TAP.OK ) {
                     SePlayer.Play( "Se/sysse0002", 128, 1.0f, false );
@@ -1469,7 +1469,7 @@ public class MissionMap : BaseRoom {
 
                 WebAPI.Friend.request_check( UserData.Strategy.Friend.FriendSearchID, UserData.Strategy.Friend.UserDUID, () => {
                     int res = BaseAPI.getInt( BaseAPI.DATA.SUCCESS );
-                    if( res == (int )MSG.SUCCESS ) {
+                    if( res == (int )Friend.FRIEND_ERROR.SUCCESS ) {
                         mSubState++;
                     }
                     else {
@@ -1645,7 +1645,7 @@ public class MissionMap : BaseRoom {
             if( ( mDeadGirl.Count ) > 0 ) {
                 ReturnEarth.GirlsGID = ids;
                 ReturnEarth.FlagShipGID = mMainTeam.Unit[0].Girl.GID;
-                ChangeRoom = ( int )ROOM.RETURN_EARTH;
+                ChangeRoom = ( int )MissionMapBase.ROOM.RETURN_EARTH;
                 ChangeState( STATE.NONE );
             }
             else {
@@ -1655,7 +1655,7 @@ public class MissionMap : BaseRoom {
                         ChangeScene = "CCC";
                     }
                     else {
-                        ChangeRoom = ( int )ROOM.RESULT;
+                        ChangeRoom = ( int )MissionMapBase.ROOM.BATTLE_RESULT;
                         ChangeState( STATE.NONE );
                     }
                 } );

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using CinemaDirector;
-using Sx.Sound;
+using static Garrimex.Sound;
 
 public class NormalBattle : Battle
 {
@@ -1044,13 +1044,13 @@ public class NormalBattle : Battle
 
 		// A result of RESULT.A or better counts as a clear, which relies on the better grades
 		// ordering lower.
-		if (m_bMapBoss == true && Battle.ResultEval <= RESULT.A)
+		if (m_bMapBoss == true && Battle.ResultEval <= GameCalc.RESULT.A)
 		{
 			// マップクリアを記録
 			MissionMapBase.IsMapClear = true;
 		}
 
-		if(IsBoss == true && Battle.ResultEval <= RESULT.A)
+		if(IsBoss == true && Battle.ResultEval <= GameCalc.RESULT.A)
 		{
 			m_EventCutin.OpenSysVoice("BTL_BOSS_DESTROY");
 		}

@@ -289,7 +289,7 @@ public class NormalGirlsConsole : GirlsConsole
 		mAe[(int)UI.BTLMAIN]["ItemBox1Num"].String = mItemBoxNum[0].ToString();
 		mAe[(int)UI.BTLMAIN]["ItemBox2Num"].String = mItemBoxNum[1].ToString();
 		mAe[(int)UI.BTLMAIN]["ItemBox3Num"].String = mItemBoxNum[2].ToString();
-		mAe[(int)UI.BTLMAIN_BTN]["SpdBtn"] = (mSpeed == Battle.SPEED.NORMAL) ? LowSpeedTex : HighSpeedTex;
+		mAe[(int)UI.BTLMAIN_BTN]["SpdBtn"] = (mSpeed == Battle.SPEED.LOW) ? LowSpeedTex : HighSpeedTex;
 		// Texture names run from BtSwitching1 to BtSwitching3, one per AUTOMODE value.
 		mAe[(int)UI.BTLMAIN_BTN]["Switching"].Texture = mAtlas["BtSwitching"+(AutoMode+1)];
 
@@ -393,8 +393,8 @@ public class NormalGirlsConsole : GirlsConsole
 		//速度変更ボタン
 		if(mAe[(int)UI.BTLMAIN_BTN]["SpdBtn"].Tap && mFlag.GetFlag((int)FLAG.SPEED))
 		{
-			mSpeed = (mSpeed == Battle.SPEED.NORMAL) ? Battle.SPEED.DOUBLE : Battle.SPEED.NORMAL;
-			mAe[(int)UI.BTLMAIN_BTN]["SpdBtn"] = (mSpeed == Battle.SPEED.NORMAL) ? LowSpeedTex : HighSpeedTex;
+			mSpeed = (mSpeed == Battle.SPEED.LOW) ? Battle.SPEED.HIGH : Battle.SPEED.LOW;
+			mAe[(int)UI.BTLMAIN_BTN]["SpdBtn"] = (mSpeed == Battle.SPEED.LOW) ? LowSpeedTex : HighSpeedTex;
 			// While paused, the new speed is only saved. BattlePause(false) applies it through
 			// mSpeed when the battle resumes.
 			if(!mFlag.GetFlag((int)FLAG.IS_PAUSE))
@@ -568,7 +568,7 @@ public class NormalGirlsConsole : GirlsConsole
 		// SP detail is enabled only while not paused. IS_PAUSE tells the speed button whether to
 		// apply a change straight away.
 		mFlag.SetFlag((int)FLAG.IS_PAUSE, pause);
-		Battle.GameSpeed = pause ? Battle.SPEED.PAUSE : mSpeed;
+		Battle.GameSpeed = pause ? Battle.SPEED.STOP : mSpeed;
 		Time.timeScale = GameCalc.BattleSpeed;
 	}
 	//---------------------------------

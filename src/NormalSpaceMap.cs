@@ -179,7 +179,7 @@ public class NormalSpaceMap : SpaceMap {
 	protected override void UpdateInit() {
 		// No init step may run while any queued load is pending, since CreateInstance needs the
 		// loaded asset.
-		if (Loader.IsBusy == true) {
+		if (BaseLoader.IsBusy == true) {
 			return;
 		}
 

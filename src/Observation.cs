@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using Dalrenex;
-using Shop;
+using static Shop;
 
 public class Observation : BaseRoom
 {
@@ -774,10 +774,10 @@ public class Observation : BaseRoom
 				get_girl.SetServerData(BaseAPI.MethodData);
 				// The new-character flag must be read before Girls.Set, because adding the
 				// character may mark the book entry as owned.
-				bool isNew = (UserData.ULog.GirlsBook[get_girl.GID].Flag & ULog.GirlsBook.Flags.BOOK) == 0;
+				bool isNew = (UserData.ULog.GirlsBook[get_girl.GID].Flag & UserLog.FGET) == 0;
 				UserData.Girls.Set(get_girl);
 				IsActive = false;
-				ChangeRoom = (int)GRID.OBSERVATION_COMPLETE;
+				ChangeRoom = (int)Gacha.ROOM.GET_STARGIRL;
 				GetStarGirlRoom.NextRoom = 1;
 				GetStarGirlRoom.GetGirl = get_girl;
 				GetStarGirlRoom.IsNew = isNew;
@@ -787,11 +787,11 @@ public class Observation : BaseRoom
 			{
 				// On failure the character is built from the local dock data at level 1, so the
 				// player still receives it even when the reply is lost.
-				bool isNew = (UserData.ULog.GirlsBook[mTargetObservatory.m_GirlID].Flag & ULog.GirlsBook.Flags.BOOK) == 0;
+				bool isNew = (UserData.ULog.GirlsBook[mTargetObservatory.m_GirlID].Flag & UserLog.FGET) == 0;
 				HoldGirl get_girl = new HoldGirl(mTargetObservatory.m_GirlDBID, mTargetObservatory.m_GirlID, 1);
 				UserData.Girls.Set(get_girl);
 				IsActive = false;
-				ChangeRoom = (int)GRID.OBSERVATION_COMPLETE;
+				ChangeRoom = (int)Gacha.ROOM.GET_STARGIRL;
 				GetStarGirlRoom.NextRoom = 1;
 				GetStarGirlRoom.GetGirl = get_girl;
 				GetStarGirlRoom.IsNew = isNew;

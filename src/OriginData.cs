@@ -112,7 +112,7 @@ public class OriginData
         },
         // レールガン搭載式
         {
-            GG_MAKER.E_TYPE,
+            GG_MAKER.ZEUS,
             new Dictionary<int, System.Func<string>>
             {
                 { 1, () => string.Empty },
@@ -128,7 +128,7 @@ public class OriginData
         },
         // セントペテルスブルグ式
         {
-            GG_MAKER.C_TYPE,
+            GG_MAKER.CPI,
             new Dictionary<int, System.Func<string>>
             {
                 { 1, () => string.Empty },
@@ -144,7 +144,7 @@ public class OriginData
         },
         // アマツ式
         {
-            GG_MAKER.J_TYPE,
+            GG_MAKER.AMATSU,
             new Dictionary<int, System.Func<string>>
             {
                 { 1, () => string.Empty },
@@ -160,7 +160,7 @@ public class OriginData
         },
         // ユニーク
         {
-            GG_MAKER.N_TYPE,
+            GG_MAKER.UNKNOWN,
             new Dictionary<int, System.Func<string>>
             {
                 { 1, () => string.Empty },

@@ -70,7 +70,7 @@ public class PlayLogInfo : BaseScene
 	private	ScrollView			mScrollBar = null;
 
 	[SerializeField]
-	private InputText			mInputText = null;
+	private InputText			mInputText = new InputText();
 
 	// ロード済みの特定回数使われたガールズデータ
 	private BookGirl			girls_maxdmg;

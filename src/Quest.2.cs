@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using UnityEngine;
-using DefineInternal;
 
 /**
  * クエストデータ用の列挙型定義
@@ -486,40 +485,6 @@ public enum DOCK_STATE
 	USE,
 	END
 };
-public struct DataQuest
-{
-    public int id;
-    public int area_id;
-    public AREA_TYPE area_type;
-    public int world_id;
-    public int chapter_id;
-    public string title;
-    public string subtitle;
-    public int recommend_lv;
-    public int priority;
-    public bool recommend_replay_flag;
-    public bool open_free_flag;
-    public bool good_ending_flag;
-    public bool clear_new_flag;
-    public bool clear_free_flag;
-    public string sale_id;
-    public bool sale_flag;
-    public string distribute_id;
-    public int distribute_type;
-    public string distribute_url;
-    public bool present_flag;
-    public string background_image;
-    /// <summary>
-    /// DateTime is a value type, so an unset date holds DateTime.MinValue rather than null.
-    /// </summary>
-    public DateTime start_date;
-    public DateTime end_date;
-    public string region;
-    public int event_id;
-    public int area_order;
-    public int boss_unit_id;
-    public int boss_appear_type;
-}
 
 // 敵のユニットデータの解析用
 public struct DataBossUnit

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Garrimex;
-using Dalrenex.Connect;
-using Dalrenex.Net;
 
 /// <summary>クエスト.</summary>
 public class Quest : BaseScene
@@ -408,11 +406,11 @@ public class Quest : BaseScene
                         {
                             UserData.Quest.ServerRead(() =>
                             {
-                                // If no cell is still waiting for a reward claim, notify the main
-                                // menu quest button.
+                                // If no cell is still waiting for a reward claim, the notice on the
+                                // main menu quest button is cleared.
                                 if (mCell.FindIndex((QuestCell a) => { return a.QuestFlagData.Clear == true; }) < 0)
                                 {
-                                    MainMenu.TEvPush("QuestButton");
+                                    MainMenu.TEvPush("QuestButton", false);
                                 }
                             });
                             // AddQuestCell only adds IDs not already in mCell, so calling it again
@@ -958,19 +956,19 @@ public class Quest : BaseScene
     {
         //TOP.
         new MainMenu.TEv(MainMenu.TYPE.TOP, "ReturnButton", null, 0, false, false, false),
-        new MainMenu.TEv(MainMenu.TYPE.TOP, "CccButton", "CCC"),
-        new MainMenu.TEv(MainMenu.TYPE.TOP, "MenuButton", "SubMenu"),
-        new MainMenu.TEv(MainMenu.TYPE.TOP, "MenuMessage", "Mail"),
-        new MainMenu.TEv(MainMenu.TYPE.TOP, "ResourceButton", "Shop"),
-        new MainMenu.TEv(MainMenu.TYPE.TOP, "StarBadgeButton", "StarBadgeShop"),
+        new MainMenu.TEv(MainMenu.TYPE.TOP, "CccButton", "CCC", 5, true),
+        new MainMenu.TEv(MainMenu.TYPE.TOP, "MenuButton", "SubMenu", 5, true),
+        new MainMenu.TEv(MainMenu.TYPE.TOP, "MenuMessage", "Mail", 5, true),
+        new MainMenu.TEv(MainMenu.TYPE.TOP, "ResourceButton", "Shop", 5, true),
+        new MainMenu.TEv(MainMenu.TYPE.TOP, "StarBadgeButton", "StarBadgeShop", 5, true),
 
         //MAIN.
-        new MainMenu.TEv(MainMenu.TYPE.MAIN, "ShopButton", "Shop"),
-        new MainMenu.TEv(MainMenu.TYPE.MAIN, "SortieButton", "Sortie"),
-        new MainMenu.TEv(MainMenu.TYPE.MAIN, "TeamButton", "Team"),
-        new MainMenu.TEv(MainMenu.TYPE.MAIN, "FactoryButton", "Factory"),
-        new MainMenu.TEv(MainMenu.TYPE.MAIN, "StarLobbyButton", "StarLobby"),
-        new MainMenu.TEv(MainMenu.TYPE.MAIN, "GachaButton", "Gacha"),
+        new MainMenu.TEv(MainMenu.TYPE.MAIN, "ShopButton", "Shop", 5, true),
+        new MainMenu.TEv(MainMenu.TYPE.MAIN, "SortieButton", "Sortie", 5, true),
+        new MainMenu.TEv(MainMenu.TYPE.MAIN, "TeamButton", "Team", 5, true),
+        new MainMenu.TEv(MainMenu.TYPE.MAIN, "FactoryButton", "Factory", 5, true),
+        new MainMenu.TEv(MainMenu.TYPE.MAIN, "StarLobbyButton", "StarLobby", 5, true),
+        new MainMenu.TEv(MainMenu.TYPE.MAIN, "GachaButton", "Gacha", 5, true),
         new MainMenu.TEv(MainMenu.TYPE.MAIN, "QuestButton", "Quest", 5, true, false),
     };
     #endregion

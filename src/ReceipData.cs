@@ -204,7 +204,7 @@ public class ReceipData
 							this.Data[r[i]].Enable = ss[i] == 1 ? true : false;
 							// Every unlocked recipe except type CAIN also gets the recipe bit in
 							// the cooking book log.
-							if (OriginData.Cookings[r[i]].Type != COOK_TYPE.CAIN && ss[i] == 1) UserData.ULog.CookingsBook[r[i]].Flag |= (int)USER_LOG.COOKINGS_BOOK.RECEIPE;
+							if (OriginData.Cookings[r[i]].Type != COOKING_TYPE.CT_FAILED && ss[i] == 1) UserData.ULog.CookingsBook[r[i]].Flag |= (int)UserLog.FOK;
 						}
 					}
 

@@ -130,9 +130,8 @@ public class RepairDock : BaseRoom
                 for (int j = 0; j < BaseAPI.Length; j++)
                 {
                     int dockNum = BaseAPI.getInt(j, BaseAPI.DATA.REPAIR_NO);
-                    // Only a dock still in NON is filled from a row. Owned docks were already set
-                    // to FREE, so this only matches docks whose constructor state is NON.
-                    if ((dockNum < _haveDock) && (mCommonDock[dockNum].mState == DOCK_STATE.NON))
+                    // Only an owned dock still FREE is filled from a row.
+                    if ((dockNum < _haveDock) && (mCommonDock[dockNum].mState == DOCK_STATE.FREE))
                     {
                         mCommonDock[dockNum].mState = (DOCK_STATE)BaseAPI.getInt(j, BaseAPI.DATA.REPAIR_STATE);
                         mCommonDock[dockNum].mRobotID = BaseAPI.getString(j, BaseAPI.DATA.TYPE);
@@ -706,9 +705,9 @@ public class RepairDock : BaseRoom
                     for (int i = 0; i < BaseAPI.Length; i++)
                     {
                         int dockNum = BaseAPI.getInt(i, BaseAPI.DATA.REPAIR_NO);
-                        // Only docks still in NON are filled, so docks already FREE or in use keep
-                        // their local state.
-                        if ((dockNum < UserData.Root.RepairDockMax) && (mCommonDock[dockNum].mState == DOCK_STATE.NON))
+                        // Only docks still FREE are filled, so docks already in use keep their
+                        // local state.
+                        if ((dockNum < UserData.Root.RepairDockMax) && (mCommonDock[dockNum].mState == DOCK_STATE.FREE))
                         {
                             mCommonDock[dockNum].mState = (DOCK_STATE)BaseAPI.getInt(i, BaseAPI.DATA.REPAIR_STATE);
                             mCommonDock[dockNum].mRobotID = BaseAPI.getString(i, BaseAPI.DATA.TYPE);

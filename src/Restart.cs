@@ -1,6 +1,5 @@
 using UnityEngine;
 using Garrimex;
-using Sx.Extension;
 
 /// <summary>
 /// Scene used on restart: tears down the post-startup user systems, runs a fresh startup sequence

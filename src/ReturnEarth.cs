@@ -68,7 +68,7 @@ public class ReturnEarth : BaseRoom
             {
                 case STEP.INIT:
                     // リソースロード中は入らない
-                    if (Loader.IsBusy)
+                    if (BaseLoader.IsBusy)
                     {
                         break;
                     }

@@ -114,12 +114,12 @@ public class RoboRankUp : BaseRoom
 		Loader.Atlas.CreateAsync("Atlas/Factory/RoboRankUp", (_atlas)=>
 		{
 			mAtlas = _atlas;
-		}, isAuto:true, isLink:true);
+		});
 
 		Loader.Atlas.CreateAsync("Atlas/CommonIcon/RobotType", (_atlas) =>
 		{
 			mAtlasRobotIcon = _atlas;
-		}, isAuto: true, isLink: true);
+		});
 
 		for ( int i = 0 ; i < (int)AE.Length ; ++i )
 		{
@@ -889,11 +889,11 @@ public class RoboRankUp : BaseRoom
 			Loader.Model.CreateInsertAsync( OriginData.RobotsToModelPath( mBaseRobot.RID, "Model/Robot/" ), ( AssetBundle model ) =>
 			{
 				mModelReady = true;
-			}, isAuto: true, isLink: true );
+			});
 			Loader.Motion.CreateInsertAsync( OriginData.GetRobotMotionPath( mBaseRobot.ContolollerType ), ( AssetBundle motion ) =>
 			{
 				mMotionReady = true;
-			}, isAuto: true, isLink: true );
+			});
 		}
 	}
 
@@ -1222,7 +1222,7 @@ public class RoboRankUp : BaseRoom
 						ae[ "ItemIcon" + ( index + 1 ).ToString() ] = _icon[ 0 ];
 						ae[ "ItemIcon" + ( index + 1 ).ToString() ].Visible      = true;
 						ae[ "ItemIconFrame" + ( index + 1 ).ToString() ].Visible = true;
-					}, isAuto: true, isLink: true );
+					});
 
 					ae[ "SlashMark" + ( i + 1 ).ToString() ].Visible = true;
 

@@ -50,7 +50,7 @@ public class ScrollRewardCell {
 
 	public void CreateCell( Garrimex.AePlayer ae, ScrollContent sc, RewardItem item ) {
 		sc.m_Ae = ae;
-		if( item.Type == RewardItemType.GET_GIRLS ) {
+		if( item.Type == REWORD.REWARD_GIRL ) {
 			if(!string.IsNullOrEmpty( item.IconPath ) ) {
 				Loader.Atlas.CreateAsync( item.IconPath, ( Garrimex.Atlas atlas ) => {
 					ae[ "GirlsHex" ].Texture = atlas[ 0 ];

@@ -101,7 +101,7 @@ public class ScrollView : MonoBehaviour {
 		}
 	}
 
-	public ScrollContent AddContent( float _preferredHeight, Garrimex.AePlayer _ae ) {
+	public ScrollContent AddContent( float _preferredHeight, Garrimex.AePlayer _ae = null ) {
 		return m_ScrollContents.AddContent( _preferredHeight, _ae );
 	}
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Garrimex;
+using Touch = Garrimex.Touch;
 
 /// フラクトライト開始時の初心者セレクト回転
 public class SelectGirls : BaseScene
@@ -226,7 +227,7 @@ public class SelectGirls : BaseScene
                 {
                     mGirlData = null;
                 }
-                mGirlData = new HoldGirl(mGirlsList[mSelectNow]);
+                mGirlData = new HoldGirl(mGirlsList[mSelectNow], 1);
 
                 // StatusInit is done only here. Later refreshes in DECIDE_POS call StatusSet alone
                 // on the same keys.
@@ -296,7 +297,7 @@ public class SelectGirls : BaseScene
 
                 if (!Loader.Screen.IsBusy)
                 {
-                    Fade.In();
+                    Fade.In(0.5f);
                 }
                 mStep = STEP.FIN;
                 break;
@@ -680,7 +681,7 @@ public class SelectGirls : BaseScene
                             {
                                 mGirlData = null;
                             }
-                            mGirlData = new HoldGirl(mGirlsList[mSelectNext]);
+                            mGirlData = new HoldGirl(mGirlsList[mSelectNext], 1);
 
                             foreach (string key in mGirlData.DicStatus.Keys)
                             {
@@ -841,7 +842,7 @@ public class SelectGirls : BaseScene
                 if (mUseLoader == false)
                 {
                     BgmPlayer.Stop();
-                    Fade.Out();
+                    Fade.Out(0.5f);
                 }
                 mStep = STEP.FOUT;
                 break;

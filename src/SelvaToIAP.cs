@@ -5,6 +5,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.Purchasing.Extension;
 using LitJson;
 using Garrimex;
+using Rect = UnityEngine.Rect;
 
 public class SelvaToIAP : MonoBehaviour, IStoreListener
 {

@@ -1784,7 +1784,7 @@ public class Shop : Garrimex.BaseScene
             _ae["RecommendText"].String = string.Empty;
 
             //アイコンが存在すれば表示
-            if (PathUtils.CheckExistAsset(PathUtils.STORAGE_TYPE.INTERNAL, "Atlas/ItemIcon/" + product.Icon))
+            if (PathUtils.CheckExistAsset(Loader.Atlas.DATA_ASSET, "Atlas/ItemIcon/" + product.Icon))
             {
                 Loader.Atlas.CreateAsync("Atlas/ItemIcon/" + product.Icon, (atlas) =>
                 {
@@ -2572,7 +2572,7 @@ public class Shop : Garrimex.BaseScene
                 _product.Enable = false;
             }
 
-            if (PathUtils.CheckExistAsset(PathUtils.STORAGE_TYPE.INTERNAL, _product.IconPath) == false)
+            if (PathUtils.CheckExistAsset(Loader.Atlas.DATA_ASSET, _product.IconPath) == false)
             {
                 _product.Enable = false;
             }
@@ -2657,7 +2657,7 @@ public class Shop : Garrimex.BaseScene
                 _product.Enable = false;
             }
 
-            if (PathUtils.CheckExistAsset(PathUtils.STORAGE_TYPE.INTERNAL, _product.IconPath) == false)
+            if (PathUtils.CheckExistAsset(Loader.Atlas.DATA_ASSET, _product.IconPath) == false)
             {
                 _product.Enable = false;
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Master;
 
 /// <summary>
 ///	簡易版バトル

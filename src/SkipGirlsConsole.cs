@@ -1,5 +1,3 @@
-using Master;
-using RaceData;
 using Garrimex;
 using UnityEngine;
 

@@ -93,7 +93,7 @@ public class Sortie : BaseScene
             }
         }
 
-        public void Play(System.Action onEndIn)
+        public void Play(System.Action onEndIn = null)
         {
             IsActive = true;
 
@@ -436,7 +436,7 @@ public class Sortie : BaseScene
                     }
                     else
                     {
-                        Fade.In();
+                        Fade.In(0.5f);
                         mStep = STEP.FADE;
                         OnFadeEnd = () => { mStep = STEP.GAME; };
                     }
@@ -505,7 +505,7 @@ public class Sortie : BaseScene
                 }
                 else
                 {
-                    Fade.Out();
+                    Fade.Out(0.5f);
                     mStep = STEP.FADE;
                     OnFadeEnd = SceneEnd;
                 }
@@ -586,7 +586,7 @@ public class Sortie : BaseScene
         mGotoBattle = true;
         mUseLoader = true;
         MissionMapBase.LoaderMode = MissionMapBase.LOAD_MODE.SORTIE;
-        if (AreaData.AreaType == EnumScenarioArea.Main)
+        if (AreaData.AreaType == AREA_TYPE.MAIN_AREA)
         {
             UserData.UniverseMapData.SetMainMissionHistory(mMissionID);
         }

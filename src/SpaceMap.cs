@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Garrimex;
-using Master;
 
 /// <summary>
 /// 簡易版バトルの宇宙

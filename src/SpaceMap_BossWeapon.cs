@@ -1,6 +1,5 @@
 using UnityEngine;
 using Garrimex;
-using Master;
 
 /// <summary>
 ///	簡易バトル用のボスユニットの武器

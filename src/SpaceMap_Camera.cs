@@ -29,7 +29,7 @@ public class SpaceMap_Camera : MonoBehaviour {
 	private int m_MaxFrame;							//!< 最大フレーム
 	private float m_BeforeDistance;					//!< ピンチの前の距離
 	private Vector2 m_Speed;
-	private Rect m_TouchRect;
+	private Garrimex.Rect m_TouchRect;
 
 	//--- ピン点 
 	private float m_FocusCount;								//!< ピン点カウント
@@ -62,7 +62,7 @@ public class SpaceMap_Camera : MonoBehaviour {
 	 */
 	void Awake()
 	{
-		m_TouchRect = new Rect( -960,-540, 1920,1080);
+		m_TouchRect = new Garrimex.Rect { X = -960, Y = -540, W = 1920, H = 1080 };
 	}
 
 	/**

@@ -52,7 +52,7 @@ public class SpaceMap_Weapon : MonoBehaviour
         else
         {
             m_ShotCount = m_ArmsUnit.Arms.Bullets;
-            if (m_ArmsUnit.Arms.EffectActionData.ActionType == DataArmsEffectAction.ActionType.Fly)
+            if (m_ArmsUnit.Arms.EffectActionData.ActionType == ACTION_TYPE.ATTACK)
                 if (m_ArmsUnit.Arms.EffectActionData.CanAvoid)
                     if (m_ArmsUnit.Target.GUnit.CheckShield())
                         m_bShield = true;
@@ -75,7 +75,7 @@ public class SpaceMap_Weapon : MonoBehaviour
             for (var i = 0; i < m_User.m_ModelAttach.Length; i++)
             {
                 var effect = ResourceManager.Create("Model/Effect/ArmsSet");
-                effect.SetLayerAll(SpaceMap.GetGameObject().layer);
+                Dalrenex.Utility.SetLayerAll(effect, SpaceMap.GetGameObject().layer);
                 effect.transform.SetParent(SpaceMap.GetGameObject().transform);
                 effect.transform.position = m_User.m_ModelAttach[i].transform.position;
                 effect.AddComponent<EffectAutoDeleteEx>();

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Dalrenex;
+using FlagState = UserFlagData.STATE;
 
 //全体統括マップ
 public class StarMap : ISortie
@@ -283,7 +284,7 @@ public class StarMap : ISortie
 
 				//以下フラグが未開放なら背景を灰色にする
 				var aeBlack = mAeMission[i]["Black"];
-				aeBlack.Visible = uFlagData.State < FlagState.OPEN;
+				aeBlack.Visible = uFlagData.State < FlagState.DISP;
 
 				mAeMission[i]["StageID"].String = mission.ID;
 				mAeMission[i]["StageName"].String = mission.Area;
@@ -699,7 +700,7 @@ public class StarMap : ISortie
 		//開放確認フラグ
 		private bool IsOpen
 		{
-			get { return UserData.UFlag[OriginData.Proves[mMissionID].ControlFlag].State >= FlagState.OPEN; }
+			get { return UserData.UFlag[OriginData.Proves[mMissionID].ControlFlag].State >= FlagState.DISP; }
 		}
 
 		//計画遂行からの経過時間

@@ -1,4 +1,3 @@
-using RobotType;
 using Garrimex;
 using System;
 using System.Collections.Generic;
@@ -165,8 +164,8 @@ public class StartGirls : BaseScene
                 mGirlData = new HoldGirl(mGirlsArray[mSelectNow], 1);
                 foreach (string key in mGirlData.DicStatus.Keys)
                 {
-                    Garrimex.GirlsStatus.StatusInit(mAe[(int)AEDATA.STATUS], key);
-                    Garrimex.GirlsStatus.StatusSet(mAe[(int)AEDATA.STATUS], mAtlas, key
+                    GirlsStatus.StatusInit(mAe[(int)AEDATA.STATUS], key);
+                    GirlsStatus.StatusSet(mAe[(int)AEDATA.STATUS], mAtlas, key
                                             , mGirlData.DicMaxStatus[key](), mGirlData.DicStatus[key]()
                                             , 0, mGirlData.DicMaxStatus[key]());
                 }
@@ -183,7 +182,7 @@ public class StartGirls : BaseScene
                 //　*カメラの設定ここまで*
 
                 //３Dモデル生成 *生成*
-                mgobj = Garrimex.Loader.Model.CreateInstance(mModelName);
+                mgobj = Loader.Model.CreateInstance(mModelName);
                 mgobj.transform.SetParent(transform);
 
                 //モデル表示設定
@@ -256,7 +255,7 @@ public class StartGirls : BaseScene
                         }
                         if (mAe[(int)AEDATA.TOP]["ButtonPos"].Tap)
                         {
-                            Garrimex.TouchEffect.Se = "Se/sysse0002";
+                            TouchEffect.Se = "Se/sysse0002";
                             mAe[(int)AEDATA.TOP].Stop();
                             mAe[(int)AEDATA.CHECK]["GirlsPosMain"] = Loader.Atlas.Create(OriginData.GirlsToFullAtlasId(mGirlsArray[mSelectNext]), true)[0];
                             mAe[(int)AEDATA.CHECK]["CVName"].String = OriginData.Girls[mGirlsArray[mSelectNow]].CV;
@@ -568,7 +567,7 @@ public class StartGirls : BaseScene
                             mGirlData = new HoldGirl(mGirlsArray[mSelectNext], 1);
                             foreach (string key in mGirlData.DicStatus.Keys)
                             {
-                                Garrimex.GirlsStatus.StatusSet(mAe[(int)AEDATA.STATUS], mAtlas, key
+                                GirlsStatus.StatusSet(mAe[(int)AEDATA.STATUS], mAtlas, key
                                                         , mGirlData.DicMaxStatus[key](), mGirlData.DicStatus[key](), 0
                                                         , mGirlData.DicMaxStatus[key]());
                             }
@@ -656,7 +655,7 @@ public class StartGirls : BaseScene
                         }
                         if (mAe[(int)AEDATA.CHECK]["ButtonLeftPos"].Tap)
                         {
-                            Garrimex.TouchEffect.Se = "Se/sysse0002";
+                            TouchEffect.Se = "Se/sysse0002";
                             mStep = STEP.CREATE_CONNECT;
                             mAe[(int)AEDATA.CHECK].Stop();
                             mAe[(int)AEDATA.TOP].Play();
@@ -669,7 +668,7 @@ public class StartGirls : BaseScene
                         }
                         else if (mAe[(int)AEDATA.CHECK]["ButtonRightPos"].Tap)
                         {
-                            Garrimex.TouchEffect.Se = "Se/sysse0003";
+                            TouchEffect.Se = "Se/sysse0003";
                             mAe[(int)AEDATA.CHECK].Stop();
                             mAe[(int)AEDATA.TOP].Play();
                             mStatus = STATUS.SELECT;
@@ -755,7 +754,7 @@ public class StartGirls : BaseScene
             mGirlData = null;
         }
         //コネクション破棄
-        Garrimex.BaseLoader.ClearAll(true);
+        BaseLoader.ClearAll(true);
 
         base.OnDestroy();
     }
@@ -763,7 +762,7 @@ public class StartGirls : BaseScene
     void GirlDelete(string gid)
     {
         //アトラス破棄
-        Garrimex.Loader.Atlas.Clear(OriginData.GirlsToFullAtlasId(gid));
+        Loader.Atlas.Clear(OriginData.GirlsToFullAtlasId(gid));
         // Clears shared graphics and memory caches after the atlas is released, in the same way
         // GirlDeleteSelect does.
         Garrimex.Graphic.Clear();
@@ -776,7 +775,7 @@ public class StartGirls : BaseScene
         {
             if (mGirlsArray[i] != gid)
             {
-                Garrimex.Loader.Atlas.Clear(OriginData.GirlsToFullAtlasId(mGirlsArray[i]));
+                Loader.Atlas.Clear(OriginData.GirlsToFullAtlasId(mGirlsArray[i]));
                 DataVoices.Clear(mGirlsArray[i]);
             }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using UnityEngine;
 using Garrimex;
-using Sx.Extension;
 using LitJson;
 
 class StartUp

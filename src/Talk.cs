@@ -1,7 +1,6 @@
 using System.Text; // Encoding
 using System.Xml.Serialization;
 using UnityEngine;
-using DefineInternal;
 
 //--------------------------------------------------------
 public enum CommandEnum

@@ -389,9 +389,9 @@ public class Team : BaseScene
 		// layer is restored afterwards.
 		if( mAeBg != null )
 		{
-			Graphic.SetLayer( Layer.BACK );
+			Garrimex.Graphic.SetLayer( Layer.BACK );
 			mAeBg.Disp();
-			Graphic.SetLayer( Layer.MAIN );
+			Garrimex.Graphic.SetLayer( Layer.MAIN );
 		}
 	}
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Garrimex;
-using Mx;
 
 /// <summary>
 /// Room for editing one unit, UserData.Teams[Team.TNO].Unit[Team.UNO]. UpdateMain runs a state
@@ -905,8 +904,8 @@ public class TeamSetUp : BaseRoom {
 
         m_TeamAtlas = Loader.Atlas.Create("Atlas/Team");
 
-        MainMenu.TEvParam("ReturnButton","Team");
-        MainMenu.TEvParam("TeamButton","Team");
+        MainMenu.TEvParam("ReturnButton","Team", 5, true, true, true);
+        MainMenu.TEvParam("TeamButton","Team", 5, true, true, true);
 
         // Four resource totals in this order: graviton, photon, rare metal, nanomachine.
         // GameCalc.GetUseCost fills them.
@@ -1100,8 +1099,8 @@ public class TeamSetUp : BaseRoom {
         mDataList = list;
         // Any list sets the header return button to "Return", so it closes the list instead of
         // leaving the room.
-        MainMenu.TEvParam("ReturnButton","Return");
-        MainMenu.TEvParam("TeamButton","Team");
+        MainMenu.TEvParam("ReturnButton","Return", 5, true, true, true);
+        MainMenu.TEvParam("TeamButton","Team", 5, true, true, true);
         switch(mDataList)
         {
             case DATALIST.NONE:

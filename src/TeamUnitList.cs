@@ -1768,7 +1768,7 @@ public class TeamUnitList : BaseRoom
                 // a robot in this same iteration.
                 if(mTeam[i].Arms[0] == null && mTeam[i].Girl != null)
                 {
-                    HoldArms subject = TeamAutoFilter.MainArmsSet(mTeam[i].Girl, i);
+                    HoldArms subject = TeamAutoFilter.MainArmsSet(mTeam[i].Girl, i, true);
                     if(subject != null)
                     {
                         retFlag = true;
@@ -1777,7 +1777,7 @@ public class TeamUnitList : BaseRoom
                 }
                 if(mTeam[i].Arms[1] == null && mTeam[i].Girl != null)
                 {
-                    HoldArms subject = TeamAutoFilter.SubArmsSet(mTeam[i].Girl, i);
+                    HoldArms subject = TeamAutoFilter.SubArmsSet(mTeam[i].Girl, i, false);
                     if(subject != null)
                     {
                         retFlag = true;

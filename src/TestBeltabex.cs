@@ -13,7 +13,7 @@ public class TestBeltabex : BaseScene {
 		// The box shows a loading text until the dump replaces it.
 		MessageBox.Create( MessageBox.STYLE.TEXT_OK );
 		MessageBox.Text = "Now Loading...";
-		MessageBox.Disp( );
+		MessageBox.Disp( true );
 		scr_player = new ScriptPlayer( "Script/Tutorial" );
 		
 		Garrimex.Fade.In( 0.5f );

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Sx.Color;
 
 /// <summary>
 /// Server load test that queues user-creation requests at a set interval until the maximum is

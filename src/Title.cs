@@ -521,7 +521,7 @@ public class Title : BaseScene
         MessageBox.Create(MessageBox.STYLE.TEXT_YESNO, true);
         MessageBox.Text = UserData.Option.ResolutionLevel == UserOption.RESOLUTION.NORMAL 
             ? OriginData.SysTexts["TITLE_RESOLUTION_CHANGE_NORMAL"] : OriginData.SysTexts["TITLE_RESOLUTION_CHANGE_HIGH"];
-        MessageBox.Disp();
+        MessageBox.Disp(true);
 
         // メッセージボックスの処理を登録
         MessageBox.TapAction = (tap) =>

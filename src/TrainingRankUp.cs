@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ROOM = StarLobby.ROOM;
 
 public class TrainingRankUp : BaseRoom {
 
@@ -219,7 +220,7 @@ public class TrainingRankUp : BaseRoom {
                 if(mTapReturn) {
                     mTapReturn = false;
                     IsActive = false;
-                    ChangeRoom = (Int32)ROOM.EX_BASE;
+                    ChangeRoom = (Int32)ROOM.LOUNGE;
                 } else if (mAe[(Int32)AE.TOP]["BaseSelectBtn"].Tap) {
                     TouchEffect.Se = "Se/sysse0002";
                     if(mGirlsList != null) {

@@ -611,7 +611,7 @@ public class UIDropStatus : ScrollViewCanvasSet
             foreach (var key in mOpenArea.Keys)
             {
                 // 通常の球団マップのミッション以外は無視する
-                if (OriginData.Areas[key].AreaType != AREA_TYPE.NORMAL_AREA) { continue; }
+                if (OriginData.Areas[key].AreaType != AREA_TYPE.MAIN_AREA) { continue; }
 
                 // 初回は空文字になっている
                 if (!string.IsNullOrEmpty(mNextArea))

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Garrimex;
+using FlagState = UserFlagData.STATE;
 
 public class UniverseMap : ISortie
 {
@@ -704,7 +705,7 @@ public class UniverseMap : ISortie
 
                 // The method returns after the warp so that the rotation state machine does not
                 // run in the same frame that the warp starts.
-                if (mStarMapCatch != null && Garrimex.Touch.CheckTap(Garrimex.Touch.X(0), Garrimex.Touch.Y(0)))
+                if (mStarMapCatch != null && Garrimex.Touch.CheckTap())
                 {
                     // カメラワーク変更
                     Dalrenex.Utility.PlayTapSe("Se/sysse0007");
@@ -839,13 +840,13 @@ public class UniverseMap : ISortie
         set { mAe[ (int)( AE.LISTBTN ) ][ "ListBtn" ].Visible = mAe[ (int)( AE.LISTBTN ) ][ "ListBtnFont" ].Visible = mAe[ (int)( AE.LISTBTN ) ][ "ListBtnL" ].Visible = mAe[ (int)( AE.LISTBTN ) ][ "ListBtnC" ].Visible = value; }
     }
 
-    void ButtonChange( AeLayerAtlas layerL, AeLayerAtlas layerC, AeLayerAtlas layerR, Action<bool> onChange = null)
+    void ButtonChange( AeLayer layerL, AeLayer layerC, AeLayer layerR, Action<bool> onChange = null)
     {
         // The result of the tap is decided by the left layer's current texture. If the left layer
         // is already showing BtnL1, it becomes BtnL2/BtnC2 and onChange gets true. Otherwise it
         // becomes variant 1 and gets false. A button already in state 2 therefore never fires its
         // filter.
-        int c = ( layerL.Tex == mAtlas["UniversemapBtnL1"] ) ? 2 : 1;
+        int c = ( layerL.Texture == mAtlas["UniversemapBtnL1"] ) ? 2 : 1;
 
         {
             // The textures of the previously highlighted button are restored before the new one is
@@ -855,9 +856,9 @@ public class UniverseMap : ISortie
             if (mActiveBtn[2] != null) mActiveBtn[2].Tex = mBeforeTex[2];
         }
 
-        mActiveBtn[0] = layerL;
-        mActiveBtn[1] = layerC;
-        mActiveBtn[2] = layerR;
+        mActiveBtn[0] = (AeLayerAtlas)layerL;
+        mActiveBtn[1] = (AeLayerAtlas)layerC;
+        mActiveBtn[2] = (AeLayerAtlas)layerR;
         // The textures are saved before they are overwritten, so the list button can later restore
         // this tab through ButtonChange(mBeforeTex...).
         mBeforeTex[0] = mActiveBtn[0].Tex;
@@ -1573,7 +1574,7 @@ public class UniverseMap : ISortie
         }
     }
 
-    void Start8()
+    public override void Init()
     {
         mSortie.mUniverseMapCamera.Init();
         if (UserData.UniverseMapData.AllwaysShow)

@@ -294,9 +294,9 @@ public class VRBattleResult : IVRBattle {
 			mAe[(int)AE.BASE]["EnemyRatingDownEf"].Visible = enemy_rating_down;
 
 			mUserRatingNumberAtlas.Set(mAe[(int)AE.BASE], mAtlas,
-									   mUserRatingNow, Dalrenex.Utility.NumberAlign.Right);
+									   mUserRatingNow);
 			mEnemyRatingNumberAtlas.Set(mAe[(int)AE.BASE], mAtlas,
-										mEnemyRatingNow, Dalrenex.Utility.NumberAlign.Right);
+										mEnemyRatingNow);
 		}
 		public override void Play() {
 			// Hidden until the rank effect finishes its in animation, so taps before then are not
@@ -367,10 +367,10 @@ public class VRBattleResult : IVRBattle {
 			if (end) {
 				// Evaluations up to A get the win voice and those from C on get the lose voice;
 				// evaluations between them play no jingle at all.
-				if (Battle.ResultEval <= BattleDefine.EVAL.A) {
+				if (Battle.ResultEval <= GameCalc.RESULT.A) {
 					SePlayer.Play("Se/jingle0004", Sound.Priority.Min, 1.0f);
 					SoundUtil.PlaySysVoice("RES_WIN");
-				} else if (BattleDefine.EVAL.C <= Battle.ResultEval) {
+				} else if (GameCalc.RESULT.C <= Battle.ResultEval) {
 					SePlayer.Play("Se/jingle0004", Sound.Priority.Min, 1.0f);
 					SoundUtil.PlaySysVoice("RES_LOSE");
 				}
@@ -420,9 +420,9 @@ public class VRBattleResult : IVRBattle {
 				// The end values are set explicitly because the last Lerp frame may stop short of
 				// 1.0 and leave an intermediate number on screen.
 				mUserRatingNumberAtlas.Set(mAe[(int)AE.BASE], mAtlas,
-										   mUserRatingNew, Dalrenex.Utility.NumberAlign.Right);
+										   mUserRatingNew);
 				mEnemyRatingNumberAtlas.Set(mAe[(int)AE.BASE], mAtlas,
-											mEnemyRatingNew, Dalrenex.Utility.NumberAlign.Right);
+											mEnemyRatingNew);
 				if (mSeRatingAdd != null) {
 					mSeRatingAdd.Stop(0.0f);
 					mSeRatingAdd = null;
@@ -434,9 +434,9 @@ public class VRBattleResult : IVRBattle {
 				int next_rating = (int)Mathf.Lerp(mUserRatingNow, mUserRatingNew, mRatingTime);
 				int enemy_next_rating = (int)Mathf.Lerp(mEnemyRatingNow, mEnemyRatingNew, mRatingTime);
 				mUserRatingNumberAtlas.Set(mAe[(int)AE.BASE], mAtlas,
-										   next_rating, Dalrenex.Utility.NumberAlign.Right);
+										   next_rating);
 				mEnemyRatingNumberAtlas.Set(mAe[(int)AE.BASE], mAtlas,
-											enemy_next_rating, Dalrenex.Utility.NumberAlign.Right);
+											enemy_next_rating);
 
 				mRatingTime += Time.deltaTime;
 			}

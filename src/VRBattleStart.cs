@@ -1,12 +1,7 @@
 using System;
-using GeminiShared;
 using Garrimex;
 using UnityEngine;
 using Dalrenex;
-using Telnelia.Data;
-using NWUtil;
-using util;
-using Util;
 using Object=UnityEngine.Object;
 
 /// <summary>

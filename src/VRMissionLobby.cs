@@ -2,9 +2,7 @@ using System.Collections.Generic;
 
 using Garrimex;
 using Dalrenex;
-using util;
 using UnityEngine;
-using Telnelia.Data;
 
 using System;
 using Object=UnityEngine.Object;
@@ -205,7 +203,7 @@ public class VRMissionLobby : BaseScene
 				// Fades in only on first entry and when the loading screen is not showing.
 				if(mInRoom == false && Loader.Screen.IsBusy == false)
 				{
-					Fade.In();
+					Fade.In(0.5f);
 				}
 
 				mInRoom = true;
@@ -280,7 +278,7 @@ public class VRMissionLobby : BaseScene
 				}
 				else
 				{
-					Fade.Out();
+					Fade.Out(0.5f);
 				}
 			}
 
@@ -301,7 +299,7 @@ public class VRMissionLobby : BaseScene
 					break;
 				}
 
-				MainMenu.TEvParam("ReturnButton");
+				MainMenu.TEvParam("ReturnButton", null, 0, false, false, false);
 
 				mRoom.DispEnd();
 

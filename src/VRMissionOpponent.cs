@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
-using NWUtil;
 using Garrimex;
-using Util;
 
 /// <summary>
 /// Opponent list screen: shows rivals sorted by rating or by ranking and starts a battle after the

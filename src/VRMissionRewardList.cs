@@ -57,7 +57,7 @@ public class VRMissionRewardList : IVRMission
 			{
 				// Rewards beyond four are dropped, since a cell has only four icon and count
 				// layers.
-				int length	 	= Math.Min( reward.Count, 4 );
+				int length	 	= System.Math.Min( reward.Count, 4 );
 				this.mReward 	= new RewardData[ length ];
 				
 				for ( int i = 0; i < mReward.Length; i ++ )
@@ -414,10 +414,10 @@ public class VRMissionRewardList : IVRMission
 					mScrollRewardCell.SetUp( items );
 					MessageBox.PlayDialogScrollOk
 					(
-						txt		: OriginData.SysTexts[ "VRMISSION_REWARD_DIALOG_MSG" ],
-						rt		: mScrollRewardCell.Rect,
-						sb		: mScrollRewardCell.Bar,
-						onOk	: () =>
+						_text		: OriginData.SysTexts[ "VRMISSION_REWARD_DIALOG_MSG" ],
+						_layer		: mScrollRewardCell.Rect,
+						_bar		: mScrollRewardCell.Bar,
+						onEnd	: () =>
 						{
 							LoaderStop( () =>
 							{
@@ -427,8 +427,7 @@ public class VRMissionRewardList : IVRMission
 								// all-get button image is refreshed.
 								ChangeMode( mMode );	// リストの再生成を行う
 							} );
-						},
- 						onCancel: null
+						}
  					);
 				}
 			);
@@ -562,9 +561,9 @@ public class VRMissionRewardList : IVRMission
 			GameFunc = mUIDropStatus.Update;
 			mUIDropStatus.Show
 			(
-				type		: reward_type,
-				id 			: reward_id,
-				close		: () =>
+				reward_type		: reward_type,
+				reward_id 			: reward_id,
+				onEnd		: () =>
 				{
 					// スクロールリスト復活
 					mAe[ (int)AE.BASE ].Play();
@@ -582,8 +581,8 @@ public class VRMissionRewardList : IVRMission
 					// 操作を戻してリザルト画面へ
 					GameFunc = Game_Top;
 				},
-				mainMenu	: ( MainMenu.TEv tev ) => { CheckMainMenuTap( tev ); },
-				battle		: () => { SceneChange( "Sortie" ); }
+				onTEv	: ( MainMenu.TEv tev ) => { CheckMainMenuTap( tev ); },
+				onJumpToMission		: () => { SceneChange( "Sortie" ); }
 			);
 		} );
 	}
@@ -626,7 +625,7 @@ public class VRMissionRewardList : IVRMission
 			if ( reward != null )
 			{
 				// The dialog has four slots; all are blanked first, so unused slots stay empty.
-				int length = Math.Min( reward.Count, 4 );
+				int length = System.Math.Min( reward.Count, 4 );
 				
 				for ( int i = 0; i < length; i ++ )
 				{

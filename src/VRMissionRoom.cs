@@ -167,7 +167,7 @@ public class VRMissionRoom : BaseRoom
 			// Only "CCC" changes room; any other scene is loaded with ChangeRoom set to -1.
 			if ( nextScene == "CCC" )
 			{
-				ChangeRoom = (int)Room.ROOM.CCC;
+				ChangeRoom = (int)CCC.ROOM.CCCTop;
 				ChangeScene = "CCC";
 			}
 			else

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Garrimex;
 using Dalrenex;
-using Dalrenex.Utility;
+using static Dalrenex.Utility;
 using SortieUI;
 
 /// <summary>
@@ -671,11 +671,11 @@ public class VRMissionTop : IVRMission
 		mAe[(int)AE.TOP]["SortieButtonEf"].Visible = false;
 		// The opponent button texture is cleared and is only set again when every check passes.
 		mAe[(int)AE.TOP]["OpponentButton"].Texture = null;
-		if(mTeamCondition == TeamData.SORTIE_STATUS.NO_MISSION)
+		if(mTeamCondition == TeamData.SORTIE_STATUS.ERROR)
 		{
 			mAe[(int)AE.TOP]["UnreadyMission"].Visible = true;
 		}
-		else if(mTeamCondition < TeamData.SORTIE_STATUS.STARTED)
+		else if(mTeamCondition < TeamData.SORTIE_STATUS.WARNING)
 		{
 			mAe[(int)AE.TOP]["UnreadyTeam"].Visible = true;
 		}

@@ -1,6 +1,5 @@
 namespace BattleCommonUI {
 	using UnityEngine;
-	using MasterData;
 	using Garrimex;
 
 	/// <summary>

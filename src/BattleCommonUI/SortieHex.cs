@@ -9,7 +9,7 @@ namespace BattleCommonUI
     {
         private Garrimex.Atlas mAtlas;
         private Garrimex.AePlayer mAe;
-        private TeamData.SORTIE_STATUS[] mIgnoreSt;
+        private int mIgnoreSt;
 
         /// <summary>
         /// Throws if Set has not been called, because mUnit is null until then.
@@ -17,7 +17,7 @@ namespace BattleCommonUI
         public bool IsEnable { get { return mUnit.Girl != null; } }
         public TeamUnit mUnit { get; private set; }
 
-        public void Set(Garrimex.AePlayer ae, Garrimex.Atlas atlas, TeamUnit unit, params TeamData.SORTIE_STATUS[] ignore_st)
+        public void Set(Garrimex.AePlayer ae, Garrimex.Atlas atlas, TeamUnit unit, int ignore_st = 0)
         {
             mAe = ae;
             mAtlas = atlas;

@@ -1,7 +1,6 @@
 namespace BattleCommonUI
 {
 	using UnityEngine;
-	using MultiLanguage;
 
 	/// <summary>
 	/// ユニット全般のWindow処理を司るクラス.

@@ -76,7 +76,7 @@ namespace Dalrenex
 		///文字列を時間へ変換
 		///format:yyyy-MM-dd HH:mm:ss
 		///return DateTime
-		public static DateTime ToDateTime( string _date )
+		public static DateTime ToDateTime( this string _date )
 		{
 			// Expects exactly "yyyy-MM-dd HH:mm:ss", for example "2020-03-04 05:06:07". A missing
 			// part throws IndexOutOfRangeException, and a non-number throws FormatException.
@@ -89,7 +89,7 @@ namespace Dalrenex
 		///文字列をTimeSpanへ変換
 		///format:DD HH:mm:ss
 		///return TimeSpan
-		public static TimeSpan ToTimeSpan( string _date )
+		public static TimeSpan ToTimeSpan( this string _date )
 		{
 			// Expects "D HH:mm:ss", for example "1 02:03:04" gives 1 day, 2 hours, 3 minutes and 4
 			// seconds. A span with no day part throws.

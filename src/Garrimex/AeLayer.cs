@@ -187,10 +187,6 @@ namespace Garrimex
 		{
 			return new AeLayerTexture(tex);
 		}
-		public static implicit operator AeLayer(Texture tex)
-		{
-			return new AeLayerTexture((UnityEngine.Texture)tex);
-		}
 	}
 
 }

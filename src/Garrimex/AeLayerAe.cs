@@ -9,7 +9,7 @@ namespace Garrimex
 	public class AeLayerAe : AeLayer
 	{
 		public AePlayer Ae;
-		public AeLayerAe(AePlayer ae)
+		public AeLayerAe(AePlayer ae = null)
 		{
 			Ae = ae;
 		}

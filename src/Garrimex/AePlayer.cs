@@ -1,5 +1,5 @@
 using UnityEngine;
-using Attribute = Sx.AeLayer.Attribute;
+using Attribute = Garrimex.Attribute;
 using System.Diagnostics;
 using System.Threading;
 using System.Collections;
@@ -891,7 +891,7 @@ public class AePlayer : MonoBehaviour
 						// 0 = centre, 1 = left, anything else = right.
 						TextAlignment align = al == 0 ? TextAlignment.Center : al == 1 ? TextAlignment.Left : TextAlignment.Right;
 						var text_color = new ColorEx( (uint)data.GetInt() );
-						// Font size is the layer height in pixels. Line spacing is 2.5% of it, for
+						// Font size is the layer height in pixels. The edge width is 2.5% of it, for
 						// example 1.0 for H=40.
 						var env = new Text.Environment( (int)H, align, 0f, 0f, H * 0.025f );
 						AeLayer = new AeLayerText( string.Empty, env, text_color );

@@ -90,7 +90,7 @@ namespace Garrimex
 			// The length is cast to int, so sizes above int.MaxValue do not fit.
 			int size = (int)stm.Length;
 			byte[] buf = new byte[size];
-			var br = new BinaryReader(stm);
+			var br = new System.IO.BinaryReader(stm);
 			try
 			{
 				br.Read(buf, 0, size);

@@ -182,12 +182,12 @@ namespace Garrimex
 		{
 			///--- material ---
 			MatTable = new Material[5];
-			// MatTable is indexed by SpriteMode, so its size of 5 must cover every mode used.
-			MatTable[(int)SpriteMode.Normal]		= new Material(Resources.Load<Shader>("Garrimex/SxNormal"));
-			MatTable[(int)SpriteMode.Plus]			= new Material(Resources.Load<Shader>("Garrimex/SxPlus"));
-			MatTable[(int)SpriteMode.Screen]		= new Material(Resources.Load<Shader>("Garrimex/SxScreen"));
-			MatTable[(int)SpriteMode.Sepia]			= new Material(Resources.Load<Shader>("Garrimex/SxSepia"));
-			MatTable[(int)SpriteMode.Monochrome]	= new Material(Resources.Load<Shader>("Garrimex/SxMonochrome"));
+			// MatTable is indexed by Attribute, so its size of 5 must cover every mode used.
+			MatTable[(int)Attribute.NORMAL]		= new Material(Resources.Load<Shader>("Garrimex/SxNormal"));
+			MatTable[(int)Attribute.PLUS]			= new Material(Resources.Load<Shader>("Garrimex/SxPlus"));
+			MatTable[(int)Attribute.SCREEN]		= new Material(Resources.Load<Shader>("Garrimex/SxScreen"));
+			MatTable[(int)Attribute.SEPIA]			= new Material(Resources.Load<Shader>("Garrimex/SxSepia"));
+			MatTable[(int)Attribute.MONOCHROME]	= new Material(Resources.Load<Shader>("Garrimex/SxMonochrome"));
 			MatColor	= new Material(Resources.Load<Shader>("Garrimex/SxColor"));
 			MatText		= new Material(Resources.Load<Shader>("Garrimex/SxText"));
 			MatMask		= new Material(Resources.Load<Shader>("Garrimex/SxMask"));

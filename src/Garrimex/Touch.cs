@@ -295,6 +295,12 @@ namespace Garrimex
 			return x*x + y*y <= r*r;
 		}
 
+		// 指を離した時、あまり動いていなければ位置を問わずtrue
+		public static bool
+		CheckTap(int no = 0)
+		{
+			return !Enable? false: (data_[no].End && data_[no].Over > 0);
+		}
 		// 指を離した時の指の位置が矩形の中ならtrue
 		public static bool
 		CheckTap(float x, float y, float w, float h, int no = 0)

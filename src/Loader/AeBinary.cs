@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using SxTpf = Sx.Tpf;
+using SxTpf = Garrimex.Tpf;
 
 namespace Loader
 {

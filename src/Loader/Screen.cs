@@ -33,7 +33,7 @@ namespace Loader{
     /// Setting Bg deletes the previous player in slot 0 first, so a replaced background is never
     /// leaked or drawn twice.
     /// </summary>
-    public static AePlayer Bg{
+    public static Garrimex.AePlayer Bg{
       get{return instance_.aeplayer_[0];}
       set{
         if(instance_.aeplayer_[0]!=null) {
@@ -46,8 +46,8 @@ namespace Loader{
 
     //インスタンス変数
     private MODE mode_;
-    private Atlas atlas_;
-    private AePlayer[] aeplayer_;
+    private Garrimex.Atlas atlas_;
+    private Garrimex.AePlayer[] aeplayer_;
     private Task task_;
     private Task gauge_task_;
     private float wait_;
@@ -65,7 +65,7 @@ namespace Loader{
       Graphic.CreateLayer(Layer.LOADER,91,CameraClearFlags.Nothing,true);
 atlas_=Atlas.CreateDirect("PkgAtlas/LoadScreen",false,true);
       //列挙体AEDATAにて登録したキャラクターを読み込み
-      aeplayer_=new AePlayer[(int)AEDATA.MAX];
+      aeplayer_=new Garrimex.AePlayer[(int)AEDATA.MAX];
       // The SCREEN slot starts empty and is built by Play() on demand; Stop() deletes it again.
       aeplayer_[(int)AEDATA.SCREEN]=null;
       AeBinary.CreateDirect("PkgAe/LoadScreen",false);
@@ -98,7 +98,7 @@ atlas_=Atlas.CreateDirect("PkgAtlas/LoadScreen",false,true);
       instance_.DispOn(MODE.SCREEN);
     }
 
-    public static void ChangeScreen(AePlayer ae=null) {
+    public static void ChangeScreen(Garrimex.AePlayer ae=null) {
       instance_.DispChange(MODE.SCREEN,ae);
     }
 
@@ -181,7 +181,7 @@ atlas_=Atlas.CreateDirect("PkgAtlas/LoadScreen",false,true);
           // Slot 0 may already hold a background set through ChangeScreen; it is only built when
           // empty.
           if(aeplayer_[0]==null) {
-            aeplayer_[0]=AePlayer.Create(AeBinary.Create("PkgAe/LoadScreen",true),atlas_,false);
+            aeplayer_[0]=Garrimex.AePlayer.Create(AeBinary.Create("PkgAe/LoadScreen",true),atlas_,false);
           }
           aeplayer_[0].Play();
           aeplayer_[1]["TipsPos"].String=Infomation;                //必要なデータを差し込む
@@ -191,7 +191,7 @@ atlas_=Atlas.CreateDirect("PkgAtlas/LoadScreen",false,true);
       case MODE.SCREEN:
         {
           if(aeplayer_[0]==null) {
-            aeplayer_[0]=AePlayer.Create(AeBinary.Create("PkgAe/LoadScreen",true),atlas_,false);
+            aeplayer_[0]=Garrimex.AePlayer.Create(AeBinary.Create("PkgAe/LoadScreen",true),atlas_,false);
           }
           aeplayer_[0].Play();
         }
@@ -250,7 +250,7 @@ atlas_=Atlas.CreateDirect("PkgAtlas/LoadScreen",false,true);
     //----------------------------------------
     //ローディング中　表示状態変更(アイコンのみ対応、BG差し込み可)
     //----------------------------------------
-    private void DispChange(MODE mode, AePlayer ae=null, string name=null){
+    private void DispChange(MODE mode, Garrimex.AePlayer ae=null, string name=null){
       if(mode_!=MODE.NONE) {
         // Stop() deletes slot 0, so a background passed in must be assigned after it, or it would
         // be lost.

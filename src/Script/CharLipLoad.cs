@@ -33,7 +33,7 @@ namespace Script
         public override bool Update(ScriptPlayer scr)
         {
             // With no lip asset for this character, the command finishes and loads nothing.
-            if (PathUtils.CheckExistAsset(PathUtils.Atlas.SCRIPT, ae_ + "_LipSynch") == true)
+            if (PathUtils.CheckExistAsset(Loader.AeBinary.DATA_ASSET, ae_ + "_LipSynch") == true)
             {
                 switch (status_)
                 {

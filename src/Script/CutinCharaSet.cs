@@ -1,5 +1,5 @@
 using UnityEngine;
-using ScriptResources;
+using static ScriptResources;
 
 namespace Script
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ScriptResources;
+using static ScriptResources;
 
 namespace Script
 {
@@ -123,7 +123,7 @@ namespace Script
                         }
 
                         // 送り受付用初期化
-                        Script.ScriptTouch.touch.Type = Script.ScriptTouch.Touch.TYPE.TAP;
+                        ScriptTouch.touch.Type = ScriptTouch.Touch.TYPE.TAP;
 
                         //状態
                         status_ = STATUS.MAIN;

@@ -105,7 +105,7 @@ namespace Script
                     case Status.LOAD:
                         if (BaseLoader.IsBusy == false)
                         {
-                            scr.LayerSetAe("SysMes", ScriptLayer.Pri.TALK, this.ae_name);
+                            scr.LayerSetAe("SysMes", ScriptLayer.Pri.TALK, this.ae_name, 0);
                             this.status_ = Status.PLAY;
                         }
                         break;
@@ -276,7 +276,7 @@ namespace Script
                     case Status.LOAD:
                         if (BaseLoader.IsBusy == false)
                         {
-                            scr.LayerSetAe("Talk", ScriptLayer.Pri.TALK, this.ae_name);
+                            scr.LayerSetAe("Talk", ScriptLayer.Pri.TALK, this.ae_name, 0);
                             this.status_ = Status.PLAY;
                         }
                         break;

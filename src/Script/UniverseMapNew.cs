@@ -1,5 +1,6 @@
 using System;
 using Garrimex;
+using Touch = Garrimex.Touch;
 using UnityEngine;
 
 namespace Script

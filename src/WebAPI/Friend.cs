@@ -1,6 +1,5 @@
 using System.Reflection;
 using UnityEngine;
-using Http;
 using LitJson;
 
 namespace WebAPI

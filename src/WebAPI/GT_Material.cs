@@ -1,7 +1,6 @@
 using System.Reflection;
 using UnityEngine;
 using LitJson;
-using Http;
 
 namespace WebAPI
 {

@@ -7,7 +7,7 @@ namespace WebAPI
 	/// <summary>
 	/// ロボットコントローラ：
 	/// </summary>
-	public class Robot : WebAPI.BaseAPI
+	public class Robot : BaseAPI
 	{
 		/// <summary>
 		/// Combined with the calling method's name to form the request path, so each method name

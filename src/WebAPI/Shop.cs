@@ -7,7 +7,7 @@ namespace WebAPI
 	/// <summary>
 	/// ショップリスト：
 	/// </summary>
-	public class Shop : WebAPI.BaseAPI
+	public class Shop : BaseAPI
 	{
 		/// <summary>
 		/// Lower-case controller segment used in the request path for every shop call.

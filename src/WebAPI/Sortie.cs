@@ -7,7 +7,7 @@ namespace WebAPI
 	/// <summary>
 	/// ステージ開始：
 	/// </summary>
-	public class Sortie : WebAPI.BaseAPI
+	public class Sortie : BaseAPI
 	{
 		/// <summary>
 		/// Every sortie call posts to this controller; the action is taken from the method name.

@@ -4,7 +4,7 @@ using LitJson;
 namespace WebAPI
 {
 	//---------------------------------------------
-	public class Stage : WebAPI.BaseAPI
+	public class Stage : BaseAPI
 	{
 		/// <summary>
 		/// Capitalised, unlike the other controllers, so the path segment is "Stage".

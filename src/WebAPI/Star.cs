@@ -8,7 +8,7 @@ namespace WebAPI
 	/// <summary>
 	/// スターコントローラ：
 	/// </summary>
-	public class Star : WebAPI.BaseAPI
+	public class Star : BaseAPI
 	{
 		/// <summary>
 		/// Lower-case path segment for the star controller.

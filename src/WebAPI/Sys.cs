@@ -7,7 +7,7 @@ namespace WebAPI
 	/// <summary>
 	/// SYSコントローラ：
 	/// </summary>
-	public class Sys : WebAPI.BaseAPI
+	public class Sys : BaseAPI
 	{
 		/// <summary>
 		/// All version and maintenance checks go to this controller with only the common data.

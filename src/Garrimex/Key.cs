@@ -1,0 +1,9 @@
+namespace Garrimex
+{
+	/// <summary>
+	/// CheckAe / CheckModel の別名でのみ参照され、メンバーは使われていない
+	/// </summary>
+	public class Key
+	{
+	}
+}	// namespace Garrimex

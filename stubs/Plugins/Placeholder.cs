@@ -1,2 +1,0 @@
-// Stand-ins for engine plug-ins: placeholder until the plug-in types land.
-internal static class PluginsPlaceholder { }

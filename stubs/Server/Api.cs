@@ -1,0 +1,138 @@
+// Stand-in for the game API server: answers the endpoints the start path calls, in the framing src/BaseAPI.cs
+// parses: [{"result":"<code>","error":".."},{"body":"<json text>"}]. The request is {"body":"<json text>"} holding
+// the common keys (hash, res_version, pkg_version, os, retry_num) and the method's own keys. It computes none of
+// the game's rules; it keeps each user's name and chosen girl in memory, keyed by hash.
+using System;
+using System.Collections.Generic;
+using LitJson;
+
+namespace GameServer
+{
+	static class Api
+	{
+		class User
+		{
+			public string Hash, Nickname = "", PilotType = "";
+			public int FriendId;
+		}
+
+		static readonly Dictionary<string, User> users_ = new Dictionary<string, User>();
+		static readonly Dictionary<string, Func<JsonData, User, object>> handlers_ =
+			new Dictionary<string, Func<JsonData, User, object>>(StringComparer.OrdinalIgnoreCase);
+
+		// Result codes read by BaseAPI.waitResponse.
+		const string NORMAL = "1", ERROR_API = "-1", MAINTENANCE = "2", USER_AUTH_ERROR = "400";
+
+		/// <summary>No payload: BaseAPI reads the body "true" as none.</summary>
+		static readonly object NONE = new object();
+
+		static Api()
+		{
+			handlers_["sys/check_maintenance"] = (q, u) => Obj("is_maintenance", Program.Maintenance ? 1 : 0);
+			handlers_["sys/check_version_first"] = (q, u) => Obj("pkg_version", Program.PkgVersion, "res_version", Program.ResVersion);
+			handlers_["sys/check_version"] = (q, u) => NONE;
+			handlers_["sys/check_map_direction_skip"] = (q, u) => Obj("skip", 0);
+			handlers_["maintenance/get_maintenance_message"] = (q, u) => Obj("maintenance_message", "maintenance");
+			handlers_["shop/get_pay_list"] = (q, u) => new JsonData[0];
+			handlers_["reward/get_reward_master"] = (q, u) => new JsonData[0];
+			handlers_["board/get_login_bonus_master"] = (q, u) => new JsonData[0];
+			handlers_["user/ngword"] = (q, u) => Obj("check", 1);
+			handlers_["user/create"] = Create;
+			handlers_["user/check_user_exist"] = (q, u) => NONE;
+			handlers_["user/login"] = (q, u) => Obj("nickname", u.Nickname, "friend_search_id", u.FriendId.ToString(),
+				"lv", 1, "exp", 0, "robot_holder_max", 50, "pilot_holder_max", 50, "arms_holder_max", 50,
+				"friend_holder_max", 10, "material_holder_max", 100, "team_list_max", 1, "observe_holder_max", 1,
+				"repair_holder_max", 1, "tutorial", 1);
+			handlers_["user/login_all"] = LoginAll;
+			handlers_["user/device_token"] = (q, u) => NONE;
+			handlers_["sortie/title_sortie_check"] = (q, u) => Obj("sortie", 0);
+			handlers_["drop_list/check_data_exist"] = (q, u) => Obj("exist", 0);
+			handlers_["drop_list/send_drop_list_first"] = (q, u) => NONE;
+			handlers_["drop_list/get_drop_list"] = (q, u) => Obj("drop_list", new JsonData[0], "drop_list_count", 0);
+		}
+
+		/// <summary>Answers one API call; path is "controller/method", post the raw request body.</summary>
+		public static string Handle(string path, string post)
+		{
+			JsonData q = null;
+			try {
+				q = JsonMapper.ToObject((string)JsonMapper.ToObject(post)["body"]);
+			} catch (Exception) {
+				return Reply(ERROR_API, "bad request", NONE);
+			}
+			string hash = q.ContainsKey("hash") && q["hash"] != null ? q["hash"].ToString() : "";
+			users_.TryGetValue(hash, out var user);
+
+			if (Program.Maintenance && !path.Equals("sys/check_maintenance", StringComparison.OrdinalIgnoreCase)
+			&& !path.Equals("maintenance/get_maintenance_message", StringComparison.OrdinalIgnoreCase))
+				return Reply(MAINTENANCE, "", NONE);
+			if (!handlers_.TryGetValue(path, out var handler)) {
+				Console.WriteLine("  no handler for " + path);
+				return Reply(ERROR_API, "unknown api " + path, NONE);
+			}
+			// Calls made for a user need a known hash; user/create and the start-up checks do not.
+			bool needUser = path.StartsWith("user/", StringComparison.OrdinalIgnoreCase)
+				&& !path.Equals("user/create", StringComparison.OrdinalIgnoreCase)
+				&& !path.Equals("user/ngword", StringComparison.OrdinalIgnoreCase);
+			if (needUser && user == null)
+				return Reply(USER_AUTH_ERROR, "unknown user", NONE);
+			return Reply(NORMAL, "", handler(q, user));
+		}
+
+		static object Create(JsonData q, User u)
+		{
+			var user = new User {
+				Hash = Guid.NewGuid().ToString("N"),
+				Nickname = q.ContainsKey("nickname") ? q["nickname"].ToString() : "",
+				PilotType = q.ContainsKey("pilot_type") ? q["pilot_type"].ToString() : "",
+				FriendId = 100000 + users_.Count,
+			};
+			users_[user.Hash] = user;
+			return Obj("hash", user.Hash);
+		}
+
+		static object LoginAll(JsonData q, User u)
+		{
+			var girls = new List<JsonData>();
+			if (u.PilotType.Length > 0) girls.Add(Obj("id", 1, "type", u.PilotType));
+			return Obj("girl_id", girls.ToArray(), "robot_id", new JsonData[0], "arms_ids", new JsonData[0],
+				"timeover", new JsonData(), "credit", Obj("amount", 0), "star", Obj("distribute", 0, "buy", 0),
+				"flag", new JsonData(), "arms_data", Obj("recipe", "", "status", ""), "get_probe_state", new JsonData[0],
+				"get_material", new JsonData[0], "item", new JsonData[0], "food", new JsonData[0], "score", new JsonData(),
+				"getunits", new JsonData[0], "reserve", new JsonData(), "interrupt_result", Obj("interrupt_result", null));
+		}
+
+		/// <summary>A JSON object from name, value pairs.</summary>
+		static JsonData Obj(params object[] kv)
+		{
+			var o = new JsonData();
+			o.SetJsonType(JsonType.Object);
+			for (int i = 0; i < kv.Length; i += 2) o[(string)kv[i]] = ToJson(kv[i + 1]);
+			return o;
+		}
+
+		static JsonData ToJson(object v)
+		{
+			if (v == null) return null;
+			if (v is JsonData j) {
+				if (j.GetJsonType() == JsonType.None) j.SetJsonType(JsonType.Object);
+				return j;
+			}
+			if (v is JsonData[] a) {
+				var arr = new JsonData();
+				arr.SetJsonType(JsonType.Array);
+				foreach (var e in a) arr.Add(e);
+				return arr;
+			}
+			if (v is int n) return new JsonData(n);
+			return new JsonData(v.ToString());
+		}
+
+		static string Reply(string result, string error, object body)
+		{
+			var head = Obj("result", result, "error", error);
+			string text = body == NONE ? "true" : ToJson(body).ToJson();
+			return "[" + head.ToJson() + "," + Obj("body", text).ToJson() + "]";
+		}
+	}
+}

@@ -1,0 +1,291 @@
+// Stand-in for the asset CDN contents: packs, at server start, every asset the installer (src/Installer.cs,
+// src/AssetBundleList.cs, src/AssetManager.cs) and the loaders (src/Loader/*) read, obfuscated with the project's
+// own src/SecretCode.cs and written with src/Garrimex/BinaryBuilder.cs. Nothing here is committed data:
+//  - names: every "Ae/..", "Atlas/..", "Param/..", "Bgm/..", "Se/..", "Voice/..", "Script/..", "Model/..",
+//    "Motion/.." literal in src/, plus each master table file of src/Resources/Param/;
+//  - Param/<Table>: the table file src/Resources/Param/<Table>.tsv encoded as the loader reads it (format below);
+//    a table without a file is empty (no records). DataSysText also gets a row (text = ID) for each
+//    SysTexts["ID"] literal in src/ that its file does not hold;
+//  - Ae/<Name>: a blank layout (src/Garrimex/AePlayer.cs Load) whose layers are the constant table Ae<Name>
+//    (src/Ae<Name>.cs; layer index = constant value), named as the code spells them (an ["Name"] literal in a file
+//    that names the asset, else the constant's comment, else the constant), plus the other ["Name"] literals of
+//    those files; each layer is a blank rectangle of its own (100x50 on a 16-column grid). Every name is also a
+//    marker spanning the whole animation;
+//  - Atlas/<Name>: a 1x1 blank atlas (src/Garrimex/Atlas.cs Load) whose entries are named the same way from
+//    Atlas<Name>;
+//  - models, motions and sound: an asset bundle in the engine stand-in's container (stubs/UnityEngine/Resources.cs,
+//    AssetBundle) holding one empty asset of the type the loader asks for; scripts: empty placeholders.
+// Table file format (.tsv): '#' lines are comments; a line "@ t t .." gives the column types in the order the
+// loader reads them (s = GetString, a = GetStringAscii, i = GetInt, h = GetShort, b = GetByte, l = GetLong,
+// f = GetFloat; "*t" repeats type t for the rest of the line); every other line is one record, fields separated
+// by tabs ("\n" and "\t" in a field stand for a newline and a tab).
+// List layout (list.unity3d, after SecretCode): int group count, int size per group; int item count, per item
+// {ascii name, short grp, int no, int pos, int size, long hash}; int stream count (0). hash.unity3d holds the
+// list's SecretCode hash as a long. ASCII strings end with a zero byte; GetString strings are UTF-16LE ending
+// with a zero char (BinaryBuilder.Add(string)).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Garrimex;
+
+namespace GameServer
+{
+	static class Assets
+	{
+		// Asset groups as UserEntry.Init, SePlayer and VoicePlayer number them.
+		static readonly Dictionary<string, int> groups_ = new Dictionary<string, int> {
+			{ "Model", 0 }, { "Atlas", 1 }, { "Motion", 2 }, { "Se", 4 }, { "Bgm", 5 }, { "Voice", 6 },
+			{ "Ae", 7 }, { "Param", 8 }, { "Script", 9 },
+		};
+		const int GROUPS = 10;
+		const int LAST_FRAME = 30;
+
+		static readonly Dictionary<string, byte[]> files_ = new Dictionary<string, byte[]>();
+		public static int Count { get; private set; }
+		public static int ListSize { get; private set; }
+
+		/// <summary>A served file by path below the assets URL, or null.</summary>
+		public static byte[] Get(string path)
+		{
+			return files_.TryGetValue(path, out var b) ? b : null;
+		}
+
+		// Source scan results.
+		static Dictionary<string, List<string>> filesOf_;		// asset literal -> source files naming it
+		static Dictionary<string, List<string>> indexers_;		// source file -> its ["Name"] literals
+		static Dictionary<string, List<(string name, int no, string comment)>> tables_;
+
+		public static void Build(string src)
+		{
+			var assetRe = new Regex("\"((?:Ae|Atlas|Param|Bgm|Se|Voice|Script|Model|Motion)/[A-Za-z0-9_/]*[A-Za-z0-9_])\"");
+			var indexRe = new Regex("\\[\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"\\s*\\]");
+			var constRe = new Regex("public\\s+const\\s+int\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
+			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
+			var classRe = new Regex("class\\s+(\\w+)");
+
+			filesOf_ = new Dictionary<string, List<string>>();
+			indexers_ = new Dictionary<string, List<string>>();
+			tables_ = new Dictionary<string, List<(string, int, string)>>();
+			var names = new SortedSet<string>(StringComparer.Ordinal);
+			var textIds = new List<string>();
+			foreach (var file in Directory.EnumerateFiles(src, "*.cs", SearchOption.AllDirectories)) {
+				var code = File.ReadAllText(file);
+				foreach (Match m in assetRe.Matches(code)) {
+					var n = m.Groups[1].Value;
+					names.Add(n);
+					if (!filesOf_.TryGetValue(n, out var l)) filesOf_[n] = l = new List<string>();
+					if (!l.Contains(file)) l.Add(file);
+				}
+				indexers_[file] = indexRe.Matches(code).Select(m => m.Groups[1].Value).Distinct().ToList();
+				foreach (Match m in textRe.Matches(code)) textIds.Add(m.Groups[1].Value);
+				var fn = Path.GetFileNameWithoutExtension(file);
+				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
+					var cm = classRe.Match(code);
+					var consts = constRe.Matches(code).Select(m => (m.Groups[1].Value, int.Parse(m.Groups[2].Value), m.Groups[3].Value)).ToList();
+					if (cm.Success && consts.Count > 0) tables_[cm.Groups[1].Value] = consts;
+				}
+			}
+			var paramDir = Path.Combine(src, "Resources", "Param");
+			var tables = new Dictionary<string, string>();
+			if (Directory.Exists(paramDir)) {
+				foreach (var f in Directory.GetFiles(paramDir, "*.tsv")) {
+					tables["Param/" + Path.GetFileNameWithoutExtension(f)] = f;
+					names.Add("Param/" + Path.GetFileNameWithoutExtension(f));
+				}
+			}
+
+			// Items in group order, numbered within each group.
+			var items = names.Where(n => groups_.ContainsKey(n.Substring(0, n.IndexOf('/'))))
+				.OrderBy(n => groups_[n.Substring(0, n.IndexOf('/'))]).ThenBy(n => n, StringComparer.Ordinal).ToList();
+			var grpSize = new int[GROUPS];
+			var list = new BinaryBuilder();
+			var body = new List<(string, short, int, int, int, long)>();
+			int pos = 0;
+			foreach (var n in items) {
+				int grp = groups_[n.Substring(0, n.IndexOf('/'))];
+				byte[] data;
+				if (grp == 7) data = Ae(n);
+				else if (grp == 1) data = AtlasFile(n);
+				else if (grp == 8) data = Table(n, tables.TryGetValue(n, out var f) ? f : null, n == "Param/DataSysText" ? textIds : null);
+				else if (grp == 9) data = new byte[0];
+				else data = Bundle(n, grp == 0 ? "GameObject" : grp == 2 ? "RuntimeAnimatorController" : "AudioClip");
+				long hash = SecretCode.Convert(data);
+				files_[n + ".unity3d"] = data;
+				body.Add((n + ".unity3d", (short)grp, grpSize[grp]++, pos, data.Length, hash));
+				pos += data.Length;
+			}
+			list.Add(GROUPS);
+			foreach (var s in grpSize) list.Add(s);
+			list.Add(body.Count);
+			foreach (var (name, grp, no, p, size, hash) in body) {
+				Ascii(list, name);
+				list.Add(grp);
+				list.Add(no);
+				list.Add(p);
+				list.Add(size);
+				list.Add(hash);
+			}
+			list.Add(0);	// no stream files
+			var listBytes = list.GetArray();
+			long listHash = SecretCode.Convert(listBytes);
+			var hb = new BinaryBuilder();
+			hb.Add(listHash);
+			files_["list.unity3d"] = listBytes;
+			files_["hash.unity3d"] = hb.GetArray();
+			Count = body.Count;
+			ListSize = listBytes.Length;
+		}
+
+		static void Ascii(BinaryBuilder b, string s)
+		{
+			foreach (var c in s) b.Add((byte)c);
+			b.Add((byte)0);
+		}
+
+		/// <summary>The names for an Ae or Atlas asset: its constant table by index, then the other literals.</summary>
+		static List<string> Names(string asset, string prefix)
+		{
+			var rest = asset.Substring(asset.IndexOf('/') + 1);
+			var literals = new List<string>();
+			if (filesOf_.TryGetValue(asset, out var files))
+				foreach (var f in files) literals.AddRange(indexers_[f]);
+			literals = literals.Distinct().ToList();
+
+			List<(string name, int no, string comment)> consts = null;
+			foreach (var cls in new[] { prefix + rest.Replace("/", ""), prefix + rest.Replace("/", "_"), prefix + rest.Substring(rest.LastIndexOf('/') + 1) })
+				if (tables_.TryGetValue(cls, out consts)) break;
+			var result = new List<string>();
+			if (consts != null) {
+				var slots = new string[consts.Max(c => c.no) + 1];
+				foreach (var (name, no, comment) in consts) {
+					string Key(string s) => s.Replace("_", "").ToUpperInvariant();
+					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name));
+					slots[no] ??= spelled ?? (comment.Length > 0 ? comment : name);
+				}
+				result.AddRange(slots.Select(s => s ?? ""));
+			}
+			foreach (var l in literals)
+				if (!result.Contains(l)) result.Add(l);
+			return result;
+		}
+
+		/// <summary>A blank Ae layout: every layer a blank rectangle of its own.</summary>
+		static byte[] Ae(string asset)
+		{
+			var layers = Names(asset, "Ae");
+			var b = new BinaryBuilder();
+			Ascii(b, "AE");
+			b.Add(LAST_FRAME);
+			var markers = layers.Where(l => l.Length > 0).Distinct().ToList();
+			b.Add(markers.Count);
+			foreach (var m in markers) {
+				Ascii(b, m);
+				b.Add(0);
+				b.Add(LAST_FRAME);
+			}
+			b.Add(layers.Count);
+			for (int i = 0; i < layers.Count; i++) {
+				Ascii(b, layers[i]);
+				b.Add(0);				// in frame
+				b.Add(LAST_FRAME);		// out frame
+				Ascii(b, "");			// no atlas texture
+				b.Add(100f);			// W
+				b.Add(50f);				// H
+				b.Add((byte)0);			// attribute
+				b.Add((short)0);		// w
+				b.Add((short)0);		// h
+				b.Add(1);				// one keyframe
+				b.Add((byte)0);			// plain layer
+				b.Add((short)0);		// frame
+				b.Add(-1);				// colour 0xFFFFFFFF
+				b.Add(100f); b.Add(0f);	// X axis
+				b.Add(0f); b.Add(50f);	// Y axis
+				b.Add(-960f + 120f * (i % 16));
+				b.Add(-540f + 60f * (i / 16 % 18));
+			}
+			return b.GetArray();
+		}
+
+		/// <summary>A 1x1 blank atlas with the named entries.</summary>
+		static byte[] AtlasFile(string asset)
+		{
+			var entries = Names(asset, "Atlas").Distinct().ToList();
+			var b = new BinaryBuilder();
+			Ascii(b, "ATLAS");
+			b.Add((byte)4);				// one 8-bit plane
+			for (int i = 0; i < 8; i++) b.Add((byte)0);
+			b.Add((short)1);
+			b.Add((short)1);
+			b.Add(1);					// unpacked size
+			b.Add((short)1);			// one literal byte
+			b.Add((byte)0);
+			b.Add(entries.Count);
+			foreach (var e in entries) {
+				Ascii(b, e.Length > 0 ? e : "_" + b.GetArray().Length);
+				b.Add(1f); b.Add(1f);	// W, H
+				b.Add(0f); b.Add(0f); b.Add(1f); b.Add(1f);	// X0, Y0, X1, Y1
+				b.Add(0f); b.Add(0f); b.Add(1f); b.Add(1f);	// UV
+			}
+			return b.GetArray();
+		}
+
+		/// <summary>A bundle of one empty asset: "UABX", count, then name, type and data, each int32-length-prefixed.</summary>
+		static byte[] Bundle(string asset, string type)
+		{
+			var b = new BinaryBuilder();
+			foreach (var c in "UABX") b.Add((byte)c);
+			b.Add(1);
+			foreach (var part in new[] { asset.Substring(asset.LastIndexOf('/') + 1), type, "" }) {
+				var bytes = System.Text.Encoding.UTF8.GetBytes(part);
+				b.Add(bytes.Length);
+				foreach (var x in bytes) b.Add(x);
+			}
+			return b.GetArray();
+		}
+
+		/// <summary>A master table from its .tsv file (see the format above).</summary>
+		static byte[] Table(string asset, string file, List<string> autoIds)
+		{
+			var b = new BinaryBuilder();
+			var types = new string[0];
+			var firstColumn = new HashSet<string>();
+			foreach (var raw in file == null ? new string[0] : File.ReadAllLines(file)) {
+				if (raw.Length == 0 || raw[0] == '#') continue;
+				if (raw[0] == '@') {
+					types = raw.Substring(1).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+					continue;
+				}
+				var fields = raw.Split('\t');
+				firstColumn.Add(fields[0]);
+				for (int i = 0; i < fields.Length; i++) {
+					var t = i < types.Length ? types[i] : types[types.Length - 1];
+					Field(b, t.TrimStart('*'), fields[i].Replace("\\n", "\n").Replace("\\t", "\t"));
+				}
+			}
+			if (autoIds != null) {
+				foreach (var id in autoIds.Distinct()) {
+					if (firstColumn.Contains(id)) continue;
+					b.Add(id);
+					b.Add(id);
+				}
+			}
+			return b.GetArray();
+		}
+
+		static void Field(BinaryBuilder b, string type, string v)
+		{
+			switch (type) {
+			case "s": b.Add(v); break;
+			case "a": Ascii(b, v); break;
+			case "i": b.Add(int.Parse(v)); break;
+			case "h": b.Add(short.Parse(v)); break;
+			case "b": b.Add(byte.Parse(v)); break;
+			case "l": b.Add(long.Parse(v)); break;
+			case "f": b.Add(float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)); break;
+			default: throw new FormatException("column type " + type);
+			}
+		}
+	}
+}

@@ -1,0 +1,88 @@
+// Stand-in for the game engine: Input. Touches and mouse presses come from the host (EngineLoop.Tap):
+// a tap is pressed on one frame (touch 0, mouse button 0) and released on the next.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public TouchPhase phase { get; set; }
+		public int tapCount { get; set; }
+	}
+
+	public enum KeyCode { None = 0, Escape = 27 }
+
+	public static class Input
+	{
+		internal static readonly Queue<Vector2> sTaps = new Queue<Vector2>();
+		static Touch[] sTouches = new Touch[0];
+		static bool sDown, sUp, sHeld;
+		static Vector3 sMouse;
+
+		public static Touch[] touches { get { return (Touch[])sTouches.Clone(); } }
+		public static int touchCount { get { return sTouches.Length; } }
+		public static Touch GetTouch(int index) { return sTouches[index]; }
+		public static Vector3 mousePosition { get { return sMouse; } }
+		public static bool GetMouseButton(int button) { return button == 0 && sHeld; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && sDown; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && sUp; }
+		/// <summary>No keys on the device stand-in.</summary>
+		public static bool GetKeyDown(KeyCode key) { return false; }
+
+		// Called at the start of each frame: releases last frame's press, else starts the next queued tap.
+		internal static void NextFrame()
+		{
+			sDown = sUp = false;
+			if (sHeld)
+			{
+				sHeld = false; sUp = true;
+				sTouches = new[] { new Touch { fingerId = 0, position = sMouse, phase = TouchPhase.Ended, tapCount = 1 } };
+			}
+			else if (sTaps.Count > 0)
+			{
+				Vector2 p = sTaps.Dequeue();
+				sMouse = new Vector3(p.x, p.y, 0f);
+				sHeld = sDown = true;
+				sTouches = new[] { new Touch { fingerId = 0, position = p, phase = TouchPhase.Began, tapCount = 1 } };
+			}
+			else sTouches = new Touch[0];
+		}
+
+		internal static void ResetState() { sTaps.Clear(); sTouches = new Touch[0]; sDown = sUp = sHeld = false; sMouse = Vector3.zero; }
+	}
+
+	public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
+
+	/// <summary>On-screen keyboard; the host completes the open one with EngineLoop.EnterText.</summary>
+	public class TouchScreenKeyboard
+	{
+		static TouchScreenKeyboard sOpen;
+
+		public string text { get; set; }
+		public bool active { get; set; }
+		public bool done { get; private set; }
+		public bool wasCanceled { get; private set; }
+
+		public static TouchScreenKeyboard Open(string text) { return Open(text, TouchScreenKeyboardType.Default); }
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection = true, bool multiline = false, bool secure = false, bool alert = false, string textPlaceholder = "")
+		{
+			if (sOpen != null) sOpen.active = false;
+			sOpen = new TouchScreenKeyboard { text = text ?? string.Empty, active = true };
+			return sOpen;
+		}
+
+		internal static void Complete(string text)
+		{
+			if (sOpen == null) { Debug.LogWarning("EnterText: no keyboard is open"); return; }
+			sOpen.text = text; sOpen.done = true; sOpen.active = false;
+			sOpen = null;
+		}
+
+		internal static void Close() { sOpen = null; }
+	}
+}

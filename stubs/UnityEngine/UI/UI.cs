@@ -1,0 +1,47 @@
+// Stand-in for the game engine's UI module (UnityEngine.UI): canvas scaling, raycasting, scroll views and
+// layout components. They hold the values the code sets; nothing is laid out or drawn.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public class CanvasScaler : UIBehaviour
+	{
+		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
+		public enum ScreenMatchMode { MatchWidthOrHeight, Expand, MatchHeight }
+
+		public ScaleMode uiScaleMode;
+		public Vector2 referenceResolution = new Vector2(800f, 600f);
+		public ScreenMatchMode screenMatchMode;
+		public float referencePixelsPerUnit = 100f;
+	}
+
+	public class GraphicRaycaster : UIBehaviour
+	{
+		public enum BlockingObjects { None, TwoD, ThreeD, All }
+
+		public bool ignoreReversedGraphics = true;
+		public BlockingObjects blockingObjects;
+	}
+
+	public class ScrollRect : UIBehaviour
+	{
+		public RectTransform content;
+		public Vector2 velocity;
+		public Vector2 normalizedPosition;
+		public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition.y = value; } }
+	}
+
+	public class Scrollbar : UIBehaviour
+	{
+		public float value;
+	}
+
+	public class LayoutElement : UIBehaviour
+	{
+		public float preferredHeight = -1f;
+	}
+
+	public class ContentSizeFitter : UIBehaviour { }
+
+	public class VerticalLayoutGroup : UIBehaviour { }
+}
