@@ -69,7 +69,7 @@ public abstract class Battle : MonoBehaviour
     protected System.Action OnBattleEnd;
 
     public static int ResultGauge;
-    public static GameCalc.RESULT ResultEval;
+    public static RESULT ResultEval;
     public static HoldGirl MVPGirl;
     public static string[] DestroyBossParts; // ボスが落としたパーツ.
 
@@ -291,7 +291,7 @@ public abstract class Battle : MonoBehaviour
         // These are static, so they are reset here to keep results from a previous battle out of
         // this one.
         ResultGauge=0;
-        ResultEval = GameCalc.RESULT.NONE;
+        ResultEval = RESULT.NONE;
         MVPGirl = null;
         DestroyBossParts = null;
         HitCounter = null;

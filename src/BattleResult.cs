@@ -77,7 +77,7 @@ public class BattleResult : BaseRoom
     private string mOperationName; // クエスト名(検証用)
     private string mMapName; // クエスト名(検証用)
     private HoldGirl mMvpGirl; // 母艦娘
-    private GameCalc.RESULT mResult; // マップ結果
+    private RESULT mResult; // マップ結果
 	private string mResultAeId;
     private List<HoldMaterial> mGetItems; // 獲得アイテム
 
@@ -880,19 +880,19 @@ public class BattleResult : BaseRoom
 		//結果アニメ
 		switch( mResult )
 		{
-			case GameCalc.RESULT.S:
+			case RESULT.S:
 				mResultAeId = "Ae/Battle/ResultS";
 				break;
-			case GameCalc.RESULT.A:
+			case RESULT.A:
 				mResultAeId = "Ae/Battle/ResultA";
 				break;
-			case GameCalc.RESULT.B:
+			case RESULT.B:
 				mResultAeId = "Ae/Battle/ResultB";
 				break;
-			case GameCalc.RESULT.C:
+			case RESULT.C:
 				mResultAeId = "Ae/Battle/ResultC";
 				break;
-			case GameCalc.RESULT.D:
+			case RESULT.D:
 				mResultAeId = "Ae/Battle/ResultD";
 				break;
 			default:
@@ -1442,12 +1442,12 @@ public class BattleResult : BaseRoom
 					{
 						//結果ボイス
 						// Aは最下段.
-						if( (int)mResult <= (int)GameCalc.RESULT.A )
+						if( (int)mResult <= (int)RESULT.A )
 						{
 							SePlayer.Play("Se/jingle0004");
 							SoundUtil.PlaySysVoice( "RES_WIN" );
 						}
-						else if ( (int)GameCalc.RESULT.C <= (int)mResult )
+						else if ( (int)RESULT.C <= (int)mResult )
 						{
 							SePlayer.Play("Se/jingle0004");
 							SoundUtil.PlaySysVoice( "RES_LOSE" );
@@ -1678,7 +1678,7 @@ public class BattleResult : BaseRoom
 	/// <summary>
 	/// サーバーをバックグランドで接続
 	/// </summary>
-	private void SendBattleResult(GameCalc.RESULT result)
+	private void SendBattleResult(RESULT result)
 	{
 		//今回のバトルで使用したロボットを抽出
 		int[] robot_duids;
@@ -1778,7 +1778,7 @@ public class BattleResult : BaseRoom
 		string chara_event_flag = string.Empty;
 		// Character events are sent only for S or A results, and only if the event's pilot is
 		// active in the main team.
-		if( result == GameCalc.RESULT.S || result == GameCalc.RESULT.A )
+		if( result == RESULT.S || result == RESULT.A )
 		{
 			string event_id = mBattleMap.GetCharaEvent( mMapPoint );
 			if( !string.IsNullOrEmpty( event_id ) )
@@ -1853,11 +1853,11 @@ public class BattleResult : BaseRoom
                     }
 
 															//マップランク保存
-															GameCalc.RESULT rank = UserData.StageScore.GetRank( mBattleMap.MapNo, mBattleMap.GetPointName( mMapPoint ) );
+															RESULT rank = UserData.StageScore.GetRank( mBattleMap.MapNo, mBattleMap.GetPointName( mMapPoint ) );
 															// Best rank is kept. Lower enum values rank higher,
 															// so a new result replaces only a worse or missing
 															// one.
-															if( rank == GameCalc.RESULT.NONE || rank > result )
+															if( rank == RESULT.NONE || rank > result )
 															{
 																UserData.StageScore.SetRank( mBattleMap.MapNo, mBattleMap.GetPointName(mMapPoint), result );
 															}

@@ -7,19 +7,6 @@ using UnityEngine;
 /// </summary>
 public static partial class GameCalc
 {
-	// 戦闘評価 (global RESULT と同じ並び。S が最良で値が小さいほど良い)
-	public enum RESULT
-	{
-		NONE = -1,
-		S,
-		A,
-		B,
-		C,
-		D,
-		E,
-		LENGTH,
-	}
-
 	// HPの状態 (OriginData.GetHpColor の並びと同じ)
 	public enum HP_STATE
 	{

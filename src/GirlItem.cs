@@ -778,17 +778,17 @@ public class HoldGirl
 
 
 	/// <summary> 疲労度を適用(ローカルのみ)
-	public void FatigueBattleLocal( GameCalc.RESULT result, bool isBroken )
+	public void FatigueBattleLocal( RESULT result, bool isBroken )
 	{
 		// Every battle costs 10. The grade adjusts this from -7 for S to -15 for C or D, and a
 		// broken unit loses a further 10. The result is then kept within 0..120.
 		Fatigue += -10;
 		switch( result ){
-		case GameCalc.RESULT.S: Fatigue += +3; break;
-		case GameCalc.RESULT.A: Fatigue += +1; break;
-		case GameCalc.RESULT.B: break;
-		case GameCalc.RESULT.C: Fatigue += -5; break;
-		case GameCalc.RESULT.D: Fatigue += -5; break;
+		case RESULT.S: Fatigue += +3; break;
+		case RESULT.A: Fatigue += +1; break;
+		case RESULT.B: break;
+		case RESULT.C: Fatigue += -5; break;
+		case RESULT.D: Fatigue += -5; break;
 		}
 		if( isBroken ){
 			Fatigue += -10;

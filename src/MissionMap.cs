@@ -221,23 +221,23 @@ public class MissionMap : BaseRoom {
                 return POINT_STATE.CLEAR;
             }
 
-            GameCalc.RESULT rank = UserData.StageScore.GetRank( mMap.MapNo, mMap.Event[Index].masu );
+            RESULT rank = UserData.StageScore.GetRank( mMap.MapNo, mMap.Event[Index].masu );
 
-            if( mMap.Event[Index].secret && rank == GameCalc.RESULT.NONE ) {
+            if( mMap.Event[Index].secret && rank == RESULT.NONE ) {
                 return POINT_STATE.SECRET;
             }
 
-            if( rank == GameCalc.RESULT.NONE ) {
+            if( rank == RESULT.NONE ) {
                 return POINT_STATE.NOT_CLEAR;
             }
             if( ( type == EVENT_OBJECT.BIGBOSS ) || ( type == EVENT_OBJECT.BOSS ) ) {
-                if( rank == GameCalc.RESULT.S ) {
+                if( rank == RESULT.S ) {
                     mRankIcon = mAtlas["SRankClear"];
                 }
                 return POINT_STATE.CLEAR_BOSS;
             }
             if( type == EVENT_OBJECT.ENEMY ) {
-                if( rank == GameCalc.RESULT.S ) {
+                if( rank == RESULT.S ) {
                     mRankIcon = mAtlas["SRankClear"];
                 }
                 return POINT_STATE.CLEAR;
@@ -1070,10 +1070,10 @@ public class MissionMap : BaseRoom {
             mAe[( int )AE.GO_OR_BACK]["BattleSkipNum"].String = "×" + itemNum;
 
             //スキップ判定
-            GameCalc.RESULT result = UserData.StageScore.GetRank( mMap.MapNo, mMap.GetPointName( mMasuNext ) );
+            RESULT result = UserData.StageScore.GetRank( mMap.MapNo, mMap.GetPointName( mMasuNext ) );
             // A battle can be skipped only when this point already has an S rank and at least one
             // skip item of either kind is held.
-            mSkipEnable = ( result == GameCalc.RESULT.S ) && ( itemNum + itemNumSP > 0 );
+            mSkipEnable = ( result == RESULT.S ) && ( itemNum + itemNumSP > 0 );
             if( mSkipEnable == true ) {
                 //スキップボタンの画像切り替え
                 mAe[( int )AE.GO_OR_BACK]["SkipButton"].Texture = mStrategyMapAtlas["SkipButton2"];
@@ -1220,7 +1220,7 @@ public class MissionMap : BaseRoom {
 
             // Picking up resources counts as an S rank for this point, which is what Reload uses
             // to switch its marker.
-            UserData.StageScore.SetRank( mMap.MapNo, mMap.GetPointName( mMasuNext ), GameCalc.RESULT.S );
+            UserData.StageScore.SetRank( mMap.MapNo, mMap.GetPointName( mMasuNext ), RESULT.S );
             mMasu[mMasuNext].Reload();
 
             if( sMapDirectionSkip == false || UserData.Root.IsTutorial == true ) {
@@ -1784,14 +1784,14 @@ public class MissionMap : BaseRoom {
 		for(int i = 0;i < mLineObjData.Count;i++) {
 		
 			if(mMap.Event[mLineObjData[i].start].secret) {
-				GameCalc.RESULT result = UserData.StageScore.GetRank(mMap.MapNo,mMap.Event[mLineObjData[i].start].masu);
-				if(result == GameCalc.RESULT.NONE) {
+				RESULT result = UserData.StageScore.GetRank(mMap.MapNo,mMap.Event[mLineObjData[i].start].masu);
+				if(result == RESULT.NONE) {
 					mLineObjData[i].LineRender.SetColors(Color.gray,Color.gray);
 				}
 			}
 			if(mMap.Event[mLineObjData[i].end].secret) {
-				GameCalc.RESULT result = UserData.StageScore.GetRank(mMap.MapNo,mMap.Event[mLineObjData[i].end].masu);
-				if(result == GameCalc.RESULT.NONE) {
+				RESULT result = UserData.StageScore.GetRank(mMap.MapNo,mMap.Event[mLineObjData[i].end].masu);
+				if(result == RESULT.NONE) {
 					mLineObjData[i].LineRender.SetColors(Color.gray,Color.gray);
 				}
 			}

@@ -1044,13 +1044,13 @@ public class NormalBattle : Battle
 
 		// A result of RESULT.A or better counts as a clear, which relies on the better grades
 		// ordering lower.
-		if (m_bMapBoss == true && Battle.ResultEval <= GameCalc.RESULT.A)
+		if (m_bMapBoss == true && Battle.ResultEval <= RESULT.A)
 		{
 			// マップクリアを記録
 			MissionMapBase.IsMapClear = true;
 		}
 
-		if(IsBoss == true && Battle.ResultEval <= GameCalc.RESULT.A)
+		if(IsBoss == true && Battle.ResultEval <= RESULT.A)
 		{
 			m_EventCutin.OpenSysVoice("BTL_BOSS_DESTROY");
 		}

@@ -16,7 +16,7 @@ public class StageScoreData
 		ID = -1;
 		MapNo = -1;
 		MapPoint = string.Empty;
-		Score = GameCalc.RESULT.NONE;
+		Score = RESULT.NONE;
 	}
 
 	/// <summary>
@@ -31,7 +31,7 @@ public class StageScoreData
 		// non-numeric string throws here.
 		MapNo = int.Parse((string)data[0]);
 		MapPoint = (string)data[1];
-		Score = (GameCalc.RESULT)(int.Parse((string)data[2]));
+		Score = (RESULT)(int.Parse((string)data[2]));
 	}
 
 	#region アクセサ
@@ -51,7 +51,7 @@ public class StageScoreData
 	/// <summary>
 	/// ランク.
 	/// </summary>
-	public GameCalc.RESULT Score { get; set; }
+	public RESULT Score { get; set; }
 	#endregion
 
 	#region セーブ・ロード
@@ -68,7 +68,7 @@ public class StageScoreData
 			ID = reader.GetInt(),
 			MapNo = reader.GetInt(),
 			MapPoint = reader.GetString(),
-			Score = (GameCalc.RESULT)reader.GetInt(),
+			Score = (RESULT)reader.GetInt(),
 		};
 	}
 
@@ -144,7 +144,7 @@ public class STAGE_SCORES
 	/// <param name="map">マップ番号.</param>
 	/// <param name="map_point">マップポイント.</param>
 	/// <returns>ランク.</returns>
-	public GameCalc.RESULT GetRank(int map, string map_point)
+	public RESULT GetRank(int map, string map_point)
 	{
 		// This is a linear search, and the first entry matching both map number and map point
 		// wins.
@@ -156,7 +156,7 @@ public class STAGE_SCORES
 			}
 		}
 
-		return GameCalc.RESULT.NONE;
+		return RESULT.NONE;
 	}
 
 	/// <summary>
@@ -165,7 +165,7 @@ public class STAGE_SCORES
 	/// <param name="map">マップ番号.</param>
 	/// <param name="map_point">マップポイント.</param>
 	/// <param name="rank">ランク.</param>
-	public void SetRank(int map, string map_point, GameCalc.RESULT rank)
+	public void SetRank(int map, string map_point, RESULT rank)
 	{
 		foreach (var data in List.Values)
 		{

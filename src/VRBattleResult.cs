@@ -367,10 +367,10 @@ public class VRBattleResult : IVRBattle {
 			if (end) {
 				// Evaluations up to A get the win voice and those from C on get the lose voice;
 				// evaluations between them play no jingle at all.
-				if (Battle.ResultEval <= GameCalc.RESULT.A) {
+				if (Battle.ResultEval <= RESULT.A) {
 					SePlayer.Play("Se/jingle0004", Sound.Priority.Min, 1.0f);
 					SoundUtil.PlaySysVoice("RES_WIN");
-				} else if (GameCalc.RESULT.C <= Battle.ResultEval) {
+				} else if (RESULT.C <= Battle.ResultEval) {
 					SePlayer.Play("Se/jingle0004", Sound.Priority.Min, 1.0f);
 					SoundUtil.PlaySysVoice("RES_LOSE");
 				}

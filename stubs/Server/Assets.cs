@@ -13,6 +13,8 @@
 //    marker spanning the whole animation;
 //  - Atlas/<Name>: a 1x1 blank atlas (src/Garrimex/Atlas.cs Load) whose entries are named the same way from
 //    Atlas<Name>;
+//  - PkgAe/<Name>, PkgAtlas/<Name> (package resources the app reads through Resources.Load): made as Ae/Atlas
+//    above, kept in Package for Program to write into the resources folder;
 //  - models, motions and sound: an asset bundle in the engine stand-in's container (stubs/UnityEngine/Resources.cs,
 //    AssetBundle) holding one empty asset of the type the loader asks for; scripts: empty placeholders.
 // Table file format (.tsv): '#' lines are comments; a line "@ t t .." gives the column types in the order the
@@ -45,6 +47,8 @@ namespace GameServer
 		static readonly Dictionary<string, byte[]> files_ = new Dictionary<string, byte[]>();
 		public static int Count { get; private set; }
 		public static int ListSize { get; private set; }
+		/// <summary>Package resources by name ("PkgAe/..", "PkgAtlas/..").</summary>
+		public static readonly Dictionary<string, byte[]> Package = new Dictionary<string, byte[]>();
 
 		/// <summary>A served file by path below the assets URL, or null.</summary>
 		public static byte[] Get(string path)
@@ -59,7 +63,7 @@ namespace GameServer
 
 		public static void Build(string src)
 		{
-			var assetRe = new Regex("\"((?:Ae|Atlas|Param|Bgm|Se|Voice|Script|Model|Motion)/[A-Za-z0-9_/]*[A-Za-z0-9_])\"");
+			var assetRe = new Regex("\"((?:PkgAe|PkgAtlas|Ae|Atlas|Param|Bgm|Se|Voice|Script|Model|Motion)/[A-Za-z0-9_/]*[A-Za-z0-9_])\"");
 			var indexRe = new Regex("\\[\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"\\s*\\]");
 			var constRe = new Regex("public\\s+const\\s+int\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
 			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
@@ -95,6 +99,9 @@ namespace GameServer
 					names.Add("Param/" + Path.GetFileNameWithoutExtension(f));
 				}
 			}
+
+			foreach (var n in names)
+				if (n.StartsWith("Pkg")) Package[n] = n.StartsWith("PkgAe/") ? Ae(n) : AtlasFile(n);
 
 			// Items in group order, numbered within each group.
 			var items = names.Where(n => groups_.ContainsKey(n.Substring(0, n.IndexOf('/'))))
@@ -212,6 +219,7 @@ namespace GameServer
 		static byte[] AtlasFile(string asset)
 		{
 			var entries = Names(asset, "Atlas").Distinct().ToList();
+			if (entries.Count == 0) entries.Add("");	// the loaders read entry 0 of every atlas
 			var b = new BinaryBuilder();
 			Ascii(b, "ATLAS");
 			b.Add((byte)4);				// one 8-bit plane

@@ -5,7 +5,8 @@
 // Settings (environment): GAME_SERVER_PORT (8780), GAME_SERVER_MAINTENANCE=1 (answer maintenance),
 // GAME_SERVER_PKG_VERSION (default = Define.VERSION_PKG, 1.15), GAME_SERVER_RES_VERSION (1), GAME_SERVER_ASSETS_PATH (the path of
 // Define.ASSETS_URL: /packages/assets/<res_version>/),
-// GAME_SRC_DIR (the project's src/, found upwards from the working folder when unset).
+// GAME_SRC_DIR (the project's src/, found upwards from the working folder when unset), GAME_RESOURCES_DIR (./resources):
+// the app's package resources (PkgAe/*, PkgAtlas/*), blank placeholders, are written there at start.
 using System;
 using System.IO;
 using System.Net;
@@ -50,6 +51,12 @@ namespace GameServer
 			SrcDir = FindSrc();
 
 			Assets.Build(SrcDir);
+			var res = Env("GAME_RESOURCES_DIR", "resources");
+			foreach (var p in Assets.Package) {
+				var f = Path.Combine(res, p.Key + ".bytes");
+				Directory.CreateDirectory(Path.GetDirectoryName(f));
+				File.WriteAllBytes(f, p.Value);
+			}
 			Console.WriteLine("assets: " + Assets.Count + " items, list " + Assets.ListSize + " bytes");
 
 			var listener = new HttpListener();

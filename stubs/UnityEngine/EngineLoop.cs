@@ -31,6 +31,9 @@ namespace UnityEngine
 
 		public static void Start(string firstScene) { LoadSceneNow(firstScene); }
 
+		/// <summary>A GameObject outside the scene (for Resources.Provider): its scripts never run; Instantiate makes live copies.</summary>
+		public static GameObject CreatePrefab(string name) { return GameObject.CreateAsset(name); }
+
 		/// <summary>Press at (x, y) (screen pixels, origin bottom-left) this frame; released on the following frame.</summary>
 		public static void Tap(float x, float y) { Input.sTaps.Enqueue(new Vector2(x, y)); }
 

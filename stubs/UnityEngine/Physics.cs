@@ -1,4 +1,4 @@
-// Stand-in for the game engine: rigid bodies and colliders. Nothing is simulated.
+// Stand-in for the game engine: rigid bodies and colliders. Nothing is simulated; a mesh collider answers ray tests.
 namespace UnityEngine
 {
 	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
