@@ -1671,7 +1671,7 @@ public class BaseAPI
 		// Web側でエラーが発生した時
 		if( ResultCode == RESULT_CODE.ERROR_API ) {
 			Error = BASE_API_ERROR.RESULT_ERROR;
-			ServerError = getString( DATA.ERROR_CODE );
+			ServerError = getString( ResultData, DATA.ERROR_CODE );
 			return false;
 		}
 

@@ -77,7 +77,7 @@ namespace Player
 		/// <summary>Builds the named scene: one object holding the scene class, its room fields wired up.</summary>
 		static void Build(Assembly game, string name)
 		{
-			Console.WriteLine("scene: " + name);
+			Console.WriteLine("scene: " + name + " (frame " + EngineLoop.FrameCount + ")");
 			string cls = special_.TryGetValue(name, out var c) ? c : name;
 			var type = game.GetTypes().FirstOrDefault(t => t.Name == cls && typeof(Garrimex.BaseScene).IsAssignableFrom(t));
 			if (type == null) {

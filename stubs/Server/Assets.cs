@@ -1,7 +1,7 @@
 // Stand-in for the asset CDN contents: packs, at server start, every asset the installer (src/Installer.cs,
 // src/AssetBundleList.cs, src/AssetManager.cs) and the loaders (src/Loader/*) read, obfuscated with the project's
 // own src/SecretCode.cs and written with src/Garrimex/BinaryBuilder.cs. Nothing here is committed data:
-//  - names: every "Ae/..", "Atlas/..", "Param/..", "Bgm/..", "Se/..", "Voice/..", "Script/..", "Model/..",
+//  - names: every "Ae/..", "Atlas/..", "Param/..", "Bgm/..", "Audio/..", "Se/..", "Voice/..", "Script/..", "Model/..",
 //    "Motion/.." literal in src/, plus each master table file of src/Resources/Param/;
 //  - Param/<Table>: the table file src/Resources/Param/<Table>.tsv encoded as the loader reads it (format below);
 //    a table without a file is empty (no records). DataSysText also gets a row (text = ID) for each
@@ -16,7 +16,8 @@
 //  - PkgAe/<Name>, PkgAtlas/<Name> (package resources the app reads through Resources.Load): made as Ae/Atlas
 //    above, kept in Package for Program to write into the resources folder;
 //  - models, motions and sound: an asset bundle in the engine stand-in's container (stubs/UnityEngine/Resources.cs,
-//    AssetBundle) holding one empty asset of the type the loader asks for; scripts: empty placeholders.
+//    AssetBundle) holding one empty asset of the type the loader asks for (Se/sysse, the sound-effect bundle SePlayer
+//    reads: one clip per "Se/.." name); scripts: empty placeholders.
 // Table file format (.tsv): '#' lines are comments; a line "@ t t .." gives the column types in the order the
 // loader reads them (s = GetString, a = GetStringAscii, i = GetInt, h = GetShort, b = GetByte, l = GetLong,
 // f = GetFloat; "*t" repeats type t for the rest of the line); every other line is one record, fields separated
@@ -36,9 +37,9 @@ namespace GameServer
 {
 	static class Assets
 	{
-		// Asset groups as UserEntry.Init, SePlayer and VoicePlayer number them.
+		// Asset groups as UserEntry.Init, BgmPlayer, SePlayer and VoicePlayer number them.
 		static readonly Dictionary<string, int> groups_ = new Dictionary<string, int> {
-			{ "Model", 0 }, { "Atlas", 1 }, { "Motion", 2 }, { "Se", 4 }, { "Bgm", 5 }, { "Voice", 6 },
+			{ "Model", 0 }, { "Atlas", 1 }, { "Motion", 2 }, { "Bgm", 3 }, { "Se", 4 }, { "Audio", 5 }, { "Voice", 6 },
 			{ "Ae", 7 }, { "Param", 8 }, { "Script", 9 },
 		};
 		const int GROUPS = 10;
@@ -63,7 +64,7 @@ namespace GameServer
 
 		public static void Build(string src)
 		{
-			var assetRe = new Regex("\"((?:PkgAe|PkgAtlas|Ae|Atlas|Param|Bgm|Se|Voice|Script|Model|Motion)/[A-Za-z0-9_/]*[A-Za-z0-9_])\"");
+			var assetRe = new Regex("\"((?:PkgAe|PkgAtlas|Ae|Atlas|Param|Bgm|Audio|Se|Voice|Script|Model|Motion)/[A-Za-z0-9_/]*[A-Za-z0-9_])\"");
 			var indexRe = new Regex("\\[\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"\\s*\\]");
 			var constRe = new Regex("public\\s+const\\s+int\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
 			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
@@ -117,7 +118,8 @@ namespace GameServer
 				else if (grp == 1) data = AtlasFile(n);
 				else if (grp == 8) data = Table(n, tables.TryGetValue(n, out var f) ? f : null, n == "Param/DataSysText" ? textIds : null);
 				else if (grp == 9) data = new byte[0];
-				else data = Bundle(n, grp == 0 ? "GameObject" : grp == 2 ? "RuntimeAnimatorController" : "AudioClip");
+				else if (n == "Se/sysse") data = Bundle(items.Where(x => x.StartsWith("Se/") && x != n), "AudioClip");
+				else data = Bundle(new[] { n }, grp == 0 ? "GameObject" : grp == 2 ? "RuntimeAnimatorController" : "AudioClip");
 				long hash = SecretCode.Convert(data);
 				files_[n + ".unity3d"] = data;
 				body.Add((n + ".unity3d", (short)grp, grpSize[grp]++, pos, data.Length, hash));
@@ -239,16 +241,18 @@ namespace GameServer
 			return b.GetArray();
 		}
 
-		/// <summary>A bundle of one empty asset: "UABX", count, then name, type and data, each int32-length-prefixed.</summary>
-		static byte[] Bundle(string asset, string type)
+		/// <summary>A bundle of empty assets: "UABX", count, then per asset name, type and data, each int32-length-prefixed.</summary>
+		static byte[] Bundle(IEnumerable<string> assets, string type)
 		{
 			var b = new BinaryBuilder();
 			foreach (var c in "UABX") b.Add((byte)c);
-			b.Add(1);
-			foreach (var part in new[] { asset.Substring(asset.LastIndexOf('/') + 1), type, "" }) {
-				var bytes = System.Text.Encoding.UTF8.GetBytes(part);
-				b.Add(bytes.Length);
-				foreach (var x in bytes) b.Add(x);
+			b.Add(assets.Count());
+			foreach (var asset in assets) {
+				foreach (var part in new[] { asset.Substring(asset.LastIndexOf('/') + 1), type, "" }) {
+					var bytes = System.Text.Encoding.UTF8.GetBytes(part);
+					b.Add(bytes.Length);
+					foreach (var x in bytes) b.Add(x);
+				}
 			}
 			return b.GetArray();
 		}

@@ -50,7 +50,7 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData("/sys/check_maintenance", 200, @"[{""result"":""-1"",""error"":""E10-01""}]", BaseAPI.BASE_API_ERROR.RESULT_ERROR, "E10-01")]
+		[InlineData("/sys/check_maintenance", 200, @"[{""result"":""-1"",""error"":""E10-01""},{""body"":""true""}]", BaseAPI.BASE_API_ERROR.RESULT_ERROR, "E10-01")]
 		[InlineData("/sys/check_version_first", 200, @"[{""result"":""1"",""error"":""""}]", BaseAPI.BASE_API_ERROR.INVALID_CONTENTS, "")]
 		[InlineData("/sys/check_maintenance", 200, "<html>busy</html>", BaseAPI.BASE_API_ERROR.INVALID_JSON_DATA, "")]
 		[InlineData("/sys/check_maintenance", 500, "", BaseAPI.BASE_API_ERROR.JSON_ERROR, "")]
