@@ -6,8 +6,9 @@
 // Command line:  --frames N          stop after N frames (default: run until the program quits)
 //                --fast              do not wait FrameTime between frames
 //                --tap-at F:X,Y      tap at screen point (X, Y) on frame F
+//                --tap-layer F:NAME  tap the middle of the Ae layer NAME of the running screen on frame F
 //                --text F:STRING     enter STRING in the open text field on frame F
-// Standard input, one command a line, run on the next frame:  tap X Y  |  text STRING  |  quit
+// Standard input, one command a line, run on the next frame:  tap X Y  |  tap-layer NAME  |  text STRING  |  quit
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -43,6 +44,8 @@ namespace Player
 					var xy = rest.Split(',');
 					float x = float.Parse(xy[0], CultureInfo.InvariantCulture), y = float.Parse(xy[1], CultureInfo.InvariantCulture);
 					script.Add((at, () => EngineLoop.Tap(x, y)));
+				} else if (a == "--tap-layer") {
+					script.Add((at, () => TapLayer(rest)));
 				} else if (a == "--text") {
 					script.Add((at, () => EngineLoop.EnterText(rest)));
 				} else { Console.Error.WriteLine("unknown option " + a); return 2; }
@@ -62,6 +65,8 @@ namespace Player
 					if (words[0] == "tap" && words.Length > 1) {
 						var xy = words[1].Split(' ');
 						EngineLoop.Tap(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+					} else if (words[0] == "tap-layer" && words.Length > 1) {
+						TapLayer(words[1]);
 					} else if (words[0] == "text") {
 						EngineLoop.EnterText(words.Length > 1 ? words[1] : "");
 					} else if (words[0] == "quit") {
@@ -72,6 +77,22 @@ namespace Player
 				if (!fast) Thread.Sleep(TimeSpan.FromSeconds(EngineLoop.FrameTime));
 			}
 			return 0;
+		}
+
+		/// <summary>Taps the middle of the named layer of the newest playing Ae animation that has it (the game's own
+		/// Garrimex.AePlayer and AeLayer objects; the layer's drawn corners are turned into screen pixels).</summary>
+		static void TapLayer(string name)
+		{
+			var corners = typeof(Garrimex.AeLayer).GetField("pos_", BindingFlags.Instance | BindingFlags.NonPublic);
+			foreach (var ae in UnityEngine.Object.FindObjectsOfType<Garrimex.AePlayer>().Reverse()) {
+				if (!ae.Active || !ae.CheckLayerName(name) || ae[name] == null) continue;
+				var p = (Garrimex.Position4)corners.GetValue(ae[name]);
+				float x = (p.X0 + p.X1 + p.X2 + p.X3) / 4f, y = (p.Y0 + p.Y1 + p.Y2 + p.Y3) / 4f;
+				Garrimex.Graphic.ChangePositionVirtualToOrginal(ref x, ref y);
+				EngineLoop.Tap(x, y);
+				return;
+			}
+			Debug.LogWarning("no playing Ae layer " + name);
 		}
 
 		/// <summary>Builds the named scene: one object holding the scene class, its room fields wired up.</summary>

@@ -7,17 +7,18 @@
 //    a table without a file is empty (no records). DataSysText also gets a row (text = ID) for each
 //    SysTexts["ID"] literal in src/ that its file does not hold;
 //  - Ae/<Name>: a blank layout (src/Garrimex/AePlayer.cs Load) whose layers are the constant table Ae<Name>
-//    (src/Ae<Name>.cs; layer index = constant value), named as the code spells them (an ["Name"] literal in a file
-//    that names the asset, else the constant's comment, else the constant), plus the other ["Name"] literals of
-//    those files; each layer is a blank rectangle of its own (100x50 on a 16-column grid). Every name is also a
-//    marker spanning the whole animation;
+//    (src/Ae<Name>.cs; layer index = constant value), named as the code spells them (an ["Name"] literal, or a
+//    "Name" argument right after an "Ae/.." one, in a file that names the asset, else any "Name" literal there, else
+//    the constant's comment, else the constant), plus the other ["Name"]/argument literals of those files; each
+//    layer is a blank rectangle of its own (100x50 on a 16-column grid). Every name is also a marker spanning the
+//    whole animation;
 //  - Atlas/<Name>: a 1x1 blank atlas (src/Garrimex/Atlas.cs Load) whose entries are named the same way from
 //    Atlas<Name>;
 //  - PkgAe/<Name>, PkgAtlas/<Name> (package resources the app reads through Resources.Load): made as Ae/Atlas
 //    above, kept in Package for Program to write into the resources folder;
 //  - models, motions and sound: an asset bundle in the engine stand-in's container (stubs/UnityEngine/Resources.cs,
 //    AssetBundle) holding one empty asset of the type the loader asks for (Se/sysse, the sound-effect bundle SePlayer
-//    reads: one clip per "Se/.." name); scripts: empty placeholders.
+//    reads: one clip per "Se/.." name); scripts: a blank script that ends at once.
 // Table file format (.tsv): '#' lines are comments; a line "@ t t .." gives the column types in the order the
 // loader reads them (s = GetString, a = GetStringAscii, i = GetInt, h = GetShort, b = GetByte, l = GetLong,
 // f = GetFloat; "*t" repeats type t for the rest of the line); every other line is one record, fields separated
@@ -60,18 +61,22 @@ namespace GameServer
 		// Source scan results.
 		static Dictionary<string, List<string>> filesOf_;		// asset literal -> source files naming it
 		static Dictionary<string, List<string>> indexers_;		// source file -> its ["Name"] literals
+		static Dictionary<string, List<string>> words_;			// source file -> all its "Name" literals
 		static Dictionary<string, List<(string name, int no, string comment)>> tables_;
 
 		public static void Build(string src)
 		{
 			var assetRe = new Regex("\"((?:PkgAe|PkgAtlas|Ae|Atlas|Param|Bgm|Audio|Se|Voice|Script|Model|Motion)/[A-Za-z0-9_/]*[A-Za-z0-9_])\"");
 			var indexRe = new Regex("\\[\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"\\s*\\]");
+			var pairRe = new Regex("\"(?:Ae|Atlas)/[A-Za-z0-9_/]+\"\\s*,\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"");	// ("Ae/X", "Layer", ..)
+			var wordRe = new Regex("\"([A-Za-z_][A-Za-z0-9_]*)\"");
 			var constRe = new Regex("public\\s+const\\s+int\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
 			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
 			var classRe = new Regex("class\\s+(\\w+)");
 
 			filesOf_ = new Dictionary<string, List<string>>();
 			indexers_ = new Dictionary<string, List<string>>();
+			words_ = new Dictionary<string, List<string>>();
 			tables_ = new Dictionary<string, List<(string, int, string)>>();
 			var names = new SortedSet<string>(StringComparer.Ordinal);
 			var textIds = new List<string>();
@@ -83,7 +88,8 @@ namespace GameServer
 					if (!filesOf_.TryGetValue(n, out var l)) filesOf_[n] = l = new List<string>();
 					if (!l.Contains(file)) l.Add(file);
 				}
-				indexers_[file] = indexRe.Matches(code).Select(m => m.Groups[1].Value).Distinct().ToList();
+				indexers_[file] = indexRe.Matches(code).Concat(pairRe.Matches(code)).Select(m => m.Groups[1].Value).Distinct().ToList();
+				words_[file] = wordRe.Matches(code).Select(m => m.Groups[1].Value).Distinct().ToList();
 				foreach (Match m in textRe.Matches(code)) textIds.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
 				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
@@ -117,7 +123,7 @@ namespace GameServer
 				if (grp == 7) data = Ae(n);
 				else if (grp == 1) data = AtlasFile(n);
 				else if (grp == 8) data = Table(n, tables.TryGetValue(n, out var f) ? f : null, n == "Param/DataSysText" ? textIds : null);
-				else if (grp == 9) data = new byte[0];
+				else if (grp == 9) data = Script();
 				else if (n == "Se/sysse") data = Bundle(items.Where(x => x.StartsWith("Se/") && x != n), "AudioClip");
 				else data = Bundle(new[] { n }, grp == 0 ? "GameObject" : grp == 2 ? "RuntimeAnimatorController" : "AudioClip");
 				long hash = SecretCode.Convert(data);
@@ -158,8 +164,9 @@ namespace GameServer
 		{
 			var rest = asset.Substring(asset.IndexOf('/') + 1);
 			var literals = new List<string>();
+			var words = new List<string>();
 			if (filesOf_.TryGetValue(asset, out var files))
-				foreach (var f in files) literals.AddRange(indexers_[f]);
+				foreach (var f in files) { literals.AddRange(indexers_[f]); words.AddRange(words_[f]); }
 			literals = literals.Distinct().ToList();
 
 			List<(string name, int no, string comment)> consts = null;
@@ -170,7 +177,7 @@ namespace GameServer
 				var slots = new string[consts.Max(c => c.no) + 1];
 				foreach (var (name, no, comment) in consts) {
 					string Key(string s) => s.Replace("_", "").ToUpperInvariant();
-					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name));
+					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name));
 					slots[no] ??= spelled ?? (comment.Length > 0 ? comment : name);
 				}
 				result.AddRange(slots.Select(s => s ?? ""));
@@ -238,6 +245,17 @@ namespace GameServer
 				b.Add(0f); b.Add(0f); b.Add(1f); b.Add(1f);	// X0, Y0, X1, Y1
 				b.Add(0f); b.Add(0f); b.Add(1f); b.Add(1f);	// UV
 			}
+			return b.GetArray();
+		}
+
+		/// <summary>A blank script (src/ScriptPlayer.cs Play): no name, one label, at command 0 (End).</summary>
+		static byte[] Script()
+		{
+			var b = new BinaryBuilder();
+			Ascii(b, "");
+			b.Add(1);
+			b.Add(9);
+			b.Add(0);
 			return b.GetArray();
 		}
 
