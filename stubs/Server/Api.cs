@@ -4,6 +4,7 @@
 // the game's rules; it keeps each user's name and chosen girl in memory, keyed by hash.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using LitJson;
 
 namespace GameServer
@@ -34,8 +35,17 @@ namespace GameServer
 			handlers_["sys/check_map_direction_skip"] = (q, u) => Obj("skip", 0);
 			handlers_["maintenance/get_maintenance_message"] = (q, u) => Obj("maintenance_message", "maintenance");
 			handlers_["shop/get_pay_list"] = (q, u) => new JsonData[0];
-			handlers_["reward/get_reward_master"] = (q, u) => new JsonData[0];
-			handlers_["board/get_login_bonus_master"] = (q, u) => new JsonData[0];
+			// Reward master (DataRewards): enum_id, name, type1..4 (REWORD), reward1..4, num1..4; unused slots left out.
+			handlers_["reward/get_reward_master"] = (q, u) => new[] {
+				Obj("enum_id", "RW_CREDIT01", "name", "Credit", "type1", 7, "reward1", "NONE", "num1", 100),
+				Obj("enum_id", "RW_STARBADGE01", "name", "Star Badge", "type1", 5, "reward1", "STARBADGE", "num1", 5),
+				Obj("enum_id", "RW_ITEM01", "name", "Gacha Ticket", "type1", 2, "reward1", "GACHA_TICKET01", "num1", 1),
+				Obj("enum_id", "RW_MAT01", "name", "Alloy", "type1", 3, "reward1", "MAT_ALLOY01", "num1", 3),
+			};
+			// Login bonus card (DataLoginBonuses): the 25 days LoginBonus draws; every fifth day is the point reward.
+			handlers_["board/get_login_bonus_master"] = (q, u) => Enumerable.Range(1, 25).Select(i => i % 5 == 0
+				? Obj("stampnum", i, "reward", "RW_STARBADGE01", "credit", 0, "ticket", 0)
+				: Obj("stampnum", i, "reward", "NONE", "credit", 100, "ticket", 0)).ToArray();
 			handlers_["user/ngword"] = (q, u) => Obj("check", 1);
 			handlers_["user/create"] = Create;
 			handlers_["user/check_user_exist"] = (q, u) => NONE;
