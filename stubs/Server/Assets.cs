@@ -107,6 +107,17 @@ namespace GameServer
 				}
 			}
 
+			Built.Scan(src, tables);
+			foreach (var (n, file) in Built.Assets) {
+				if (n.StartsWith("Param/") && !tables.ContainsKey(n)) continue;	// a built table name has records only in its own file
+				names.Add(n);
+				if (!filesOf_.TryGetValue(n, out var l)) filesOf_[n] = l = new List<string>();
+				if (!l.Contains(file)) l.Add(file);
+			}
+			foreach (var (file, layer) in Built.Layers)
+				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
+			textIds.AddRange(Built.TextIds);
+
 			foreach (var n in names)
 				if (n.StartsWith("Pkg")) Package[n] = n.StartsWith("PkgAe/") ? Ae(n) : AtlasFile(n);
 
@@ -177,7 +188,8 @@ namespace GameServer
 				var slots = new string[consts.Max(c => c.no) + 1];
 				foreach (var (name, no, comment) in consts) {
 					string Key(string s) => s.Replace("_", "").ToUpperInvariant();
-					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name));
+					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
+						?? (files == null ? null : Built.Spell(files, name));
 					slots[no] ??= spelled ?? (comment.Length > 0 ? comment : name);
 				}
 				result.AddRange(slots.Select(s => s ?? ""));
@@ -316,6 +328,668 @@ namespace GameServer
 			case "f": b.Add(float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)); break;
 			default: throw new FormatException("column type " + type);
 			}
+		}
+	}
+
+	/// <summary>
+	/// The names the code builds at run time. A builder is an asset literal followed by "+" terms ("Model/SelectGirls/" +
+	/// girl), a const holding one (PATH_EFFECT + name), a string.Format with an asset literal format, a call of a static
+	/// string method that returns such a builder of its parameters (OriginData.GirlsToFullAtlasId(id)), and, for layer and
+	/// atlas entry names, a ["Name" + ..] indexer. Each term takes the values the code can give it: a literal, a const, the
+	/// elements of a literal array or dictionary it indexes, a master column (the member M of OriginData.T[..].M or of a record
+	/// variable: the values of the table file's column that the loader reads into M, by the loader's read order), the IDs of
+	/// the tables that the identifier indexes elsewhere (OriginData.Girls[x.GID]: GID takes the DataGirls IDs), a value
+	/// assigned to it in the same file, a for loop's range, a called method's returned values; an enum column gives the
+	/// enum's names unless cast to int. A layer builder whose terms stay unknown spells the constant-table layers it matches.
+	/// </summary>
+	static class Built
+	{
+		public static readonly List<(string name, string file)> Assets = new List<(string, string)>();
+		public static readonly List<(string file, string name)> Layers = new List<(string, string)>();
+		public static readonly List<string> TextIds = new List<string>();
+		public static int Unresolved;
+		static readonly Dictionary<string, List<(Regex re, string[] parts)>> patterns_ = new Dictionary<string, List<(Regex, string[])>>();
+
+		const string PREFIX = "(?:PkgAe|PkgAtlas|Ae|Atlas|Param|Bgm|Audio|Se|Voice|Script|Model|Motion)/";
+		const int MAX = 400;	// values per builder
+		static readonly Regex prefixRe_ = new Regex("^" + PREFIX);
+
+		class Table
+		{
+			public readonly List<string> Ids = new List<string>();
+			public readonly Dictionary<string, List<string>> Cols = new Dictionary<string, List<string>>();
+			public readonly Dictionary<string, string> Enums = new Dictionary<string, string>();	// column -> enum type
+			public Table Family;	// a table kept in one file per key ("Param/DataV_" + girl): its keys as a table
+		}
+
+		static Dictionary<string, string> code_;									// file -> code without comments
+		static readonly Dictionary<string, Table> tableOf_ = new Dictionary<string, Table>();	// loader class, property or record type
+		static readonly HashSet<string> records_ = new HashSet<string>();
+		static readonly Dictionary<string, List<Table>> keyOf_ = new Dictionary<string, List<Table>>();
+		static readonly Dictionary<string, Dictionary<int, string>> enums_ = new Dictionary<string, Dictionary<int, string>>();
+		static readonly Dictionary<string, List<string>> consts_ = new Dictionary<string, List<string>>();
+		static readonly Dictionary<string, List<(string file, string expr)>> arrays_ = new Dictionary<string, List<(string, string)>>();
+		static readonly Dictionary<string, List<(string file, string[] pars, string[] defs, List<string> returns)>> helpers_ =
+			new Dictionary<string, List<(string, string[], string[], List<string>)>>();
+
+		public static void Scan(string src, Dictionary<string, string> tables)
+		{
+			code_ = new Dictionary<string, string>();
+			foreach (var file in Directory.EnumerateFiles(src, "*.cs", SearchOption.AllDirectories))
+				code_[file] = StripComments(File.ReadAllText(file));
+			ScanDeclarations();
+			ScanTables(tables);
+			foreach (var (file, code) in code_) ScanBuilders(file, code);
+		}
+
+		/// <summary>The spelling of constant-table layer `name` by a layer builder of these files whose terms stayed unknown.</summary>
+		public static string Spell(List<string> files, string name)
+		{
+			var key = name.Replace("_", "").ToUpperInvariant();
+			foreach (var f in files) {
+				if (!patterns_.TryGetValue(f, out var list)) continue;
+				foreach (var (re, parts) in list) {
+					var m = re.Match(key);
+					if (!m.Success) continue;
+					int g = 1;
+					return string.Concat(parts.Select(p => p ?? m.Groups[g++].Value));
+				}
+			}
+			return null;
+		}
+
+		// ---- declarations: enums, consts, literal arrays, helper methods ----
+
+		static void ScanDeclarations()
+		{
+			var enumRe = new Regex("\\benum\\s+(\\w+)[^{;]*\\{([^}]*)\\}");
+			var constRe = new Regex("\\b(?:const|static\\s+readonly)\\s+string\\s+(\\w+)\\s*=\\s*\"([^\"\\\\]*)\"\\s*;");
+			var arrayRe = new Regex("\\b(\\w+)\\s*=\\s*(?:new\\s+[\\w.<>, ]+(?:\\[\\s*\\])?\\s*(?:\\(\\s*\\))?\\s*)?\\{");
+			var helperRe = new Regex("\\bstatic\\s+string\\s+(\\w+)\\s*\\(([^)]*)\\)\\s*\\{");
+			foreach (var (file, code) in code_) {
+				foreach (Match m in enumRe.Matches(code)) {
+					var d = new Dictionary<int, string>();
+					int v = -1;
+					foreach (var raw in m.Groups[2].Value.Split(',')) {
+						var parts = raw.Split('=');
+						var n = parts[0].Trim();
+						if (n.Length == 0) continue;
+						if (parts.Length > 1 && int.TryParse(parts[1].Trim(), out var x)) v = x; else v++;
+						if (!d.ContainsKey(v)) d[v] = n;
+					}
+					enums_[m.Groups[1].Value] = d;
+				}
+				foreach (Match m in constRe.Matches(code)) Add(consts_, m.Groups[1].Value, m.Groups[2].Value);
+				foreach (Match m in arrayRe.Matches(code)) {
+					int open = m.Index + m.Length - 1;
+					int close = Close(code, open);
+					if (close < 0) continue;
+					foreach (var e in Split(code.Substring(open + 1, close - open - 1), ',')) {
+						var el = e.Trim();
+						if (el.StartsWith("{") && el.EndsWith("}")) el = Split(el.Substring(1, el.Length - 2), ',').LastOrDefault(x => x.Trim().Length > 0)?.Trim() ?? "";	// dictionary entry: its value
+						if (el.Length == 0 || el.Contains("=>") || el.Contains(";")) continue;
+						if (!arrays_.TryGetValue(m.Groups[1].Value, out var l)) arrays_[m.Groups[1].Value] = l = new List<(string, string)>();
+						l.Add((file, el));
+					}
+				}
+				foreach (Match m in helperRe.Matches(code)) {
+					int open = m.Index + m.Length - 1;
+					int close = Close(code, open);
+					if (close < 0) continue;
+					var body = code.Substring(open + 1, close - open - 1);
+					var pars = new List<string>();
+					var defs = new List<string>();
+					foreach (var p in Split(m.Groups[2].Value, ',')) {
+						var eq = p.Split('=');
+						var words = eq[0].Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+						if (words.Length == 0) continue;
+						pars.Add(words[words.Length - 1]);
+						defs.Add(eq.Length > 1 ? eq[1].Trim() : null);
+					}
+					var returns = new List<string>();
+					foreach (Match r in new Regex("\\breturn\\b").Matches(body)) {
+						var e = Extract(body, r.Index + r.Length);
+						if (pars.Any(p => Regex.IsMatch(e, "\\b" + p + "\\b"))) returns.Add(e);
+					}
+					if (returns.Count == 0) continue;
+					if (!helpers_.TryGetValue(m.Groups[1].Value, out var hl)) helpers_[m.Groups[1].Value] = hl = new List<(string, string[], string[], List<string>)>();
+					hl.Add((file, pars.ToArray(), defs.ToArray(), returns));
+				}
+			}
+		}
+
+		// ---- master tables: the loaders' read order against the table files ----
+
+		static void ScanTables(Dictionary<string, string> tables)
+		{
+			var readerRe = new Regex("([\\w.]+)\\s+(\\w+)\\s*\\(\\s*(?:Garrimex\\.)?BinaryReader\\s+(\\w+)\\s*\\)\\s*\\{");
+			var readers = new Dictionary<string, (string body, string rd)>();		// record type -> reader method
+			var perFile = new Dictionary<string, List<string>>();
+			foreach (var (file, code) in code_) {
+				foreach (Match m in readerRe.Matches(code)) {
+					int open = m.Index + m.Length - 1, close = Close(code, open);
+					if (close < 0) continue;
+					var type = m.Groups[1].Value;
+					readers[type] = (code.Substring(open + 1, close - open - 1), m.Groups[3].Value);
+					if (!perFile.TryGetValue(file, out var l)) perFile[file] = l = new List<string>();
+					l.Add(type);
+				}
+			}
+			var classRe = new Regex("\\bclass\\s+(\\w+)");
+			foreach (var (file, types) in perFile) {
+				var code = code_[file];
+				var files = new List<string>();
+				Table family = null;
+				foreach (Match m in new Regex("\"Param/(\\w+)\"(\\s*\\+)?").Matches(code)) {
+					var prefix = "Param/" + m.Groups[1].Value;
+					foreach (var t in tables.Where(t => m.Groups[2].Success ? t.Key.StartsWith(prefix) : t.Key == prefix)) {
+						files.Add(t.Value);
+						if (m.Groups[2].Success) (family ??= new Table()).Ids.Add(t.Key.Substring(prefix.Length));
+					}
+				}
+				if (files.Count == 0) continue;
+				// The record reader: the one that no other reader of the file calls, with the most reads.
+				var main = types.Where(t => !types.Any(o => o != t && Regex.IsMatch(readers[o].body, "\\b" + Regex.Escape(t) + "\\.\\w+\\s*\\(")))
+					.Select(t => (t, seq: Reads(readers[t].body, readers[t].rd, readers, 0))).OrderByDescending(x => x.seq.Count).FirstOrDefault();
+				if (main.seq == null) continue;
+				var table = new Table { Family = family };
+				foreach (var f in files.Distinct()) {
+					foreach (var raw in File.ReadAllLines(f)) {
+						if (raw.Length == 0 || raw[0] == '#' || raw[0] == '@') continue;
+						var fields = raw.Split('\t');
+						table.Ids.Add(fields[0]);
+						for (int i = 0; i < fields.Length && i < main.seq.Count; i++) {
+							var (member, en) = main.seq[i];
+							Add(table.Cols, member, fields[i]);
+							if (en != null) table.Enums[member] = en;
+						}
+					}
+				}
+				records_.Add(main.t);
+				tableOf_[main.t] = table;
+				foreach (Match m in classRe.Matches(code)) tableOf_[m.Groups[1].Value] = table;
+			}
+			var propRe = new Regex("\\bstatic\\s+(?:readonly\\s+)?(\\w+)\\s+(\\w+)\\s*(?:\\{|=|;)");
+			foreach (var code in code_.Values)
+				foreach (Match m in propRe.Matches(code))
+					if (tableOf_.TryGetValue(m.Groups[1].Value, out var t) && !records_.Contains(m.Groups[1].Value)) tableOf_.TryAdd(m.Groups[2].Value, t);
+			// Identifiers used as keys of a table: Girls[x.GID], OriginData.Girls[gid], DataVoices.List[gid].
+			var indexRe = new Regex("\\b(\\w+)(?:\\s*\\.\\s*List)?\\s*\\[");
+			foreach (var code in code_.Values) {
+				foreach (Match m in indexRe.Matches(code)) {
+					if (records_.Contains(m.Groups[1].Value) || !tableOf_.TryGetValue(m.Groups[1].Value, out var t)) continue;
+					int open = m.Index + m.Length - 1, close = Close(code, open);
+					if (close < 0) continue;
+					var k = KeyName(code.Substring(open + 1, close - open - 1));
+					if (t.Family != null) {
+						// DataVoices.List[girl][trigger]: the first key picks the file, the second the record
+						if (k != null && !(keyOf_.TryGetValue(k, out var fl) && fl.Contains(t.Family))) Add(keyOf_, k, t.Family);
+						if (close + 1 >= code.Length || code[close + 1] != '[') continue;
+						open = close + 1;
+						close = Close(code, open);
+						if (close < 0) continue;
+						k = KeyName(code.Substring(open + 1, close - open - 1));
+					}
+					if (k != null && !(keyOf_.TryGetValue(k, out var l) && l.Contains(t))) Add(keyOf_, k, t);
+				}
+			}
+		}
+
+		/// <summary>The members a reader method reads, in order (loops unrolled, nested record readers inlined).</summary>
+		static List<(string member, string en)> Reads(string body, string rd, Dictionary<string, (string body, string rd)> readers, int depth)
+		{
+			var seq = new List<(string, string)>();
+			if (depth > 4) return seq;
+			var re = new Regex("\\bfor\\s*\\(|([\\w.\\[\\] ]+?)\\s*=\\s*(?:\\((\\w+)\\)\\s*)?" + rd + "\\s*\\.\\s*Get(?:String|StringAscii|Int|Short|Byte|Long|Float)\\s*\\(|\\b(\\w+)\\s*\\.\\s*\\w+\\s*\\(\\s*" + rd + "\\s*\\)");
+			int pos = 0;
+			while (true) {
+				var m = re.Match(body, pos);
+				if (!m.Success) break;
+				if (m.Value.StartsWith("for")) {
+					int open = m.Index + m.Length - 1, close = Close(body, open);
+					if (close < 0) break;
+					var head = body.Substring(open + 1, close - open - 1);
+					int start = close + 1;
+					while (start < body.Length && char.IsWhiteSpace(body[start])) start++;
+					int end = start < body.Length && body[start] == '{' ? Close(body, start) : body.IndexOf(';', start);
+					if (end < 0) break;
+					var inner = Reads(body.Substring(start, end - start + 1), rd, readers, depth);
+					int n = LoopCount(head, body);
+					for (int i = 0; i < n; i++) seq.AddRange(inner);
+					pos = end + 1;
+					continue;
+				}
+				if (m.Groups[3].Success) {
+					if (readers.TryGetValue(m.Groups[3].Value, out var r)) seq.AddRange(Reads(r.body, r.rd, readers, depth + 1));
+				} else {
+					var lhs = Regex.Replace(m.Groups[1].Value, "\\[[^\\]]*\\]", "").Trim();
+					var member = lhs.Substring(lhs.LastIndexOf('.') + 1).Trim();
+					var en = m.Groups[2].Success && enums_.ContainsKey(m.Groups[2].Value) ? m.Groups[2].Value : null;
+					seq.Add((member, en));
+				}
+				pos = m.Index + m.Length;
+			}
+			return seq;
+		}
+
+		static int LoopCount(string head, string body)
+		{
+			var m = Regex.Match(head, "=\\s*(\\d+)\\s*;[^;<]*(<=?)\\s*([^;]+);");
+			if (!m.Success) return 1;
+			int from = int.Parse(m.Groups[1].Value);
+			var bound = m.Groups[3].Value.Trim();
+			int to;
+			if (!int.TryParse(bound, out to)) {
+				var arr = Regex.Match(bound, "(\\w+)\\s*\\.\\s*Length$");
+				var made = arr.Success ? Regex.Match(body, "\\b" + arr.Groups[1].Value + "\\s*=\\s*new\\s+[\\w.]+\\s*\\[\\s*(\\d+)\\s*\\]") : Match.Empty;
+				if (!made.Success) return 1;
+				to = int.Parse(made.Groups[1].Value);
+			}
+			return Math.Max(0, to - from + (m.Groups[2].Value == "<=" ? 1 : 0));
+		}
+
+		// ---- builders ----
+
+		static void ScanBuilders(string file, string code)
+		{
+			var start = new Regex("(\"" + PREFIX + "[^\"]*\"|\\b[A-Za-z_]\\w*\\b)\\s*\\+(?!\\+)");
+			foreach (Match m in start.Matches(code)) {
+				var head = m.Groups[1].Value;
+				if (head[0] != '"' && !(consts_.TryGetValue(head, out var cv) && cv.Any(v => prefixRe_.IsMatch(v)))) continue;
+				// the whole concatenation: back over nothing (the builder starts here), on to its end
+				var expr = Extract(code, m.Index);
+				AddAssets(file, Concat(expr, new Ctx(file)), expr);
+			}
+			foreach (Match m in new Regex("\\bstring\\s*\\.\\s*Format\\s*\\(\\s*\"(" + PREFIX + "[^\"]*)\"").Matches(code)) {
+				int open = code.IndexOf('(', m.Index), close = Close(code, open);
+				if (close < 0) continue;
+				var expr = code.Substring(m.Index, close - m.Index + 1);
+				AddAssets(file, Term(expr, new Ctx(file), false), expr);
+			}
+			foreach (var (name, list) in helpers_) {
+				foreach (Match m in new Regex("(?<![\\w.]string\\s|\\bstring\\s)\\b" + name + "\\s*\\(").Matches(code)) {
+					int open = m.Index + m.Length - 1, close = Close(code, open);
+					if (close < 0) continue;
+					var call = code.Substring(m.Index, close - m.Index + 1);
+					AddAssets(file, Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file)), call);
+				}
+			}
+			// Layer and atlas entry names: ["Name" + ..]; text IDs: SysTexts["ID" + ..].
+			foreach (Match m in new Regex("(\\w*)\\s*\\[\\s*\"([A-Za-z_]\\w*)\"\\s*\\+").Matches(code)) {
+				int open = code.IndexOf('[', m.Index), close = Close(code, open);
+				if (close < 0) continue;
+				var expr = code.Substring(open + 1, close - open - 1);
+				var vals = Concat(expr, new Ctx(file));
+				if (vals == null) {
+					Unresolved++;
+					var parts = Split(expr, '+').Select(p => p.Trim()).Select(p => p.StartsWith("\"") && p.EndsWith("\"") ? p.Trim('"') : null).ToArray();
+					var re = new Regex("^" + string.Concat(parts.Select(p => p == null ? "(.+?)" : Regex.Escape(p.Replace("_", "").ToUpperInvariant()))) + "$");
+					if (!patterns_.TryGetValue(file, out var pl)) patterns_[file] = pl = new List<(Regex, string[])>();
+					pl.Add((re, parts));
+					continue;
+				}
+				foreach (var v in vals) {
+					if (m.Groups[1].Value == "SysTexts") TextIds.Add(v);
+					else Layers.Add((file, v));
+				}
+			}
+		}
+
+		static void AddAssets(string file, List<string> vals, string expr)
+		{
+			if (Environment.GetEnvironmentVariable("GAME_SERVER_NAMES_DEBUG") == "1") Console.WriteLine("built " + Path.GetFileName(file) + ": " + expr.Trim() + " -> " + (vals == null ? "?" : string.Join(" ", vals.Take(12)) + (vals.Count > 12 ? " .." + vals.Count : "")));
+			if (vals == null) { Unresolved++; return; }
+			foreach (var v in vals)
+				if (prefixRe_.IsMatch(v) && Regex.IsMatch(v, "^[A-Za-z0-9_/.\\-]+$")) Assets.Add((v, file));
+		}
+
+		/// <summary>The scope a term is evaluated in: its file, the helper parameters bound, the identifiers being resolved.</summary>
+		class Ctx
+		{
+			public readonly string File;
+			public readonly Dictionary<string, List<string>> Env;
+			public readonly HashSet<string> Busy;
+			public readonly int Depth;
+			public Ctx(string file, Dictionary<string, List<string>> env = null, HashSet<string> busy = null, int depth = 0)
+			{
+				File = file;
+				Env = env ?? new Dictionary<string, List<string>>();
+				Busy = busy ?? new HashSet<string>();
+				Depth = depth;
+			}
+			public Ctx In(string file, Dictionary<string, List<string>> env = null) => new Ctx(file, env, Busy, Depth + 1);
+		}
+
+		/// <summary>The values of a static string helper called with these argument expressions.</summary>
+		static List<string> Call(string name, List<string> args, Ctx ctx)
+		{
+			if (ctx.Depth > 6) return null;
+			List<string> result = null;
+			foreach (var (file, pars, defs, returns) in helpers_[name]) {
+				if (args.Count > pars.Length) continue;
+				var env = new Dictionary<string, List<string>>();
+				for (int i = 0; i < pars.Length; i++)
+					env[pars[i]] = i < args.Count ? Concat(args[i], ctx) : defs[i] == null ? null : Concat(defs[i], ctx.In(file));
+				foreach (var r in returns) {
+					var used = pars.Where(p => Regex.IsMatch(r, "\\b" + p + "\\b"));
+					if (used.Any(p => env[p] == null)) continue;
+					var v = Concat(r, ctx.In(file, env));
+					if (v != null) (result ??= new List<string>()).AddRange(v);
+				}
+			}
+			return result?.Distinct().ToList();
+		}
+
+		/// <summary>A "+" expression: a concatenation when one of its terms is a string, else a sum.</summary>
+		static List<string> Concat(string expr, Ctx ctx)
+		{
+			var parts = Split(expr, '+').Select(p => p.Trim()).ToList();
+			if (parts.Count == 0 || parts.Any(p => p.Length == 0)) return null;
+			if (parts.Count == 1) return Term(parts[0], ctx, false);
+			var terms = new List<List<string>>();
+			foreach (var p in parts) {
+				var v = Term(p, ctx, false);
+				if (v == null) return null;
+				terms.Add(v);
+			}
+			bool text = parts.Any(p => p.StartsWith("\"") || p.StartsWith("@\"")) || terms.Any(v => v.Any(x => !long.TryParse(x, out _)));
+			List<string> acc = new List<string> { text ? "" : "0" };
+			foreach (var v in terms) {
+				var next = new List<string>();
+				foreach (var a in acc)
+					foreach (var b in v) {
+						if (text) next.Add(a + b);
+						else if (long.TryParse(a, out var x) && long.TryParse(b, out var y)) next.Add((x + y).ToString());
+						else return null;
+						if (next.Count > MAX) return null;
+					}
+				acc = next.Distinct().ToList();
+			}
+			return acc;
+		}
+
+		static List<string> Term(string t, Ctx ctx, bool intCast)
+		{
+			t = t.Trim();
+			if (ctx.Depth > 6 || t.Length == 0) return null;
+			var ts = Regex.Match(t, "^(.*?)\\s*\\.\\s*ToString\\s*\\(\\s*\\)$");
+			if (ts.Success) t = ts.Groups[1].Value;
+			if (t[0] == '(') {
+				int close = Close(t, 0);
+				if (close == t.Length - 1) return Concat(t.Substring(1, close - 1), ctx);
+				var cast = t.Substring(1, close - 1).Trim();
+				if (close > 0 && Regex.IsMatch(cast, "^[\\w.]+$")) return Term(t.Substring(close + 1), ctx, intCast || Regex.IsMatch(cast, "^(int|long|short|byte|uint)$"));
+				return null;
+			}
+			if (t[0] == '"') return t.Length >= 2 && t[t.Length - 1] == '"' && t.IndexOf('"', 1) == t.Length - 1 ? new List<string> { Regex.Unescape(t.Substring(1, t.Length - 2)) } : null;
+			if (Regex.IsMatch(t, "^-?\\d+$")) return new List<string> { t };
+			var fm = Regex.Match(t, "^string\\s*\\.\\s*Format\\s*\\(");
+			if (fm.Success) {
+				int open = fm.Length - 1, close = Close(t, open);
+				var args = Split(t.Substring(open + 1, close - open - 1), ',');
+				var fmt = Term(args[0], ctx, false);
+				if (fmt == null) return null;
+				var vals = new List<List<string>>();
+				for (int i = 1; i < args.Count; i++) {
+					var v = Term(args[i], ctx, false);
+					if (v == null) return null;
+					vals.Add(v);
+				}
+				var acc = fmt;
+				for (int i = 0; i < vals.Count; i++) {
+					acc = acc.SelectMany(a => vals[i].Select(b => a.Replace("{" + i + "}", b))).Distinct().ToList();
+					if (acc.Count > MAX) return null;
+				}
+				return acc;
+			}
+			if (!Regex.IsMatch(t, "^[A-Za-z_][\\w.\\s]*(\\[|\\(|$)")) return null;
+			return Chain(t, ctx, intCast);
+		}
+
+		/// <summary>An access chain a.b[..].c(..): its values by the last member.</summary>
+		static List<string> Chain(string t, Ctx ctx, bool intCast)
+		{
+			var segs = new List<(string id, bool call, List<string> args, int idx)>();
+			int i = 0;
+			while (i < t.Length) {
+				var m = Regex.Match(t.Substring(i), "^\\s*\\.?\\s*([A-Za-z_]\\w*)\\s*");
+				if (!m.Success) return null;
+				i += m.Length;
+				bool call = false;
+				List<string> args = null;
+				int idx = 0;
+				while (i < t.Length && (t[i] == '(' || t[i] == '[')) {
+					int close = Close(t, i);
+					if (close < 0) return null;
+					if (t[i] == '(') { call = true; args = Split(t.Substring(i + 1, close - i - 1), ','); } else idx++;
+					i = close + 1;
+					while (i < t.Length && char.IsWhiteSpace(t[i])) i++;
+				}
+				segs.Add((m.Groups[1].Value, call, args, idx));
+				if (i < t.Length && t[i] != '.') return null;
+			}
+			if (segs.Count == 0) return null;
+			var last = segs[segs.Count - 1];
+			var k = last.id;
+			if ((k == "Count" || k == "Length") && segs.Count >= 2 && !last.call && last.idx == 0) {
+				// a collection's size: up to the number of values its elements can take
+				var of = Chain(t.Substring(0, t.LastIndexOf('.')) + "[0]", ctx, intCast);
+				return of == null ? null : Enumerable.Range(0, of.Count + 1).Select(x => x.ToString()).ToList();
+			}
+			if (last.call) {
+				if (helpers_.ContainsKey(k)) return Call(k, last.args, ctx);
+				return Returns(k, ctx);
+			}
+			// OriginData.T[..].M, DataVoices.List[..][..].M: the column M of that table.
+			for (int s = segs.Count - 2; s >= 0; s--) {
+				if (segs[s].idx > 0 || (s + 1 < segs.Count - 1 && segs[s + 1].id == "List" && segs[s + 1].idx > 0)) {
+					if (!records_.Contains(segs[s].id) && tableOf_.TryGetValue(segs[s].id, out var tb) && Column(tb, k, intCast) is List<string> col) return col;
+				}
+			}
+			if (segs.Count == 1 && last.idx == 0 && ctx.Env.TryGetValue(k, out var bound)) return bound;
+			if (last.idx > 0 && arrays_.TryGetValue(k, out var arr)) return Union(arr.Select(a => Concat(a.expr, ctx.In(a.file))));
+			if (consts_.TryGetValue(k, out var cv) && last.idx == 0) return cv;
+			// a record variable: the column k of its table
+			if (segs.Count >= 2 && last.idx == 0) {
+				var root = segs[0].id == "this" && segs.Count > 2 ? segs[1].id : segs[0].id;
+				var code = code_[ctx.File];
+				foreach (Match d in Regex.Matches(code, "([\\w.]+)(?:\\[\\])?\\s+" + root + "\\s*[=;,)]|foreach\\s*\\(\\s*([\\w.]+)\\s+" + root + "\\s+in\\b"))
+				{
+					var type = d.Groups[1].Length > 0 ? d.Groups[1].Value : d.Groups[2].Value;
+					if (records_.Contains(type) && Column(tableOf_[type], k, intCast) is List<string> col) return col;
+				}
+			}
+			if (keyOf_.TryGetValue(k, out var tabs)) return tabs.SelectMany(x => x.Ids).Distinct().ToList();
+			if (last.idx > 0) return null;
+			var key = "\u0001" + ctx.File + ":" + k;
+			if (ctx.Busy.Contains(key)) return null;
+			ctx.Busy.Add(key);
+			try {
+				var found = new List<List<string>>();
+				if (segs.Count == 1 || segs[0].id == "this") found.AddRange(Locals(k, ctx, intCast));
+				if (found.Count == 0) {
+					var cols = tableOf_.Values.Distinct().Where(x => x.Cols.ContainsKey(k)).Select(x => Column(x, k, intCast)).ToList();
+					found.AddRange(cols);
+				}
+				return Union(found);
+			} finally {
+				ctx.Busy.Remove(key);
+			}
+		}
+
+		static List<string> Column(Table t, string member, bool intCast)
+		{
+			if (!t.Cols.TryGetValue(member, out var vals)) return null;
+			if (!intCast && t.Enums.TryGetValue(member, out var en))
+				return vals.Select(v => int.TryParse(v, out var x) && enums_[en].TryGetValue(x, out var n) ? n : v).Distinct().ToList();
+			return vals.Distinct().ToList();
+		}
+
+		/// <summary>A local or field of the file: the values assigned to it, its foreach collection, its for loop range.</summary>
+		static IEnumerable<List<string>> Locals(string k, Ctx ctx, bool intCast)
+		{
+			var code = code_[ctx.File];
+			foreach (Match m in Regex.Matches(code, "(?<![\\w.])" + k + "\\s*=(?![=>])")) {
+				var e = Extract(code, m.Index + m.Length);
+				if (e.TrimStart().StartsWith("new ") || e.TrimStart().StartsWith("{")) continue;
+				var v = Concat(e, ctx.In(ctx.File, ctx.Env));
+				if (v != null) yield return v;
+			}
+			foreach (Match m in Regex.Matches(code, "foreach\\s*\\(\\s*[\\w.<>,\\[\\] ]+\\s+" + k + "\\s+in\\s+")) {
+				var e = Extract(code, m.Index + m.Length).Trim();
+				var km = Regex.Match(e, "^(?:OriginData\\.)?(\\w+)(?:\\.List)?\\.(?:Keys|GetKeys\\(\\))$");
+				if (km.Success && tableOf_.TryGetValue(km.Groups[1].Value, out var tb)) { yield return tb.Ids.Distinct().ToList(); continue; }
+				var name = KeyName(e);
+				if (name != null && arrays_.TryGetValue(name, out var arr)) {
+					var v = Union(arr.Select(a => Concat(a.expr, ctx.In(a.file))));
+					if (v != null) yield return v;
+				}
+			}
+			foreach (Match m in Regex.Matches(code, "for\\s*\\(\\s*(?:int|var)\\s+" + k + "\\s*=\\s*(\\d+)\\s*;\\s*" + k + "\\s*(<=?)\\s*([^;]+);")) {
+				int from = int.Parse(m.Groups[1].Value);
+				int to = Bound(m.Groups[3].Value.Trim(), ctx);
+				if (to < 0) continue;
+				if (m.Groups[2].Value == "<=") to++;
+				yield return Enumerable.Range(from, Math.Max(0, Math.Min(to - from, 100))).Select(x => x.ToString()).ToList();
+			}
+		}
+
+		/// <summary>A loop bound: a number, a const int, the length of a literal array, an enum's LENGTH/MAX.</summary>
+		static int Bound(string b, Ctx ctx)
+		{
+			if (int.TryParse(b, out var n)) return n;
+			var m = Regex.Match(b, "^(?:\\(int\\)\\s*)?([\\w.]+?)\\s*\\.\\s*(Length|Count)$");
+			if (m.Success) {
+				var name = m.Groups[1].Value.Substring(m.Groups[1].Value.LastIndexOf('.') + 1);
+				if (arrays_.TryGetValue(name, out var arr)) return arr.Count(a => a.file == ctx.File) is int c && c > 0 ? c : arr.Count;
+				return -1;
+			}
+			m = Regex.Match(b, "^\\(int\\)\\s*(\\w+)\\.(\\w+)$");
+			if (m.Success && enums_.TryGetValue(m.Groups[1].Value, out var en)) {
+				var e = en.FirstOrDefault(x => x.Value == m.Groups[2].Value);
+				return e.Value != null ? e.Key : -1;
+			}
+			m = Regex.Match(code_[ctx.File], "\\bconst\\s+int\\s+" + Regex.Escape(b) + "\\s*=\\s*(\\d+)");
+			return m.Success ? int.Parse(m.Groups[1].Value) : -1;
+		}
+
+		/// <summary>The values a string method of this name returns.</summary>
+		static List<string> Returns(string name, Ctx ctx)
+		{
+			var found = new List<List<string>>();
+			foreach (var (file, code) in code_) {
+				foreach (Match m in Regex.Matches(code, "\\bstring\\s+" + name + "\\s*\\([^)]*\\)\\s*\\{")) {
+					int open = m.Index + m.Length - 1, close = Close(code, open);
+					if (close < 0) continue;
+					var body = code.Substring(open + 1, close - open - 1);
+					foreach (Match r in Regex.Matches(body, "\\breturn\\b"))
+						found.Add(Concat(Extract(body, r.Index + r.Length), ctx.In(file)));
+				}
+			}
+			return Union(found);
+		}
+
+		static List<string> Union(IEnumerable<List<string>> lists)
+		{
+			List<string> r = null;
+			foreach (var l in lists) if (l != null) (r ??= new List<string>()).AddRange(l);
+			return r?.Distinct().Take(MAX).ToList();
+		}
+
+		// ---- text helpers ----
+
+		/// <summary>The last member name of an access chain (indexers and a final ToString() dropped), or null.</summary>
+		static string KeyName(string e)
+		{
+			e = Regex.Replace(e.Trim(), "\\.\\s*ToString\\s*\\(\\s*\\)$", "");
+			while (e.EndsWith("]")) {
+				int depth = 0, i = e.Length - 1;
+				for (; i >= 0; i--) { if (e[i] == ']') depth++; else if (e[i] == '[' && --depth == 0) break; }
+				if (i < 0) return null;
+				e = e.Substring(0, i).TrimEnd();
+			}
+			var m = Regex.Match(e, "([A-Za-z_]\\w*)$");
+			return m.Success && Regex.IsMatch(e, "^[\\w.\\s\\[\\]()]*$") ? m.Groups[1].Value : null;
+		}
+
+		static void Add<T>(Dictionary<string, List<T>> d, string k, T v)
+		{
+			if (!d.TryGetValue(k, out var l)) d[k] = l = new List<T>();
+			l.Add(v);
+		}
+
+		/// <summary>The index of the bracket closing the one at `open`, skipping strings, or -1.</summary>
+		static int Close(string s, int open)
+		{
+			int depth = 0;
+			for (int i = open; i < s.Length; i++) {
+				char c = s[i];
+				if (c == '"' || c == '\'') { i = SkipString(s, i); continue; }
+				if (c == '(' || c == '[' || c == '{') depth++;
+				else if (c == ')' || c == ']' || c == '}') { if (--depth == 0) return i; }
+			}
+			return -1;
+		}
+
+		static int SkipString(string s, int i)
+		{
+			char q = s[i];
+			bool verbatim = i > 0 && s[i - 1] == '@';
+			for (i++; i < s.Length; i++) {
+				if (s[i] == '\\' && !verbatim) { i++; continue; }
+				if (s[i] == q) { if (verbatim && i + 1 < s.Length && s[i + 1] == q) { i++; continue; } return i; }
+			}
+			return s.Length;
+		}
+
+		/// <summary>Splits at `sep` outside brackets and strings.</summary>
+		static List<string> Split(string s, char sep)
+		{
+			var parts = new List<string>();
+			int depth = 0, from = 0;
+			for (int i = 0; i < s.Length; i++) {
+				char c = s[i];
+				if (c == '"' || c == '\'') { i = SkipString(s, i); continue; }
+				if (c == '(' || c == '[' || c == '{' || c == '<' && sep == ',' && false) depth++;
+				else if (c == ')' || c == ']' || c == '}') depth--;
+				else if (c == sep && depth == 0) {
+					if (sep == '+' && (i + 1 < s.Length && s[i + 1] == '+' || i > 0 && s[i - 1] == '+')) continue;
+					parts.Add(s.Substring(from, i - from));
+					from = i + 1;
+				}
+			}
+			parts.Add(s.Substring(from));
+			if (parts.Count == 1 && parts[0].Trim().Length == 0) parts.Clear();
+			return parts;
+		}
+
+		/// <summary>The expression starting at `from`: up to a ',', ';', '?', ':' or closing bracket at its own level.</summary>
+		static string Extract(string s, int from)
+		{
+			int depth = 0;
+			for (int i = from; i < s.Length; i++) {
+				char c = s[i];
+				if (c == '"' || c == '\'') { i = SkipString(s, i); continue; }
+				if (c == '(' || c == '[' || c == '{') depth++;
+				else if (c == ')' || c == ']' || c == '}') { if (depth-- == 0) return s.Substring(from, i - from); }
+				else if (depth == 0 && (c == ',' || c == ';' || c == '?' || c == ':' || c == '=' && i + 1 < s.Length && s[i + 1] == '=' || c == '!' && i + 1 < s.Length && s[i + 1] == '='
+					|| c == '&' || c == '|' || c == '=' && i + 1 < s.Length && s[i + 1] == '>')) return s.Substring(from, i - from);
+			}
+			return s.Substring(from);
+		}
+
+		/// <summary>The code with its comments blanked (strings kept).</summary>
+		static string StripComments(string s)
+		{
+			var b = new System.Text.StringBuilder(s.Length);
+			for (int i = 0; i < s.Length; i++) {
+				char c = s[i];
+				if (c == '"' || c == '\'') { int e = SkipString(s, i); b.Append(s, i, Math.Min(e, s.Length - 1) - i + 1); i = e; continue; }
+				if (c == '/' && i + 1 < s.Length && s[i + 1] == '/') { while (i < s.Length && s[i] != '\n') i++; b.Append('\n'); continue; }
+				if (c == '/' && i + 1 < s.Length && s[i + 1] == '*') { int e = s.IndexOf("*/", i + 2); i = e < 0 ? s.Length : e + 1; b.Append(' '); continue; }
+				b.Append(c);
+			}
+			return b.ToString();
 		}
 	}
 }
