@@ -1,7 +1,8 @@
 // Stand-in for the game API server: answers the endpoints the start path calls, in the framing src/BaseAPI.cs
 // parses: [{"result":"<code>","error":".."},{"body":"<json text>"}]. The request is {"body":"<json text>"} holding
 // the common keys (hash, res_version, pkg_version, os, retry_num) and the method's own keys. It computes none of
-// the game's rules; it keeps each user's name and chosen girl in memory, keyed by hash.
+// the game's rules; it keeps each user's state in memory (User.cs), keyed by hash, and changes it as each call asks.
+// This file holds the start-up answers and the framing; each job group's handlers are in Api<Group>.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,23 +10,27 @@ using LitJson;
 
 namespace GameServer
 {
-	static class Api
+	static partial class Api
 	{
-		class User
-		{
-			public string Hash, Nickname = "", PilotType = "";
-			public int FriendId;
-		}
+		// Each job group registers its handlers in a file of its own (Api<Group>.cs).
+		static partial void RegisterTitle();
+		static partial void RegisterHome();
+		static partial void RegisterGacha();
+		static partial void RegisterSortie();
+		static partial void RegisterFactory();
+		static partial void RegisterLobby();
+		static partial void RegisterSocial();
+		static partial void RegisterModes();
 
-		static readonly Dictionary<string, User> users_ = new Dictionary<string, User>();
-		static readonly Dictionary<string, Func<JsonData, User, object>> handlers_ =
+		internal static readonly Dictionary<string, User> users_ = new Dictionary<string, User>();
+		internal static readonly Dictionary<string, Func<JsonData, User, object>> handlers_ =
 			new Dictionary<string, Func<JsonData, User, object>>(StringComparer.OrdinalIgnoreCase);
 
 		// Result codes read by BaseAPI.waitResponse.
-		const string NORMAL = "1", ERROR_API = "-1", MAINTENANCE = "2", USER_AUTH_ERROR = "400";
+		internal const string NORMAL = "1", ERROR_API = "-1", MAINTENANCE = "2", USER_AUTH_ERROR = "400";
 
 		/// <summary>No payload: BaseAPI reads the body "true" as none.</summary>
-		static readonly object NONE = new object();
+		internal static readonly object NONE = new object();
 
 		static Api()
 		{
@@ -46,19 +51,14 @@ namespace GameServer
 			handlers_["board/get_login_bonus_master"] = (q, u) => Enumerable.Range(1, 25).Select(i => i % 5 == 0
 				? Obj("stampnum", i, "reward", "RW_STARBADGE01", "credit", 0, "ticket", 0)
 				: Obj("stampnum", i, "reward", "NONE", "credit", 100, "ticket", 0)).ToArray();
-			handlers_["user/ngword"] = (q, u) => Obj("check", 1);
-			handlers_["user/create"] = Create;
-			handlers_["user/check_user_exist"] = (q, u) => NONE;
-			handlers_["user/login"] = (q, u) => Obj("nickname", u.Nickname, "friend_search_id", u.FriendId.ToString(),
-				"lv", 1, "exp", 0, "robot_holder_max", 50, "pilot_holder_max", 50, "arms_holder_max", 50,
-				"friend_holder_max", 10, "material_holder_max", 100, "team_list_max", 1, "observe_holder_max", 1,
-				"repair_holder_max", 1, "tutorial", 1);
-			handlers_["user/login_all"] = LoginAll;
-			handlers_["user/device_token"] = (q, u) => NONE;
-			handlers_["sortie/title_sortie_check"] = (q, u) => Obj("sortie", 0);
-			handlers_["drop_list/check_data_exist"] = (q, u) => Obj("exist", 0);
-			handlers_["drop_list/send_drop_list_first"] = (q, u) => NONE;
-			handlers_["drop_list/get_drop_list"] = (q, u) => Obj("drop_list", new JsonData[0], "drop_list_count", 0);
+			RegisterTitle();
+			RegisterHome();
+			RegisterGacha();
+			RegisterSortie();
+			RegisterFactory();
+			RegisterLobby();
+			RegisterSocial();
+			RegisterModes();
 		}
 
 		/// <summary>Answers one API call; path is "controller/method", post the raw request body.</summary>
@@ -89,31 +89,8 @@ namespace GameServer
 			return Reply(NORMAL, "", handler(q, user));
 		}
 
-		static object Create(JsonData q, User u)
-		{
-			var user = new User {
-				Hash = Guid.NewGuid().ToString("N"),
-				Nickname = q.ContainsKey("nickname") ? q["nickname"].ToString() : "",
-				PilotType = q.ContainsKey("pilot_type") ? q["pilot_type"].ToString() : "",
-				FriendId = 100000 + users_.Count,
-			};
-			users_[user.Hash] = user;
-			return Obj("hash", user.Hash);
-		}
-
-		static object LoginAll(JsonData q, User u)
-		{
-			var girls = new List<JsonData>();
-			if (u.PilotType.Length > 0) girls.Add(Obj("id", 1, "type", u.PilotType));
-			return Obj("girl_id", girls.ToArray(), "robot_id", new JsonData[0], "arms_ids", new JsonData[0],
-				"timeover", new JsonData(), "credit", Obj("amount", 0), "star", Obj("distribute", 0, "buy", 0),
-				"flag", new JsonData(), "arms_data", Obj("recipe", "", "status", ""), "get_probe_state", new JsonData[0],
-				"get_material", new JsonData[0], "item", new JsonData[0], "food", new JsonData[0], "score", new JsonData(),
-				"getunits", new JsonData[0], "reserve", new JsonData(), "interrupt_result", Obj("interrupt_result", null));
-		}
-
 		/// <summary>A JSON object from name, value pairs.</summary>
-		static JsonData Obj(params object[] kv)
+		internal static JsonData Obj(params object[] kv)
 		{
 			var o = new JsonData();
 			o.SetJsonType(JsonType.Object);
@@ -121,7 +98,7 @@ namespace GameServer
 			return o;
 		}
 
-		static JsonData ToJson(object v)
+		internal static JsonData ToJson(object v)
 		{
 			if (v == null) return null;
 			if (v is JsonData j) {
@@ -138,7 +115,7 @@ namespace GameServer
 			return new JsonData(v.ToString());
 		}
 
-		static string Reply(string result, string error, object body)
+		internal static string Reply(string result, string error, object body)
 		{
 			var head = Obj("result", result, "error", error);
 			string text = body == NONE ? "true" : ToJson(body).ToJson();
