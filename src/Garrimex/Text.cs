@@ -102,6 +102,10 @@ namespace Garrimex
 			/// </summary>
 			public void Request()
 			{
+				if (Font == null)
+				{
+					return;
+				}
 				Font.RequestCharactersInTexture(str_, env_.Size);
 			}
 
@@ -217,7 +221,7 @@ namespace Garrimex
 		/// </summary>
 		public static void Disp(string str, ref Matrix4x4 mat, ColorEx col, Environment env)
 		{
-			if (Font == null || string.IsNullOrEmpty(str)) { return; }
+			if (string.IsNullOrEmpty(str)) { return; }
 			DrawText dr = GetDrawObject();
 			dr.Set(str, ref mat, col, env);
 			dr.Disp();
@@ -228,7 +232,7 @@ namespace Garrimex
 		/// </summary>
 		public static void Disp(string str, float x, float y, ColorEx col, Environment env, float space_x, float space_y, short flag)
 		{
-			if (Font == null || string.IsNullOrEmpty(str)) { return; }
+			if (string.IsNullOrEmpty(str)) { return; }
 			DrawText dr = GetDrawObject();
 			dr.Set(str, x, y, col, env, space_x, space_y);
 			dr.Disp();

@@ -1,20 +1,38 @@
 // Stand-in for the engine's player: the short host example. It builds each scene the game loads by name (a scene
 // named X holds the BaseScene class X of the Game assembly; "_Start_" holds GameStart, "MissionMap" MissionMapBase,
 // "PlayLog" PlayLogInfo; each [SerializeField] component field gets that component on a child object), starts the
-// frame loop with "_Start_" and runs frames, feeding taps and typed text, and prints each scene it enters (the
+// frame loop with "_Start_" and runs frames, feeding taps, drags and typed text, and prints each scene it enters (the
 // engine's Debug prints what the program logs).
 // Command line:  --frames N          stop after N frames (default: run until the program quits)
 //                --fast              do not wait FrameTime between frames
-//                --tap-at F:X,Y      tap at screen point (X, Y) on frame F
-//                --tap-layer F:NAME  tap the middle of the Ae layer NAME of the running screen on frame F
-//                --text F:STRING     enter STRING in the open text field on frame F
-// Standard input, one command a line, run on the next frame:  tap X Y  |  tap-layer NAME  |  text STRING  |  quit
+//                --NAME F:ARGS       run command NAME with ARGS (commas may stand for spaces) on frame F, or, when an
+//                                    earlier wait holds it, as soon as that wait ends; e.g. --tap-at 10:640,360,
+//                                    --tap-layer 20:Button2, --text 30:Name, --wait-scene 0:Title, --screen 40:
+//                                    (--tap-at F:X,Y is the command tap X Y)
+// Standard input: one command a line, in order, each on the frame after the one before it (or after its wait).
+// Commands (screen pixels, origin bottom-left):
+//   tap X Y               press at (X, Y) on the next frame, release on the frame after
+//   tap-layer NAME        tap the middle of the shown Ae layer NAME ("Warning: no playing Ae layer NAME" if none)
+//   drag X1 Y1 X2 Y2      press at (X1, Y1), move over 8 frames while held, release at (X2, Y2)
+//   drag-layer NAME DX DY drag from the middle of the shown Ae layer NAME by (DX, DY)
+//   text STRING           enter STRING in the open text field
+//   webview MESSAGE       hand MESSAGE to the live web view's callback, as a tap on a link of its page does
+//   screen                print the running screen (see Screen) between "screen:" and "screen end"
+//   wait N                hold the commands after it for N frames
+//   wait-scene NAME [N]   hold them until scene NAME runs (built and its Start has run)
+//   wait-layer NAME [N]   hold them until a playing Ae animation shows a layer NAME
+//                         A wait gives up after N frames (default 3000): it prints "wait timeout: ..." and the
+//                         player quits with exit code 3.
+//   quit                  quit (exit code 0)
+// At the end of standard input the frames go on (until --frames or the program quits).
 using System;
+using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using UnityEngine;
 
@@ -22,83 +40,275 @@ namespace Player
 {
 	static class Program
 	{
+		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 		static readonly Dictionary<string, string> special_ = new Dictionary<string, string> {
 			{ "_Start_", "GameStart" }, { "MissionMap", "MissionMapBase" }, { "PlayLog", "PlayLogInfo" },
 		};
+		static readonly string[] commands_ = { "tap", "tap-layer", "drag", "drag-layer", "text", "webview", "screen", "wait", "wait-scene", "wait-layer", "quit" };
+		const int WaitLimit = 3000;
+
+		// the scene last built, whether its Start has run, and each scene whose Start has run, in order
+		static MonoBehaviour scene_;
+		static string sceneName_;
+		static bool sceneRan_;
+		static readonly List<string> ran_ = new List<string>();
+		// the wait that holds the commands: its test, what it waits for, the frame it gives up on
+		static Func<bool> wait_;
+		static string waitWhat_;
+		static int waitEnd_;
 
 		static int Main(string[] args)
 		{
 			int frames = int.MaxValue;
 			bool fast = false;
-			var script = new List<(int frame, Action act)>();
+			var script = new Queue<(int frame, string cmd)>();
 			for (int i = 0; i < args.Length; i++) {
 				string a = args[i];
 				if (a == "--fast") { fast = true; continue; }
 				if (i + 1 >= args.Length) { Console.Error.WriteLine("missing value for " + a); return 2; }
 				string v = args[++i];
 				if (a == "--frames") { frames = int.Parse(v); continue; }
+				string name = a.StartsWith("--") ? a.Substring(2) : a;
+				if (name == "tap-at") name = "tap";
 				int colon = v.IndexOf(':');
-				int at = int.Parse(v.Substring(0, colon));
-				string rest = v.Substring(colon + 1);
-				if (a == "--tap-at") {
-					var xy = rest.Split(',');
-					float x = float.Parse(xy[0], CultureInfo.InvariantCulture), y = float.Parse(xy[1], CultureInfo.InvariantCulture);
-					script.Add((at, () => EngineLoop.Tap(x, y)));
-				} else if (a == "--tap-layer") {
-					script.Add((at, () => TapLayer(rest)));
-				} else if (a == "--text") {
-					script.Add((at, () => EngineLoop.EnterText(rest)));
-				} else { Console.Error.WriteLine("unknown option " + a); return 2; }
+				if (!commands_.Contains(name) || !int.TryParse(colon < 0 ? v : v.Substring(0, colon), out int at)) { Console.Error.WriteLine("unknown option " + a + " " + v); return 2; }
+				string rest = colon < 0 ? "" : v.Substring(colon + 1);
+				if (name != "text" && name != "webview") rest = rest.Replace(',', ' ');
+				script.Enqueue((at, (name + " " + rest).Trim()));
 			}
 
 			var input = new ConcurrentQueue<string>();
-			new Thread(() => { string line; while ((line = Console.In.ReadLine()) != null) input.Enqueue(line); }) { IsBackground = true }.Start();
+			bool inputEnded = false;
+			new Thread(() => { string line; while ((line = Console.In.ReadLine()) != null) input.Enqueue(line); inputEnded = true; }) { IsBackground = true }.Start();
+			// a piped script is there at once: let its first line arrive before the first frame
+			for (int i = 0; i < 40 && Console.IsInputRedirected && input.IsEmpty && !inputEnded; i++) Thread.Sleep(5);
 
 			var game = typeof(Garrimex.BaseScene).Assembly;
 			EngineLoop.SceneBuilder = name => Build(game, name);
 			EngineLoop.Start("_Start_");
 			while (EngineLoop.FrameCount < frames && !EngineLoop.QuitRequested) {
 				int now = EngineLoop.FrameCount;
-				foreach (var s in script.Where(s => s.frame == now)) s.act();
-				while (input.TryDequeue(out var line)) {
-					var words = line.Trim().Split(' ', 2);
-					if (words[0] == "tap" && words.Length > 1) {
-						var xy = words[1].Split(' ');
-						EngineLoop.Tap(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
-					} else if (words[0] == "tap-layer" && words.Length > 1) {
-						TapLayer(words[1]);
-					} else if (words[0] == "text") {
-						EngineLoop.EnterText(words.Length > 1 ? words[1] : "");
-					} else if (words[0] == "quit") {
-						return 0;
-					}
+				if (wait_ != null && wait_()) wait_ = null;
+				if (wait_ != null && now >= waitEnd_) {
+					Console.WriteLine("wait timeout: " + waitWhat_ + " (frame " + now + ")");
+					return 3;
+				}
+				while (wait_ == null) {
+					string line;
+					if (script.Count > 0 && script.Peek().frame <= now) line = script.Dequeue().cmd;
+					else if (!input.TryDequeue(out line)) break;
+					if (!Run(line.Trim())) return 0;
 				}
 				EngineLoop.Frame();
+				Watch();
 				if (!fast) Thread.Sleep(TimeSpan.FromSeconds(EngineLoop.FrameTime));
 			}
 			return 0;
 		}
 
-		/// <summary>Taps the middle of the named layer of the newest playing Ae animation that has it (the game's own
-		/// Garrimex.AePlayer and AeLayer objects; the layer's drawn corners are turned into screen pixels).</summary>
-		static void TapLayer(string name)
+		/// <summary>Runs one command; false for quit.</summary>
+		static bool Run(string line)
 		{
-			var corners = typeof(Garrimex.AeLayer).GetField("pos_", BindingFlags.Instance | BindingFlags.NonPublic);
-			foreach (var ae in UnityEngine.Object.FindObjectsOfType<Garrimex.AePlayer>().Reverse()) {
-				if (!ae.Active || !ae.CheckLayerName(name) || ae[name] == null) continue;
-				var p = (Garrimex.Position4)corners.GetValue(ae[name]);
-				float x = (p.X0 + p.X1 + p.X2 + p.X3) / 4f, y = (p.Y0 + p.Y1 + p.Y2 + p.Y3) / 4f;
-				Garrimex.Graphic.ChangePositionVirtualToOrginal(ref x, ref y);
-				EngineLoop.Tap(x, y);
-				return;
+			var words = line.Split(' ', 2);
+			string arg = words.Length > 1 ? words[1] : "";
+			var nums = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			float F(int i) => float.Parse(nums[i], CultureInfo.InvariantCulture);
+			int limit = nums.Length > 1 && int.TryParse(nums[1], out int l) ? l : WaitLimit;
+			switch (words[0]) {
+				case "tap": EngineLoop.Tap(F(0), F(1)); break;
+				case "tap-layer":
+					if (LayerMiddle(arg, out float tx, out float ty)) EngineLoop.Tap(tx, ty);
+					break;
+				case "drag": EngineLoop.Drag(F(0), F(1), F(2), F(3)); break;
+				case "drag-layer":
+					if (LayerMiddle(nums[0], out float dx, out float dy)) EngineLoop.Drag(dx, dy, dx + F(1), dy + F(2));
+					break;
+				case "text": EngineLoop.EnterText(arg); break;
+				case "webview": WebView(arg); break;
+				case "screen": Screen(); break;
+				case "wait":
+					int until = EngineLoop.FrameCount + int.Parse(nums[0]);
+					Hold(line, () => EngineLoop.FrameCount >= until, int.MaxValue);
+					break;
+				case "wait-scene":
+					int from = ran_.Count;
+					Hold(line, () => (sceneRan_ && sceneName_ == nums[0] && scene_) || ran_.Skip(from).Contains(nums[0]), limit);
+					break;
+				case "wait-layer":
+					Hold(line, () => Shown().Any(s => s.layer != null && s.name == nums[0]), limit);
+					break;
+				case "quit": return false;
+				case "": break;
+				default: Debug.LogWarning("unknown command: " + line); break;
 			}
-			Debug.LogWarning("no playing Ae layer " + name);
+			return true;
+		}
+
+		static void Hold(string what, Func<bool> test, int limit)
+		{
+			wait_ = test;
+			waitWhat_ = what;
+			waitEnd_ = limit == int.MaxValue ? int.MaxValue : EngineLoop.FrameCount + limit;
+		}
+
+		static readonly FieldInfo started_ = typeof(MonoBehaviour).GetField("mStarted", Any);
+
+		/// <summary>After each frame: notes a scene whose Start has run and the atlases loaded so far.</summary>
+		static void Watch()
+		{
+			if (!sceneRan_ && scene_ && (bool)started_.GetValue(scene_)) {
+				sceneRan_ = true;
+				ran_.Add(sceneName_);
+			}
+			NoteAtlases();
+		}
+
+		/// <summary>The middle of the named layer (screen pixels) of the newest playing Ae animation that shows it
+		/// (else that has it); the layer's drawn corners are turned into screen pixels.</summary>
+		static bool LayerMiddle(string name, out float x, out float y)
+		{
+			var layer = Shown().LastOrDefault(s => s.layer != null && s.name == name).layer;
+			if (layer == null) {
+				var ae = UnityEngine.Object.FindObjectsOfType<Garrimex.AePlayer>().LastOrDefault(a => a.Active && a.Ready && a.CheckLayerName(name));
+				layer = ae?[name];
+			}
+			x = y = 0f;
+			if (layer == null) {
+				Debug.LogWarning("no playing Ae layer " + name);
+				return false;
+			}
+			var p = (Garrimex.Position4)layerPos_.GetValue(layer);
+			x = (p.X0 + p.X1 + p.X2 + p.X3) / 4f;
+			y = (p.Y0 + p.Y1 + p.Y2 + p.Y3) / 4f;
+			Garrimex.Graphic.ChangePositionVirtualToOrginal(ref x, ref y);
+			return true;
+		}
+
+		static void WebView(string message)
+		{
+			var view = UnityEngine.Object.FindObjectsOfType<WebViewObject>().LastOrDefault();
+			if (view == null) Debug.LogWarning("no web view");
+			else view.CallFromJS(message);
+		}
+
+		// ---- the screen: what the game's own Garrimex.AePlayer, Text and Sprite objects show ----
+
+		static readonly FieldInfo layerPos_ = typeof(Garrimex.AeLayer).GetField("pos_", Any);
+		static readonly FieldInfo layers_ = typeof(Garrimex.AePlayer).GetField("layer_", Any);
+		static readonly FieldInfo layerDic_ = typeof(Garrimex.AePlayer).GetField("layer_dic_", Any);
+		static readonly FieldInfo layerDisp_ = typeof(Garrimex.AePlayer).GetNestedType("LayerData", Any).GetField("disp_", Any);
+
+		static bool Shows(Garrimex.AePlayer ae) { return ae && ae.Ready && ae.Active && ae.gameObject.activeSelf; }
+
+		/// <summary>The shown Ae animations (layer null) each followed by its shown layers (name, layer), a child
+		/// animation's layers (AeLayerAe) after its layer one level deeper.</summary>
+		static List<(int depth, Garrimex.AePlayer ae, string name, Garrimex.AeLayer layer)> Shown()
+		{
+			var list = new List<(int, Garrimex.AePlayer, string, Garrimex.AeLayer)>();
+			var all = UnityEngine.Object.FindObjectsOfType<Garrimex.AePlayer>().Where(Shows).ToList();
+			var children = new HashSet<Garrimex.AePlayer>();
+			foreach (var ae in all)
+				for (int i = 0; i < ae.Length; i++) if (ae[i] is Garrimex.AeLayerAe c && c.Ae) children.Add(c.Ae);
+			foreach (var ae in all.Where(a => !children.Contains(a))) {
+				list.Add((0, ae, null, null));
+				AddLayers(list, ae, 1);
+			}
+			return list;
+		}
+
+		static void AddLayers(List<(int, Garrimex.AePlayer, string, Garrimex.AeLayer)> list, Garrimex.AePlayer ae, int depth)
+		{
+			var data = (Array)layers_.GetValue(ae);
+			var names = ((Dictionary<string, int>)layerDic_.GetValue(ae)).ToDictionary(kv => kv.Value, kv => kv.Key);
+			for (int i = 0; i < data.Length; i++) {
+				var layer = ae[i];
+				if (!(bool)layerDisp_.GetValue(data.GetValue(i)) || !layer.Visible) continue;
+				list.Add((depth, ae, names.TryGetValue(i, out var n) ? n : "#" + i, layer));
+				if (layer is Garrimex.AeLayerAe c && depth < 8 && Shows(c.Ae)) AddLayers(list, c.Ae, depth + 1);
+			}
+		}
+
+		/// <summary>Prints the shown Ae animations by asset name ("ae Ae/Title"), under each (indented two spaces a level)
+		/// its shown layers that draw something: "layer NAME text \"...\"", "layer NAME atlas Atlas/X:entry", "layer NAME
+		/// texture T", "layer NAME ae Ae/Child" (the child's layers one level deeper), a layer class of the game's own
+		/// after it; then what the game drew last frame outside them: "text \"...\"" (Garrimex.Text) and "sprite
+		/// Atlas/X:entry" (Garrimex.Sprite; "Atlas/X:?" where blank entries look alike).</summary>
+		static void Screen()
+		{
+			Console.WriteLine("screen: " + sceneName_ + " (frame " + EngineLoop.FrameCount + ")");
+			var texts = new List<string>();
+			var sprites = new List<(Texture, Garrimex.Position4)>();
+			foreach (var (depth, ae, name, layer) in Shown()) {
+				string pad = new string(' ', depth * 2);
+				if (layer == null) { Console.WriteLine(pad + "ae " + ae.name); continue; }
+				string what = "";
+				if (layer is Garrimex.AeLayerText t) {
+					if (!string.IsNullOrEmpty(t.Str)) { what = " text " + Quote(t.Str); texts.Add(t.Str); }
+				} else if (layer is Garrimex.AeLayerAtlas a) {
+					if (a.Tex != null) { what = " atlas " + EntryName(a.Tex); sprites.Add((a.Tex.Tex, a.Tex.Uv)); }
+				} else if (layer is Garrimex.AeLayerTexture x) {
+					if (x.Tex) what = " texture " + x.Tex.name;
+				} else if (layer is Garrimex.AeLayerAe c) {
+					if (c.Ae) what = " ae " + c.Ae.name;
+				}
+				if (layer.GetType().Namespace != "Garrimex") what += " " + layer.GetType().FullName.Replace('+', '.');
+				if (what != "") Console.WriteLine(pad + "layer " + name + what);
+			}
+			foreach (string s in Drawn(typeof(Garrimex.Text), "str_")) {
+				if (!texts.Remove(s)) Console.WriteLine("text " + Quote(s));
+			}
+			var uv = typeof(Garrimex.Sprite).GetNestedType("DrawSprite", Any).GetField("uv_", Any);
+			foreach (object d in Drawn(typeof(Garrimex.Sprite), null)) {
+				var key = (((Garrimex.DrawObject)d).Tex, (Garrimex.Position4)uv.GetValue(d));
+				if (sprites.Remove(key)) continue;
+				Console.WriteLine("sprite " + (spriteNames_.TryGetValue(key, out var e) ? e : key.Item1 ? "texture " + key.Item1.name : "?"));
+			}
+			Console.WriteLine("screen end");
+		}
+
+		/// <summary>What the Text or Sprite class drew last frame: its list from top_ up to use_ (field `field` of each).</summary>
+		static IEnumerable<object> Drawn(Type cls, string field)
+		{
+			object top = cls.GetField("top_", Any).GetValue(null), use = cls.GetField("use_", Any).GetValue(null);
+			for (object d = top; d != null && d != use; d = d.GetType().GetField("Link", Any).GetValue(d))
+				yield return field == null ? d : d.GetType().GetField(field, Any).GetValue(d);
+		}
+
+		static string Quote(string s) { return "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n") + "\""; }
+
+		// atlas entries by the asset the game's loaders (Loader.Atlas) loaded them from: "Atlas/X:entry"
+		static readonly ConditionalWeakTable<Garrimex.Atlas.Texture, string> entryNames_ = new ConditionalWeakTable<Garrimex.Atlas.Texture, string>();
+		static readonly ConditionalWeakTable<Garrimex.Atlas, string> atlases_ = new ConditionalWeakTable<Garrimex.Atlas, string>();
+		static readonly Dictionary<(Texture, Garrimex.Position4), string> spriteNames_ = new Dictionary<(Texture, Garrimex.Position4), string>();
+		static readonly FieldInfo loaders_ = typeof(BaseLoader).GetField("list_", Any);
+		static readonly FieldInfo loaderName_ = typeof(Loader.Atlas).GetField("name_", Any), loaderAtlas_ = typeof(Loader.Atlas).GetField("atlas_", Any);
+		static readonly FieldInfo atlasDic_ = typeof(Garrimex.Atlas).GetField("list_dic_", Any);
+
+		static string EntryName(Garrimex.Atlas.Texture tex) { return entryNames_.TryGetValue(tex, out var s) ? s : "?"; }
+
+		static void NoteAtlases()
+		{
+			if (!(loaders_.GetValue(null) is IList loaders)) return;
+			foreach (object l in loaders) {
+				if (!(l is Loader.Atlas) || !(loaderAtlas_.GetValue(l) is Garrimex.Atlas atlas) || !atlas.Ready || atlases_.TryGetValue(atlas, out _)) continue;
+				string name = (string)loaderName_.GetValue(l);
+				atlases_.Add(atlas, name);
+				foreach (var kv in (Dictionary<string, int>)atlasDic_.GetValue(atlas)) {
+					var t = atlas[kv.Value];
+					entryNames_.AddOrUpdate(t, name + ":" + kv.Key);
+					// blank atlases draw many entries alike: then only the atlas is known
+					spriteNames_[(t.Tex, t.Uv)] = spriteNames_.TryGetValue((t.Tex, t.Uv), out var had) && had != name + ":" + kv.Key ? name + ":?" : name + ":" + kv.Key;
+				}
+			}
 		}
 
 		/// <summary>Builds the named scene: one object holding the scene class, its room fields wired up.</summary>
 		static void Build(Assembly game, string name)
 		{
 			Console.WriteLine("scene: " + name + " (frame " + EngineLoop.FrameCount + ")");
+			sceneName_ = name;
+			scene_ = null;
+			sceneRan_ = false;
 			string cls = special_.TryGetValue(name, out var c) ? c : name;
 			var type = game.GetTypes().FirstOrDefault(t => t.Name == cls && typeof(Garrimex.BaseScene).IsAssignableFrom(t));
 			if (type == null) {
@@ -117,6 +327,7 @@ namespace Player
 				}
 			}
 			root.SetActive(true);
+			scene_ = (MonoBehaviour)scene;
 		}
 	}
 }

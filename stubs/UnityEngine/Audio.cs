@@ -1,5 +1,6 @@
 // Stand-in for the game engine: audio clips and audio sources. Nothing is played: a source holds the
 // values the code sets, a looping clip counts as playing until stopped, any other clip ends at once.
+// Each Play logs the clip it is asked to play: "play: <clip name>".
 using System;
 
 namespace UnityEngine
@@ -22,7 +23,7 @@ namespace UnityEngine
 		public float volume = 1f;
 
 		public bool isPlaying => playing_ && loop && clip != null;
-		public void Play() { playing_ = true; }
+		public void Play() { playing_ = true; Console.WriteLine("play: " + (clip != null ? clip.name : "(no clip)")); }
 		public void Stop() { playing_ = false; }
 		// silence
 		public void GetOutputData(float[] samples, int channel) { Array.Clear(samples, 0, samples.Length); }

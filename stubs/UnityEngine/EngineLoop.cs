@@ -35,7 +35,16 @@ namespace UnityEngine
 		public static GameObject CreatePrefab(string name) { return GameObject.CreateAsset(name); }
 
 		/// <summary>Press at (x, y) (screen pixels, origin bottom-left) this frame; released on the following frame.</summary>
-		public static void Tap(float x, float y) { Input.sTaps.Enqueue(new Vector2(x, y)); }
+		public static void Tap(float x, float y) { Input.sStrokes.Enqueue(new[] { new Vector2(x, y), new Vector2(x, y) }); }
+
+		/// <summary>Press at (x1, y1), move in `steps` even steps (one a frame, held) and release at (x2, y2) on the last
+		/// step's frame, so a flick's last move is seen on the release frame. Queued after earlier taps and drags.</summary>
+		public static void Drag(float x1, float y1, float x2, float y2, int steps = 8)
+		{
+			var points = new Vector2[steps + 1];
+			for (int i = 0; i <= steps; i++) points[i] = new Vector2(x1 + (x2 - x1) * i / steps, y1 + (y2 - y1) * i / steps);
+			Input.sStrokes.Enqueue(points);
+		}
 
 		/// <summary>Completes the open on-screen keyboard with this text.</summary>
 		public static void EnterText(string text) { TouchScreenKeyboard.Complete(text); }

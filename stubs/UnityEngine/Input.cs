@@ -1,5 +1,6 @@
-// Stand-in for the game engine: Input. Touches and mouse presses come from the host (EngineLoop.Tap):
-// a tap is pressed on one frame (touch 0, mouse button 0) and released on the next.
+// Stand-in for the game engine: Input. Touches and mouse presses come from the host (EngineLoop.Tap, EngineLoop.Drag)
+// as strokes of touch 0 / mouse button 0: pressed at the first point, moved one point a frame while held, released
+// at the last point (a tap is pressed on one frame and released on the next at the same point).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -19,10 +20,12 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static readonly Queue<Vector2> sTaps = new Queue<Vector2>();
+		internal static readonly Queue<Vector2[]> sStrokes = new Queue<Vector2[]>();
 		static Touch[] sTouches = new Touch[0];
 		static bool sDown, sUp, sHeld;
 		static Vector3 sMouse;
+		static Vector2[] sStroke;
+		static int sStep;
 
 		public static Touch[] touches { get { return (Touch[])sTouches.Clone(); } }
 		public static int touchCount { get { return sTouches.Length; } }
@@ -34,26 +37,24 @@ namespace UnityEngine
 		/// <summary>No keys on the device stand-in.</summary>
 		public static bool GetKeyDown(KeyCode key) { return false; }
 
-		// Called at the start of each frame: releases last frame's press, else starts the next queued tap.
+		// Called at the start of each frame: moves or releases the held stroke, else presses the next queued one.
 		internal static void NextFrame()
 		{
 			sDown = sUp = false;
-			if (sHeld)
-			{
-				sHeld = false; sUp = true;
-				sTouches = new[] { new Touch { fingerId = 0, position = sMouse, phase = TouchPhase.Ended, tapCount = 1 } };
-			}
-			else if (sTaps.Count > 0)
-			{
-				Vector2 p = sTaps.Dequeue();
-				sMouse = new Vector3(p.x, p.y, 0f);
-				sHeld = sDown = true;
-				sTouches = new[] { new Touch { fingerId = 0, position = p, phase = TouchPhase.Began, tapCount = 1 } };
-			}
-			else sTouches = new Touch[0];
+			if (sStroke == null && sStrokes.Count > 0) { sStroke = sStrokes.Dequeue(); sStep = -1; }
+			if (sStroke == null) { sTouches = new Touch[0]; return; }
+			sStep++;
+			Vector2 p = sStroke[sStep], last = sStep == 0 ? p : new Vector2(sMouse.x, sMouse.y);
+			TouchPhase phase = sStep == 0 ? TouchPhase.Began : sStep == sStroke.Length - 1 ? TouchPhase.Ended : p == last ? TouchPhase.Stationary : TouchPhase.Moved;
+			sMouse = new Vector3(p.x, p.y, 0f);
+			sDown = phase == TouchPhase.Began;
+			sUp = phase == TouchPhase.Ended;
+			sHeld = !sUp;
+			sTouches = new[] { new Touch { fingerId = 0, position = p, deltaPosition = p - last, phase = phase, tapCount = 1 } };
+			if (sUp) sStroke = null;
 		}
 
-		internal static void ResetState() { sTaps.Clear(); sTouches = new Touch[0]; sDown = sUp = sHeld = false; sMouse = Vector3.zero; }
+		internal static void ResetState() { sStrokes.Clear(); sStroke = null; sTouches = new Touch[0]; sDown = sUp = sHeld = false; sMouse = Vector3.zero; }
 	}
 
 	public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
