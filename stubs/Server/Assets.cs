@@ -2,14 +2,19 @@
 // src/AssetBundleList.cs, src/AssetManager.cs) and the loaders (src/Loader/*) read, obfuscated with the project's
 // own src/SecretCode.cs and written with src/Garrimex/BinaryBuilder.cs. Nothing here is committed data:
 //  - names: every "Ae/..", "Atlas/..", "Param/..", "Bgm/..", "Audio/..", "Se/..", "Voice/..", "Script/..", "Model/..",
-//    "Motion/.." literal in src/, plus each master table file of src/Resources/Param/;
+//    "Motion/.." literal in src/, plus each master table file of src/Resources/Param/, plus every name the code builds at
+//    run time ("Model/SelectGirls/" + girl, OriginData.GirlsToFullAtlasId(gid), string.Format("Ae/GirlsCutInBL/{0}_{1}",
+//    ..)) with each value its terms can take from the code and the master tables (class Built below; a built Param name
+//    only when its table file exists). GAME_SERVER_NAMES_LOG=1 prints each builder with its values ("?": none found);
 //  - Param/<Table>: the table file src/Resources/Param/<Table>.tsv encoded as the loader reads it (format below);
 //    a table without a file is empty (no records). DataSysText also gets a row (text = ID) for each
 //    SysTexts["ID"] literal in src/ that its file does not hold;
 //  - Ae/<Name>: a blank layout (src/Garrimex/AePlayer.cs Load) whose layers are the constant table Ae<Name>
 //    (src/Ae<Name>.cs; layer index = constant value), named as the code spells them (an ["Name"] literal, or a
 //    "Name" argument right after an "Ae/.." one, in a file that names the asset, else any "Name" literal there, else
-//    the constant's comment, else the constant), plus the other ["Name"]/argument literals of those files; each
+//    the constant's comment, else the constant), plus the other ["Name"]/argument literals of those files and the names
+//    they build (["Type" + n], [name + "GrowBar"], ae[name]; a method handed an AePlayer or Atlas lends its names to the
+//    files that call it); each
 //    layer is a blank rectangle of its own (100x50 on a 16-column grid). Every name is also a marker spanning the
 //    whole animation;
 //  - Atlas/<Name>: a 1x1 blank atlas (src/Garrimex/Atlas.cs Load) whose entries are named the same way from
@@ -114,9 +119,12 @@ namespace GameServer
 				if (!filesOf_.TryGetValue(n, out var l)) filesOf_[n] = l = new List<string>();
 				if (!l.Contains(file)) l.Add(file);
 			}
-			foreach (var (file, layer) in Built.Layers)
+			foreach (var (file, layer, _) in Built.Layers)
 				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
 			textIds.AddRange(Built.TextIds);
+			// A method handed an Ae or atlas (GirlsStatus.StatusInit(ae, ..)) names layers of the ones its callers load.
+			foreach (var (file, layer) in Built.Lent())
+				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
 
 			foreach (var n in names)
 				if (n.StartsWith("Pkg")) Package[n] = n.StartsWith("PkgAe/") ? Ae(n) : AtlasFile(n);
@@ -345,14 +353,18 @@ namespace GameServer
 	static class Built
 	{
 		public static readonly List<(string name, string file)> Assets = new List<(string, string)>();
-		public static readonly List<(string file, string name)> Layers = new List<(string, string)>();
+		public static readonly List<(string file, string name, int at)> Layers = new List<(string, string, int)>();
+		static readonly List<(string file, string method, int from, int to)> handed_ = new List<(string, string, int, int)>();
 		public static readonly List<string> TextIds = new List<string>();
-		public static int Unresolved;
 		static readonly Dictionary<string, List<(Regex re, string[] parts)>> patterns_ = new Dictionary<string, List<(Regex, string[])>>();
 
 		const string PREFIX = "(?:PkgAe|PkgAtlas|Ae|Atlas|Param|Bgm|Audio|Se|Voice|Script|Model|Motion)/";
 		const int MAX = 400;	// values per builder
 		static readonly Regex prefixRe_ = new Regex("^" + PREFIX);
+		static readonly Regex startRe_ = new Regex("(\"" + PREFIX + "[^\"]*\"|\\b[A-Z_][A-Z0-9_]*\\b)\\s*\\+(?!\\+)", RegexOptions.Compiled);
+		static readonly Regex formatRe_ = new Regex("\\bstring\\s*\\.\\s*Format\\s*\\(\\s*\"(" + PREFIX + "[^\"]*)\"", RegexOptions.Compiled);
+		static readonly Regex layerRe_ = new Regex("\\[(?=[^\\];\\n]*\"[^\\];\\n]*\\+|[^\\];\\n]*\\+\\s*\")", RegexOptions.Compiled);
+		static readonly List<(string file, int from, int to)> helperBodies_ = new List<(string, int, int)>();
 
 		class Table
 		{
@@ -366,20 +378,59 @@ namespace GameServer
 		static readonly Dictionary<string, Table> tableOf_ = new Dictionary<string, Table>();	// loader class, property or record type
 		static readonly HashSet<string> records_ = new HashSet<string>();
 		static readonly Dictionary<string, List<Table>> keyOf_ = new Dictionary<string, List<Table>>();
+		static readonly Dictionary<string, List<Table>> keyIn_ = new Dictionary<string, List<Table>>();	// file + identifier -> tables
 		static readonly Dictionary<string, Dictionary<int, string>> enums_ = new Dictionary<string, Dictionary<int, string>>();
 		static readonly Dictionary<string, List<string>> consts_ = new Dictionary<string, List<string>>();
 		static readonly Dictionary<string, List<(string file, string expr)>> arrays_ = new Dictionary<string, List<(string, string)>>();
+		static readonly Dictionary<string, List<(string file, string expr)>> dictKeys_ = new Dictionary<string, List<(string, string)>>();
+		static readonly Dictionary<string, List<(string file, string method, int pos)>> params_ = new Dictionary<string, List<(string, string, int)>>();
+		static readonly Dictionary<string, List<(string file, int at)>> calls_ = new Dictionary<string, List<(string, int)>>();	// name( positions
+		static readonly Dictionary<string, List<(string file, string body)>> stringMethods_ = new Dictionary<string, List<(string, string)>>();
+		static readonly Dictionary<string, List<string>> memo_ = new Dictionary<string, List<string>>();
+		static readonly Dictionary<string, List<(string file, int at)>> assigns_ = new Dictionary<string, List<(string, int)>>();	// name = .. (right side positions)
+		static readonly Regex assignRe_ = new Regex("(?<![\\w.])([A-Za-z_]\\w*)\\s*=(?![=>])", RegexOptions.Compiled);
+
+		static IEnumerable<int> Assigned(string k, string file)
+		{
+			return assigns_.TryGetValue(k, out var l) ? l.Where(x => x.file == file).Select(x => x.at) : Enumerable.Empty<int>();
+		}
+		static readonly Dictionary<string, List<string>> typeOf_ = new Dictionary<string, List<string>>();	// file + variable -> record types
+		static readonly Dictionary<string, List<string>> declaredIn_ = new Dictionary<string, List<string>>();	// method name -> files
+		static readonly Dictionary<string, List<string>> classesOf_ = new Dictionary<string, List<string>>();	// file -> its classes
 		static readonly Dictionary<string, List<(string file, string[] pars, string[] defs, List<string> returns)>> helpers_ =
 			new Dictionary<string, List<(string, string[], string[], List<string>)>>();
 
 		public static void Scan(string src, Dictionary<string, string> tables)
 		{
+			Regex.CacheSize = 256;
 			code_ = new Dictionary<string, string>();
 			foreach (var file in Directory.EnumerateFiles(src, "*.cs", SearchOption.AllDirectories))
 				code_[file] = StripComments(File.ReadAllText(file));
 			ScanDeclarations();
 			ScanTables(tables);
 			foreach (var (file, code) in code_) ScanBuilders(file, code);
+			ScanHelperCalls();
+			foreach (var (file, code) in code_) ScanLayers(file, code);
+		}
+
+		/// <summary>The layer and entry names that methods with an AePlayer or Atlas parameter use, for the files calling them.</summary>
+		public static List<(string file, string name)> Lent()
+		{
+			var result = new List<(string, string)>();
+			var literal = new Regex("\\[\\s*\"([A-Za-z_]\\w*)\"\\s*\\]");
+			foreach (var (file, method, from, to) in handed_) {
+				if (file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) continue;
+				var names = literal.Matches(code_[file].Substring(from, to - from)).Select(m => m.Groups[1].Value)
+					.Concat(Layers.Where(x => x.file == file && x.at > from && x.at < to).Select(x => x.name)).Distinct().ToList();
+				if (names.Count == 0 || !calls_.TryGetValue(method, out var sites)) continue;
+				bool unique = declaredIn_[method].Count == 1;
+				foreach (var (cf, at) in sites) {
+					var before = code_[cf].Substring(Math.Max(0, at - 60), Math.Min(60, at));
+					if (cf == file || !(unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b" + c + "\\s*\\.\\s*$")))) continue;
+					result.AddRange(names.Select(n => (cf, n)));
+				}
+			}
+			return result;
 		}
 
 		/// <summary>The spelling of constant-table layer `name` by a layer builder of these files whose terms stayed unknown.</summary>
@@ -402,11 +453,15 @@ namespace GameServer
 
 		static void ScanDeclarations()
 		{
-			var enumRe = new Regex("\\benum\\s+(\\w+)[^{;]*\\{([^}]*)\\}");
-			var constRe = new Regex("\\b(?:const|static\\s+readonly)\\s+string\\s+(\\w+)\\s*=\\s*\"([^\"\\\\]*)\"\\s*;");
-			var arrayRe = new Regex("\\b(\\w+)\\s*=\\s*(?:new\\s+[\\w.<>, ]+(?:\\[\\s*\\])?\\s*(?:\\(\\s*\\))?\\s*)?\\{");
-			var helperRe = new Regex("\\bstatic\\s+string\\s+(\\w+)\\s*\\(([^)]*)\\)\\s*\\{");
+			var enumRe = new Regex("\\benum\\s+(\\w+)[^{;]*\\{([^}]*)\\}", RegexOptions.Compiled);
+			var constRe = new Regex("\\b(?:const|static\\s+readonly)\\s+string\\s+(\\w+)\\s*=\\s*\"([^\"\\\\]*)\"\\s*;", RegexOptions.Compiled);
+			var arrayRe = new Regex("\\b(\\w+)\\s*=\\s*(?:new\\s+[\\w.<>, ]+(?:\\[\\s*\\])?\\s*(?:\\(\\s*\\))?\\s*)?\\{", RegexOptions.Compiled);
+			var methodRe = new Regex("\\b(\\w+)\\s*\\(([^()]*)\\)\\s*(?::\\s*(?:base|this)\\s*\\([^()]*\\)\\s*)?\\{", RegexOptions.Compiled);
+			var helperRe = new Regex("\\bstatic\\s+string\\s+(\\w+)\\s*\\(([^)]*)\\)\\s*\\{", RegexOptions.Compiled);
+			foreach (var code in code_.Values)
+				foreach (Match m in constRe.Matches(code)) Add(consts_, m.Groups[1].Value, m.Groups[2].Value);
 			foreach (var (file, code) in code_) {
+				classesOf_[file] = Regex.Matches(code, "\\b(?:class|struct)\\s+(\\w+)").Select(m => m.Groups[1].Value).ToList();
 				foreach (Match m in enumRe.Matches(code)) {
 					var d = new Dictionary<int, string>();
 					int v = -1;
@@ -419,17 +474,40 @@ namespace GameServer
 					}
 					enums_[m.Groups[1].Value] = d;
 				}
-				foreach (Match m in constRe.Matches(code)) Add(consts_, m.Groups[1].Value, m.Groups[2].Value);
 				foreach (Match m in arrayRe.Matches(code)) {
 					int open = m.Index + m.Length - 1;
 					int close = Close(code, open);
 					if (close < 0) continue;
 					foreach (var e in Split(code.Substring(open + 1, close - open - 1), ',')) {
 						var el = e.Trim();
-						if (el.StartsWith("{") && el.EndsWith("}")) el = Split(el.Substring(1, el.Length - 2), ',').LastOrDefault(x => x.Trim().Length > 0)?.Trim() ?? "";	// dictionary entry: its value
+						if (el.StartsWith("{") && el.EndsWith("}")) {	// dictionary entry { key, value }
+							var kv = Split(el.Substring(1, el.Length - 2), ',').Select(x => x.Trim()).Where(x => x.Length > 0).ToList();
+							if (kv.Count < 2) continue;
+							Add(dictKeys_, m.Groups[1].Value, (file, kv[0]));
+							el = kv[kv.Count - 1];
+						}
 						if (el.Length == 0 || el.Contains("=>") || el.Contains(";")) continue;
-						if (!arrays_.TryGetValue(m.Groups[1].Value, out var l)) arrays_[m.Groups[1].Value] = l = new List<(string, string)>();
-						l.Add((file, el));
+						Add(arrays_, m.Groups[1].Value, (file, el));
+					}
+				}
+				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\s*\\(")) Add(calls_, m.Groups[1].Value, (file, m.Index));
+				foreach (Match m in assignRe_.Matches(code)) Add(assigns_, m.Groups[1].Value, (file, m.Index + m.Length));
+				foreach (Match m in Regex.Matches(code, "\\bstring\\s+(\\w+)\\s*\\([^)]*\\)\\s*\\{")) {
+					int open = m.Index + m.Length - 1, close = Close(code, open);
+					if (close > 0) Add(stringMethods_, m.Groups[1].Value, (file, code.Substring(open + 1, close - open - 1)));
+				}
+				// method parameters, to take their values from the calls
+				foreach (Match m in methodRe.Matches(code)) {
+					if (Regex.IsMatch(m.Groups[1].Value, "^(if|for|foreach|while|switch|catch|using|lock|return|new)$")) continue;
+					var pars = Split(m.Groups[2].Value, ',');
+					for (int i = 0; i < pars.Count; i++) {
+						var w = Regex.Match(pars[i].Split('=')[0].Trim(), "(\\w+)$");
+						if (w.Success) Add(params_, w.Groups[1].Value, (file, m.Groups[1].Value, i));
+					}
+					if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
+					if (Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+")) {
+						int close = Close(code, m.Index + m.Length - 1);
+						if (close > 0) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, close));
 					}
 				}
 				foreach (Match m in helperRe.Matches(code)) {
@@ -452,6 +530,11 @@ namespace GameServer
 						if (pars.Any(p => Regex.IsMatch(e, "\\b" + p + "\\b"))) returns.Add(e);
 					}
 					if (returns.Count == 0) continue;
+					// an asset path helper: an asset literal or a const holding one in its returns or parameter defaults
+					var text = m.Value + string.Join(" ", returns);
+					if (!Regex.IsMatch(text, "\"" + PREFIX) && !Regex.Matches(text, "\\b[A-Z_][A-Z0-9_]*\\b").Any(c => consts_.TryGetValue(c.Value, out var cv) && cv.Any(v => prefixRe_.IsMatch(v))))
+						continue;
+					helperBodies_.Add((file, open, close));
 					if (!helpers_.TryGetValue(m.Groups[1].Value, out var hl)) helpers_[m.Groups[1].Value] = hl = new List<(string, string[], string[], List<string>)>();
 					hl.Add((file, pars.ToArray(), defs.ToArray(), returns));
 				}
@@ -462,10 +545,11 @@ namespace GameServer
 
 		static void ScanTables(Dictionary<string, string> tables)
 		{
-			var readerRe = new Regex("([\\w.]+)\\s+(\\w+)\\s*\\(\\s*(?:Garrimex\\.)?BinaryReader\\s+(\\w+)\\s*\\)\\s*\\{");
+			var readerRe = new Regex("\\b([\\w.]+)\\s+(\\w+)\\s*\\(\\s*(?:Garrimex\\.)?BinaryReader\\s+(\\w+)\\s*\\)\\s*\\{", RegexOptions.Compiled);
 			var readers = new Dictionary<string, (string body, string rd)>();		// record type -> reader method
 			var perFile = new Dictionary<string, List<string>>();
 			foreach (var (file, code) in code_) {
+				if (!code.Contains("BinaryReader")) continue;
 				foreach (Match m in readerRe.Matches(code)) {
 					int open = m.Index + m.Length - 1, close = Close(code, open);
 					if (close < 0) continue;
@@ -475,7 +559,7 @@ namespace GameServer
 					l.Add(type);
 				}
 			}
-			var classRe = new Regex("\\bclass\\s+(\\w+)");
+			var classRe = new Regex("\\bclass\\s+(\\w+)", RegexOptions.Compiled);
 			foreach (var (file, types) in perFile) {
 				var code = code_[file];
 				var files = new List<string>();
@@ -509,13 +593,13 @@ namespace GameServer
 				tableOf_[main.t] = table;
 				foreach (Match m in classRe.Matches(code)) tableOf_[m.Groups[1].Value] = table;
 			}
-			var propRe = new Regex("\\bstatic\\s+(?:readonly\\s+)?(\\w+)\\s+(\\w+)\\s*(?:\\{|=|;)");
+			var propRe = new Regex("\\bstatic\\s+(?:readonly\\s+)?(\\w+)\\s+(\\w+)\\s*(?:\\{|=|;)", RegexOptions.Compiled);
 			foreach (var code in code_.Values)
 				foreach (Match m in propRe.Matches(code))
 					if (tableOf_.TryGetValue(m.Groups[1].Value, out var t) && !records_.Contains(m.Groups[1].Value)) tableOf_.TryAdd(m.Groups[2].Value, t);
 			// Identifiers used as keys of a table: Girls[x.GID], OriginData.Girls[gid], DataVoices.List[gid].
-			var indexRe = new Regex("\\b(\\w+)(?:\\s*\\.\\s*List)?\\s*\\[");
-			foreach (var code in code_.Values) {
+			var indexRe = new Regex("\\b(\\w+)(?:\\s*\\.\\s*List)?\\s*\\[", RegexOptions.Compiled);
+			foreach (var (file, code) in code_) {
 				foreach (Match m in indexRe.Matches(code)) {
 					if (records_.Contains(m.Groups[1].Value) || !tableOf_.TryGetValue(m.Groups[1].Value, out var t)) continue;
 					int open = m.Index + m.Length - 1, close = Close(code, open);
@@ -524,13 +608,16 @@ namespace GameServer
 					if (t.Family != null) {
 						// DataVoices.List[girl][trigger]: the first key picks the file, the second the record
 						if (k != null && !(keyOf_.TryGetValue(k, out var fl) && fl.Contains(t.Family))) Add(keyOf_, k, t.Family);
+						if (k != null && !(keyIn_.TryGetValue(file + "\0" + k, out var fli) && fli.Contains(t.Family))) Add(keyIn_, file + "\0" + k, t.Family);
 						if (close + 1 >= code.Length || code[close + 1] != '[') continue;
 						open = close + 1;
 						close = Close(code, open);
 						if (close < 0) continue;
 						k = KeyName(code.Substring(open + 1, close - open - 1));
 					}
-					if (k != null && !(keyOf_.TryGetValue(k, out var l) && l.Contains(t))) Add(keyOf_, k, t);
+					if (k == null) continue;
+					if (!(keyOf_.TryGetValue(k, out var l) && l.Contains(t))) Add(keyOf_, k, t);
+					if (!(keyIn_.TryGetValue(file + "\0" + k, out var li) && li.Contains(t))) Add(keyIn_, file + "\0" + k, t);
 				}
 			}
 		}
@@ -592,36 +679,62 @@ namespace GameServer
 
 		static void ScanBuilders(string file, string code)
 		{
-			var start = new Regex("(\"" + PREFIX + "[^\"]*\"|\\b[A-Za-z_]\\w*\\b)\\s*\\+(?!\\+)");
-			foreach (Match m in start.Matches(code)) {
+			foreach (Match m in startRe_.Matches(code)) {
+				if (helperBodies_.Any(b => b.file == file && m.Index > b.from && m.Index < b.to)) continue;	// evaluated at its calls
 				var head = m.Groups[1].Value;
 				if (head[0] != '"' && !(consts_.TryGetValue(head, out var cv) && cv.Any(v => prefixRe_.IsMatch(v)))) continue;
 				// the whole concatenation: back over nothing (the builder starts here), on to its end
 				var expr = Extract(code, m.Index);
 				AddAssets(file, Concat(expr, new Ctx(file)), expr);
 			}
-			foreach (Match m in new Regex("\\bstring\\s*\\.\\s*Format\\s*\\(\\s*\"(" + PREFIX + "[^\"]*)\"").Matches(code)) {
+			foreach (Match m in formatRe_.Matches(code)) {
+				if (helperBodies_.Any(b => b.file == file && m.Index > b.from && m.Index < b.to)) continue;
 				int open = code.IndexOf('(', m.Index), close = Close(code, open);
 				if (close < 0) continue;
 				var expr = code.Substring(m.Index, close - m.Index + 1);
 				AddAssets(file, Term(expr, new Ctx(file), false), expr);
 			}
-			foreach (var (name, list) in helpers_) {
-				foreach (Match m in new Regex("(?<![\\w.]string\\s|\\bstring\\s)\\b" + name + "\\s*\\(").Matches(code)) {
-					int open = m.Index + m.Length - 1, close = Close(code, open);
+		}
+
+		static void ScanHelperCalls()
+		{
+			foreach (var name in helpers_.Keys) {
+				if (!calls_.TryGetValue(name, out var sites)) continue;
+				foreach (var (file, at) in sites) {
+					var code = code_[file];
+					if (Regex.IsMatch(code.Substring(Math.Max(0, at - 8), Math.Min(8, at)), "string\\s+$")) continue;	// the declaration
+					int open = code.IndexOf('(', at), close = Close(code, open);
 					if (close < 0) continue;
-					var call = code.Substring(m.Index, close - m.Index + 1);
+					var call = code.Substring(at, close - at + 1);
 					AddAssets(file, Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file)), call);
 				}
 			}
-			// Layer and atlas entry names: ["Name" + ..]; text IDs: SysTexts["ID" + ..].
-			foreach (Match m in new Regex("(\\w*)\\s*\\[\\s*\"([A-Za-z_]\\w*)\"\\s*\\+").Matches(code)) {
-				int open = code.IndexOf('[', m.Index), close = Close(code, open);
+		}
+
+		static void ScanLayers(string file, string code)
+		{
+			// ae[name], atlas[icon]: an AePlayer or Atlas variable indexed by a name the code computes
+			var aes = Regex.Matches(code, "\\b(?:Garrimex\\.)?(?:AePlayer|Atlas)(?:\\s*\\[\\s*\\])?\\s+(\\w+)").Select(m => m.Groups[1].Value).Distinct().ToList();
+			if (aes.Count > 0 && !file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) {	// not the player's own internals
+				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*)\\s*\\]");
+				foreach (Match m in re.Matches(code)) {
+					var vals = Concat(m.Groups[1].Value, new Ctx(file));
+					Log("index", file, m.Value, vals);
+					if (vals != null)
+						foreach (var v in vals)
+							if (Regex.IsMatch(v, "^[A-Za-z_]\\w*$")) Layers.Add((file, v, m.Index));
+				}
+			}
+			// Layer and atlas entry names: ["Name" + ..], [name + "Bar"]; text IDs: SysTexts["ID" + ..].
+			foreach (Match m in layerRe_.Matches(code)) {
+				int open = m.Index + m.Length - 1, close = Close(code, open);
 				if (close < 0) continue;
 				var expr = code.Substring(open + 1, close - open - 1);
+				var lits = Split(expr, '+').Select(p => p.Trim()).Where(p => p.StartsWith("\""));
+				if (!lits.Any() || !lits.All(p => Regex.IsMatch(p, "^\"\\w*\"$")) || Split(expr, '+').Count < 2) continue;
 				var vals = Concat(expr, new Ctx(file));
+				Log("layer", file, expr, vals);
 				if (vals == null) {
-					Unresolved++;
 					var parts = Split(expr, '+').Select(p => p.Trim()).Select(p => p.StartsWith("\"") && p.EndsWith("\"") ? p.Trim('"') : null).ToArray();
 					var re = new Regex("^" + string.Concat(parts.Select(p => p == null ? "(.+?)" : Regex.Escape(p.Replace("_", "").ToUpperInvariant()))) + "$");
 					if (!patterns_.TryGetValue(file, out var pl)) patterns_[file] = pl = new List<(Regex, string[])>();
@@ -629,16 +742,23 @@ namespace GameServer
 					continue;
 				}
 				foreach (var v in vals) {
-					if (m.Groups[1].Value == "SysTexts") TextIds.Add(v);
-					else Layers.Add((file, v));
+					if (Regex.IsMatch(code.Substring(Math.Max(0, open - 12), Math.Min(12, open)), "SysTexts\\s*$")) TextIds.Add(v);
+					else Layers.Add((file, v, open));
 				}
 			}
 		}
 
+		static readonly bool log_ = Environment.GetEnvironmentVariable("GAME_SERVER_NAMES_LOG") == "1";
+
+		static void Log(string what, string file, string expr, List<string> vals)
+		{
+			if (log_) Console.WriteLine(what + " " + Path.GetFileName(file) + ": " + expr.Trim() + " -> " + (vals == null ? "?" : string.Join(" ", vals.Take(12)) + (vals.Count > 12 ? " .." + vals.Count : "")));
+		}
+
 		static void AddAssets(string file, List<string> vals, string expr)
 		{
-			if (Environment.GetEnvironmentVariable("GAME_SERVER_NAMES_DEBUG") == "1") Console.WriteLine("built " + Path.GetFileName(file) + ": " + expr.Trim() + " -> " + (vals == null ? "?" : string.Join(" ", vals.Take(12)) + (vals.Count > 12 ? " .." + vals.Count : "")));
-			if (vals == null) { Unresolved++; return; }
+			Log("asset", file, expr, vals);
+			if (vals == null) return;
 			foreach (var v in vals)
 				if (prefixRe_.IsMatch(v) && Regex.IsMatch(v, "^[A-Za-z0-9_/.\\-]+$")) Assets.Add((v, file));
 		}
@@ -683,6 +803,16 @@ namespace GameServer
 		/// <summary>A "+" expression: a concatenation when one of its terms is a string, else a sum.</summary>
 		static List<string> Concat(string expr, Ctx ctx)
 		{
+			// c ? a : b, a ?? b: either side
+			int q = Top(expr, '?');
+			if (q > 0) {
+				if (q + 1 < expr.Length && expr[q + 1] == '?') return Union(new[] { Concat(expr.Substring(0, q), ctx), Concat(expr.Substring(q + 2), ctx) });
+				int c = Top(expr.Substring(q + 1), ':');
+				if (c < 0) return null;
+				var a = Concat(expr.Substring(q + 1, c), ctx);
+				var b = Concat(expr.Substring(q + 2 + c), ctx);
+				return a == null || b == null ? null : Union(new[] { a, b });
+			}
 			var parts = Split(expr, '+').Select(p => p.Trim()).ToList();
 			if (parts.Count == 0 || parts.Any(p => p.Length == 0)) return null;
 			if (parts.Count == 1) return Term(parts[0], ctx, false);
@@ -749,6 +879,14 @@ namespace GameServer
 		/// <summary>An access chain a.b[..].c(..): its values by the last member.</summary>
 		static List<string> Chain(string t, Ctx ctx, bool intCast)
 		{
+			if (ctx.Env.Count > 0) return ChainOf(t, ctx, intCast);
+			var key = ctx.File + "\0" + t + "\0" + intCast;
+			if (!memo_.TryGetValue(key, out var r)) memo_[key] = r = ChainOf(t, ctx, intCast);
+			return r;
+		}
+
+		static List<string> ChainOf(string t, Ctx ctx, bool intCast)
+		{
 			var segs = new List<(string id, bool call, List<string> args, int idx)>();
 			int i = 0;
 			while (i < t.Length) {
@@ -789,28 +927,40 @@ namespace GameServer
 			if (segs.Count == 1 && last.idx == 0 && ctx.Env.TryGetValue(k, out var bound)) return bound;
 			if (last.idx > 0 && arrays_.TryGetValue(k, out var arr)) return Union(arr.Select(a => Concat(a.expr, ctx.In(a.file))));
 			if (consts_.TryGetValue(k, out var cv) && last.idx == 0) return cv;
+			if (segs.Count == 2 && enums_.TryGetValue(segs[0].id, out var en) && en.ContainsValue(k))	// COMMU_FACE.FACE01
+				return new List<string> { intCast ? en.First(x => x.Value == k).Key.ToString() : k };
 			// a record variable: the column k of its table
 			if (segs.Count >= 2 && last.idx == 0) {
 				var root = segs[0].id == "this" && segs.Count > 2 ? segs[1].id : segs[0].id;
 				var code = code_[ctx.File];
-				foreach (Match d in Regex.Matches(code, "([\\w.]+)(?:\\[\\])?\\s+" + root + "\\s*[=;,)]|foreach\\s*\\(\\s*([\\w.]+)\\s+" + root + "\\s+in\\b"))
-				{
-					var type = d.Groups[1].Length > 0 ? d.Groups[1].Value : d.Groups[2].Value;
-					if (records_.Contains(type) && Column(tableOf_[type], k, intCast) is List<string> col) return col;
-				}
+				var typeKey = ctx.File + "\0" + root;
+				if (!typeOf_.TryGetValue(typeKey, out var types))
+					typeOf_[typeKey] = types = Regex.Matches(code, "\\b([\\w.]+)(?:\\[\\])?\\s+" + root + "\\s*[=;,)]").Select(d => d.Groups[1].Value).Where(records_.Contains).Distinct().ToList();
+				foreach (var type in types)
+					if (Column(tableOf_[type], k, intCast) is List<string> col) return col;
 			}
-			if (keyOf_.TryGetValue(k, out var tabs)) return tabs.SelectMany(x => x.Ids).Distinct().ToList();
-			if (last.idx > 0) return null;
+			bool local = segs.Count == 1 || segs[0].id == "this" && segs.Count == 2;
+			if (!local && keyOf_.TryGetValue(k, out var tabs)) return tabs.SelectMany(x => x.Ids).Distinct().ToList();
+			if (last.idx > 0 && !local) return null;
 			var key = "\u0001" + ctx.File + ":" + k;
 			if (ctx.Busy.Contains(key)) return null;
 			ctx.Busy.Add(key);
 			try {
 				var found = new List<List<string>>();
-				if (segs.Count == 1 || segs[0].id == "this") found.AddRange(Locals(k, ctx, intCast));
+				if (local) {
+					// a local, field or parameter of this file, else the tables it indexes here
+					if (last.idx == 0) found.AddRange(Locals(k, ctx, intCast));
+					if (found.Count == 0 && keyIn_.TryGetValue(ctx.File + "\0" + k, out var here)) found.Add(here.SelectMany(x => x.Ids).Distinct().ToList());
+					if (last.idx > 0) return Union(found);
+				}
 				if (found.Count == 0) {
 					var cols = tableOf_.Values.Distinct().Where(x => x.Cols.ContainsKey(k)).Select(x => Column(x, k, intCast)).ToList();
 					found.AddRange(cols);
 				}
+				// a member of another object: the values its own class assigns to it
+				if (found.All(f => f == null) && segs.Count > 1 && assigns_.TryGetValue(k, out var sites) && sites.Count <= 20)
+					foreach (var (file, at) in sites)
+						if (classesOf_[file].Count > 0 && !(file == ctx.File)) found.Add(Concat(Rhs(code_[file], at), ctx.In(file)));
 				return Union(found);
 			} finally {
 				ctx.Busy.Remove(key);
@@ -829,8 +979,8 @@ namespace GameServer
 		static IEnumerable<List<string>> Locals(string k, Ctx ctx, bool intCast)
 		{
 			var code = code_[ctx.File];
-			foreach (Match m in Regex.Matches(code, "(?<![\\w.])" + k + "\\s*=(?![=>])")) {
-				var e = Extract(code, m.Index + m.Length);
+			foreach (var at in Assigned(k, ctx.File)) {
+				var e = Rhs(code, at);
 				if (e.TrimStart().StartsWith("new ") || e.TrimStart().StartsWith("{")) continue;
 				var v = Concat(e, ctx.In(ctx.File, ctx.Env));
 				if (v != null) yield return v;
@@ -839,10 +989,32 @@ namespace GameServer
 				var e = Extract(code, m.Index + m.Length).Trim();
 				var km = Regex.Match(e, "^(?:OriginData\\.)?(\\w+)(?:\\.List)?\\.(?:Keys|GetKeys\\(\\))$");
 				if (km.Success && tableOf_.TryGetValue(km.Groups[1].Value, out var tb)) { yield return tb.Ids.Distinct().ToList(); continue; }
-				var name = KeyName(e);
-				if (name != null && arrays_.TryGetValue(name, out var arr)) {
+				bool keys = Regex.IsMatch(e, "\\.\\s*Keys$");
+				var name = KeyName(Regex.Replace(e, "\\.\\s*(Keys|Values)$", ""));
+				if (name != null && (keys ? dictKeys_ : arrays_).TryGetValue(name, out var arr)) {
 					var v = Union(arr.Select(a => Concat(a.expr, ctx.In(a.file))));
 					if (v != null) yield return v;
+				}
+			}
+			// a parameter: the arguments of the calls of its method
+			if (params_.TryGetValue(k, out var ps)) {
+				foreach (var (file, method, pos) in ps.Where(p => p.file == ctx.File)) {
+					if (!calls_.TryGetValue(method, out var sites)) continue;
+					bool unique = declaredIn_[method].Count == 1;
+					foreach (var (cf, at) in sites) {
+						var cc = code_[cf];
+						// a call of this method: in its file, of a name no other file declares, or through its class
+						var before = cc.Substring(Math.Max(0, at - 60), Math.Min(60, at));
+						if (cf == file || unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b(new\\s+" + c + "|" + c + "\\s*\\.)\\s*$"))) {
+							int open = cc.IndexOf('(', at), close = Close(cc, open);
+							if (close < 0 || close + 1 < cc.Length && Regex.IsMatch(cc.Substring(close + 1, Math.Min(40, cc.Length - close - 1)), "^\\s*(\\{|:\\s*(base|this)\\b|where\\b)")) continue;	// the declaration
+							var args = Split(cc.Substring(open + 1, close - open - 1), ',');
+							if (pos >= args.Count) continue;
+							var a = Regex.Replace(args[pos].Trim(), "^(ref|out)\\s+", "");
+							var v = Concat(a, ctx.In(cf));
+							if (v != null) yield return v;
+						}
+					}
 				}
 			}
 			foreach (Match m in Regex.Matches(code, "for\\s*\\(\\s*(?:int|var)\\s+" + k + "\\s*=\\s*(\\d+)\\s*;\\s*" + k + "\\s*(<=?)\\s*([^;]+);")) {
@@ -877,15 +1049,10 @@ namespace GameServer
 		static List<string> Returns(string name, Ctx ctx)
 		{
 			var found = new List<List<string>>();
-			foreach (var (file, code) in code_) {
-				foreach (Match m in Regex.Matches(code, "\\bstring\\s+" + name + "\\s*\\([^)]*\\)\\s*\\{")) {
-					int open = m.Index + m.Length - 1, close = Close(code, open);
-					if (close < 0) continue;
-					var body = code.Substring(open + 1, close - open - 1);
-					foreach (Match r in Regex.Matches(body, "\\breturn\\b"))
-						found.Add(Concat(Extract(body, r.Index + r.Length), ctx.In(file)));
-				}
-			}
+			if (!stringMethods_.TryGetValue(name, out var bodies)) return null;
+			foreach (var (file, body) in bodies)
+				foreach (Match r in Regex.Matches(body, "\\breturn\\b"))
+					found.Add(Concat(Extract(body, r.Index + r.Length), ctx.In(file)));
 			return Union(found);
 		}
 
@@ -940,6 +1107,34 @@ namespace GameServer
 				if (s[i] == q) { if (verbatim && i + 1 < s.Length && s[i + 1] == q) { i++; continue; } return i; }
 			}
 			return s.Length;
+		}
+
+		/// <summary>The index of `ch` outside brackets and strings (not of "?." or "?["), or -1.</summary>
+		static int Top(string s, char ch)
+		{
+			int depth = 0;
+			for (int i = 0; i < s.Length; i++) {
+				char c = s[i];
+				if (c == '"' || c == '\'') { i = SkipString(s, i); continue; }
+				if (c == '(' || c == '[' || c == '{') depth++;
+				else if (c == ')' || c == ']' || c == '}') depth--;
+				else if (c == ch && depth == 0 && !(ch == '?' && i + 1 < s.Length && (s[i + 1] == '.' || s[i + 1] == '['))) return i;
+			}
+			return -1;
+		}
+
+		/// <summary>The right side of an assignment at `from`: up to its ';' or the end of its bracket.</summary>
+		static string Rhs(string s, int from)
+		{
+			int depth = 0;
+			for (int i = from; i < s.Length; i++) {
+				char c = s[i];
+				if (c == '"' || c == '\'') { i = SkipString(s, i); continue; }
+				if (c == '(' || c == '[' || c == '{') depth++;
+				else if (c == ')' || c == ']' || c == '}') { if (depth-- == 0) return s.Substring(from, i - from); }
+				else if (depth == 0 && (c == ';' || c == ',')) return s.Substring(from, i - from);
+			}
+			return s.Substring(from);
 		}
 
 		/// <summary>Splits at `sep` outside brackets and strings.</summary>
