@@ -123,7 +123,7 @@ namespace GameServer
 				if (grp == 7) data = Ae(n);
 				else if (grp == 1) data = AtlasFile(n);
 				else if (grp == 8) data = Table(n, tables.TryGetValue(n, out var f) ? f : null, n == "Param/DataSysText" ? textIds : null);
-				else if (grp == 9) data = Script();
+				else if (grp == 9) data = Script(n, src);
 				else if (n == "Se/sysse") data = Bundle(items.Where(x => x.StartsWith("Se/") && x != n), "AudioClip");
 				else data = Bundle(new[] { n }, grp == 0 ? "GameObject" : grp == 2 ? "RuntimeAnimatorController" : "AudioClip");
 				long hash = SecretCode.Convert(data);
@@ -248,14 +248,56 @@ namespace GameServer
 			return b.GetArray();
 		}
 
-		/// <summary>A blank script (src/ScriptPlayer.cs Play): no name, one label, at command 0 (End).</summary>
-		static byte[] Script()
+		/// <summary>A script (src/ScriptPlayer.cs Play: ascii name, int label count, int offsets, then commands, each an
+		/// int id into src/CommandTable.cs and its arguments; strings UTF-16LE, label arguments label indices). Its labels
+		/// are the enum SCRIPT_LABEL of the namespace named as the script (src/MissionEnd/Prologue.cs ...), up to MAX_LABEL,
+		/// or one label. Each label prints its name and ends, but the Prologue's: at label 0 it waits for CCC, then the
+		/// sub-captain talks, a choice takes its branch, TutorialEnd (user/exit_tutorial) and MainMenuEnable 1.</summary>
+		static byte[] Script(string asset, string src)
 		{
+			string name = asset.Substring(asset.IndexOf('/') + 1);
+			var cmd = new List<string>();	// CommandTable order
+			foreach (Match m in Regex.Matches(File.ReadAllText(Path.Combine(src, "CommandTable.cs")), "new\\s+(\\w+)\\s*\\(")) cmd.Add(m.Groups[1].Value);
+			var labels = new List<string>();
+			foreach (var f in Directory.EnumerateFiles(src, "*.cs", SearchOption.AllDirectories)) {
+				var m = Regex.Match(File.ReadAllText(f), "namespace\\s+" + name + "\\s*\\{[^{]*enum\\s+SCRIPT_LABEL\\s*\\{([^}]*)\\}");
+				if (!m.Success) continue;
+				foreach (var item in Regex.Replace(m.Groups[1].Value, "//[^\\n]*", "").Split(',')) {
+					var label = item.Split('=')[0].Trim();
+					if (label == "MAX_LABEL") break;
+					if (label.Length > 0) labels.Add(label);
+				}
+			}
+			if (labels.Count == 0) labels.Add("actManager" + name);
+			int L(string label) => labels.IndexOf(label);
+			object[] C(string command, params object[] args) => args.Prepend(cmd.IndexOf(command)).ToArray();
+			// Per label its commands, each its id and its arguments (int, or string).
+			var body = labels.Select(l => new[] { C("Print", asset + " " + l), C("End") }).ToList();
+			if (name == "Prologue") {
+				const string SC = "SUBCAPTAIN";
+				body[0] = new[] { C("TouchOn"), C("WaitScene", "CCC"), C("Jump", L("PROLOGUE")) };
+				body[L("PROLOGUE")] = new[] { C("MainMenuEnable", 0), C("EventSkip", L("PROLOGUE_FINISH")),
+					C("TalkSet", SC, "Welcome aboard, Captain. Shall I give you the report?", ""), C("ChoicesInit", 2),
+					C("ChoicesSet", "Report now", L("APPOINTED_REPORT")), C("ChoicesSet", "Later", L("APPOINTED_REPORT2")), C("ChoicesWait") };
+				body[L("APPOINTED_REPORT")] = new[] { C("TalkSet", SC, "The fleet stands ready under your command.", ""), C("Jump", L("PROLOGUE_FINISH")) };
+				body[L("APPOINTED_REPORT2")] = new[] { C("TalkSet", SC, "Very well. The report can wait.", ""), C("Jump", L("PROLOGUE_FINISH")) };
+				body[L("PROLOGUE_FINISH")] = new[] { C("TutorialEnd"), C("MainMenuEnable", 1), C("End") };
+			}
+			var code = new BinaryBuilder();
+			var at = new List<int>();
+			int head = name.Length + 1 + 4 + 4 * labels.Count;
+			foreach (var list in body) {
+				at.Add(head + code.GetArray().Length);
+				foreach (var x in list.SelectMany(c => c)) {
+					if (x is int i) code.Add(i);
+					else code.Add((string)x);
+				}
+			}
 			var b = new BinaryBuilder();
-			Ascii(b, "");
-			b.Add(1);
-			b.Add(9);
-			b.Add(0);
+			Ascii(b, name);
+			b.Add(labels.Count);
+			foreach (var a in at) b.Add(a);
+			foreach (var x in code.GetArray()) b.Add(x);
 			return b.GetArray();
 		}
 

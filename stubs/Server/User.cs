@@ -28,6 +28,11 @@ namespace GameServer
 		/// <summary>Item and food counts by type.</summary>
 		public readonly Dictionary<string, int> Items = new Dictionary<string, int>(), Foods = new Dictionary<string, int>();
 
+		/// <summary>The starting unit user/create gives: girl, robot, arms1, arms2 ids (team 0 until the teams are set).</summary>
+		public int[] StartUnit = { 0, 0, 0, 0 };
+		/// <summary>The takeover code and password changelog/pass_regist issues; changelog/check and update read them.</summary>
+		public string TakeoverCode = "", TakeoverPass = "";
+
 		int nextId_ = 1;
 		/// <summary>A new unit id, unique for this user.</summary>
 		public int NewId() => nextId_++;
