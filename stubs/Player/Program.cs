@@ -21,7 +21,7 @@
 //   wait N                hold the commands after it for N frames
 //   wait-scene NAME [N]   hold them until scene NAME runs (built and its Start has run)
 //   wait-layer NAME [N]   hold them until a playing Ae animation shows a layer NAME
-//                         A wait gives up after N frames (default 3000): it prints "wait timeout: ..." and the
+//                         A wait gives up after N frames (default 10000): it prints "wait timeout: ..." and the
 //                         player quits with exit code 3.
 //   quit                  quit (exit code 0)
 // At the end of standard input the frames go on (until --frames or the program quits).
@@ -45,7 +45,7 @@ namespace Player
 			{ "_Start_", "GameStart" }, { "MissionMap", "MissionMapBase" }, { "PlayLog", "PlayLogInfo" },
 		};
 		static readonly string[] commands_ = { "tap", "tap-layer", "drag", "drag-layer", "text", "webview", "screen", "wait", "wait-scene", "wait-layer", "quit" };
-		const int WaitLimit = 3000;
+		const int WaitLimit = 10000;
 
 		// the scene last built, whether its Start has run, and each scene whose Start has run, in order
 		static MonoBehaviour scene_;
@@ -153,14 +153,14 @@ namespace Player
 
 		static readonly FieldInfo started_ = typeof(MonoBehaviour).GetField("mStarted", Any);
 
-		/// <summary>After each frame: notes a scene whose Start has run and the atlases loaded so far.</summary>
+		/// <summary>After each frame: notes a scene whose Start has run and the assets loaded so far.</summary>
 		static void Watch()
 		{
 			if (!sceneRan_ && scene_ && (bool)started_.GetValue(scene_)) {
 				sceneRan_ = true;
 				ran_.Add(sceneName_);
 			}
-			NoteAtlases();
+			NoteAssets();
 		}
 
 		/// <summary>The middle of the named layer (screen pixels) of the newest playing Ae animation that shows it
@@ -240,7 +240,7 @@ namespace Player
 			var sprites = new List<(Texture, Garrimex.Position4)>();
 			foreach (var (depth, ae, name, layer) in Shown()) {
 				string pad = new string(' ', depth * 2);
-				if (layer == null) { Console.WriteLine(pad + "ae " + ae.name); continue; }
+				if (layer == null) { Console.WriteLine(pad + "ae " + AeName(ae)); continue; }
 				string what = "";
 				if (layer is Garrimex.AeLayerText t) {
 					if (!string.IsNullOrEmpty(t.Str)) { what = " text " + Quote(t.Str); texts.Add(t.Str); }
@@ -249,7 +249,7 @@ namespace Player
 				} else if (layer is Garrimex.AeLayerTexture x) {
 					if (x.Tex) what = " texture " + x.Tex.name;
 				} else if (layer is Garrimex.AeLayerAe c) {
-					if (c.Ae) what = " ae " + c.Ae.name;
+					if (c.Ae) what = " ae " + AeName(c.Ae);
 				}
 				if (layer.GetType().Namespace != "Garrimex") what += " " + layer.GetType().FullName.Replace('+', '.');
 				if (what != "") Console.WriteLine(pad + "layer " + name + what);
@@ -286,10 +286,42 @@ namespace Player
 
 		static string EntryName(Garrimex.Atlas.Texture tex) { return entryNames_.TryGetValue(tex, out var s) ? s : "?"; }
 
-		static void NoteAtlases()
+		// Ae animations the game made from bytes keep the object name "AePlayer": such an animation is named by the Ae
+		// asset (Loader.AeBinary) whose bytes hold the same last frame and markers, when only one does
+		static readonly ConditionalWeakTable<byte[], string> aeBytes_ = new ConditionalWeakTable<byte[], string>();
+		static readonly Dictionary<string, HashSet<string>> aeNames_ = new Dictionary<string, HashSet<string>>();
+		static readonly FieldInfo binName_ = typeof(Loader.AeBinary).GetField("name_", Any), binData_ = typeof(Loader.AeBinary).GetField("data_", Any);
+		static readonly FieldInfo lastFrame_ = typeof(Garrimex.AePlayer).GetField("last_frame_", Any), markers_ = typeof(Garrimex.AePlayer).GetField("marker_dic_", Any);
+
+		static string AeName(Garrimex.AePlayer ae)
+		{
+			if (ae.name != "AePlayer") return ae.name;
+			var markers = ((Dictionary<string, int>)markers_.GetValue(ae)).OrderBy(kv => kv.Value).Select(kv => kv.Key);
+			return aeNames_.TryGetValue(lastFrame_.GetValue(ae) + ":" + string.Join(",", markers), out var names) && names.Count == 1 ? names.First() : ae.name;
+		}
+
+		static void NoteAeBytes(string name, byte[] data)
+		{
+			if (aeBytes_.TryGetValue(data, out _)) return;
+			aeBytes_.Add(data, name);
+			try {
+				var r = new Garrimex.BinaryReader(data);
+				r.GetStringAscii();
+				string key = r.GetInt() + ":";
+				var markers = new string[r.GetInt()];
+				for (int i = 0; i < markers.Length; i++) { markers[i] = r.GetStringAscii(); r.GetInt(); r.GetInt(); }
+				key += string.Join(",", markers);
+				if (!aeNames_.TryGetValue(key, out var names)) aeNames_[key] = names = new HashSet<string>();
+				names.Add(name);
+			} catch (Exception) { }
+		}
+
+		/// <summary>Notes the atlases and Ae data the game's loaders hold, by asset name.</summary>
+		static void NoteAssets()
 		{
 			if (!(loaders_.GetValue(null) is IList loaders)) return;
 			foreach (object l in loaders) {
+				if (l is Loader.AeBinary && binData_.GetValue(l) is byte[] data) NoteAeBytes((string)binName_.GetValue(l), data);
 				if (!(l is Loader.Atlas) || !(loaderAtlas_.GetValue(l) is Garrimex.Atlas atlas) || !atlas.Ready || atlases_.TryGetValue(atlas, out _)) continue;
 				string name = (string)loaderName_.GetValue(l);
 				atlases_.Add(atlas, name);

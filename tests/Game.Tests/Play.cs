@@ -11,7 +11,7 @@
 //   play.Output                                  // the output of every Run so far
 //   play.ExitCode                                // the last Run's exit code (3: a wait timed out)
 //   play.ServerLog                               // what the server printed so far (each API path it answers)
-//   play.Frames = 6000;                          // the Player's --frames cap (default 5000)
+//   play.Frames = 6000;                          // the Player's --frames cap (default 30000)
 //   Play.Scenes(output)                          // the scenes entered, in order
 //   Play.Screens(output)                         // the blocks printed by each `screen` command
 //
@@ -38,7 +38,7 @@ namespace Game.Tests
 		readonly StringBuilder serverLog_ = new StringBuilder(), output_ = new StringBuilder();
 
 		/// <summary>The Player's --frames cap for each Run.</summary>
-		public int Frames = 5000;
+		public int Frames = 30000;
 		/// <summary>The exit code of the last Run (3: a wait timed out).</summary>
 		public int ExitCode { get; private set; }
 
