@@ -232,7 +232,8 @@ namespace Player
 		/// its shown layers that draw something: "layer NAME text \"...\"", "layer NAME atlas Atlas/X:entry", "layer NAME
 		/// texture T", "layer NAME ae Ae/Child" (the child's layers one level deeper), a layer class of the game's own
 		/// after it; then what the game drew last frame outside them: "text \"...\"" (Garrimex.Text) and "sprite
-		/// Atlas/X:entry" (Garrimex.Sprite; "Atlas/X:?" where blank entries look alike).</summary>
+		/// Atlas/X:entry" (Garrimex.Sprite; "Atlas/X:?" where blank entries look alike; "sprite texture T" for a named
+		/// texture of no atlas; unnamed ones, such as the fade, are left out).</summary>
 		static void Screen()
 		{
 			Console.WriteLine("screen: " + sceneName_ + " (frame " + EngineLoop.FrameCount + ")");
@@ -261,7 +262,8 @@ namespace Player
 			foreach (object d in Drawn(typeof(Garrimex.Sprite), null)) {
 				var key = (((Garrimex.DrawObject)d).Tex, (Garrimex.Position4)uv.GetValue(d));
 				if (sprites.Remove(key)) continue;
-				Console.WriteLine("sprite " + (spriteNames_.TryGetValue(key, out var e) ? e : key.Item1 ? "texture " + key.Item1.name : "?"));
+				if (spriteNames_.TryGetValue(key, out var e)) Console.WriteLine("sprite " + e);
+				else if (key.Item1 && !string.IsNullOrEmpty(key.Item1.name)) Console.WriteLine("sprite texture " + key.Item1.name);
 			}
 			Console.WriteLine("screen end");
 		}

@@ -15,7 +15,8 @@
 //   Play.Scenes(output)                          // the scenes entered, in order
 //   Play.Screens(output)                         // the blocks printed by each `screen` command
 //
-// A wait that times out makes the Player print "wait timeout: ..." and exit with code 3 (see README).
+// A wait that times out makes the Player print "wait timeout: ..." and exit with code 3 (see README); a tap-layer or
+// drag-layer without such a shown layer prints "Warning: no playing Ae layer NAME".
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
