@@ -164,7 +164,7 @@ namespace Player
 		}
 
 		/// <summary>The middle of the named layer (screen pixels) of the newest playing Ae animation that shows it
-		/// (else that has it); the layer's drawn corners are turned into screen pixels.</summary>
+		/// (else that has it); the layer's drawn corners (a text layer's anchor) are turned into screen pixels.</summary>
 		static bool LayerMiddle(string name, out float x, out float y)
 		{
 			var layer = Shown().LastOrDefault(s => s.layer != null && s.name == name).layer;
@@ -180,6 +180,7 @@ namespace Player
 			var p = (Garrimex.Position4)layerPos_.GetValue(layer);
 			x = (p.X0 + p.X1 + p.X2 + p.X3) / 4f;
 			y = (p.Y0 + p.Y1 + p.Y2 + p.Y3) / 4f;
+			if (layer is Garrimex.AeLayerText) { x = p.X0; y = p.Y0; }	// a text layer draws only its anchor corner
 			Garrimex.Graphic.ChangePositionVirtualToOrginal(ref x, ref y);
 			return true;
 		}

@@ -63,6 +63,8 @@ namespace GameServer
 		static Dictionary<string, List<string>> indexers_;		// source file -> its ["Name"] literals
 		static Dictionary<string, List<string>> words_;			// source file -> all its "Name" literals
 		static Dictionary<string, List<(string name, int no, string comment)>> tables_;
+		static readonly Dictionary<string, List<(Regex name, byte type)>> kinds_ = new Dictionary<string, List<(Regex, byte)>>();	// source file -> layer kinds
+		static readonly Dictionary<string, byte> kindOf_ = new Dictionary<string, byte>();	// ["Name"] literal -> its kind in any file
 
 		public static void Build(string src)
 		{
@@ -91,6 +93,7 @@ namespace GameServer
 				indexers_[file] = indexRe.Matches(code).Concat(pairRe.Matches(code)).Select(m => m.Groups[1].Value).Distinct().ToList();
 				words_[file] = wordRe.Matches(code).Select(m => m.Groups[1].Value).Distinct().ToList();
 				foreach (Match m in textRe.Matches(code)) textIds.Add(m.Groups[1].Value);
+				ScanKinds(file, code);
 				var fn = Path.GetFileNameWithoutExtension(file);
 				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
 					var cm = classRe.Match(code);
@@ -98,6 +101,7 @@ namespace GameServer
 					if (cm.Success && consts.Count > 0) tables_[cm.Groups[1].Value] = consts;
 				}
 			}
+			ScanHelperKinds();
 			var paramDir = Path.Combine(src, "Resources", "Param");
 			var tables = new Dictionary<string, string>();
 			if (Directory.Exists(paramDir)) {
@@ -187,10 +191,97 @@ namespace GameServer
 			return result;
 		}
 
-		/// <summary>A blank Ae layout: every layer a blank rectangle of its own.</summary>
+		// Layer kinds (src/Garrimex/AePlayer.cs LayerData.Init): a layer the code reads for .String or .Environment, or casts
+		// to AeLayerText, is a text layer (type 5); one it reads for .AePlayer, or casts to AeLayerAe, holds a child
+		// animation (type 7); any other is a picture (type 0). The layer is an indexer ["Name"] ("Name" + .. for a name built
+		// at run time), a variable set from one, or a string argument of a method whose parameter is so used
+		// (CreateUser.Dialog.SetText).
+		const byte PICTURE = 0, TEXT = 5, CHILD = 7;
+		static readonly Regex useRe_ = new Regex("\\[\\s*([^\\[\\]]+?)\\s*\\]\\s*(?:\\.\\s*(String|Environment|AePlayer)\\b|as\\s+(?:Garrimex\\.)?(AeLayerText|AeLayerAe)\\b)");
+		static readonly Regex varUseRe_ = new Regex("\\b(\\w+)\\s*\\.\\s*(String|Environment|AePlayer)\\b");
+		static readonly Regex setRe_ = new Regex("\\b(\\w+)\\s*=\\s*[\\w.()\\[\\]\\s]*?\\[\\s*(\"\\w+\")\\s*\\]\\s*;");
+		static readonly Regex sigRe_ = new Regex("\\b(\\w+)\\s*\\(([^()]*)\\)\\s*\\{");
+		static readonly Dictionary<string, string> code_ = new Dictionary<string, string>();
+		static readonly List<(string method, int arg, int args, byte type)> helpers_ = new List<(string, int, int, byte)>();
+
+		static void ScanKinds(string file, string code)
+		{
+			code_[file] = code;
+			kinds_[file] = new List<(Regex, byte)>();
+			var vars = new Dictionary<string, string>();
+			foreach (Match m in setRe_.Matches(code)) vars[m.Groups[1].Value] = m.Groups[2].Value;
+			foreach (Match m in varUseRe_.Matches(code))
+				if (vars.TryGetValue(m.Groups[1].Value, out var v)) AddKind(file, v, m.Groups[2].Value == "AePlayer" ? CHILD : TEXT);
+			foreach (Match m in useRe_.Matches(code)) {
+				byte type = m.Groups[2].Value == "AePlayer" || m.Groups[3].Value == "AeLayerAe" ? CHILD : TEXT;
+				var expr = m.Groups[1].Value;
+				if (!Regex.IsMatch(expr, "^\\w+$")) { AddKind(file, expr, type); continue; }
+				// a string parameter of the enclosing method: its callers name the layer
+				var sig = sigRe_.Matches(code.Substring(0, m.Index)).LastOrDefault(s => !Regex.IsMatch(s.Groups[1].Value, "^(if|for|foreach|while|switch|catch|using|lock)$"));
+				if (sig == null) continue;
+				var pars = sig.Groups[2].Value.Split(',').Select(x => x.Split('=')[0].Trim()).ToList();
+				int i = pars.FindIndex(x => Regex.IsMatch(x, "^string\\s+" + expr + "$"));
+				if (i >= 0) helpers_.Add((sig.Groups[1].Value, i, pars.Count, type));
+			}
+		}
+
+		static void ScanHelperKinds()
+		{
+			foreach (var (method, arg, count, type) in helpers_.Distinct())
+				foreach (var (file, code) in code_)
+					foreach (Match m in Regex.Matches(code, "\\b" + method + "\\s*\\(")) {
+						var args = Args(code, m.Index + m.Length);
+						if (args.Count == count) AddKind(file, args[arg], type);
+					}
+			code_.Clear();
+		}
+
+		/// <summary>The arguments of a call whose "(" ends just before `at`.</summary>
+		static List<string> Args(string code, int at)
+		{
+			var args = new List<string>();
+			int depth = 0, start = at;
+			for (int i = at; i < code.Length; i++) {
+				char c = code[i];
+				if (c == '"') { while (++i < code.Length && code[i] != '"') if (code[i] == '\\') i++; }
+				else if (c == '(' || c == '[' || c == '{') depth++;
+				else if ((c == ')' || c == ']' || c == '}') && depth-- == 0) { args.Add(code.Substring(start, i - start).Trim()); break; }
+				else if (c == ',' && depth == 0) { args.Add(code.Substring(start, i - start).Trim()); start = i + 1; }
+			}
+			return args;
+		}
+
+		/// <summary>Notes layer expression `expr` ("Name", "Name" + i, ..) of a file as of kind `type`; terms other than
+		/// literals match any name part.</summary>
+		static void AddKind(string file, string expr, byte type)
+		{
+			var terms = expr.Split('+').Select(t => t.Trim()).ToList();
+			bool Literal(string t) => Regex.IsMatch(t, "^\"\\w*\"$");
+			if (!terms.Any(Literal)) return;
+			var re = string.Concat(terms.Select(t => Literal(t) ? t.Trim('"') : "\\w*"));
+			kinds_[file].Add((new Regex("^" + re + "$"), type));
+			if (terms.All(Literal)) kindOf_.TryAdd(re, type);
+		}
+
+		/// <summary>The kind of layer `layer` of an Ae asset named in `files`: by how those files use it, else a picture if
+		/// they name it, else by how any file uses that ["Name"].</summary>
+		static byte Kind(string layer, List<string> files)
+		{
+			if (layer.Length == 0) return PICTURE;
+			foreach (var f in files)
+				if (kinds_.TryGetValue(f, out var l))
+					foreach (var (re, type) in l)
+						if (re.IsMatch(layer)) return type;
+			if (files.Any(f => words_.TryGetValue(f, out var w) && w.Contains(layer))) return PICTURE;
+			return kindOf_.TryGetValue(layer, out var t) ? t : PICTURE;
+		}
+
+		/// <summary>A blank Ae layout: every layer a blank rectangle of its own (a text layer: its anchor in the middle of
+		/// it, centred white text 32 pixels high).</summary>
 		static byte[] Ae(string asset)
 		{
 			var layers = Names(asset, "Ae");
+			var files = filesOf_.TryGetValue(asset, out var fl) ? fl : new List<string>();
 			var b = new BinaryBuilder();
 			Ascii(b, "AE");
 			b.Add(LAST_FRAME);
@@ -203,23 +294,36 @@ namespace GameServer
 			}
 			b.Add(layers.Count);
 			for (int i = 0; i < layers.Count; i++) {
+				byte type = Kind(layers[i], files);
+				float x = -960f + 120f * (i % 16), y = -540f + 60f * (i / 16 % 18);
 				Ascii(b, layers[i]);
 				b.Add(0);				// in frame
 				b.Add(LAST_FRAME);		// out frame
 				Ascii(b, "");			// no atlas texture
 				b.Add(100f);			// W
-				b.Add(50f);				// H
+				b.Add(type == TEXT ? 32f : 50f);	// H (a text layer's font size)
 				b.Add((byte)0);			// attribute
 				b.Add((short)0);		// w
 				b.Add((short)0);		// h
 				b.Add(1);				// one keyframe
-				b.Add((byte)0);			// plain layer
+				b.Add(type);
+				if (type == TEXT) {
+					b.Add((byte)0);			// centred
+					b.Add(-1);				// white
+					b.Add((short)0);		// frame
+					b.Add(-1);				// colour 0xFFFFFFFF
+					b.Add(x + 50f); b.Add(y + 25f);	// position
+					b.Add(0f); b.Add(0f);	// letter and line spacing
+					b.Add(0f); b.Add(0f);	// pivot
+					b.Add((short)0);
+					continue;
+				}
 				b.Add((short)0);		// frame
 				b.Add(-1);				// colour 0xFFFFFFFF
 				b.Add(100f); b.Add(0f);	// X axis
 				b.Add(0f); b.Add(50f);	// Y axis
-				b.Add(-960f + 120f * (i % 16));
-				b.Add(-540f + 60f * (i / 16 % 18));
+				b.Add(x);
+				b.Add(y);
 			}
 			return b.GetArray();
 		}
