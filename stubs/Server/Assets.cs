@@ -531,7 +531,8 @@ namespace GameServer
 		static readonly Dictionary<string, List<(string file, string expr)>> dictKeys_ = new Dictionary<string, List<(string, string)>>();
 		static readonly Dictionary<string, List<(string file, string method, int pos)>> params_ = new Dictionary<string, List<(string, string, int)>>();
 		static readonly Dictionary<string, List<(string file, int at)>> calls_ = new Dictionary<string, List<(string, int)>>();	// name( positions
-		static readonly Dictionary<string, List<(string file, string body)>> stringMethods_ = new Dictionary<string, List<(string, string)>>();
+		static readonly Dictionary<string, List<(string file, int from, int to)>> bodies_ = new Dictionary<string, List<(string, int, int)>>();	// method -> bodies
+		static readonly Dictionary<string, List<(string file, string expr)>> intConsts_ = new Dictionary<string, List<(string, string)>>();
 		static readonly Dictionary<string, List<string>> memo_ = new Dictionary<string, List<string>>();
 		static readonly Dictionary<string, List<(string file, int at)>> assigns_ = new Dictionary<string, List<(string, int)>>();	// name = .. (right side positions)
 		static readonly Regex assignRe_ = new Regex("(?<![\\w.])([A-Za-z_]\\w*)\\s*=(?![=>])", RegexOptions.Compiled);
@@ -599,26 +600,28 @@ namespace GameServer
 
 		static void ScanDeclarations()
 		{
+			var intConstRe = new Regex("\\bconst\\s+(?:int|short|byte|long|Int32)\\s+(\\w+)\\s*=\\s*([^;]+);", RegexOptions.Compiled);
 			var enumRe = new Regex("\\benum\\s+(\\w+)[^{;]*\\{([^}]*)\\}", RegexOptions.Compiled);
 			var constRe = new Regex("\\b(?:const|static\\s+readonly)\\s+string\\s+(\\w+)\\s*=\\s*\"([^\"\\\\]*)\"\\s*;", RegexOptions.Compiled);
 			var arrayRe = new Regex("\\b(\\w+)\\s*=\\s*(?:new\\s+[\\w.<>, ]+(?:\\[\\s*\\])?\\s*(?:\\(\\s*\\))?\\s*)?\\{", RegexOptions.Compiled);
 			var methodRe = new Regex("\\b(\\w+)\\s*\\(([^()]*)\\)\\s*(?::\\s*(?:base|this)\\s*\\([^()]*\\)\\s*)?\\{", RegexOptions.Compiled);
 			var helperRe = new Regex("\\bstatic\\s+string\\s+(\\w+)\\s*\\(([^)]*)\\)\\s*\\{", RegexOptions.Compiled);
-			foreach (var code in code_.Values)
+			foreach (var (file, code) in code_) {
 				foreach (Match m in constRe.Matches(code)) Add(consts_, m.Groups[1].Value, m.Groups[2].Value);
+				foreach (Match m in intConstRe.Matches(code)) Add(intConsts_, m.Groups[1].Value, (file, m.Groups[2].Value));
+			}
 			foreach (var (file, code) in code_) {
 				classesOf_[file] = Regex.Matches(code, "\\b(?:class|struct)\\s+(\\w+)").Select(m => m.Groups[1].Value).ToList();
 				foreach (Match m in enumRe.Matches(code)) {
-					var d = new Dictionary<int, string>();
+					if (!enums_.TryGetValue(m.Groups[1].Value, out var d)) enums_[m.Groups[1].Value] = d = new Dictionary<int, string>();	// same-named enums merge
 					int v = -1;
 					foreach (var raw in m.Groups[2].Value.Split(',')) {
 						var parts = raw.Split('=');
 						var n = parts[0].Trim();
 						if (n.Length == 0) continue;
 						if (parts.Length > 1 && int.TryParse(parts[1].Trim(), out var x)) v = x; else v++;
-						if (!d.ContainsKey(v)) d[v] = n;
+						if (!d.ContainsKey(v) && !d.ContainsValue(n)) d[v] = n;
 					}
-					enums_[m.Groups[1].Value] = d;
 				}
 				foreach (Match m in arrayRe.Matches(code)) {
 					int open = m.Index + m.Length - 1;
@@ -638,10 +641,6 @@ namespace GameServer
 				}
 				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\s*\\(")) Add(calls_, m.Groups[1].Value, (file, m.Index));
 				foreach (Match m in assignRe_.Matches(code)) Add(assigns_, m.Groups[1].Value, (file, m.Index + m.Length));
-				foreach (Match m in Regex.Matches(code, "\\bstring\\s+(\\w+)\\s*\\([^)]*\\)\\s*\\{")) {
-					int open = m.Index + m.Length - 1, close = Close(code, open);
-					if (close > 0) Add(stringMethods_, m.Groups[1].Value, (file, code.Substring(open + 1, close - open - 1)));
-				}
 				// method parameters, to take their values from the calls
 				foreach (Match m in methodRe.Matches(code)) {
 					if (Regex.IsMatch(m.Groups[1].Value, "^(if|for|foreach|while|switch|catch|using|lock|return|new)$")) continue;
@@ -651,10 +650,10 @@ namespace GameServer
 						if (w.Success) Add(params_, w.Groups[1].Value, (file, m.Groups[1].Value, i));
 					}
 					if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
-					if (Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+")) {
-						int close = Close(code, m.Index + m.Length - 1);
-						if (close > 0) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, close));
-					}
+					int end = Close(code, m.Index + m.Length - 1);
+					if (end < 0) continue;
+					Add(bodies_, m.Groups[1].Value, (file, m.Index + m.Length, end));
+					if (Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+")) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, end));
 				}
 				foreach (Match m in helperRe.Matches(code)) {
 					int open = m.Index + m.Length - 1;
@@ -831,14 +830,14 @@ namespace GameServer
 				if (head[0] != '"' && !(consts_.TryGetValue(head, out var cv) && cv.Any(v => prefixRe_.IsMatch(v)))) continue;
 				// the whole concatenation: back over nothing (the builder starts here), on to its end
 				var expr = Extract(code, m.Index);
-				AddAssets(file, Concat(expr, new Ctx(file)), expr);
+				AddAssets(file, Safe(() => Concat(expr, new Ctx(file))), expr);
 			}
 			foreach (Match m in formatRe_.Matches(code)) {
 				if (helperBodies_.Any(b => b.file == file && m.Index > b.from && m.Index < b.to)) continue;
 				int open = code.IndexOf('(', m.Index), close = Close(code, open);
 				if (close < 0) continue;
 				var expr = code.Substring(m.Index, close - m.Index + 1);
-				AddAssets(file, Term(expr, new Ctx(file), false), expr);
+				AddAssets(file, Safe(() => Term(expr, new Ctx(file), false)), expr);
 			}
 		}
 
@@ -852,7 +851,7 @@ namespace GameServer
 					int open = code.IndexOf('(', at), close = Close(code, open);
 					if (close < 0) continue;
 					var call = code.Substring(at, close - at + 1);
-					AddAssets(file, Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file)), call);
+					AddAssets(file, Safe(() => Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file))), call);
 				}
 			}
 		}
@@ -864,7 +863,7 @@ namespace GameServer
 			if (aes.Count > 0 && !file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) {	// not the player's own internals
 				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*)\\s*\\]");
 				foreach (Match m in re.Matches(code)) {
-					var vals = Concat(m.Groups[1].Value, new Ctx(file));
+					var vals = Safe(() => Concat(m.Groups[1].Value, new Ctx(file)));
 					Log("index", file, m.Value, vals);
 					if (vals != null)
 						foreach (var v in vals)
@@ -878,7 +877,7 @@ namespace GameServer
 				var expr = code.Substring(open + 1, close - open - 1);
 				var lits = Split(expr, '+').Select(p => p.Trim()).Where(p => p.StartsWith("\""));
 				if (!lits.Any() || !lits.All(p => Regex.IsMatch(p, "^\"\\w*\"$")) || Split(expr, '+').Count < 2) continue;
-				var vals = Concat(expr, new Ctx(file));
+				var vals = Safe(() => Concat(expr, new Ctx(file)));
 				Log("layer", file, expr, vals);
 				if (vals == null) {
 					var parts = Split(expr, '+').Select(p => p.Trim()).Select(p => p.StartsWith("\"") && p.EndsWith("\"") ? p.Trim('"') : null).ToArray();
@@ -946,6 +945,12 @@ namespace GameServer
 			return result?.Distinct().ToList();
 		}
 
+		/// <summary>Concat that takes an expression it cannot read as one with no known values.</summary>
+		static List<string> Safe(Func<List<string>> eval)
+		{
+			try { return eval(); } catch (ArgumentException) { return null; } catch (IndexOutOfRangeException) { return null; } catch (FormatException) { return null; }
+		}
+
 		/// <summary>A "+" expression: a concatenation when one of its terms is a string, else a sum.</summary>
 		static List<string> Concat(string expr, Ctx ctx)
 		{
@@ -961,10 +966,10 @@ namespace GameServer
 			}
 			var parts = Split(expr, '+').Select(p => p.Trim()).ToList();
 			if (parts.Count == 0 || parts.Any(p => p.Length == 0)) return null;
-			if (parts.Count == 1) return Term(parts[0], ctx, false);
+			if (parts.Count == 1) return Minus(parts[0], ctx);
 			var terms = new List<List<string>>();
 			foreach (var p in parts) {
-				var v = Term(p, ctx, false);
+				var v = Minus(p, ctx);
 				if (v == null) return null;
 				terms.Add(v);
 			}
@@ -984,6 +989,30 @@ namespace GameServer
 			return acc;
 		}
 
+		/// <summary>A term, or a difference of numeric terms (a - b).</summary>
+		static List<string> Minus(string t, Ctx ctx)
+		{
+			var cut = new List<int>();
+			int depth = 0;
+			for (int i = 0; i < t.Length; i++) {
+				char c = t[i];
+				if (c == '"' || c == '\'') { i = SkipString(t, i); continue; }
+				if (c == '(' || c == '[' || c == '{') depth++;
+				else if (c == ')' || c == ']' || c == '}') depth--;
+				else if (c == '-' && i > 0 && depth == 0 && Regex.IsMatch(t.Substring(0, i), "[\\w)\\]]\\s*$")) cut.Add(i);
+			}
+			if (cut.Count == 0) return Term(t, ctx, false);
+			List<string> acc = null;
+			int from = 0;
+			foreach (var at in cut.Append(t.Length)) {
+				var v = Term(t.Substring(from, at - from), ctx, false);
+				if (v == null || v.Any(x => !long.TryParse(x, out _))) return null;
+				acc = acc == null ? v : acc.SelectMany(a => v.Select(b => (long.Parse(a) - long.Parse(b)).ToString())).Distinct().ToList();
+				from = at + 1;
+			}
+			return acc;
+		}
+
 		static List<string> Term(string t, Ctx ctx, bool intCast)
 		{
 			t = t.Trim();
@@ -992,12 +1021,16 @@ namespace GameServer
 			if (ts.Success) t = ts.Groups[1].Value;
 			if (t[0] == '(') {
 				int close = Close(t, 0);
+				if (close < 0) return null;
 				if (close == t.Length - 1) return Concat(t.Substring(1, close - 1), ctx);
 				var cast = t.Substring(1, close - 1).Trim();
 				if (close > 0 && Regex.IsMatch(cast, "^[\\w.]+$")) return Term(t.Substring(close + 1), ctx, intCast || Regex.IsMatch(cast, "^(int|long|short|byte|uint)$"));
 				return null;
 			}
-			if (t[0] == '"') return t.Length >= 2 && t[t.Length - 1] == '"' && t.IndexOf('"', 1) == t.Length - 1 ? new List<string> { Regex.Unescape(t.Substring(1, t.Length - 2)) } : null;
+			if (t[0] == '"') {
+				if (t.Length < 2 || t[t.Length - 1] != '"' || SkipString(t, 0) != t.Length - 1) return null;
+				try { return new List<string> { Regex.Unescape(t.Substring(1, t.Length - 2)) }; } catch (ArgumentException) { return null; }
+			}
 			if (Regex.IsMatch(t, "^-?\\d+$")) return new List<string> { t };
 			var fm = Regex.Match(t, "^string\\s*\\.\\s*Format\\s*\\(");
 			if (fm.Success) {
@@ -1027,7 +1060,9 @@ namespace GameServer
 		{
 			if (ctx.Env.Count > 0) return ChainOf(t, ctx, intCast);
 			var key = ctx.File + "\0" + t + "\0" + intCast;
-			if (!memo_.TryGetValue(key, out var r)) memo_[key] = r = ChainOf(t, ctx, intCast);
+			if (memo_.TryGetValue(key, out var r)) return r;
+			r = ChainOf(t, ctx, intCast);
+			if (r != null || ctx.Depth == 0 && ctx.Busy.Count == 0) memo_[key] = r;	// an unknown met deeper may be the depth's
 			return r;
 		}
 
@@ -1060,9 +1095,16 @@ namespace GameServer
 				var of = Chain(t.Substring(0, t.LastIndexOf('.')) + "[0]", ctx, intCast);
 				return of == null ? null : Enumerable.Range(0, of.Count + 1).Select(x => x.ToString()).ToList();
 			}
+			if ((k == "Clamp") && last.call && last.args.Count == 3) {	// Mathf.Clamp(v, lo, hi): lo..hi
+				var lo = Concat(last.args[1], ctx);
+				var hi = Concat(last.args[2], ctx);
+				if (lo?.Count == 1 && hi?.Count == 1 && int.TryParse(lo[0], out var a) && int.TryParse(hi[0], out var b) && b >= a && b - a < 100)
+					return Enumerable.Range(a, b - a + 1).Select(x => x.ToString()).ToList();
+				return null;
+			}
 			if (last.call) {
 				if (helpers_.ContainsKey(k)) return Call(k, last.args, ctx);
-				return Returns(k, ctx);
+				return Returns(k, segs.Count >= 2 ? segs[segs.Count - 2].id : null, ctx);
 			}
 			// OriginData.T[..].M, DataVoices.List[..][..].M: the column M of that table.
 			for (int s = segs.Count - 2; s >= 0; s--) {
@@ -1073,6 +1115,10 @@ namespace GameServer
 			if (segs.Count == 1 && last.idx == 0 && ctx.Env.TryGetValue(k, out var bound)) return bound;
 			if (last.idx > 0 && arrays_.TryGetValue(k, out var arr)) return Union(arr.Select(a => Concat(a.expr, ctx.In(a.file))));
 			if (consts_.TryGetValue(k, out var cv) && last.idx == 0) return cv;
+			if (intConsts_.TryGetValue(k, out var ic) && last.idx == 0 && !last.call) {
+				var own = ic.Where(c => segs.Count == 1 ? c.file == ctx.File : classesOf_[c.file].Contains(segs[segs.Count - 2].id)).ToList();
+				return Union((own.Count > 0 ? own : ic).Select(c => Concat(c.expr, ctx.In(c.file))));
+			}
 			if (segs.Count == 2 && enums_.TryGetValue(segs[0].id, out var en) && en.ContainsValue(k))	// COMMU_FACE.FACE01
 				return new List<string> { intCast ? en.First(x => x.Value == k).Key.ToString() : k };
 			// a record variable: the column k of its table
@@ -1192,13 +1238,19 @@ namespace GameServer
 		}
 
 		/// <summary>The values a string method of this name returns.</summary>
-		static List<string> Returns(string name, Ctx ctx)
+		static List<string> Returns(string name, string owner, Ctx ctx)
 		{
 			var found = new List<List<string>>();
-			if (!stringMethods_.TryGetValue(name, out var bodies)) return null;
-			foreach (var (file, body) in bodies)
+			if (!bodies_.TryGetValue(name, out var bodies)) return null;
+			// the method of the class named before it, else of this file, else the only one of that name
+			var of = owner != null ? bodies.Where(b => classesOf_[b.file].Contains(owner)).ToList() : new List<(string file, int from, int to)>();
+			if (of.Count == 0) of = bodies.Where(b => b.file == ctx.File).ToList();
+			if (of.Count == 0 && bodies.Select(b => b.file).Distinct().Count() == 1) of = bodies;
+			foreach (var (file, from, to) in of) {
+				var body = code_[file].Substring(from, to - from);
 				foreach (Match r in Regex.Matches(body, "\\breturn\\b"))
-					found.Add(Concat(Extract(body, r.Index + r.Length), ctx.In(file)));
+					found.Add(Concat(Rhs(body, r.Index + r.Length), ctx.In(file)));
+			}
 			return Union(found);
 		}
 
