@@ -230,35 +230,37 @@ namespace GameServer
 			foreach (var (method, arg, count, type) in helpers_.Distinct())
 				foreach (var (file, code) in code_)
 					foreach (Match m in Regex.Matches(code, "\\b" + method + "\\s*\\(")) {
-						var args = Args(code, m.Index + m.Length);
+						var args = Parts(code, m.Index + m.Length, ',');
 						if (args.Count == count) AddKind(file, args[arg], type);
 					}
 			code_.Clear();
 		}
 
-		/// <summary>The arguments of a call whose "(" ends just before `at`.</summary>
-		static List<string> Args(string code, int at)
+		/// <summary>The parts separated by `sep` (outside brackets and strings) of `code` from `at` to its end or to a closing
+		/// bracket that closes none opened after `at`: the arguments of a call whose "(" ends just before `at`.</summary>
+		static List<string> Parts(string code, int at, char sep)
 		{
-			var args = new List<string>();
-			int depth = 0, start = at;
-			for (int i = at; i < code.Length; i++) {
+			var parts = new List<string>();
+			int depth = 0, start = at, i = at;
+			for (; i < code.Length; i++) {
 				char c = code[i];
 				if (c == '"') { while (++i < code.Length && code[i] != '"') if (code[i] == '\\') i++; }
 				else if (c == '(' || c == '[' || c == '{') depth++;
-				else if ((c == ')' || c == ']' || c == '}') && depth-- == 0) { args.Add(code.Substring(start, i - start).Trim()); break; }
-				else if (c == ',' && depth == 0) { args.Add(code.Substring(start, i - start).Trim()); start = i + 1; }
+				else if ((c == ')' || c == ']' || c == '}') && depth-- == 0) break;
+				else if (c == sep && depth == 0) { parts.Add(code.Substring(start, i - start).Trim()); start = i + 1; }
 			}
-			return args;
+			parts.Add(code.Substring(start, Math.Min(i, code.Length) - start).Trim());
+			return parts;
 		}
 
-		/// <summary>Notes layer expression `expr` ("Name", "Name" + i, ..) of a file as of kind `type`; terms other than
-		/// literals match any name part.</summary>
+		/// <summary>Notes layer expression `expr` ("Name", "Name" + (i + 1), key + "Max"..) of a file as of kind `type`; a term
+		/// that computes a number matches digits, another term any name part.</summary>
 		static void AddKind(string file, string expr, byte type)
 		{
-			var terms = expr.Split('+').Select(t => t.Trim()).ToList();
+			var terms = Parts(expr, 0, '+');
 			bool Literal(string t) => Regex.IsMatch(t, "^\"\\w*\"$");
 			if (!terms.Any(Literal)) return;
-			var re = string.Concat(terms.Select(t => Literal(t) ? t.Trim('"') : "\\w*"));
+			var re = string.Concat(terms.Select(t => Literal(t) ? t.Trim('"') : Regex.IsMatch(t, "^\\(.*[-+*].*\\)(\\.ToString\\(\\))?$") ? "\\d+" : "\\w+"));
 			kinds_[file].Add((new Regex("^" + re + "$"), type));
 			if (terms.All(Literal)) kindOf_.TryAdd(re, type);
 		}
