@@ -65,6 +65,7 @@ namespace GameServer
 
 		// Source scan results.
 		static Dictionary<string, List<string>> filesOf_;		// asset literal -> source files naming it
+		static Dictionary<string, List<string>> assetsOf_;		// source file -> the assets it names
 		static Dictionary<string, List<string>> indexers_;		// source file -> its ["Name"] literals
 		static Dictionary<string, List<string>> words_;			// source file -> all its "Name" literals
 		static Dictionary<string, List<(string name, int no, string comment)>> tables_;
@@ -130,6 +131,7 @@ namespace GameServer
 			foreach (var (file, layer) in Built.Lent())
 				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
 
+			assetsOf_ = filesOf_.SelectMany(x => x.Value.Select(f => (f, x.Key))).GroupBy(x => x.f).ToDictionary(g => g.Key, g => g.Select(x => x.Key).ToList());
 			foreach (var n in names)
 				if (n.StartsWith("Pkg")) Package[n] = n.StartsWith("PkgAe/") ? Ae(n) : AtlasFile(n);
 
@@ -182,24 +184,35 @@ namespace GameServer
 			b.Add((byte)0);
 		}
 
+		/// <summary>The constant table of an Ae or Atlas asset (Ae<Name>), or null.</summary>
+		static List<(string name, int no, string comment)> Consts(string asset, string prefix)
+		{
+			var rest = asset.Substring(asset.IndexOf('/') + 1);
+			foreach (var cls in new[] { prefix + rest.Replace("/", ""), prefix + rest.Replace("/", "_"), prefix + rest.Substring(rest.LastIndexOf('/') + 1) })
+				if (tables_.TryGetValue(cls, out var consts)) return consts;
+			return null;
+		}
+
 		/// <summary>The names for an Ae or Atlas asset: its constant table by index, then the other literals.</summary>
 		static List<string> Names(string asset, string prefix)
 		{
-			var rest = asset.Substring(asset.IndexOf('/') + 1);
 			var literals = new List<string>();
 			var words = new List<string>();
 			if (filesOf_.TryGetValue(asset, out var files))
 				foreach (var f in files) { literals.AddRange(indexers_[f]); words.AddRange(words_[f]); }
 			literals = literals.Distinct().ToList();
 
-			List<(string name, int no, string comment)> consts = null;
-			foreach (var cls in new[] { prefix + rest.Replace("/", ""), prefix + rest.Replace("/", "_"), prefix + rest.Substring(rest.LastIndexOf('/') + 1) })
-				if (tables_.TryGetValue(cls, out consts)) break;
+			string Key(string s) => s.Replace("_", "").ToUpperInvariant();
+			var consts = Consts(asset, prefix);
+			// a literal that another asset of these files has in its constant table is that one's layer
+			var own = new HashSet<string>((consts ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
+			var claimed = new HashSet<string>((files ?? new List<string>()).SelectMany(f => assetsOf_.TryGetValue(f, out var a) ? a : new List<string>())
+				.Where(a => a != asset && a.StartsWith(prefix + "/")).SelectMany(a => Consts(a, prefix) ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
+			literals = literals.Where(l => own.Contains(Key(l)) || !claimed.Contains(Key(l))).ToList();
 			var result = new List<string>();
 			if (consts != null) {
 				var slots = new string[consts.Max(c => c.no) + 1];
 				foreach (var (name, no, comment) in consts) {
-					string Key(string s) => s.Replace("_", "").ToUpperInvariant();
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
 						?? (files == null ? null : Built.Spell(files, name));
 					slots[no] ??= spelled ?? (comment.Length > 0 ? comment : name);
@@ -881,13 +894,12 @@ namespace GameServer
 				if (!lits.Any() || !lits.All(p => Regex.IsMatch(p, "^\"\\w*\"$")) || Split(expr, '+').Count < 2) continue;
 				var vals = Safe(() => Concat(expr, new Ctx(file)));
 				Log("layer", file, expr, vals);
-				if (vals == null) {
-					var parts = Split(expr, '+').Select(p => p.Trim()).Select(p => p.StartsWith("\"") && p.EndsWith("\"") ? p.Trim('"') : null).ToArray();
-					var re = new Regex("^" + string.Concat(parts.Select(p => p == null ? "(.+?)" : Regex.Escape(p.Replace("_", "").ToUpperInvariant()))) + "$");
-					if (!patterns_.TryGetValue(file, out var pl)) patterns_[file] = pl = new List<(Regex, string[])>();
-					pl.Add((re, parts));
-					continue;
-				}
+				// its shape spells the constant-table layers it fits (the values found may not be all it can take)
+				var parts = Split(expr, '+').Select(p => p.Trim()).Select(p => p.StartsWith("\"") && p.EndsWith("\"") ? p.Trim('"') : null).ToArray();
+				var re = new Regex("^" + string.Concat(parts.Select(p => p == null ? "(.+?)" : Regex.Escape(p.Replace("_", "").ToUpperInvariant()))) + "$");
+				if (!patterns_.TryGetValue(file, out var pl)) patterns_[file] = pl = new List<(Regex, string[])>();
+				pl.Add((re, parts));
+				if (vals == null) continue;
 				foreach (var v in vals) {
 					if (Regex.IsMatch(code.Substring(Math.Max(0, open - 12), Math.Min(12, open)), "SysTexts\\s*$")) TextIds.Add(v);
 					else Layers.Add((file, v, open));
@@ -1026,7 +1038,14 @@ namespace GameServer
 				if (close < 0) return null;
 				if (close == t.Length - 1) return Concat(t.Substring(1, close - 1), ctx);
 				var cast = t.Substring(1, close - 1).Trim();
-				if (close > 0 && Regex.IsMatch(cast, "^[\\w.]+$")) return Term(t.Substring(close + 1), ctx, intCast || Regex.IsMatch(cast, "^(int|long|short|byte|uint)$"));
+				if (close > 0 && Regex.IsMatch(cast, "^[\\w.]+$")) {
+					bool toInt = Regex.IsMatch(cast, "^(int|long|short|byte|uint)$");
+					var v = Term(t.Substring(close + 1), ctx, intCast || toInt);
+					if (!toInt || v == null) return v;
+					// an enum value met as its name (through a local) is its number here
+					return v.Select(x => long.TryParse(x, out _) ? x : enums_.Values.Select(e => e.FirstOrDefault(p => p.Value == x)).FirstOrDefault(p => p.Value != null).Value == null ? x
+						: enums_.Values.Select(e => e.FirstOrDefault(p => p.Value == x)).First(p => p.Value != null).Key.ToString()).Distinct().ToList();
+				}
 				return null;
 			}
 			if (t[0] == '"') {
