@@ -1,0 +1,428 @@
+// Stand-in for the game server: team, sortie, battle and probe answers (jobs J25-J32: Team, FriendReserve,
+// Sortie/UniverseMap/StarMap, FleetSelect, MissionMap, battle, results, probes). The server keeps the teams, the
+// reserve (support) unit, the running sortie and the probes in memory and changes them as each call asks; it decides
+// no battle: a battle's result is what the program reports (rank, robot HP, fatigue, the enemies it destroyed).
+// What a mission point gives (EXP, credit, drop, resources) is read from the mission layout the server also serves
+// (src/Resources/Param/map<mission id>.tsv).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using LitJson;
+
+namespace GameServer
+{
+	/// <summary>One team as unit/update sends it: six slots of pilot, robot and two arms ids (0 = empty).</summary>
+	class Team
+	{
+		public string Name = "";
+		public int[] Pilots = new int[6], Robots = new int[6], Arms = new int[12];
+	}
+
+	/// <summary>A probe (exploration) under way for one team.</summary>
+	class Probe
+	{
+		public string AreaId;
+		public DateTime Start, End;
+		public int State;
+		public int[] Cost;
+	}
+
+	partial class User
+	{
+		/// <summary>The teams, as many as team_list_max.</summary>
+		public readonly List<Team> Teams = new List<Team>();
+		/// <summary>The reserve (friend support) unit: pilot, robot, arms1, arms2 ids; -1 = none.</summary>
+		public int[] Reserve = { -1, -1, -1, -1 };
+		/// <summary>The running sortie as sortie/start2 and update_stg last sent it (map_no, team_no, point_now,
+		/// point_next, passing, state, ...); null when no sortie is under way. sortie/title_sortie_check answers
+		/// sortie 1 and this record while it is set.</summary>
+		public JsonData Stg;
+		/// <summary>The helper unit of the running sortie (user, pilot, robot, arms1, arms2), or null.</summary>
+		public JsonData Planet;
+		/// <summary>The drops battle/start answered for the running battle (enemy_drop), or null.</summary>
+		public JsonData BattleLottery;
+		/// <summary>The time extension data the last battle/time_extension sent, or null.</summary>
+		public string BattleExt;
+		/// <summary>Areas opened to this user (battle/battle_all release_area).</summary>
+		public readonly List<string> Areas = new List<string> { "AREA_A001", "AREA_A002", "AREA_P001" };
+		/// <summary>Probes by team number.</summary>
+		public readonly Dictionary<int, Probe> Probes = new Dictionary<int, Probe>();
+		/// <summary>Search ids of the users this user sent a friend request to from a sortie.</summary>
+		public readonly List<string> SortieRequests = new List<string>();
+
+		public int TeamMax => HolderMax["team_list_max"];
+
+		public Team TeamAt(int no)
+		{
+			while (Teams.Count <= no || Teams.Count < TeamMax) Teams.Add(new Team());
+			return Teams[no];
+		}
+
+		public JsonData Girl(int id) => Girls.FirstOrDefault(g => (int)g["id"] == id);
+		public JsonData Robot(int id) => Robots.FirstOrDefault(g => (int)g["id"] == id);
+		public JsonData Arm(int id) => Arms.FirstOrDefault(g => (int)g["id"] == id);
+
+		/// <summary>getunits as login_all, battle_all and team_all answer it: per team {team, pilot_array, robot_array,
+		/// arms_array}.</summary>
+		public JsonData[] GetUnits()
+		{
+			var list = new List<JsonData>();
+			for (int i = 0; i < TeamMax; i++) list.Add(Api.TeamJson(this, i));
+			return list.ToArray();
+		}
+
+		/// <summary>The reserve unit as login_all and Friend/get_reserve_unit answer it.</summary>
+		public JsonData ReserveJson()
+		{
+			var o = Api.Obj();
+			if (Girl(Reserve[0]) != null) o["pilot"] = Girl(Reserve[0]);
+			if (Robot(Reserve[1]) != null) o["robot"] = Robot(Reserve[1]);
+			if (Arm(Reserve[2]) != null) o["arms1"] = Arm(Reserve[2]);
+			if (Arm(Reserve[3]) != null) o["arms2"] = Arm(Reserve[3]);
+			return o;
+		}
+	}
+
+	static partial class Api
+	{
+		static partial void RegisterSortie()
+		{
+			// J25 team setup
+			handlers_["unit/team_all"] = TeamAll;
+			handlers_["unit/update"] = (q, u) => { SetTeam(u, q); return NONE; };
+			handlers_["unit/update_all"] = (q, u) => {
+				foreach (string k in ((IDictionary<string, JsonData>)q["team"]).Keys) SetTeam(u, q["team"][k]);
+				return NONE;
+			};
+			handlers_["unit/getunit"] = (q, u) => TeamJson(u, Int(q, "no"));
+			// J26 support unit
+			handlers_["Friend/set_reserve_unit"] = (q, u) => {
+				u.Reserve = new[] { Int(q, "pilot_id"), Int(q, "robot_id"), Int(q, "arms1_id"), Int(q, "arms2_id") };
+				return NONE;
+			};
+			handlers_["Friend/get_reserve_unit"] = (q, u) => u.ReserveJson();
+			// J27 universe map
+			handlers_["battle/battle_all"] = BattleAll;
+			handlers_["mission/area"] = (q, u) => Obj("server_at", Now(), "areas", AreaList(u));
+			// J28 fleet select, mission start
+			handlers_["Friend/get_planet"] = (q, u) => users_.Values.Where(o => o != u && o.Girl(o.Reserve[0]) != null)
+				.Select(o => Helper(u, o)).ToArray();
+			handlers_["sortie/start2"] = Start2;
+			// J29 strategy map
+			handlers_["sortie/update_stg"] = (q, u) => { SetStg(u, q); return NONE; };
+			handlers_["sortie/resource"] = SortieResource;
+			handlers_["resource/reduce"] = (q, u) => { Pay(u, q); return ResourceJson(u); };
+			handlers_["Friend/request_check"] = (q, u) => Obj("success", u.SortieRequests.Contains(Str(q, "friend_search_id")) ? 0 : 1);
+			handlers_["sortie/result"] = (q, u) => { u.Stg = null; u.Planet = null; u.BattleLottery = null; u.BattleExt = null; return NONE; };
+			// J30 battle, J31 results
+			handlers_["battle/start"] = BattleStart;
+			handlers_["battle/result"] = BattleResult;
+			handlers_["battle/time_extension"] = TimeExtension;
+			// J32 probes
+			handlers_["unit/probe"] = ProbeStart;
+			handlers_["unit/probe_cancel"] = (q, u) => {
+				u.Probes.Remove(Int(q, "no"));
+				return Obj("server_at", Now(), "probe_at", Now());
+			};
+			handlers_["unit/get_probe_state"] = (q, u) => ProbeStates(u);
+			handlers_["unit/probe_check"] = (q, u) => u.Probes.Where(p => p.Value.End <= DateTime.Now)
+				.Select(p => Obj("no", p.Key, "cancel", 0)).ToArray();
+			handlers_["unit/probe_complete"] = ProbeComplete;
+		}
+
+		// ---- helpers ----
+
+		internal static int Int(JsonData q, string key)
+		{
+			if (q == null || !q.ContainsKey(key) || q[key] == null) return 0;
+			var v = q[key];
+			if (v.IsInt) return (int)v;
+			if (v.IsLong) return (int)(long)v;
+			return int.TryParse(v.ToString(), out var n) ? n : 0;
+		}
+
+		internal static string Str(JsonData q, string key) => q != null && q.ContainsKey(key) && q[key] != null ? q[key].ToString() : "";
+
+		static int[] Ints(JsonData q, string key, int size)
+		{
+			var r = new int[size];
+			var parts = Str(q, key).Split(',', StringSplitOptions.RemoveEmptyEntries);
+			for (int i = 0; i < size && i < parts.Length; i++) int.TryParse(parts[i], out r[i]);
+			return r;
+		}
+
+		static string Join(IEnumerable<int> a) => string.Join(",", a);
+		static string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+		static string Time(DateTime t) => t.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+
+		static JsonData Arr(IEnumerable<JsonData> e)
+		{
+			var a = new JsonData();
+			a.SetJsonType(JsonType.Array);
+			foreach (var x in e) a.Add(x);
+			return a;
+		}
+
+		static JsonData ResourceJson(User u) => Obj("gravity", u.Resources["gravity"], "photon", u.Resources["photon"],
+			"raremetal", u.Resources["raremetal"], "nanomachine", u.Resources["nanomachine"]);
+
+		/// <summary>Takes the costs a call sends (costg, costp, costr, costn).</summary>
+		static void Pay(User u, JsonData q)
+		{
+			u.Resources["gravity"] -= Int(q, "costg");
+			u.Resources["photon"] -= Int(q, "costp");
+			u.Resources["raremetal"] -= Int(q, "costr");
+			u.Resources["nanomachine"] -= Int(q, "costn");
+		}
+
+		// ---- J25 teams ----
+
+		internal static JsonData TeamJson(User u, int no)
+		{
+			var t = u.TeamAt(no);
+			return Obj("team", Obj("no", no, "name", t.Name, "pilot_ids", Join(t.Pilots), "robot_ids", Join(t.Robots), "arms_ids", Join(t.Arms)),
+				"pilot_array", Arr(t.Pilots.Select(u.Girl).Where(x => x != null)),
+				"robot_array", Arr(t.Robots.Select(u.Robot).Where(x => x != null)),
+				"arms_array", Arr(t.Arms.Select(u.Arm).Where(x => x != null)));
+		}
+
+		static void SetTeam(User u, JsonData q)
+		{
+			var t = u.TeamAt(Int(q, "no"));
+			t.Name = Str(q, "name");
+			t.Pilots = Ints(q, "pilot_ids", 6);
+			t.Robots = Ints(q, "robot_ids", 6);
+			t.Arms = Ints(q, "arms_ids", 12);
+		}
+
+		static JsonData Notices() => Obj("notice_observe", 0, "notice_challenge", 0, "notice_friend_request", 0, "notice_mail", 0,
+			"notice_repair", 0, "notice_event", 0, "repair_complete", "");
+
+		static object TeamAll(JsonData q, User u)
+		{
+			var girls = Ints(q, "ids", 0);
+			return Obj("timeover", new JsonData[0],
+				"girl_data", Arr(Str(q, "ids").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(s => u.Girl(int.Parse(s))).Where(x => x != null)),
+				"robot_data", Arr(Str(q, "robot_ids").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(s => u.Robot(int.Parse(s))).Where(x => x != null)),
+				"arms_data", Arr(Str(q, "arms_ids").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(s => u.Arm(int.Parse(s))).Where(x => x != null)),
+				"getunits", u.GetUnits(), "notice_check_apis", Notices());
+		}
+
+		// ---- J27 universe map ----
+
+		static JsonData[] AreaList(User u) => u.Areas.Select(a => Obj("area", a, "end_at", "")).ToArray();
+
+		static object BattleAll(JsonData q, User u)
+		{
+			return Obj("timeover", new JsonData[0], "getunits", u.GetUnits(),
+				"complete_mission", Obj("flag", "", "status", ""),
+				"release_area", Obj("server_at", Now(), "areas", AreaList(u)),
+				"get_probe_state", ProbeStates(u), "check_s_rank", new JsonData[0], "difficulty", new JsonData[0],
+				"check_now_boost", Obj("exp_boost_num", 0, "server_at", Now(), "exp_boost", new JsonData[0]));
+		}
+
+		// ---- J28 helpers, sortie start ----
+
+		/// <summary>One helper candidate: the other user's reserve unit.</summary>
+		static JsonData Helper(User u, User o)
+		{
+			var h = Obj("user", Obj("id", o.FriendId, "nickname", o.Nickname, "lv", o.Lv, "elapsed_at", "0", "class",
+					u.SortieRequests.Contains(o.FriendId.ToString()) ? "REQUEST" : "OTHER", "cp", 0, "friend_search_id", o.FriendId.ToString()),
+				"pilot", o.Girl(o.Reserve[0]));
+			if (o.Robot(o.Reserve[1]) != null) h["robot"] = o.Robot(o.Reserve[1]);
+			if (o.Arm(o.Reserve[2]) != null) h["arms1"] = o.Arm(o.Reserve[2]);
+			if (o.Arm(o.Reserve[3]) != null) h["arms2"] = o.Arm(o.Reserve[3]);
+			return h;
+		}
+
+		static readonly string[] StgKeys = { "map_no", "team_no", "point_now", "point_next", "passing", "state", "planet_user_id",
+			"battle_team_ids", "enemy_set_no", "first_distance", "sp_gauge", "skip_mode", "area_id" };
+
+		static void SetStg(User u, JsonData q)
+		{
+			if (u.Stg == null) u.Stg = Obj("withdraw", 0);
+			foreach (var k in StgKeys) if (q.ContainsKey(k)) u.Stg[k] = Str(q, k);
+		}
+
+		static object Start2(JsonData q, User u)
+		{
+			Pay(u, q);
+			u.Stg = null;
+			SetStg(u, q);
+			int planet = Int(q, "planet_user_id");
+			var helper = users_.Values.FirstOrDefault(o => o != u && o.FriendId == planet);
+			u.Planet = helper == null ? null : Helper(u, helper);
+			u.BattleLottery = null;
+			return Obj("girl_level", 0, "robot_level", 0);
+		}
+
+		// ---- J29 strategy map: the mission layout the server serves ----
+
+		/// <summary>The layout of one mission point: (type, exp, credit, drop, resource name, params).</summary>
+		static (int type, int exp, int credit, string drop, string resource, int[] param)? MapPoint(string mapNo, string point)
+		{
+			var file = Path.Combine(Program.SrcDir, "Resources", "Param", "map" + mapNo + ".tsv");
+			if (!File.Exists(file)) return null;
+			foreach (var line in File.ReadAllLines(file)) {
+				if (line.Length == 0 || line[0] == '#' || line[0] == '@') continue;
+				var f = line.Split('\t');
+				if (f.Length < 6 || f[0] != point || !int.TryParse(f[1], out int type)) continue;
+				int n(int i) => i < f.Length && int.TryParse(f[i], out int v) ? v : 0;
+				if (type == 2)	// RESOURCES: name, type, x, y, z, drop_resource, param x6, secret
+					return (type, 0, 0, "", f[5], Enumerable.Range(6, 6).Select(n).ToArray());
+				if (type == 1 || type == 5)	// ENEMY, BOSS: name, type, x, y, z, param x4, exp, credit, drop_id, secret
+					return (type, n(9), n(10), f.Length > 11 ? f[11] : "", "", Enumerable.Range(5, 4).Select(n).ToArray());
+				return (type, 0, 0, "", "", new int[0]);
+			}
+			return null;
+		}
+
+		static readonly string[] ResourceNames = { "gravity", "photon", "raremetal", "nanomachine" };
+
+		static object SortieResource(JsonData q, User u)
+		{
+			var p = MapPoint(Str(q, "map_no"), Str(q, "map_point"));
+			int type = p == null ? -1 : Array.IndexOf(new[] { "GRAVITON", "PHOTON", "RAREMETAL", "NANOMACHINE" }, p.Value.resource);
+			int value = type < 0 ? 0 : p.Value.param[1];
+			if (type >= 0) u.Resources[ResourceNames[type]] += value;
+			var r = ResourceJson(u);
+			r["type"] = type;
+			r["value"] = value;
+			return r;
+		}
+
+		// ---- J30 battle, J31 results ----
+
+		static object BattleStart(JsonData q, User u)
+		{
+			if (u.Stg != null) u.Stg["state"] = Str(q, "state");
+			// The point's drop (layout drop_id "<reward type>:<id>") falls to the first enemy; the others drop nothing.
+			var p = MapPoint(Str(q, "map_no"), Str(q, "map_point"));
+			var drops = new List<JsonData>();
+			for (int i = 0; i < 12; i++) drops.Add(Obj("type", "NONE", "reward", "NONE", "rare", 0));
+			if (p != null && p.Value.drop.Contains(':')) {
+				var d = p.Value.drop.Split(':');
+				drops[0] = Obj("type", d[0], "reward", d[1], "rare", 1);
+			}
+			u.BattleLottery = Arr(drops);
+			return Obj("enemy_drop", u.BattleLottery, "server_at", Now());
+		}
+
+		/// <summary>The level an experience total reaches in a table of per-level thresholds (Param/DataExp*.tsv).</summary>
+		static int LevelOf(string table, int exp, int lv)
+		{
+			var file = Path.Combine(Program.SrcDir, "Resources", "Param", table + ".tsv");
+			if (!File.Exists(file)) return lv;
+			var steps = File.ReadAllLines(file).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@').Select(int.Parse).ToList();
+			int reached = steps.Count(s => exp >= s);
+			return Math.Max(lv, reached);
+		}
+
+		static object BattleResult(JsonData q, User u)
+		{
+			if (u.Stg != null) {
+				u.Stg["state"] = Str(q, "state");
+				u.Stg["sp_gauge"] = Str(q, "sp_gauge");
+				u.Stg["withdraw"] = Str(q, "withdraw") == "1" || Str(q, "withdraw") == "true" ? 1 : 0;
+			}
+			var p = MapPoint(Str(q, "map_no"), Str(q, "map_point"));
+			int rank = Int(q, "score");
+			// A battle the program reports as won (rank S..C) earns the point's EXP and credit.
+			bool won = rank >= 1 && rank <= 4 && p != null;
+			int exp = won ? p.Value.exp : 0, credit = won ? p.Value.credit : 0;
+			int lv = u.Lv;
+			u.Exp += exp;
+			u.Lv = LevelOf("DataExpPlayer", u.Exp, u.Lv);
+			u.Credit += credit;
+
+			// The robots' HP and the girls' fatigue as the program reports them.
+			var robotIds = Ints(q, "robot_ids", 6);
+			var hps = Ints(q, "robot_hps", 6);
+			for (int i = 0; i < 6; i++) if (u.Robot(robotIds[i]) is JsonData r) r["hp"] = hps[i];
+			var fatigueIds = Str(q, "fatigue_pilot_ids").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
+			var fatigues = Ints(q, "fatigues", fatigueIds.Length);
+			var fatigueOut = new List<JsonData>();
+			for (int i = 0; i < fatigueIds.Length; i++) {
+				if (!(u.Girl(fatigueIds[i]) is JsonData g)) continue;
+				g["fatigue"] = Math.Max(0, Int(g, "fatigue") - fatigues[i]);
+				fatigueOut.Add(Obj("id", fatigueIds[i], "fatigue", Int(g, "fatigue")));
+			}
+			var pilots = new List<JsonData>();
+			foreach (var s in Str(q, "pilot_ids").Split(',', StringSplitOptions.RemoveEmptyEntries)) {
+				if (!(u.Girl(int.Parse(s)) is JsonData g)) continue;
+				g["exp"] = Int(g, "exp") + exp;
+				g["lv"] = LevelOf("DataExpStar", Int(g, "exp"), Math.Max(1, Int(g, "lv")));
+				pilots.Add(Obj("id", Int(g, "id"), "lv", Int(g, "lv"), "exp", Int(g, "exp")));
+			}
+
+			// Drops of the enemies the program reports destroyed.
+			var robotNew = new List<JsonData>();
+			var otherNew = new List<JsonData>();
+			var enemy = Str(q, "enemy").Split(',');
+			if (won && u.BattleLottery != null) {
+				for (int i = 0; i < u.BattleLottery.Count && i / 2 < enemy.Length; i++) {
+					var d = u.BattleLottery[i];
+					if (enemy[i / 2] == "NONE" || enemy[i / 2] == "") continue;
+					string type = d["type"].ToString(), id = d["reward"].ToString();
+					if (type == "REWARD_GGEAR") {
+						var r = Obj("id", u.NewId(), "type", id, "lv", 1, "exp", 0, "rank", 1, "hp", 1000, "repair_state", 0, "rare", 1, "drop_bonus", 0);
+						u.Robots.Add(r);
+						robotNew.Add(r);
+					} else if (type == "REWARD_MATERIAL") {
+						var m = Obj("id", u.NewId(), "type", id);
+						u.Materials.Add(m);
+						otherNew.Add(Obj("reward_type", type, "reward", m));
+					}
+				}
+			}
+			u.BattleLottery = null;
+
+			JsonData planet = null;
+			if (u.Planet != null) planet = Obj("fatigue", Int(u.Planet["pilot"], "fatigue"), "hp", Int(q, "planet_robot_hp"));
+			return Obj("lv", u.Lv, "exp", u.Exp, "credit", u.Credit, "friend_holder_max", u.HolderMax["friend_holder_max"],
+				"pilot", pilots.ToArray(), "robot_new", robotNew.ToArray(), "other_new", otherNew.ToArray(),
+				"fatigues", fatigueOut.ToArray(), "planet", planet, "user_rankup", u.Lv > lv ? 1 : 0);
+		}
+
+		static object TimeExtension(JsonData q, User u)
+		{
+			u.BattleExt = Str(q, "battle_ext_data");
+			if (Str(q, "use_item") == "1") {
+				u.Items.TryGetValue("BATTLE_TIME_EXTENSION", out int n);
+				u.Items["BATTLE_TIME_EXTENSION"] = Math.Max(0, n - 1);
+			} else if (u.Star > 0) u.Star--;
+			else u.StarBuy--;
+			return Obj("item", Obj("type", "BATTLE_TIME_EXTENSION", "quantity", u.Items.TryGetValue("BATTLE_TIME_EXTENSION", out int c) ? c : 0),
+				"star", Obj("distribute", u.Star, "buy", u.StarBuy));
+		}
+
+		// ---- J32 probes ----
+
+		static JsonData[] ProbeStates(User u) => u.Probes.Select(p => Obj("no", p.Key, "probe_area_id", p.Value.AreaId,
+			"server_at", Now(), "probe_at", Time(p.Value.End), "probe_state", p.Value.End <= DateTime.Now ? 2 : 1)).ToArray();
+
+		static object ProbeStart(JsonData q, User u)
+		{
+			Pay(u, q);
+			var p = new Probe { AreaId = Str(q, "probe_area_id"), Start = DateTime.Now, State = 1 };
+			p.End = p.Start.AddSeconds(ProbeSeconds);
+			u.Probes[Int(q, "no")] = p;
+			return Obj("probe_at", Time(p.End), "server_at", Now(), "resource", ResourceJson(u));
+		}
+
+		/// <summary>How long a probe takes (GAME_SERVER_PROBE_SECONDS, default 60).</summary>
+		static int ProbeSeconds => int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_PROBE_SECONDS"), out int s) ? s : 60;
+
+		static object ProbeComplete(JsonData q, User u)
+		{
+			int no = Int(q, "no");
+			if (!u.Probes.TryGetValue(no, out var p) || p.End > DateTime.Now) return Obj("success", 0);
+			u.Probes.Remove(no);
+			return Obj("success", 1, "probe_area_id", p.AreaId, "user_exp", u.Exp, "lv", u.Lv, "exp", u.Exp,
+				"friend_holder_max", u.HolderMax["friend_holder_max"], "resource", ResourceJson(u), "resource_add", Obj("gravity", 0, "photon", 0, "raremetal", 0, "nanomachine", 0),
+				"pilot_array", new JsonData[0], "reward", new JsonData[0]);
+		}
+	}
+}
