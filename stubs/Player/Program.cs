@@ -12,7 +12,8 @@
 // Standard input: one command a line, in order, each on the frame after the one before it (or after its wait).
 // Commands (screen pixels, origin bottom-left):
 //   tap X Y               press at (X, Y) on the next frame, release on the frame after
-//   tap-layer NAME        tap the middle of the shown Ae layer NAME ("Warning: no playing Ae layer NAME" if none)
+//   tap-layer NAME        tap the middle of the shown Ae layer NAME ("Warning: no playing Ae layer NAME" if none);
+//                         "Ae/X:NAME" takes the layer of the shown animation Ae/X, "Ae/X#n:NAME" of its n-th (from 0)
 //   drag X1 Y1 X2 Y2      press at (X1, Y1), move over 8 frames while held, release at (X2, Y2)
 //   drag-layer NAME DX DY drag from the middle of the shown Ae layer NAME by (DX, DY)
 //   text STRING           enter STRING in the open text field
@@ -85,6 +86,7 @@ namespace Player
 
 			var game = typeof(Garrimex.BaseScene).Assembly;
 			EngineLoop.SceneBuilder = name => Build(game, name);
+			Resources.Provider = (path, type) => Prefab(game, path);
 			EngineLoop.Start("_Start_");
 			while (EngineLoop.FrameCount < frames && !EngineLoop.QuitRequested) {
 				int now = EngineLoop.FrameCount;
@@ -167,8 +169,14 @@ namespace Player
 		/// (else that has it); the layer's drawn corners are turned into screen pixels.</summary>
 		static bool LayerMiddle(string name, out float x, out float y)
 		{
-			var layer = Shown().LastOrDefault(s => s.layer != null && s.name == name).layer;
-			if (layer == null) {
+			// "Ae/X:NAME" or "Ae/X#n:NAME": the layer of the (n-th, from 0) shown animation Ae/X only
+			string aeName = name.Contains(':') ? name.Substring(0, name.LastIndexOf(':')) : null;
+			int nth = aeName != null && aeName.Contains('#') ? int.Parse(aeName.Substring(aeName.IndexOf('#') + 1)) : -1;
+			if (nth >= 0) aeName = aeName.Substring(0, aeName.IndexOf('#'));
+			if (aeName != null) name = name.Substring(name.LastIndexOf(':') + 1);
+			var shown = Shown().Where(s => s.layer != null && s.name == name && (aeName == null || AeName(s.ae) == aeName)).ToList();
+			var layer = (nth >= 0 ? shown.ElementAtOrDefault(nth) : shown.LastOrDefault()).layer;
+			if (layer == null && aeName == null) {
 				var ae = UnityEngine.Object.FindObjectsOfType<Garrimex.AePlayer>().LastOrDefault(a => a.Active && a.Ready && a.CheckLayerName(name));
 				layer = ae?[name];
 			}
@@ -351,17 +359,63 @@ namespace Player
 			}
 			var root = new GameObject(name);
 			root.SetActive(false);
-			var scene = root.AddComponent(type);
+			var scene = Wire(root, type);
+			root.SetActive(true);
+			scene_ = (MonoBehaviour)scene;
+		}
+
+		/// <summary>Adds component `type` to `root`, each of its [SerializeField] component fields that component on a
+		/// child object.</summary>
+		static Component Wire(GameObject root, Type type)
+		{
+			var comp = root.AddComponent(type);
 			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (f.GetCustomAttribute<SerializeField>() == null || !typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
 					var child = new GameObject(f.Name);
 					child.transform.SetParent(root.transform, false);
-					f.SetValue(scene, f.FieldType == typeof(Transform) ? child.transform : child.AddComponent(f.FieldType));
+					f.SetValue(comp, f.FieldType == typeof(Transform) ? child.transform : child.AddComponent(f.FieldType));
 				}
 			}
-			root.SetActive(true);
-			scene_ = (MonoBehaviour)scene;
+			return comp;
+		}
+
+		/// <summary>A package prefab "PkgPrefab/../NAME" whose NAME is a component class of the game or the engine
+		/// (Resources.Provider): an object outside the scene holding that component, Instantiate makes live copies. Its
+		/// [SerializeField] component fields are wired as a scene's, one level further down too: a field whose type the
+		/// prefab already holds gets that one, the others a component on a child object (a UI object: RectTransform);
+		/// a scroll rect's content is the object that lays out the rows (VerticalLayoutGroup).</summary>
+		static UnityEngine.Object Prefab(Assembly game, string path)
+		{
+			if (!path.StartsWith("PkgPrefab/")) return null;
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			var type = game.GetTypes().FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract)
+				?? typeof(Component).Assembly.GetType("UnityEngine." + name);
+			if (type == null || !typeof(Component).IsAssignableFrom(type)) return null;
+			var root = EngineLoop.CreatePrefab(name);
+			var comp = root.AddComponent(type);
+			var made = new List<Component> { comp };
+			for (int i = 0; i < made.Count && i < 32; i++) {
+				var c = made[i];
+				for (var t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType) {
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+						if (f.GetCustomAttribute<SerializeField>() == null || !typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
+						var have = made.FirstOrDefault(m => f.FieldType.IsInstanceOfType(m));
+						if (have == null) {
+							var child = new GameObject(f.Name);
+							child.transform.SetParent(c.transform, false);
+							var rect = child.AddComponent<RectTransform>();
+							have = f.FieldType.IsAssignableFrom(typeof(RectTransform)) ? rect : child.AddComponent(f.FieldType);
+							made.Add(have);
+						}
+						f.SetValue(c, have);
+					}
+				}
+			}
+			var rows = made.FirstOrDefault(m => m.GetComponent<UnityEngine.UI.VerticalLayoutGroup>() != null);
+			foreach (var m in made)
+				if (m is UnityEngine.UI.ScrollRect sr && sr.content == null && rows != null) sr.content = (RectTransform)rows.transform;
+			return root;
 		}
 	}
 }

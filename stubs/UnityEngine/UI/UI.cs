@@ -36,6 +36,7 @@ namespace UnityEngine.UI
 		public float value;
 	}
 
+	[RequireComponent(typeof(RectTransform))]
 	public class LayoutElement : UIBehaviour
 	{
 		public float preferredHeight = -1f;
