@@ -54,9 +54,19 @@ namespace GameServer
 
 		public int TeamMax => HolderMax["team_list_max"];
 
+		/// <summary>Team `no`; the teams are made on first use, team 0 holding the starting unit user/create gave.</summary>
 		public Team TeamAt(int no)
 		{
-			while (Teams.Count <= no || Teams.Count < TeamMax) Teams.Add(new Team());
+			while (Teams.Count <= no || Teams.Count < TeamMax) {
+				var t = new Team();
+				if (Teams.Count == 0) {
+					t.Pilots[0] = StartUnit[0];
+					t.Robots[0] = StartUnit[1];
+					t.Arms[0] = StartUnit[2];
+					t.Arms[1] = StartUnit[3];
+				}
+				Teams.Add(t);
+			}
 			return Teams[no];
 		}
 
@@ -132,6 +142,13 @@ namespace GameServer
 			handlers_["unit/probe_complete"] = ProbeComplete;
 		}
 
+		/// <summary>login_all's teams and reserve unit.</summary>
+		static partial void LoginAllUnits(User u, JsonData reply)
+		{
+			reply["getunits"] = ToJson(u.GetUnits());
+			reply["reserve"] = u.ReserveJson();
+		}
+
 		// ---- helpers ----
 
 		internal static int Int(JsonData q, string key)
@@ -142,8 +159,6 @@ namespace GameServer
 			if (v.IsLong) return (int)(long)v;
 			return int.TryParse(v.ToString(), out var n) ? n : 0;
 		}
-
-		internal static string Str(JsonData q, string key) => q != null && q.ContainsKey(key) && q[key] != null ? q[key].ToString() : "";
 
 		static int[] Ints(JsonData q, string key, int size)
 		{
