@@ -103,7 +103,7 @@ namespace GameServer
 			handlers_["unit/team_all"] = TeamAll;
 			handlers_["unit/update"] = (q, u) => { SetTeam(u, q); return NONE; };
 			handlers_["unit/update_all"] = (q, u) => {
-				foreach (string k in ((IDictionary<string, JsonData>)q["team"]).Keys) SetTeam(u, q["team"][k]);
+				foreach (string k in q["team"].Keys) SetTeam(u, q["team"][k]);
 				return NONE;
 			};
 			handlers_["unit/getunit"] = (q, u) => TeamJson(u, Int(q, "no"));

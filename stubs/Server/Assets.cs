@@ -15,7 +15,9 @@
 //    the constant's comment, else the constant), plus the other ["Name"]/argument literals of those files and the names
 //    they build (["Type" + n], [name + "GrowBar"], ae[name]; a method handed an AePlayer or Atlas lends its names to the
 //    files that call it); each
-//    layer is a blank rectangle of its own (100x50 on a 16-column grid). Every name is also a marker spanning the
+//    layer is a blank rectangle of its own (cells of 120x60 on a 16-column grid; in each cell every layout has a 5x2.5
+//    place of its own, so that layers of layouts shown together do not overlap; a layer the code draws a scroll view
+//    in covers the screen). Every name is also a marker spanning the
 //    whole animation;
 //  - Atlas/<Name>: a 1x1 blank atlas (src/Garrimex/Atlas.cs Load) whose entries are named the same way from
 //    Atlas<Name>;
@@ -50,6 +52,7 @@ namespace GameServer
 		};
 		const int GROUPS = 10;
 		const int LAST_FRAME = 30;
+		const int SLOTS = 24;	// a grid cell (120x60) holds SLOTS x SLOTS layer rectangles, one for each layout
 
 		static readonly Dictionary<string, byte[]> files_ = new Dictionary<string, byte[]>();
 		public static int Count { get; private set; }
@@ -70,6 +73,8 @@ namespace GameServer
 		static Dictionary<string, List<(string name, int no, string comment)>> tables_;
 		static readonly Dictionary<string, List<(Regex name, byte type)>> kinds_ = new Dictionary<string, List<(Regex, byte)>>();	// source file -> layer kinds
 		static readonly Dictionary<string, byte> kindOf_ = new Dictionary<string, byte>();	// ["Name"] literal -> its kind in any file
+		static readonly HashSet<string> scrollAreas_ = new HashSet<string>();	// layers the code draws a scroll view in
+		static readonly Dictionary<string, int> slots_ = new Dictionary<string, int>();	// Ae asset -> its sub-slot in each grid cell
 
 		public static void Build(string src)
 		{
@@ -99,6 +104,7 @@ namespace GameServer
 				words_[file] = wordRe.Matches(code).Select(m => m.Groups[1].Value).Distinct().ToList();
 				foreach (Match m in textRe.Matches(code)) textIds.Add(m.Groups[1].Value);
 				ScanKinds(file, code);
+				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*=\\s*new\\s+ScrollView\\.AeLayer\\b")) scrollAreas_.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
 				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
 					var cm = classRe.Match(code);
@@ -130,6 +136,10 @@ namespace GameServer
 			foreach (var (file, layer) in Built.Lent())
 				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
 
+			// Each layout's layers sit at a sub-slot of their grid cells of its own (the menus and package layouts first),
+			// so that a tap on the layer of one layout hits no layer of another shown with it.
+			foreach (var n in names.Where(n => n.StartsWith("PkgAe/") || n.StartsWith("Ae/")).OrderBy(n => n.StartsWith("Pkg") || n.StartsWith("Ae/Menu") ? 0 : 1).ThenBy(n => n, StringComparer.Ordinal))
+				slots_[n] = slots_.Count % (SLOTS * SLOTS);
 			foreach (var n in names)
 				if (n.StartsWith("Pkg")) Package[n] = n.StartsWith("PkgAe/") ? Ae(n) : AtlasFile(n);
 
@@ -317,13 +327,16 @@ namespace GameServer
 			b.Add(layers.Count);
 			for (int i = 0; i < layers.Count; i++) {
 				byte type = Kind(layers[i], files);
-				float x = -960f + 120f * (i % 16), y = -540f + 60f * (i / 16 % 18);
+				int slot = slots_.TryGetValue(asset, out int sl) ? sl : 0;
+				float w = 120f / SLOTS, h = 60f / SLOTS;
+				float x = -960f + 120f * (i % 16) + w * (slot % SLOTS), y = -540f + 60f * (i / 16 % 18) + h * (slot / SLOTS);
+				if (scrollAreas_.Contains(layers[i])) { x = -960f; y = -540f; w = 1920f; h = 1080f; }	// a scroll view's area: the screen
 				Ascii(b, layers[i]);
 				b.Add(0);				// in frame
 				b.Add(LAST_FRAME);		// out frame
 				Ascii(b, "");			// no atlas texture
-				b.Add(100f);			// W
-				b.Add(type == TEXT ? 32f : 50f);	// H (a text layer's font size)
+				b.Add(w);				// W
+				b.Add(type == TEXT ? 32f : h);	// H (a text layer's font size)
 				b.Add((byte)0);			// attribute
 				b.Add((short)0);		// w
 				b.Add((short)0);		// h
@@ -334,7 +347,7 @@ namespace GameServer
 					b.Add(-1);				// white
 					b.Add((short)0);		// frame
 					b.Add(-1);				// colour 0xFFFFFFFF
-					b.Add(x + 50f); b.Add(y + 25f);	// position
+					b.Add(x + w / 2); b.Add(y + h / 2);	// position
 					b.Add(0f); b.Add(0f);	// letter and line spacing
 					b.Add(0f); b.Add(0f);	// pivot
 					b.Add((short)0);
@@ -342,8 +355,8 @@ namespace GameServer
 				}
 				b.Add((short)0);		// frame
 				b.Add(-1);				// colour 0xFFFFFFFF
-				b.Add(100f); b.Add(0f);	// X axis
-				b.Add(0f); b.Add(50f);	// Y axis
+				b.Add(w); b.Add(0f);	// X axis
+				b.Add(0f); b.Add(h);	// Y axis
 				b.Add(x);
 				b.Add(y);
 			}
