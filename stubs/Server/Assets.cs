@@ -563,6 +563,7 @@ namespace GameServer
 		static readonly Dictionary<string, List<(string file, string expr)>> intConsts_ = new Dictionary<string, List<(string, string)>>();
 		static readonly Dictionary<string, List<string>> memo_ = new Dictionary<string, List<string>>();
 		static readonly Dictionary<string, List<(string file, int at)>> assigns_ = new Dictionary<string, List<(string, int)>>();	// name = .. (right side positions)
+		static readonly Regex callRe_ = new Regex("\\b(\\w+)\\s*\\(", RegexOptions.Compiled);
 		static readonly Regex assignRe_ = new Regex("(?<![\\w.])([A-Za-z_]\\w*)\\s*=(?![=>])", RegexOptions.Compiled);
 
 		static IEnumerable<int> Assigned(string k, string file)
@@ -638,9 +639,17 @@ namespace GameServer
 				foreach (Match m in constRe.Matches(code)) Add(consts_, m.Groups[1].Value, m.Groups[2].Value);
 				foreach (Match m in intConstRe.Matches(code)) Add(intConsts_, m.Groups[1].Value, (file, m.Groups[2].Value));
 			}
-			foreach (var (file, code) in code_) {
-				classesOf_[file] = Regex.Matches(code, "\\b(?:class|struct)\\s+(\\w+)").Select(m => m.Groups[1].Value).ToList();
-				foreach (Match m in enumRe.Matches(code)) {
+			// each file read on its own (in parallel), its findings noted in file order
+			var files = code_.Keys.ToList();
+			var found = new List<Action>[files.Count];
+			System.Threading.Tasks.Parallel.For(0, files.Count, fi => {
+				var file = files[fi];
+				var code = code_[file];
+				var todo = found[fi] = new List<Action>();
+				void do_(Action a) => todo.Add(a);
+				var classes = Regex.Matches(code, "\\b(?:class|struct)\\s+(\\w+)").Select(m => m.Groups[1].Value).ToList();
+				do_(() => classesOf_[file] = classes);
+				foreach (Match m in enumRe.Matches(code)) do_(() => {
 					if (!enums_.TryGetValue(m.Groups[1].Value, out var d)) enums_[m.Groups[1].Value] = d = new Dictionary<int, string>();	// same-named enums merge
 					int v = -1;
 					foreach (var raw in m.Groups[2].Value.Split(',')) {
@@ -650,7 +659,7 @@ namespace GameServer
 						if (parts.Length > 1 && int.TryParse(parts[1].Trim(), out var x)) v = x; else v++;
 						if (!d.ContainsKey(v) && !d.ContainsValue(n)) d[v] = n;
 					}
-				}
+				});
 				foreach (Match m in arrayRe.Matches(code)) {
 					int open = m.Index + m.Length - 1;
 					int close = Close(code, open);
@@ -660,28 +669,38 @@ namespace GameServer
 						if (el.StartsWith("{") && el.EndsWith("}")) {	// dictionary entry { key, value }
 							var kv = Split(el.Substring(1, el.Length - 2), ',').Select(x => x.Trim()).Where(x => x.Length > 0).ToList();
 							if (kv.Count < 2) continue;
-							Add(dictKeys_, m.Groups[1].Value, (file, kv[0]));
+							var key = kv[0];
+							do_(() => Add(dictKeys_, m.Groups[1].Value, (file, key)));
 							el = kv[kv.Count - 1];
 						}
 						if (el.Length == 0 || el.Contains("=>") || el.Contains(";")) continue;
-						Add(arrays_, m.Groups[1].Value, (file, el));
+						var item = el;
+						do_(() => Add(arrays_, m.Groups[1].Value, (file, item)));
 					}
 				}
-				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\s*\\(")) Add(calls_, m.Groups[1].Value, (file, m.Index));
-				foreach (Match m in assignRe_.Matches(code)) Add(assigns_, m.Groups[1].Value, (file, m.Index + m.Length));
+				var calls = callRe_.Matches(code).Select(m => (m.Groups[1].Value, m.Index)).ToList();
+				var assigns = assignRe_.Matches(code).Select(m => (m.Groups[1].Value, m.Index + m.Length)).ToList();
+				do_(() => {
+					foreach (var (n, at) in calls) Add(calls_, n, (file, at));
+					foreach (var (n, at) in assigns) Add(assigns_, n, (file, at));
+				});
 				// method parameters, to take their values from the calls
 				foreach (Match m in methodRe.Matches(code)) {
 					if (Regex.IsMatch(m.Groups[1].Value, "^(if|for|foreach|while|switch|catch|using|lock|return|new)$")) continue;
 					var pars = Split(m.Groups[2].Value, ',');
 					for (int i = 0; i < pars.Count; i++) {
 						var w = Regex.Match(pars[i].Split('=')[0].Trim(), "(\\w+)$");
-						if (w.Success) Add(params_, w.Groups[1].Value, (file, m.Groups[1].Value, i));
+						int pos = i;
+						if (w.Success) do_(() => Add(params_, w.Groups[1].Value, (file, m.Groups[1].Value, pos)));
 					}
-					if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
 					int end = Close(code, m.Index + m.Length - 1);
-					if (end < 0) continue;
-					Add(bodies_, m.Groups[1].Value, (file, m.Index + m.Length, end));
-					if (Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+")) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, end));
+					bool handed = Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+");
+					do_(() => {
+						if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
+						if (end < 0) return;
+						Add(bodies_, m.Groups[1].Value, (file, m.Index + m.Length, end));
+						if (handed) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, end));
+					});
 				}
 				foreach (Match m in helperRe.Matches(code)) {
 					int open = m.Index + m.Length - 1;
@@ -707,11 +726,14 @@ namespace GameServer
 					var text = m.Value + string.Join(" ", returns);
 					if (!Regex.IsMatch(text, "\"" + PREFIX) && !Regex.Matches(text, "\\b[A-Z_][A-Z0-9_]*\\b").Any(c => consts_.TryGetValue(c.Value, out var cv) && cv.Any(v => prefixRe_.IsMatch(v))))
 						continue;
-					helperBodies_.Add((file, open, close));
-					if (!helpers_.TryGetValue(m.Groups[1].Value, out var hl)) helpers_[m.Groups[1].Value] = hl = new List<(string, string[], string[], List<string>)>();
-					hl.Add((file, pars.ToArray(), defs.ToArray(), returns));
+					do_(() => {
+						helperBodies_.Add((file, open, close));
+						Add(helpers_, m.Groups[1].Value, (file, pars.ToArray(), defs.ToArray(), returns));
+					});
 				}
-			}
+			});
+			foreach (var todo in found)
+				foreach (var a in todo) a();
 		}
 
 		// ---- master tables: the loaders' read order against the table files ----
