@@ -20,26 +20,6 @@ namespace GameServer
 		public readonly Dictionary<string, int> Bought = new Dictionary<string, int>();
 
 		public class Observe { public JsonData Girl; public DateTime At; }
-
-		/// <summary>A new user starts with the holdings of the setting GAME_SERVER_NEW_USER, a comma-separated list of
-		/// name=count: credit, star, star_buy, a resource (gravity, photon, raremetal, nanomachine), a holder limit
-		/// (robot_holder_max, ...) or item:ID.</summary>
-		public User()
-		{
-			var start = Environment.GetEnvironmentVariable("GAME_SERVER_NEW_USER");
-			if (string.IsNullOrEmpty(start)) return;
-			foreach (var kv in start.Split(',', StringSplitOptions.RemoveEmptyEntries)) {
-				var p = kv.Split('=');
-				int n = int.Parse(p[1]);
-				string k = p[0].Trim();
-				if (k == "credit") Credit = n;
-				else if (k == "star") Star = n;
-				else if (k == "star_buy") StarBuy = n;
-				else if (Resources.ContainsKey(k)) Resources[k] = n;
-				else if (HolderMax.ContainsKey(k)) HolderMax[k] = n;
-				else if (k.StartsWith("item:")) Items[k.Substring(5)] = n;
-			}
-		}
 	}
 
 	static partial class Api
@@ -105,6 +85,15 @@ namespace GameServer
 
 			internal static void Register()
 			{
+				// A new user starts with what user/create gives, then the holdings of the setting GAME_SERVER_NEW_USER
+				// (for tests): a comma-separated list of name=count: credit, star, star_buy, a resource (gravity, photon,
+				// raremetal, nanomachine), a holder limit (robot_holder_max, ...) or item:ID.
+				var create = handlers_["user/create"];
+				handlers_["user/create"] = (q, u) => {
+					var reply = (JsonData)create(q, u);
+					Start(users_[reply["hash"].ToString()], Environment.GetEnvironmentVariable("GAME_SERVER_NEW_USER"));
+					return reply;
+				};
 				// The event banner shows while the event of the box is enabled (DataEVList Enable).
 				handlers_["Gt_top/get"] = (q, u) => Obj("observe", "observe_mini.png", "gt_normal", "gacha_mini.png",
 					"gt_material", "material_mini.png", "gt_event", Master("DataEVList").Any(r => r[0] == BOX_EVENT && r[6] == "1") ? "event_mini.png" : "NONE");
@@ -143,6 +132,21 @@ namespace GameServer
 					return Obj("success", 1, "event_prefix", ev[0], "girls", "NONE", "item_id", ev[15], "big_banner", ev[5],
 						"mini_banner", ev[4], "text", ev[16], "difficulty_max", 1);
 				};
+			}
+
+			static void Start(User u, string start)
+			{
+				foreach (var kv in (start ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries)) {
+					var p = kv.Split('=');
+					int n = int.Parse(p[1]);
+					string k = p[0].Trim();
+					if (k == "credit") u.Credit = n;
+					else if (k == "star") u.Star = n;
+					else if (k == "star_buy") u.StarBuy = n;
+					else if (u.Resources.ContainsKey(k)) u.Resources[k] = n;
+					else if (u.HolderMax.ContainsKey(k)) u.HolderMax[k] = n;
+					else if (k.StartsWith("item:")) u.Items[k.Substring(5)] = n;
+				}
 			}
 
 			static string S(JsonData q, string k) => q.ContainsKey(k) && q[k] != null ? q[k].ToString() : "";
@@ -248,7 +252,7 @@ namespace GameServer
 
 			static JsonData Product(Prod p, User u) => Obj("id", p.Id, "name", p.Name, "pay_type", p.Pay, "pay_id", p.PayId,
 				"pay_price", p.Price, "count_limit", p.Limit, "count_rem", Left(p, u), "time_limit", "", "text", p.Name,
-				"icon", "Atlas/ItemIcon/" + (p.Recv[0].type == 0 ? "GIRL" : p.Recv[0].id), "disp_count", p.Recv[0].num,
+				"icon", "Atlas/ItemIcon/" + p.Recv.First(r => r.type != 0).id, "disp_count", p.Recv[0].num,
 				"receive_num", p.Recv.Length, "receive", p.Recv.Select(r => Obj("type", r.type, "id", r.id, "num", r.num)).ToArray());
 
 			static object ShopList(JsonData q, User u)
