@@ -49,7 +49,7 @@ namespace GameServer
 				P("SP_EXTENSION", "Time Extension", 0, 5, 0, 0, (2, "EXTENSION", 1)),
 				P("SP_TICKET", "Gacha Ticket", 4, 3000, 1, 0, (2, "GACHA_TICKET01", 1)),
 				P("SP_ALLOY", "Alloy Pack", 4, 500, 2, 0, (3, "MAT_ALLOY01", 5)),
-				P("SP_BAG", "Lucky Bag", 0, 30, 3, 1, (0, "TERRA", 1), (2, "GACHA_TICKET01", 2), (3, "MAT_CIRCUIT01", 3)),
+				P("SP_BAG", "Lucky Bag", 0, 30, 3, 1, (0, "TERRA", 1), (0, "VEGA", 1), (2, "GACHA_TICKET01", 2), (3, "MAT_CIRCUIT01", 3)),
 				P("SP_DOPEN_OBSERVE", "Observatory", 0, 50, 0, 0, (8, "DOPEN_OBSERVE", 1)),
 				P("SP_DOPEN_REPAIR", "Repair Dock", 0, 50, 0, 0, (8, "DOPEN_REPAIR", 1)),
 				P("SP_DOPEN_HANGAR", "Hangar +5", 0, 10, 0, 0, (8, "DOPEN_HANGAR", 5)),
