@@ -84,7 +84,7 @@ namespace GameServer
 			var wordRe = new Regex("\"([A-Za-z_][A-Za-z0-9_]*)\"");
 			var constRe = new Regex("public\\s+const\\s+int\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
 			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
-			var classRe = new Regex("class\\s+(\\w+)");
+			var classRe = new Regex("^[ \\t]*(?:public\\s+)?(?:static\\s+)?class\\s+(\\w+)", RegexOptions.Multiline);	// the declaration, not "class" in a comment
 
 			filesOf_ = new Dictionary<string, List<string>>();
 			indexers_ = new Dictionary<string, List<string>>();
