@@ -1038,9 +1038,14 @@ namespace GameServer
 			return acc;
 		}
 
-		/// <summary>A term, or a difference of numeric terms (a - b).</summary>
+		/// <summary>A term, or a difference of numeric terms (a - b); x % n is 0 .. n - 1.</summary>
 		static List<string> Minus(string t, Ctx ctx)
 		{
+			int mod = Top(t, '%');
+			if (mod > 0) {
+				var n = Concat(t.Substring(mod + 1), ctx);
+				return n?.Count == 1 && int.TryParse(n[0], out var k) && k > 0 && k <= 100 ? Enumerable.Range(0, k).Select(x => x.ToString()).ToList() : null;
+			}
 			var cut = new List<int>();
 			int depth = 0;
 			for (int i = 0; i < t.Length; i++) {
@@ -1066,8 +1071,13 @@ namespace GameServer
 		{
 			t = t.Trim();
 			if (ctx.Depth > 6 || t.Length == 0) return null;
-			var ts = Regex.Match(t, "^(.*?)\\s*\\.\\s*ToString\\s*\\(\\s*\\)$");
-			if (ts.Success) t = ts.Groups[1].Value;
+			var ts = Regex.Match(t, "^(.*?)\\s*\\.\\s*ToString\\s*\\(\\s*(?:\"(0+|D\\d)\")?\\s*\\)$");
+			if (ts.Success && ts.Groups[1].Length > 0) {
+				// n.ToString("00"): zero-padded
+				var width = !ts.Groups[2].Success ? 0 : ts.Groups[2].Value[0] == 'D' ? ts.Groups[2].Value[1] - '0' : ts.Groups[2].Length;
+				var v = Term(ts.Groups[1].Value, ctx, intCast);
+				return v?.Select(x => width > 0 && long.TryParse(x, out var n) ? n.ToString(new string('0', width)) : x).ToList();
+			}
 			if (t[0] == '(') {
 				int close = Close(t, 0);
 				if (close < 0) return null;
