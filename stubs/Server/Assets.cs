@@ -716,12 +716,8 @@ namespace GameServer
 						pars.Add(words[words.Length - 1]);
 						defs.Add(eq.Length > 1 ? eq[1].Trim() : null);
 					}
-					var returns = new List<string>();
-					foreach (Match r in new Regex("\\breturn\\b").Matches(body)) {
-						var e = Extract(body, r.Index + r.Length);
-						if (pars.Any(p => Regex.IsMatch(e, "\\b" + p + "\\b"))) returns.Add(e);
-					}
-					if (returns.Count == 0) continue;
+					var returns = new Regex("\\breturn\\b").Matches(body).Select(r => Extract(body, r.Index + r.Length)).ToList();
+					if (!returns.Any(e => pars.Any(p => Regex.IsMatch(e, "\\b" + p + "\\b")))) continue;
 					// an asset path helper: an asset literal or a const holding one in its returns or parameter defaults
 					var text = m.Value + string.Join(" ", returns);
 					if (!Regex.IsMatch(text, "\"" + PREFIX) && !Regex.Matches(text, "\\b[A-Z_][A-Z0-9_]*\\b").Any(c => consts_.TryGetValue(c.Value, out var cv) && cv.Any(v => prefixRe_.IsMatch(v))))
@@ -985,8 +981,7 @@ namespace GameServer
 				for (int i = 0; i < pars.Length; i++)
 					env[pars[i]] = i < args.Count ? Concat(args[i], ctx) : defs[i] == null ? null : Concat(defs[i], ctx.In(file));
 				foreach (var r in returns) {
-					var used = pars.Where(p => Regex.IsMatch(r, "\\b" + p + "\\b"));
-					if (used.Any(p => env[p] == null)) continue;
+					// a parameter whose argument gives no values stays unknown itself, but its members (core.Mesh) take theirs
 					var v = Concat(r, ctx.In(file, env));
 					if (v != null) (result ??= new List<string>()).AddRange(v);
 				}
