@@ -561,7 +561,7 @@ namespace GameServer
 		static readonly Dictionary<string, List<(string file, int at)>> calls_ = new Dictionary<string, List<(string, int)>>();	// name( positions
 		static readonly Dictionary<string, List<(string file, int from, int to)>> bodies_ = new Dictionary<string, List<(string, int, int)>>();	// method -> bodies
 		static readonly Dictionary<string, List<(string file, string expr)>> intConsts_ = new Dictionary<string, List<(string, string)>>();
-		static readonly Dictionary<string, List<string>> memo_ = new Dictionary<string, List<string>>();
+		[ThreadStatic] static Dictionary<string, List<string>> memo_;		// per run of files
 		static readonly Dictionary<string, List<(string file, int at)>> assigns_ = new Dictionary<string, List<(string, int)>>();	// name = .. (right side positions)
 		static readonly Regex callRe_ = new Regex("\\b(\\w+)\\s*\\(", RegexOptions.Compiled);
 		static readonly Regex assignRe_ = new Regex("(?<![\\w.])([A-Za-z_]\\w*)\\s*=(?![=>])", RegexOptions.Compiled);
@@ -570,7 +570,7 @@ namespace GameServer
 		{
 			return assigns_.TryGetValue(k, out var l) ? l.Where(x => x.file == file).Select(x => x.at) : Enumerable.Empty<int>();
 		}
-		static readonly Dictionary<string, List<string>> typeOf_ = new Dictionary<string, List<string>>();	// file + variable -> record types
+		[ThreadStatic] static Dictionary<string, List<string>> typeOf_;		// file + variable -> record types
 		static readonly Dictionary<string, List<string>> declaredIn_ = new Dictionary<string, List<string>>();	// method name -> files
 		static readonly Dictionary<string, List<string>> classesOf_ = new Dictionary<string, List<string>>();	// file -> its classes
 		static readonly Dictionary<string, List<(string file, string[] pars, string[] defs, List<string> returns)>> helpers_ =
@@ -584,9 +584,32 @@ namespace GameServer
 				code_[file] = StripComments(File.ReadAllText(file));
 			ScanDeclarations();
 			ScanTables(tables);
-			foreach (var (file, code) in code_) ScanBuilders(file, code);
-			ScanHelperCalls();
-			foreach (var (file, code) in code_) ScanLayers(file, code);
+			// The files in 8 fixed runs side by side, each run with its own memory of values found, so that the outcome
+			// does not hang on timing; the findings are taken in file order.
+			var files = code_.Keys.OrderBy(f => f, StringComparer.Ordinal).ToList();
+			var calls = new Dictionary<string, List<(string name, int at)>>();
+			foreach (var name in helpers_.Keys)
+				if (calls_.TryGetValue(name, out var sites))
+					foreach (var (file, at) in sites) Add(calls, file, (name, at));
+			var found = new Found[files.Count];
+			const int RUNS = 8;
+			System.Threading.Tasks.Parallel.For(0, RUNS, run => {
+				memo_ = new Dictionary<string, List<string>>();
+				typeOf_ = new Dictionary<string, List<string>>();
+				for (int i = run * files.Count / RUNS; i < (run + 1) * files.Count / RUNS; i++) {
+					found_ = found[i] = new Found();
+					ScanBuilders(files[i], code_[files[i]]);
+					ScanHelperCalls(files[i], calls.TryGetValue(files[i], out var c) ? c : new List<(string, int)>());
+					ScanLayers(files[i], code_[files[i]]);
+				}
+			});
+			for (int i = 0; i < files.Count; i++) {
+				Assets.AddRange(found[i].Assets);
+				Layers.AddRange(found[i].Layers);
+				TextIds.AddRange(found[i].TextIds);
+				if (found[i].Patterns.Count > 0) patterns_[files[i]] = found[i].Patterns;
+				foreach (var l in found[i].Log) Console.WriteLine(l);
+			}
 		}
 
 		/// <summary>The layer and entry names that methods with an AePlayer or Atlas parameter use, for the files calling them.</summary>
@@ -887,18 +910,26 @@ namespace GameServer
 			}
 		}
 
-		static void ScanHelperCalls()
+		/// <summary>What the scan of one file finds.</summary>
+		class Found
 		{
-			foreach (var name in helpers_.Keys) {
-				if (!calls_.TryGetValue(name, out var sites)) continue;
-				foreach (var (file, at) in sites) {
-					var code = code_[file];
-					if (Regex.IsMatch(code.Substring(Math.Max(0, at - 8), Math.Min(8, at)), "string\\s+$")) continue;	// the declaration
-					int open = code.IndexOf('(', at), close = Close(code, open);
-					if (close < 0) continue;
-					var call = code.Substring(at, close - at + 1);
-					AddAssets(file, Safe(() => Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file))), call);
-				}
+			public readonly List<(string name, string file)> Assets = new List<(string, string)>();
+			public readonly List<(string file, string name, int at)> Layers = new List<(string, string, int)>();
+			public readonly List<string> TextIds = new List<string>();
+			public readonly List<(Regex re, string[] parts)> Patterns = new List<(Regex, string[])>();
+			public readonly List<string> Log = new List<string>();
+		}
+		[ThreadStatic] static Found found_;
+
+		static void ScanHelperCalls(string file, List<(string name, int at)> sites)
+		{
+			var code = code_[file];
+			foreach (var (name, at) in sites) {
+				if (Regex.IsMatch(code.Substring(Math.Max(0, at - 8), Math.Min(8, at)), "string\\s+$")) continue;	// the declaration
+				int open = code.IndexOf('(', at), close = Close(code, open);
+				if (close < 0) continue;
+				var call = code.Substring(at, close - at + 1);
+				AddAssets(file, Safe(() => Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file))), call);
 			}
 		}
 
@@ -913,7 +944,7 @@ namespace GameServer
 					Log("index", file, m.Value, vals);
 					if (vals != null)
 						foreach (var v in vals)
-							if (Regex.IsMatch(v, "^[A-Za-z_]\\w*$")) Layers.Add((file, v, m.Index));
+							if (Regex.IsMatch(v, "^[A-Za-z_]\\w*$")) found_.Layers.Add((file, v, m.Index));
 				}
 			}
 			// Layer and atlas entry names: ["Name" + ..], [name + "Bar"]; text IDs: SysTexts["ID" + ..].
@@ -928,12 +959,11 @@ namespace GameServer
 				// its shape spells the constant-table layers it fits (the values found may not be all it can take)
 				var parts = Split(expr, '+').Select(p => p.Trim()).Select(p => p.StartsWith("\"") && p.EndsWith("\"") ? p.Trim('"') : null).ToArray();
 				var re = new Regex("^" + string.Concat(parts.Select(p => p == null ? "(.+?)" : Regex.Escape(p.Replace("_", "").ToUpperInvariant()))) + "$");
-				if (!patterns_.TryGetValue(file, out var pl)) patterns_[file] = pl = new List<(Regex, string[])>();
-				pl.Add((re, parts));
+				found_.Patterns.Add((re, parts));
 				if (vals == null) continue;
 				foreach (var v in vals) {
-					if (Regex.IsMatch(code.Substring(Math.Max(0, open - 12), Math.Min(12, open)), "SysTexts\\s*$")) TextIds.Add(v);
-					else Layers.Add((file, v, open));
+					if (Regex.IsMatch(code.Substring(Math.Max(0, open - 12), Math.Min(12, open)), "SysTexts\\s*$")) found_.TextIds.Add(v);
+					else found_.Layers.Add((file, v, open));
 				}
 			}
 		}
@@ -942,7 +972,7 @@ namespace GameServer
 
 		static void Log(string what, string file, string expr, List<string> vals)
 		{
-			if (log_) Console.WriteLine(what + " " + Path.GetFileName(file) + ": " + expr.Trim() + " -> " + (vals == null ? "?" : string.Join(" ", vals.Take(12)) + (vals.Count > 12 ? " .." + vals.Count : "")));
+			if (log_) found_.Log.Add(what + " " + Path.GetFileName(file) + ": " + expr.Trim() + " -> " + (vals == null ? "?" : string.Join(" ", vals.Take(12)) + (vals.Count > 12 ? " .." + vals.Count : "")));
 		}
 
 		static void AddAssets(string file, List<string> vals, string expr)
@@ -950,7 +980,7 @@ namespace GameServer
 			Log("asset", file, expr, vals);
 			if (vals == null) return;
 			foreach (var v in vals)
-				if (prefixRe_.IsMatch(v) && Regex.IsMatch(v, "^[A-Za-z0-9_/.\\-]+$")) Assets.Add((v, file));
+				if (prefixRe_.IsMatch(v) && Regex.IsMatch(v, "^[A-Za-z0-9_/.\\-]+$")) found_.Assets.Add((v, file));
 		}
 
 		/// <summary>The scope a term is evaluated in: its file, the helper parameters bound, the identifiers being resolved.</summary>
