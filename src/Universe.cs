@@ -146,7 +146,7 @@ public class Universe : MonoBehaviour
         
         // Only touches inside this area rotate the backdrop; touches elsewhere let any fling keep
         // decaying.
-        if (Garrimex.Touch.CheckPush(200, 0, 1920, 540))
+        if (Garrimex.Touch.CheckPush(200, 0, 1920, 540, 0))
         {
             Vector3 e = transform.localEulerAngles;
             // For example, a 400-unit drag at the default rate turns the backdrop by 13 degrees.

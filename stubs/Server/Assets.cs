@@ -222,12 +222,17 @@ namespace GameServer
 			var result = new List<string>();
 			if (consts != null) {
 				var slots = new string[consts.Max(c => c.no) + 1];
+				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
 						?? (files == null ? null : Built.Spell(files, name));
-					slots[no] ??= spelled ?? (comment.Length > 0 ? comment : name);
+					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
+					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
+					if (slots[no] != null) clips.Add(slots[no]);
+					slots[no] = spelled ?? (comment.Length > 0 ? comment : name);
 				}
 				result.AddRange(slots.Select(s => s ?? ""));
+				result.AddRange(clips.Where(c => !result.Contains(c)));
 			}
 			foreach (var l in literals)
 				if (!result.Contains(l)) result.Add(l);
