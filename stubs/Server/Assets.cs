@@ -24,7 +24,7 @@
 // f = GetFloat; "*t" repeats type t for the rest of the line); every other line is one record, fields separated
 // by tabs ("\n" and "\t" in a field stand for a newline and a tab).
 // List layout (list.unity3d, after SecretCode): int group count, int size per group; int item count, per item
-// {ascii name, short grp, int no, int pos, int size, long hash}; int stream count (0). hash.unity3d holds the
+// {ascii name, short grp, int no, int pos, int size, long hash}; int stream count, per stream {ascii name, int size} hash.unity3d holds the
 // list's SecretCode hash as a long. ASCII strings end with a zero byte; GetString strings are UTF-16LE ending
 // with a zero char (BinaryBuilder.Add(string)).
 using System;
@@ -80,6 +80,7 @@ namespace GameServer
 			tables_ = new Dictionary<string, List<(string, int, string)>>();
 			var names = new SortedSet<string>(StringComparer.Ordinal);
 			var textIds = new List<string>();
+			var streams = new SortedSet<string>(StringComparer.Ordinal);	// stream files (movies): ".mp4" literals, <girl>.mp4
 			foreach (var file in Directory.EnumerateFiles(src, "*.cs", SearchOption.AllDirectories)) {
 				var code = File.ReadAllText(file);
 				foreach (Match m in assetRe.Matches(code)) {
@@ -91,6 +92,7 @@ namespace GameServer
 				indexers_[file] = indexRe.Matches(code).Concat(pairRe.Matches(code)).Select(m => m.Groups[1].Value).Distinct().ToList();
 				words_[file] = wordRe.Matches(code).Select(m => m.Groups[1].Value).Distinct().ToList();
 				foreach (Match m in textRe.Matches(code)) textIds.Add(m.Groups[1].Value);
+				foreach (Match m in Regex.Matches(code, "MoviePlayer\\.Create\\([^;]*\"(\\w+\\.mp4)\"")) streams.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
 				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
 					var cm = classRe.Match(code);
@@ -142,7 +144,16 @@ namespace GameServer
 				list.Add(size);
 				list.Add(hash);
 			}
-			list.Add(0);	// no stream files
+			// Stream files (OriginData.GirlsToSpMoviePath: <girl ID>.mp4), each a blank file served under Stream/.
+			var girls = Path.Combine(src, "Resources", "Param", "DataGirls.tsv");
+			if (File.Exists(girls))
+				foreach (var l in File.ReadAllLines(girls).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@')) streams.Add(l.Split('\t')[0] + ".mp4");
+			list.Add(streams.Count);
+			foreach (var st in streams) {
+				files_["Stream/" + st] = new byte[16];
+				Ascii(list, st);
+				list.Add(16);
+			}
 			var listBytes = list.GetArray();
 			long listHash = SecretCode.Convert(listBytes);
 			var hb = new BinaryBuilder();
