@@ -85,6 +85,13 @@ namespace Player
 
 			var game = typeof(Garrimex.BaseScene).Assembly;
 			EngineLoop.SceneBuilder = name => Build(game, name);
+			// The package prefabs of the movie players (MoviePlayer.Create's "Movie/.."): each holds the movie player component.
+			Resources.Provider = (path, type) => {
+				if (!path.StartsWith("Movie/")) return null;
+				var prefab = EngineLoop.CreatePrefab(path.Substring(6));
+				prefab.AddComponent<MediaPlayerCtrl>();
+				return prefab;
+			};
 			EngineLoop.Start("_Start_");
 			while (EngineLoop.FrameCount < frames && !EngineLoop.QuitRequested) {
 				int now = EngineLoop.FrameCount;
