@@ -85,13 +85,7 @@ namespace Player
 
 			var game = typeof(Garrimex.BaseScene).Assembly;
 			EngineLoop.SceneBuilder = name => Build(game, name);
-			// The package prefabs of the movie players (MoviePlayer.Create's "Movie/.."): each holds the movie player component.
-			Resources.Provider = (path, type) => {
-				if (!path.StartsWith("Movie/")) return null;
-				var prefab = EngineLoop.CreatePrefab(path.Substring(6));
-				prefab.AddComponent<MediaPlayerCtrl>();
-				return prefab;
-			};
+			Resources.Provider = (path, type) => MoviePrefab(path);
 			EngineLoop.Start("_Start_");
 			while (EngineLoop.FrameCount < frames && !EngineLoop.QuitRequested) {
 				int now = EngineLoop.FrameCount;
@@ -342,6 +336,15 @@ namespace Player
 					spriteNames_[(t.Tex, t.Uv)] = spriteNames_.TryGetValue((t.Tex, t.Uv), out var had) && had != name + ":" + kv.Key ? name + ":?" : name + ":" + kv.Key;
 				}
 			}
+		}
+
+		/// <summary>The package prefab of a movie player (MoviePlayer.Create's "Movie/.."): it holds the movie player component.</summary>
+		static UnityEngine.Object MoviePrefab(string path)
+		{
+			if (!path.StartsWith("Movie/")) return null;
+			var prefab = EngineLoop.CreatePrefab(path.Substring(6));
+			prefab.AddComponent<MediaPlayerCtrl>();
+			return prefab;
 		}
 
 		/// <summary>Builds the named scene: one object holding the scene class, its room fields wired up.</summary>
