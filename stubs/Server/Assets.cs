@@ -31,7 +31,7 @@
 // f = GetFloat; "*t" repeats type t for the rest of the line); every other line is one record, fields separated
 // by tabs ("\n" and "\t" in a field stand for a newline and a tab).
 // List layout (list.unity3d, after SecretCode): int group count, int size per group; int item count, per item
-// {ascii name, short grp, int no, int pos, int size, long hash}; int stream count (0). hash.unity3d holds the
+// {ascii name, short grp, int no, int pos, int size, long hash}; int stream count, per stream {ascii name, int size} hash.unity3d holds the
 // list's SecretCode hash as a long. ASCII strings end with a zero byte; GetString strings are UTF-16LE ending
 // with a zero char (BinaryBuilder.Add(string)).
 using System;
@@ -93,6 +93,7 @@ namespace GameServer
 			tables_ = new Dictionary<string, List<(string, int, string)>>();
 			var names = new SortedSet<string>(StringComparer.Ordinal);
 			var textIds = new List<string>();
+			var streams = new SortedSet<string>(StringComparer.Ordinal);	// stream files (movies): ".mp4" literals, <girl>.mp4
 			foreach (var file in Directory.EnumerateFiles(src, "*.cs", SearchOption.AllDirectories)) {
 				var code = File.ReadAllText(file);
 				foreach (Match m in assetRe.Matches(code)) {
@@ -104,6 +105,7 @@ namespace GameServer
 				indexers_[file] = indexRe.Matches(code).Concat(pairRe.Matches(code)).Select(m => m.Groups[1].Value).Distinct().ToList();
 				words_[file] = wordRe.Matches(code).Select(m => m.Groups[1].Value).Distinct().ToList();
 				foreach (Match m in textRe.Matches(code)) textIds.Add(m.Groups[1].Value);
+				foreach (Match m in Regex.Matches(code, "MoviePlayer\\.Create\\([^;]*\"(\\w+\\.mp4)\"")) streams.Add(m.Groups[1].Value);
 				ScanKinds(file, code);
 				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*=\\s*new\\s+ScrollView\\.AeLayer\\b")) scrollAreas_.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
@@ -177,7 +179,16 @@ namespace GameServer
 				list.Add(size);
 				list.Add(hash);
 			}
-			list.Add(0);	// no stream files
+			// Stream files (OriginData.GirlsToSpMoviePath: <girl ID>.mp4), each a blank file served under Stream/.
+			var girls = Path.Combine(src, "Resources", "Param", "DataGirls.tsv");
+			if (File.Exists(girls))
+				foreach (var l in File.ReadAllLines(girls).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@')) streams.Add(l.Split('\t')[0] + ".mp4");
+			list.Add(streams.Count);
+			foreach (var st in streams) {
+				files_["Stream/" + st] = new byte[16];
+				Ascii(list, st);
+				list.Add(16);
+			}
 			var listBytes = list.GetArray();
 			long listHash = SecretCode.Convert(listBytes);
 			var hb = new BinaryBuilder();
@@ -721,12 +732,8 @@ namespace GameServer
 						pars.Add(words[words.Length - 1]);
 						defs.Add(eq.Length > 1 ? eq[1].Trim() : null);
 					}
-					var returns = new List<string>();
-					foreach (Match r in new Regex("\\breturn\\b").Matches(body)) {
-						var e = Extract(body, r.Index + r.Length);
-						if (pars.Any(p => Regex.IsMatch(e, "\\b" + p + "\\b"))) returns.Add(e);
-					}
-					if (returns.Count == 0) continue;
+					var returns = new Regex("\\breturn\\b").Matches(body).Select(r => Extract(body, r.Index + r.Length)).ToList();
+					if (!returns.Any(e => pars.Any(p => Regex.IsMatch(e, "\\b" + p + "\\b")))) continue;
 					// an asset path helper: an asset literal or a const holding one in its returns or parameter defaults
 					var text = m.Value + string.Join(" ", returns);
 					if (!Regex.IsMatch(text, "\"" + PREFIX) && !Regex.Matches(text, "\\b[A-Z_][A-Z0-9_]*\\b").Any(c => consts_.TryGetValue(c.Value, out var cv) && cv.Any(v => prefixRe_.IsMatch(v))))
@@ -990,8 +997,7 @@ namespace GameServer
 				for (int i = 0; i < pars.Length; i++)
 					env[pars[i]] = i < args.Count ? Concat(args[i], ctx) : defs[i] == null ? null : Concat(defs[i], ctx.In(file));
 				foreach (var r in returns) {
-					var used = pars.Where(p => Regex.IsMatch(r, "\\b" + p + "\\b"));
-					if (used.Any(p => env[p] == null)) continue;
+					// a parameter whose argument gives no values stays unknown itself, but its members (core.Mesh) take theirs
 					var v = Concat(r, ctx.In(file, env));
 					if (v != null) (result ??= new List<string>()).AddRange(v);
 				}
