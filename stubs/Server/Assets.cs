@@ -92,6 +92,7 @@ namespace GameServer
 			words_ = new Dictionary<string, List<string>>();
 			tables_ = new Dictionary<string, List<(string, int, string)>>();
 			var names = new SortedSet<string>(StringComparer.Ordinal);
+			var classFiles = new Dictionary<string, List<string>>();	// class -> the files declaring it
 			var textIds = new List<string>();
 			var streams = new SortedSet<string>(StringComparer.Ordinal);	// stream files (movies): ".mp4" literals, <girl>.mp4
 			foreach (var file in Directory.EnumerateFiles(src, "*.cs", SearchOption.AllDirectories)) {
@@ -107,6 +108,7 @@ namespace GameServer
 				foreach (Match m in textRe.Matches(code)) textIds.Add(m.Groups[1].Value);
 				foreach (Match m in Regex.Matches(code, "MoviePlayer\\.Create\\([^;]*\"(\\w+\\.mp4)\"")) streams.Add(m.Groups[1].Value);
 				ScanKinds(file, code);
+				foreach (Match m in classRe.Matches(code)) { if (!classFiles.TryGetValue(m.Groups[1].Value, out var cf)) classFiles[m.Groups[1].Value] = cf = new List<string>(); cf.Add(file); }
 				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*=\\s*new\\s+ScrollView\\.AeLayer\\b")) scrollAreas_.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
 				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
@@ -138,6 +140,17 @@ namespace GameServer
 			// A method handed an Ae or atlas (GirlsStatus.StatusInit(ae, ..)) names layers of the ones its callers load.
 			foreach (var (file, layer) in Built.Lent())
 				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
+
+			// An Ae name handed to a method of another class (mUIFleetSelect.Load("Ae/..", ..), MainMenu.Load(type, "Ae/..", ..)):
+			// the file of that class (its one declaration, outside the framework) names layers of it too.
+			foreach (var (file, code) in filesOf_.SelectMany(x => x.Value).Distinct().Select(f => (f, File.ReadAllText(f))).ToList())
+				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\s*\\.\\s*\\w+\\s*\\(\\s*(?:[\\w.]+\\s*,\\s*)?\"((?:Pkg)?Ae/[^\"]+)\"")) {
+					var t = Regex.Match(code, "\\b([A-Z]\\w*)\\s+" + m.Groups[1].Value + "\\s*[=;]");
+					if (!classFiles.TryGetValue(t.Success ? t.Groups[1].Value : m.Groups[1].Value, out var cf) || cf.Count != 1 || cf[0] == file
+					|| cf[0].Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)
+					|| cf[0].Contains(Path.DirectorySeparatorChar + "Loader" + Path.DirectorySeparatorChar)) continue;
+					if (filesOf_.TryGetValue(m.Groups[2].Value, out var l) && !l.Contains(cf[0])) l.Add(cf[0]);
+				}
 
 			assetsOf_ = filesOf_.SelectMany(x => x.Value.Select(f => (f, x.Key))).GroupBy(x => x.f).ToDictionary(g => g.Key, g => g.Select(x => x.Key).ToList());
 			// Each layout's layers sit at a sub-slot of their grid cells of its own (the menus and package layouts first),
@@ -236,7 +249,7 @@ namespace GameServer
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? (files == null ? null : Built.Spell(files, name));
+						?? (files == null ? null : Built.Spell(files, name)) ?? Like(literals.Concat(words), name);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
 					if (slots[no] != null) clips.Add(slots[no]);
@@ -248,6 +261,17 @@ namespace GameServer
 			foreach (var l in literals)
 				if (!result.Contains(l)) result.Add(l);
 			return result;
+		}
+
+		/// <summary>A constant spelled like a literal of its files but for the digits after its letters (MEMBERHPBN1_1 and
+		/// "MemberHpBn1_0"): the literal's letters and the constant's digits (MemberHpBn1_1), else null.</summary>
+		static string Like(IEnumerable<string> literals, string name)
+		{
+			var c = Regex.Match(name, "^([A-Za-z_]*[A-Za-z])(_?\\d.*)$");
+			if (!c.Success) return null;
+			var head = c.Groups[1].Value.Replace("_", "").ToUpperInvariant();
+			return literals.Select(l => Regex.Match(l, "^([A-Za-z_]*[A-Za-z])_?\\d")).Where(m => m.Success && m.Groups[1].Value.Replace("_", "").ToUpperInvariant() == head)
+				.Select(m => m.Groups[1].Value + c.Groups[2].Value).FirstOrDefault();
 		}
 
 		// Layer kinds (src/Garrimex/AePlayer.cs LayerData.Init): a layer the code reads for .String or .Environment, or casts
