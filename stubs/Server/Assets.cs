@@ -144,12 +144,13 @@ namespace GameServer
 			// An Ae name handed to a method of another class (mUIFleetSelect.Load("Ae/..", ..), MainMenu.Load(type, "Ae/..", ..)):
 			// the file of that class (its one declaration, outside the framework) names layers of it too.
 			foreach (var (file, code) in filesOf_.SelectMany(x => x.Value).Distinct().Select(f => (f, File.ReadAllText(f))).ToList())
-				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\s*\\.\\s*\\w+\\s*\\(\\s*(?:[\\w.]+\\s*,\\s*)?\"((?:Pkg)?Ae/[^\"]+)\"")) {
+				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\s*\\.\\s*\\w+\\s*\\(([^;]*?)\\)\\s*;")) {
 					var t = Regex.Match(code, "\\b([A-Z]\\w*)\\s+" + m.Groups[1].Value + "\\s*[=;]");
 					if (!classFiles.TryGetValue(t.Success ? t.Groups[1].Value : m.Groups[1].Value, out var cf) || cf.Count != 1 || cf[0] == file
 					|| cf[0].Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)
 					|| cf[0].Contains(Path.DirectorySeparatorChar + "Loader" + Path.DirectorySeparatorChar)) continue;
-					if (filesOf_.TryGetValue(m.Groups[2].Value, out var l) && !l.Contains(cf[0])) l.Add(cf[0]);
+					foreach (Match a in Regex.Matches(m.Groups[2].Value, "\"((?:Pkg)?(?:Ae|Atlas)/[^\"]+)\""))
+						if (filesOf_.TryGetValue(a.Groups[1].Value, out var l) && !l.Contains(cf[0])) l.Add(cf[0]);
 				}
 
 			assetsOf_ = filesOf_.SelectMany(x => x.Value.Select(f => (f, x.Key))).GroupBy(x => x.f).ToDictionary(g => g.Key, g => g.Select(x => x.Key).ToList());
@@ -264,13 +265,14 @@ namespace GameServer
 		}
 
 		/// <summary>A constant spelled like a literal of its files but for the digits after its letters (MEMBERHPBN1_1 and
-		/// "MemberHpBn1_0"): the literal's letters and the constant's digits (MemberHpBn1_1), else null.</summary>
+		/// "MemberHpBn1_0", or a name builder's "ClassIcon" for CLASSICON1): the literal's letters and the constant's digits
+		/// (MemberHpBn1_1), else null.</summary>
 		static string Like(IEnumerable<string> literals, string name)
 		{
 			var c = Regex.Match(name, "^([A-Za-z_]*[A-Za-z])(_?\\d.*)$");
 			if (!c.Success) return null;
 			var head = c.Groups[1].Value.Replace("_", "").ToUpperInvariant();
-			return literals.Select(l => Regex.Match(l, "^([A-Za-z_]*[A-Za-z])_?\\d")).Where(m => m.Success && m.Groups[1].Value.Replace("_", "").ToUpperInvariant() == head)
+			return literals.Select(l => Regex.Match(l, "^([A-Za-z_]*[A-Za-z])(_?\\d|$)")).Where(m => m.Success && m.Groups[1].Value.Replace("_", "").ToUpperInvariant() == head)
 				.Select(m => m.Groups[1].Value + c.Groups[2].Value).FirstOrDefault();
 		}
 
