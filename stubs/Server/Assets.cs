@@ -83,7 +83,7 @@ namespace GameServer
 			var indexRe = new Regex("\\[\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"\\s*\\]");
 			var pairRe = new Regex("\"(?:Ae|Atlas)/[A-Za-z0-9_/]+\"\\s*,\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"");	// ("Ae/X", "Layer", ..)
 			var wordRe = new Regex("\"([A-Za-z_][A-Za-z0-9_]*)\"");
-			var constRe = new Regex("public\\s+const\\s+int\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
+			var constRe = new Regex("public\\s+const\\s+(?:int|Int32)\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
 			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
 			var classRe = new Regex("^[ \\t]*(?:public\\s+)?(?:static\\s+)?class\\s+(\\w+)", RegexOptions.Multiline);	// the declaration, not "class" in a comment
 
