@@ -250,7 +250,7 @@ namespace GameServer
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? (files == null ? null : Built.Spell(files, name)) ?? Like(literals.Concat(words), name);
+						?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name));
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
 					if (slots[no] != null) clips.Add(slots[no]);
@@ -264,12 +264,12 @@ namespace GameServer
 			return result;
 		}
 
-		/// <summary>A constant spelled like a literal of its files but for the digits after its letters (MEMBERHPBN1_1 and
+		/// <summary>A constant spelled like a literal of its files but for the digits it ends in (MEMBERHPBN1_1 and
 		/// "MemberHpBn1_0", or a name builder's "ClassIcon" for CLASSICON1): the literal's letters and the constant's digits
 		/// (MemberHpBn1_1), else null.</summary>
 		static string Like(IEnumerable<string> literals, string name)
 		{
-			var c = Regex.Match(name, "^([A-Za-z_]*[A-Za-z])(_?\\d.*)$");
+			var c = Regex.Match(name, "^([A-Za-z_]*[A-Za-z])(_?\\d[\\d_]*)$");
 			if (!c.Success) return null;
 			var head = c.Groups[1].Value.Replace("_", "").ToUpperInvariant();
 			return literals.Select(l => Regex.Match(l, "^([A-Za-z_]*[A-Za-z])(_?\\d|$)")).Where(m => m.Success && m.Groups[1].Value.Replace("_", "").ToUpperInvariant() == head)
