@@ -1576,15 +1576,25 @@ public class UniverseMap : ISortie
 
     public override void Init()
     {
+        // The universe the loads above hold: the sphere that turns, the area set on it (an object per area, named by
+        // its id, holding its StarMapObj) and the notice cursor; the areas battle_all opened are the stars. The list
+        // buttons show, and the list base draws the scroll view.
+        mRotationObject = Loader.Model.CreateInstance( "Model/UniverseMap/universe" );
+        mRotationObjectTransform = mRotationObject.transform;
+        Loader.Model.CreateInstance( "Model/UniverseMap/UniversMapAreaSet" ).transform.SetParent( mRotationObjectTransform, false );
+        foreach( var star in mRotationObject.GetComponentsInChildren<StarMapObj>( true ) )
+        {
+            star.gameObject.SetActive( mSortie.mOpenArea.Contains( star.name ) );
+            if( star.gameObject.activeSelf ) mStarMapList.Add( star );
+        }
+        mStarMapDispName = mStarMapList.ConvertAll( a => a.mAreaName ).ToArray();
+        mNoticeEffect = Loader.Model.CreateInstance( "Model/Effect/NoticeCursor" );
+        GetRecommendedMission();
+        mAe[(int)( AE.LISTBTN )].Play();
+        mAe[(int)( AE.LISTBASE )]["ListAreaPos"] = new ScrollView.AeLayer( mField.mScrollView.DispScrollRect );
+        mAe[(int)( AE.LISTBASE )]["ScrollBar"] = new ScrollView.AeLayer( mField.mScrollView.DispScrollbar );
         mSortie.mUniverseMapCamera.Init();
-        if (UserData.UniverseMapData.AllwaysShow)
-        {
-            ShowRecommendedMission();
-        }
-        else
-        {
-            SetGameFunc(Game_Top);
-        }
+        ListDisp();
     }
 
     protected override void OnDestroy()

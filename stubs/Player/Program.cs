@@ -365,27 +365,53 @@ namespace Player
 			scene_ = (MonoBehaviour)scene;
 		}
 
-		/// <summary>Adds component `type` to `root`, each of its [SerializeField] component fields that component on a
-		/// child object.</summary>
-		static Component Wire(GameObject root, Type type)
+		/// <summary>Adds component `type` to `root` and wires it (Fields).</summary>
+		static Component Wire(GameObject root, Type type, bool ui = false)
 		{
 			var comp = root.AddComponent(type);
-			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
-				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.GetCustomAttribute<SerializeField>() == null || !typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
-					var child = new GameObject(f.Name);
-					child.transform.SetParent(root.transform, false);
-					f.SetValue(comp, f.FieldType == typeof(Transform) ? child.transform : child.AddComponent(f.FieldType));
-				}
-			}
+			var made = new List<Component> { comp };
+			Fields(comp, root.transform, made, new List<Component> { comp }, 0, ui);
+			// a scroll rect's content is the object that lays out its rows
+			var rows = made.FirstOrDefault(m => m.GetComponent<UnityEngine.UI.VerticalLayoutGroup>() != null);
+			foreach (var m in made)
+				if (m is UnityEngine.UI.ScrollRect sr && sr.content == null && rows != null) sr.content = rows.transform as RectTransform ?? rows.gameObject.AddComponent<RectTransform>();
 			return comp;
 		}
 
+		/// <summary>Wires the fields the engine would fill from the scene or prefab: each [SerializeField] component field
+		/// (below the top, each public one too) gets that component on a child object of its own (a UI object's child: a
+		/// RectTransform), or, below the top, the component it belongs to when it names that one's type (a back
+		/// reference); a [Serializable] class field gets an object of its own, wired the same way. Three levels deep.</summary>
+		static void Fields(object obj, Transform parent, List<Component> made, List<Component> owners, int depth, bool ui)
+		{
+			var game = typeof(Garrimex.BaseScene).Assembly;
+			for (var t = obj.GetType(); t != null && t.Assembly == game; t = t.BaseType) {
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					if (f.GetCustomAttribute<SerializeField>() == null && !(depth > 0 && f.IsPublic) || f.IsInitOnly) continue;
+					var ft = f.FieldType;
+					if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) {
+						var have = depth > 0 ? owners.FirstOrDefault(o => ft.IsInstanceOfType(o)) : null;
+						if (have == null) {
+							var child = new GameObject(f.Name);
+							child.transform.SetParent(parent, false);
+							var rect = ui ? child.AddComponent<RectTransform>() : null;
+							have = ft.IsAssignableFrom(typeof(Transform)) && !ui ? child.transform : rect != null && ft.IsAssignableFrom(typeof(RectTransform)) ? rect : child.AddComponent(ft);
+							made.Add(have);
+							if (ft.Assembly == game && depth < 3) Fields(have, have.transform, made, owners.Append(have).ToList(), depth + 1, ui);
+						}
+						f.SetValue(obj, have);
+					} else if (ft.IsClass && ft.Assembly == game && ft.IsDefined(typeof(SerializableAttribute)) && depth < 3 && ft.GetConstructor(Type.EmptyTypes) != null) {
+						var inst = f.GetValue(obj) ?? Activator.CreateInstance(ft);
+						f.SetValue(obj, inst);
+						Fields(inst, parent, made, owners, depth + 1, ui);
+					}
+				}
+			}
+		}
+
 		/// <summary>A package prefab "PkgPrefab/../NAME" whose NAME is a component class of the game or the engine
-		/// (Resources.Provider): an object outside the scene holding that component, Instantiate makes live copies. Its
-		/// [SerializeField] component fields are wired as a scene's, one level further down too: a field whose type the
-		/// prefab already holds gets that one, the others a component on a child object (a UI object: RectTransform);
-		/// a scroll rect's content is the object that lays out the rows (VerticalLayoutGroup).</summary>
+		/// (Resources.Provider): an object outside the scene holding that component, wired as a scene is (UI objects);
+		/// Instantiate makes live copies.</summary>
 		static UnityEngine.Object Prefab(Assembly game, string path)
 		{
 			if (!path.StartsWith("PkgPrefab/")) return null;
@@ -394,28 +420,7 @@ namespace Player
 				?? typeof(Component).Assembly.GetType("UnityEngine." + name);
 			if (type == null || !typeof(Component).IsAssignableFrom(type)) return null;
 			var root = EngineLoop.CreatePrefab(name);
-			var comp = root.AddComponent(type);
-			var made = new List<Component> { comp };
-			for (int i = 0; i < made.Count && i < 32; i++) {
-				var c = made[i];
-				for (var t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType) {
-					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-						if (f.GetCustomAttribute<SerializeField>() == null || !typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
-						var have = made.FirstOrDefault(m => f.FieldType.IsInstanceOfType(m));
-						if (have == null) {
-							var child = new GameObject(f.Name);
-							child.transform.SetParent(c.transform, false);
-							var rect = child.AddComponent<RectTransform>();
-							have = f.FieldType.IsAssignableFrom(typeof(RectTransform)) ? rect : child.AddComponent(f.FieldType);
-							made.Add(have);
-						}
-						f.SetValue(c, have);
-					}
-				}
-			}
-			var rows = made.FirstOrDefault(m => m.GetComponent<UnityEngine.UI.VerticalLayoutGroup>() != null);
-			foreach (var m in made)
-				if (m is UnityEngine.UI.ScrollRect sr && sr.content == null && rows != null) sr.content = (RectTransform)rows.transform;
+			Wire(root, type, true);
 			return root;
 		}
 	}

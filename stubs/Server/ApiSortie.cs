@@ -46,7 +46,7 @@ namespace GameServer
 		/// <summary>The time extension data the last battle/time_extension sent, or null.</summary>
 		public string BattleExt;
 		/// <summary>Areas opened to this user (battle/battle_all release_area).</summary>
-		public readonly List<string> Areas = new List<string> { "AREA_A001", "AREA_A002", "AREA_P001" };
+		public readonly List<string> Areas = new List<string> { "AREA_M001", "AREA_P001" };
 		/// <summary>Probes by team number.</summary>
 		public readonly Dictionary<int, Probe> Probes = new Dictionary<int, Probe>();
 		/// <summary>Search ids of the users this user sent a friend request to from a sortie.</summary>
@@ -243,7 +243,7 @@ namespace GameServer
 		/// <summary>One helper candidate: the other user's reserve unit.</summary>
 		static JsonData Helper(User u, User o)
 		{
-			var h = Obj("user", Obj("id", o.FriendId, "nickname", o.Nickname, "lv", o.Lv, "elapsed_at", "0", "class",
+			var h = Obj("user", Obj("id", o.FriendId, "nickname", o.Nickname, "lv", o.Lv, "elapsed_at", "0 00:00:00", "class",
 					u.SortieRequests.Contains(o.FriendId.ToString()) ? "REQUEST" : "OTHER", "cp", 0, "friend_search_id", o.FriendId.ToString()),
 				"pilot", o.Girl(o.Reserve[0]));
 			if (o.Robot(o.Reserve[1]) != null) h["robot"] = o.Robot(o.Reserve[1]);

@@ -25,7 +25,8 @@
 //    above, kept in Package for Program to write into the resources folder;
 //  - models, motions and sound: an asset bundle in the engine stand-in's container (stubs/UnityEngine/Resources.cs,
 //    AssetBundle) holding one empty asset of the type the loader asks for (Se/sysse, the sound-effect bundle SePlayer
-//    reads: one clip per "Se/.." name); scripts: a blank script that ends at once.
+//    reads: one clip per "Se/.." name; the universe map's area set holds an object per area, see Content); scripts: a
+//    blank script that ends at once.
 // Table file format (.tsv): '#' lines are comments; a line "@ t t .." gives the column types in the order the
 // loader reads them (s = GetString, a = GetStringAscii, i = GetInt, h = GetShort, b = GetByte, l = GetLong,
 // f = GetFloat; "*t" repeats type t for the rest of the line); every other line is one record, fields separated
@@ -410,7 +411,7 @@ namespace GameServer
 			if (labels.Count == 0) labels.Add("actManager" + name);
 			int L(string label) => labels.IndexOf(label);
 			object[] C(string command, params object[] args) => args.Prepend(cmd.IndexOf(command)).ToArray();
-			// Per label its commands, each its id and its arguments (int, or string).
+			// Per label its commands, each its id and its arguments (int, float or string).
 			var body = labels.Select(l => new[] { C("Print", asset + " " + l), C("End") }).ToList();
 			if (name == "Prologue") {
 				const string SC = "SUBCAPTAIN";
@@ -422,6 +423,8 @@ namespace GameServer
 				body[L("APPOINTED_REPORT2")] = new[] { C("TalkSet", SC, "Very well. The report can wait.", ""), C("Jump", L("PROLOGUE_FINISH")) };
 				body[L("PROLOGUE_FINISH")] = new[] { C("TutorialEnd"), C("MainMenuEnable", 1), C("End") };
 			}
+			// The universe map's event check: no area event, so StarMapScriptEvent opens the star map while the script runs.
+			if (name == "UniverseEvent") body[0] = new[] { C("UniverseMapEventCheck", 1), C("Wait", 0.5f), C("End") };
 			var code = new BinaryBuilder();
 			var at = new List<int>();
 			int head = name.Length + 1 + 4 + 4 * labels.Count;
@@ -429,6 +432,7 @@ namespace GameServer
 				at.Add(head + code.GetArray().Length);
 				foreach (var x in list.SelectMany(c => c)) {
 					if (x is int i) code.Add(i);
+					else if (x is float f) code.Add(f);
 					else code.Add((string)x);
 				}
 			}
@@ -447,13 +451,24 @@ namespace GameServer
 			foreach (var c in "UABX") b.Add((byte)c);
 			b.Add(assets.Count());
 			foreach (var asset in assets) {
-				foreach (var part in new[] { asset.Substring(asset.LastIndexOf('/') + 1), type, "" }) {
+				foreach (var part in new[] { asset.Substring(asset.LastIndexOf('/') + 1), type, Content(asset) }) {
 					var bytes = System.Text.Encoding.UTF8.GetBytes(part);
 					b.Add(bytes.Length);
 					foreach (var x in bytes) b.Add(x);
 				}
 			}
 			return b.GetArray();
+		}
+
+		/// <summary>What a model holds (GameObject.CreateAsset of the engine stand-in): the universe map's area set, an
+		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
+		/// the area marker and a collider; other models hold nothing.</summary>
+		static string Content(string asset)
+		{
+			if (asset != "Model/UniverseMap/UniversMapAreaSet") return "";
+			var f = Path.Combine(Program.SrcDir, "Resources", "Param", "DataMissionArea.tsv");
+			return !File.Exists(f) ? "" : string.Concat(File.ReadAllLines(f).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@')
+				.Select(l => l.Split('\t')[0] + " StarMapObj Collider\n"));
 		}
 
 		/// <summary>A master table from its .tsv file (see the format above).</summary>
@@ -895,13 +910,13 @@ namespace GameServer
 				if (!lits.Any() || !lits.All(p => Regex.IsMatch(p, "^\"\\w*\"$")) || Split(expr, '+').Count < 2) continue;
 				var vals = Concat(expr, new Ctx(file));
 				Log("layer", file, expr, vals);
-				if (vals == null) {
+				{	// the builder also spells the constant-table layers it matches (its values may be only some of them)
 					var parts = Split(expr, '+').Select(p => p.Trim()).Select(p => p.StartsWith("\"") && p.EndsWith("\"") ? p.Trim('"') : null).ToArray();
 					var re = new Regex("^" + string.Concat(parts.Select(p => p == null ? "(.+?)" : Regex.Escape(p.Replace("_", "").ToUpperInvariant()))) + "$");
 					if (!patterns_.TryGetValue(file, out var pl)) patterns_[file] = pl = new List<(Regex, string[])>();
 					pl.Add((re, parts));
-					continue;
 				}
+				if (vals == null) continue;
 				foreach (var v in vals) {
 					if (Regex.IsMatch(code.Substring(Math.Max(0, open - 12), Math.Min(12, open)), "SysTexts\\s*$")) TextIds.Add(v);
 					else Layers.Add((file, v, open));

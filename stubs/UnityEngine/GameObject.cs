@@ -33,10 +33,26 @@ namespace UnityEngine
 		public bool activeSelf { get { return mActive; } }
 		public bool activeInHierarchy { get { return mActive && !mDestroyed && (mTransform.mParent == null ? !mAsset : mTransform.mParent.gameObject.activeInHierarchy); } }
 
-		internal static GameObject CreateAsset(string name)
+		/// <summary>An asset object (a prefab or model); `content`, when given, lists its child objects one a line: the
+		/// child's name, then the classes of the components it holds (engine or game classes, by name).</summary>
+		internal static GameObject CreateAsset(string name, string content = null)
 		{
 			var go = new GameObject(name) { mAsset = true };
 			EngineLoop.all.Remove(go);
+			foreach (string line in (content ?? "").Split('\n', StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] w = line.Trim().Split(' ');
+				var child = new GameObject(w[0]);
+				child.transform.SetParent(go.transform, false);
+				for (int i = 1; i < w.Length; i++)
+					foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+					{
+						Type t = a.GetType(w[i]) ?? a.GetType("UnityEngine." + w[i]);
+						if (t == null || !typeof(Component).IsAssignableFrom(t)) continue;
+						child.AddComponent(t);
+						break;
+					}
+			}
 			return go;
 		}
 

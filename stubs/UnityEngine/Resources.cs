@@ -97,7 +97,7 @@ namespace UnityEngine
 		// Turns stored bytes into an asset of the asked type (see the class summary); shared with AssetBundle.
 		internal static Object MakeAsset(string name, Type type, byte[] data)
 		{
-			if (type == typeof(GameObject)) return GameObject.CreateAsset(name);
+			if (type == typeof(GameObject)) return GameObject.CreateAsset(name, Encoding.UTF8.GetString(data));
 			if (typeof(ScriptableObject).IsAssignableFrom(type))
 			{
 				var so = (ScriptableObject)JsonSerializer.Deserialize(data, type, new JsonSerializerOptions { IncludeFields = true });
@@ -114,7 +114,8 @@ namespace UnityEngine
 	///   "UABX", entry count, then per entry: name length, name (UTF-8), type length, type name (UTF-8;
 	///   an engine type such as "TextAsset", "GameObject", "AudioClip", "RuntimeAnimatorController"),
 	///   data length, data bytes.
-	/// Each entry is turned into an asset as Resources does (a TextAsset keeps the data bytes).
+	/// Each entry is turned into an asset as Resources does (a TextAsset keeps the data bytes; a GameObject's data, UTF-8
+	/// text, lists its child objects: GameObject.CreateAsset).
 	/// </summary>
 	public class AssetBundle : Object
 	{
