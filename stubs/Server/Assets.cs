@@ -69,6 +69,7 @@ namespace GameServer
 
 		// Source scan results.
 		static Dictionary<string, List<string>> filesOf_;		// asset literal -> source files naming it
+		static Dictionary<string, List<string>> assetsOf_;		// source file -> the assets it names
 		static Dictionary<string, List<string>> indexers_;		// source file -> its ["Name"] literals
 		static Dictionary<string, List<string>> words_;			// source file -> all its "Name" literals
 		static Dictionary<string, List<(string name, int no, string comment)>> tables_;
@@ -85,7 +86,7 @@ namespace GameServer
 			var wordRe = new Regex("\"([A-Za-z_][A-Za-z0-9_]*)\"");
 			var constRe = new Regex("public\\s+const\\s+int\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
 			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
-			var classRe = new Regex("class\\s+(\\w+)");
+			var classRe = new Regex("^[ \\t]*(?:public\\s+)?(?:static\\s+)?class\\s+(\\w+)", RegexOptions.Multiline);	// the declaration, not "class" in a comment
 
 			filesOf_ = new Dictionary<string, List<string>>();
 			indexers_ = new Dictionary<string, List<string>>();
@@ -137,6 +138,7 @@ namespace GameServer
 			foreach (var (file, layer) in Built.Lent())
 				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
 
+			assetsOf_ = filesOf_.SelectMany(x => x.Value.Select(f => (f, x.Key))).GroupBy(x => x.f).ToDictionary(g => g.Key, g => g.Select(x => x.Key).ToList());
 			// Each layout's layers sit at a sub-slot of their grid cells of its own (the menus and package layouts first),
 			// so that a tap on the layer of one layout hits no layer of another shown with it.
 			foreach (var n in names.Where(n => n.StartsWith("PkgAe/") || n.StartsWith("Ae/")).OrderBy(n => n.StartsWith("Pkg") || n.StartsWith("Ae/Menu") ? 0 : 1).ThenBy(n => n, StringComparer.Ordinal))
@@ -193,24 +195,35 @@ namespace GameServer
 			b.Add((byte)0);
 		}
 
+		/// <summary>The constant table of an Ae or Atlas asset (Ae<Name>), or null.</summary>
+		static List<(string name, int no, string comment)> Consts(string asset, string prefix)
+		{
+			var rest = asset.Substring(asset.IndexOf('/') + 1);
+			foreach (var cls in new[] { prefix + rest.Replace("/", ""), prefix + rest.Replace("/", "_"), prefix + rest.Substring(rest.LastIndexOf('/') + 1) })
+				if (tables_.TryGetValue(cls, out var consts)) return consts;
+			return null;
+		}
+
 		/// <summary>The names for an Ae or Atlas asset: its constant table by index, then the other literals.</summary>
 		static List<string> Names(string asset, string prefix)
 		{
-			var rest = asset.Substring(asset.IndexOf('/') + 1);
 			var literals = new List<string>();
 			var words = new List<string>();
 			if (filesOf_.TryGetValue(asset, out var files))
 				foreach (var f in files) { literals.AddRange(indexers_[f]); words.AddRange(words_[f]); }
 			literals = literals.Distinct().ToList();
 
-			List<(string name, int no, string comment)> consts = null;
-			foreach (var cls in new[] { prefix + rest.Replace("/", ""), prefix + rest.Replace("/", "_"), prefix + rest.Substring(rest.LastIndexOf('/') + 1) })
-				if (tables_.TryGetValue(cls, out consts)) break;
+			string Key(string s) => s.Replace("_", "").ToUpperInvariant();
+			var consts = Consts(asset, prefix);
+			// a literal that another asset of these files has in its constant table is that one's layer
+			var own = new HashSet<string>((consts ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
+			var claimed = new HashSet<string>((files ?? new List<string>()).SelectMany(f => assetsOf_.TryGetValue(f, out var a) ? a : new List<string>())
+				.Where(a => a != asset && a.StartsWith(prefix + "/")).SelectMany(a => Consts(a, prefix) ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
+			literals = literals.Where(l => own.Contains(Key(l)) || !claimed.Contains(Key(l))).ToList();
 			var result = new List<string>();
 			if (consts != null) {
 				var slots = new string[consts.Max(c => c.no) + 1];
 				foreach (var (name, no, comment) in consts) {
-					string Key(string s) => s.Replace("_", "").ToUpperInvariant();
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
 						?? (files == null ? null : Built.Spell(files, name));
 					slots[no] ??= spelled ?? (comment.Length > 0 ? comment : name);
@@ -561,9 +574,11 @@ namespace GameServer
 		static readonly Dictionary<string, List<(string file, string expr)>> dictKeys_ = new Dictionary<string, List<(string, string)>>();
 		static readonly Dictionary<string, List<(string file, string method, int pos)>> params_ = new Dictionary<string, List<(string, string, int)>>();
 		static readonly Dictionary<string, List<(string file, int at)>> calls_ = new Dictionary<string, List<(string, int)>>();	// name( positions
-		static readonly Dictionary<string, List<(string file, string body)>> stringMethods_ = new Dictionary<string, List<(string, string)>>();
+		static readonly Dictionary<string, List<(string file, int from, int to)>> bodies_ = new Dictionary<string, List<(string, int, int)>>();	// method -> bodies
+		static readonly Dictionary<string, List<(string file, string expr)>> intConsts_ = new Dictionary<string, List<(string, string)>>();
 		static readonly Dictionary<string, List<string>> memo_ = new Dictionary<string, List<string>>();
 		static readonly Dictionary<string, List<(string file, int at)>> assigns_ = new Dictionary<string, List<(string, int)>>();	// name = .. (right side positions)
+		static readonly Regex callRe_ = new Regex("\\b(\\w+)\\s*\\(", RegexOptions.Compiled);
 		static readonly Regex assignRe_ = new Regex("(?<![\\w.])([A-Za-z_]\\w*)\\s*=(?![=>])", RegexOptions.Compiled);
 
 		static IEnumerable<int> Assigned(string k, string file)
@@ -629,27 +644,37 @@ namespace GameServer
 
 		static void ScanDeclarations()
 		{
+			var intConstRe = new Regex("\\bconst\\s+(?:int|short|byte|long|Int32)\\s+(\\w+)\\s*=\\s*([^;]+);", RegexOptions.Compiled);
 			var enumRe = new Regex("\\benum\\s+(\\w+)[^{;]*\\{([^}]*)\\}", RegexOptions.Compiled);
 			var constRe = new Regex("\\b(?:const|static\\s+readonly)\\s+string\\s+(\\w+)\\s*=\\s*\"([^\"\\\\]*)\"\\s*;", RegexOptions.Compiled);
 			var arrayRe = new Regex("\\b(\\w+)\\s*=\\s*(?:new\\s+[\\w.<>, ]+(?:\\[\\s*\\])?\\s*(?:\\(\\s*\\))?\\s*)?\\{", RegexOptions.Compiled);
 			var methodRe = new Regex("\\b(\\w+)\\s*\\(([^()]*)\\)\\s*(?::\\s*(?:base|this)\\s*\\([^()]*\\)\\s*)?\\{", RegexOptions.Compiled);
 			var helperRe = new Regex("\\bstatic\\s+string\\s+(\\w+)\\s*\\(([^)]*)\\)\\s*\\{", RegexOptions.Compiled);
-			foreach (var code in code_.Values)
-				foreach (Match m in constRe.Matches(code)) Add(consts_, m.Groups[1].Value, m.Groups[2].Value);
 			foreach (var (file, code) in code_) {
-				classesOf_[file] = Regex.Matches(code, "\\b(?:class|struct)\\s+(\\w+)").Select(m => m.Groups[1].Value).ToList();
-				foreach (Match m in enumRe.Matches(code)) {
-					var d = new Dictionary<int, string>();
+				foreach (Match m in constRe.Matches(code)) Add(consts_, m.Groups[1].Value, m.Groups[2].Value);
+				foreach (Match m in intConstRe.Matches(code)) Add(intConsts_, m.Groups[1].Value, (file, m.Groups[2].Value));
+			}
+			// each file read on its own (in parallel), its findings noted in file order
+			var files = code_.Keys.ToList();
+			var found = new List<Action>[files.Count];
+			System.Threading.Tasks.Parallel.For(0, files.Count, fi => {
+				var file = files[fi];
+				var code = code_[file];
+				var todo = found[fi] = new List<Action>();
+				void do_(Action a) => todo.Add(a);
+				var classes = Regex.Matches(code, "\\b(?:class|struct)\\s+(\\w+)").Select(m => m.Groups[1].Value).ToList();
+				do_(() => classesOf_[file] = classes);
+				foreach (Match m in enumRe.Matches(code)) do_(() => {
+					if (!enums_.TryGetValue(m.Groups[1].Value, out var d)) enums_[m.Groups[1].Value] = d = new Dictionary<int, string>();	// same-named enums merge
 					int v = -1;
 					foreach (var raw in m.Groups[2].Value.Split(',')) {
 						var parts = raw.Split('=');
 						var n = parts[0].Trim();
 						if (n.Length == 0) continue;
 						if (parts.Length > 1 && int.TryParse(parts[1].Trim(), out var x)) v = x; else v++;
-						if (!d.ContainsKey(v)) d[v] = n;
+						if (!d.ContainsKey(v) && !d.ContainsValue(n)) d[v] = n;
 					}
-					enums_[m.Groups[1].Value] = d;
-				}
+				});
 				foreach (Match m in arrayRe.Matches(code)) {
 					int open = m.Index + m.Length - 1;
 					int close = Close(code, open);
@@ -659,32 +684,38 @@ namespace GameServer
 						if (el.StartsWith("{") && el.EndsWith("}")) {	// dictionary entry { key, value }
 							var kv = Split(el.Substring(1, el.Length - 2), ',').Select(x => x.Trim()).Where(x => x.Length > 0).ToList();
 							if (kv.Count < 2) continue;
-							Add(dictKeys_, m.Groups[1].Value, (file, kv[0]));
+							var key = kv[0];
+							do_(() => Add(dictKeys_, m.Groups[1].Value, (file, key)));
 							el = kv[kv.Count - 1];
 						}
 						if (el.Length == 0 || el.Contains("=>") || el.Contains(";")) continue;
-						Add(arrays_, m.Groups[1].Value, (file, el));
+						var item = el;
+						do_(() => Add(arrays_, m.Groups[1].Value, (file, item)));
 					}
 				}
-				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\s*\\(")) Add(calls_, m.Groups[1].Value, (file, m.Index));
-				foreach (Match m in assignRe_.Matches(code)) Add(assigns_, m.Groups[1].Value, (file, m.Index + m.Length));
-				foreach (Match m in Regex.Matches(code, "\\bstring\\s+(\\w+)\\s*\\([^)]*\\)\\s*\\{")) {
-					int open = m.Index + m.Length - 1, close = Close(code, open);
-					if (close > 0) Add(stringMethods_, m.Groups[1].Value, (file, code.Substring(open + 1, close - open - 1)));
-				}
+				var calls = callRe_.Matches(code).Select(m => (m.Groups[1].Value, m.Index)).ToList();
+				var assigns = assignRe_.Matches(code).Select(m => (m.Groups[1].Value, m.Index + m.Length)).ToList();
+				do_(() => {
+					foreach (var (n, at) in calls) Add(calls_, n, (file, at));
+					foreach (var (n, at) in assigns) Add(assigns_, n, (file, at));
+				});
 				// method parameters, to take their values from the calls
 				foreach (Match m in methodRe.Matches(code)) {
 					if (Regex.IsMatch(m.Groups[1].Value, "^(if|for|foreach|while|switch|catch|using|lock|return|new)$")) continue;
 					var pars = Split(m.Groups[2].Value, ',');
 					for (int i = 0; i < pars.Count; i++) {
 						var w = Regex.Match(pars[i].Split('=')[0].Trim(), "(\\w+)$");
-						if (w.Success) Add(params_, w.Groups[1].Value, (file, m.Groups[1].Value, i));
+						int pos = i;
+						if (w.Success) do_(() => Add(params_, w.Groups[1].Value, (file, m.Groups[1].Value, pos)));
 					}
-					if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
-					if (Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+")) {
-						int close = Close(code, m.Index + m.Length - 1);
-						if (close > 0) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, close));
-					}
+					int end = Close(code, m.Index + m.Length - 1);
+					bool handed = Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+");
+					do_(() => {
+						if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
+						if (end < 0) return;
+						Add(bodies_, m.Groups[1].Value, (file, m.Index + m.Length, end));
+						if (handed) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, end));
+					});
 				}
 				foreach (Match m in helperRe.Matches(code)) {
 					int open = m.Index + m.Length - 1;
@@ -710,11 +741,14 @@ namespace GameServer
 					var text = m.Value + string.Join(" ", returns);
 					if (!Regex.IsMatch(text, "\"" + PREFIX) && !Regex.Matches(text, "\\b[A-Z_][A-Z0-9_]*\\b").Any(c => consts_.TryGetValue(c.Value, out var cv) && cv.Any(v => prefixRe_.IsMatch(v))))
 						continue;
-					helperBodies_.Add((file, open, close));
-					if (!helpers_.TryGetValue(m.Groups[1].Value, out var hl)) helpers_[m.Groups[1].Value] = hl = new List<(string, string[], string[], List<string>)>();
-					hl.Add((file, pars.ToArray(), defs.ToArray(), returns));
+					do_(() => {
+						helperBodies_.Add((file, open, close));
+						Add(helpers_, m.Groups[1].Value, (file, pars.ToArray(), defs.ToArray(), returns));
+					});
 				}
-			}
+			});
+			foreach (var todo in found)
+				foreach (var a in todo) a();
 		}
 
 		// ---- master tables: the loaders' read order against the table files ----
@@ -861,14 +895,14 @@ namespace GameServer
 				if (head[0] != '"' && !(consts_.TryGetValue(head, out var cv) && cv.Any(v => prefixRe_.IsMatch(v)))) continue;
 				// the whole concatenation: back over nothing (the builder starts here), on to its end
 				var expr = Extract(code, m.Index);
-				AddAssets(file, Concat(expr, new Ctx(file)), expr);
+				AddAssets(file, Safe(() => Concat(expr, new Ctx(file))), expr);
 			}
 			foreach (Match m in formatRe_.Matches(code)) {
 				if (helperBodies_.Any(b => b.file == file && m.Index > b.from && m.Index < b.to)) continue;
 				int open = code.IndexOf('(', m.Index), close = Close(code, open);
 				if (close < 0) continue;
 				var expr = code.Substring(m.Index, close - m.Index + 1);
-				AddAssets(file, Term(expr, new Ctx(file), false), expr);
+				AddAssets(file, Safe(() => Term(expr, new Ctx(file), false)), expr);
 			}
 		}
 
@@ -882,7 +916,7 @@ namespace GameServer
 					int open = code.IndexOf('(', at), close = Close(code, open);
 					if (close < 0) continue;
 					var call = code.Substring(at, close - at + 1);
-					AddAssets(file, Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file)), call);
+					AddAssets(file, Safe(() => Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file))), call);
 				}
 			}
 		}
@@ -894,7 +928,7 @@ namespace GameServer
 			if (aes.Count > 0 && !file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) {	// not the player's own internals
 				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*)\\s*\\]");
 				foreach (Match m in re.Matches(code)) {
-					var vals = Concat(m.Groups[1].Value, new Ctx(file));
+					var vals = Safe(() => Concat(m.Groups[1].Value, new Ctx(file)));
 					Log("index", file, m.Value, vals);
 					if (vals != null)
 						foreach (var v in vals)
@@ -908,14 +942,13 @@ namespace GameServer
 				var expr = code.Substring(open + 1, close - open - 1);
 				var lits = Split(expr, '+').Select(p => p.Trim()).Where(p => p.StartsWith("\""));
 				if (!lits.Any() || !lits.All(p => Regex.IsMatch(p, "^\"\\w*\"$")) || Split(expr, '+').Count < 2) continue;
-				var vals = Concat(expr, new Ctx(file));
+				var vals = Safe(() => Concat(expr, new Ctx(file)));
 				Log("layer", file, expr, vals);
-				{	// the builder also spells the constant-table layers it matches (its values may be only some of them)
-					var parts = Split(expr, '+').Select(p => p.Trim()).Select(p => p.StartsWith("\"") && p.EndsWith("\"") ? p.Trim('"') : null).ToArray();
-					var re = new Regex("^" + string.Concat(parts.Select(p => p == null ? "(.+?)" : Regex.Escape(p.Replace("_", "").ToUpperInvariant()))) + "$");
-					if (!patterns_.TryGetValue(file, out var pl)) patterns_[file] = pl = new List<(Regex, string[])>();
-					pl.Add((re, parts));
-				}
+				// its shape spells the constant-table layers it fits (the values found may not be all it can take)
+				var parts = Split(expr, '+').Select(p => p.Trim()).Select(p => p.StartsWith("\"") && p.EndsWith("\"") ? p.Trim('"') : null).ToArray();
+				var re = new Regex("^" + string.Concat(parts.Select(p => p == null ? "(.+?)" : Regex.Escape(p.Replace("_", "").ToUpperInvariant()))) + "$");
+				if (!patterns_.TryGetValue(file, out var pl)) patterns_[file] = pl = new List<(Regex, string[])>();
+				pl.Add((re, parts));
 				if (vals == null) continue;
 				foreach (var v in vals) {
 					if (Regex.IsMatch(code.Substring(Math.Max(0, open - 12), Math.Min(12, open)), "SysTexts\\s*$")) TextIds.Add(v);
@@ -976,6 +1009,12 @@ namespace GameServer
 			return result?.Distinct().ToList();
 		}
 
+		/// <summary>Concat that takes an expression it cannot read as one with no known values.</summary>
+		static List<string> Safe(Func<List<string>> eval)
+		{
+			try { return eval(); } catch (ArgumentException) { return null; } catch (IndexOutOfRangeException) { return null; } catch (FormatException) { return null; }
+		}
+
 		/// <summary>A "+" expression: a concatenation when one of its terms is a string, else a sum.</summary>
 		static List<string> Concat(string expr, Ctx ctx)
 		{
@@ -991,10 +1030,10 @@ namespace GameServer
 			}
 			var parts = Split(expr, '+').Select(p => p.Trim()).ToList();
 			if (parts.Count == 0 || parts.Any(p => p.Length == 0)) return null;
-			if (parts.Count == 1) return Term(parts[0], ctx, false);
+			if (parts.Count == 1) return Minus(parts[0], ctx);
 			var terms = new List<List<string>>();
 			foreach (var p in parts) {
-				var v = Term(p, ctx, false);
+				var v = Minus(p, ctx);
 				if (v == null) return null;
 				terms.Add(v);
 			}
@@ -1014,20 +1053,65 @@ namespace GameServer
 			return acc;
 		}
 
+		/// <summary>A term, or a difference of numeric terms (a - b); x % n is 0 .. n - 1.</summary>
+		static List<string> Minus(string t, Ctx ctx)
+		{
+			int mod = Top(t, '%');
+			if (mod > 0) {
+				var n = Concat(t.Substring(mod + 1), ctx);
+				return n?.Count == 1 && int.TryParse(n[0], out var k) && k > 0 && k <= 100 ? Enumerable.Range(0, k).Select(x => x.ToString()).ToList() : null;
+			}
+			var cut = new List<int>();
+			int depth = 0;
+			for (int i = 0; i < t.Length; i++) {
+				char c = t[i];
+				if (c == '"' || c == '\'') { i = SkipString(t, i); continue; }
+				if (c == '(' || c == '[' || c == '{') depth++;
+				else if (c == ')' || c == ']' || c == '}') depth--;
+				else if (c == '-' && i > 0 && depth == 0 && Regex.IsMatch(t.Substring(0, i), "[\\w)\\]]\\s*$")) cut.Add(i);
+			}
+			if (cut.Count == 0) return Term(t, ctx, false);
+			List<string> acc = null;
+			int from = 0;
+			foreach (var at in cut.Append(t.Length)) {
+				var v = Term(t.Substring(from, at - from), ctx, false);
+				if (v == null || v.Any(x => !long.TryParse(x, out _))) return null;
+				acc = acc == null ? v : acc.SelectMany(a => v.Select(b => (long.Parse(a) - long.Parse(b)).ToString())).Distinct().ToList();
+				from = at + 1;
+			}
+			return acc;
+		}
+
 		static List<string> Term(string t, Ctx ctx, bool intCast)
 		{
 			t = t.Trim();
 			if (ctx.Depth > 6 || t.Length == 0) return null;
-			var ts = Regex.Match(t, "^(.*?)\\s*\\.\\s*ToString\\s*\\(\\s*\\)$");
-			if (ts.Success) t = ts.Groups[1].Value;
+			var ts = Regex.Match(t, "^(.*?)\\s*\\.\\s*ToString\\s*\\(\\s*(?:\"(0+|D\\d)\")?\\s*\\)$");
+			if (ts.Success && ts.Groups[1].Length > 0) {
+				// n.ToString("00"): zero-padded
+				var width = !ts.Groups[2].Success ? 0 : ts.Groups[2].Value[0] == 'D' ? ts.Groups[2].Value[1] - '0' : ts.Groups[2].Length;
+				var v = Term(ts.Groups[1].Value, ctx, intCast);
+				return v?.Select(x => width > 0 && long.TryParse(x, out var n) ? n.ToString(new string('0', width)) : x).ToList();
+			}
 			if (t[0] == '(') {
 				int close = Close(t, 0);
+				if (close < 0) return null;
 				if (close == t.Length - 1) return Concat(t.Substring(1, close - 1), ctx);
 				var cast = t.Substring(1, close - 1).Trim();
-				if (close > 0 && Regex.IsMatch(cast, "^[\\w.]+$")) return Term(t.Substring(close + 1), ctx, intCast || Regex.IsMatch(cast, "^(int|long|short|byte|uint)$"));
+				if (close > 0 && Regex.IsMatch(cast, "^[\\w.]+$")) {
+					bool toInt = Regex.IsMatch(cast, "^(int|long|short|byte|uint)$");
+					var v = Term(t.Substring(close + 1), ctx, intCast || toInt);
+					if (!toInt || v == null) return v;
+					// an enum value met as its name (through a local) is its number here
+					return v.Select(x => long.TryParse(x, out _) ? x : enums_.Values.Select(e => e.FirstOrDefault(p => p.Value == x)).FirstOrDefault(p => p.Value != null).Value == null ? x
+						: enums_.Values.Select(e => e.FirstOrDefault(p => p.Value == x)).First(p => p.Value != null).Key.ToString()).Distinct().ToList();
+				}
 				return null;
 			}
-			if (t[0] == '"') return t.Length >= 2 && t[t.Length - 1] == '"' && t.IndexOf('"', 1) == t.Length - 1 ? new List<string> { Regex.Unescape(t.Substring(1, t.Length - 2)) } : null;
+			if (t[0] == '"') {
+				if (t.Length < 2 || t[t.Length - 1] != '"' || SkipString(t, 0) != t.Length - 1) return null;
+				try { return new List<string> { Regex.Unescape(t.Substring(1, t.Length - 2)) }; } catch (ArgumentException) { return null; }
+			}
 			if (Regex.IsMatch(t, "^-?\\d+$")) return new List<string> { t };
 			var fm = Regex.Match(t, "^string\\s*\\.\\s*Format\\s*\\(");
 			if (fm.Success) {
@@ -1057,7 +1141,9 @@ namespace GameServer
 		{
 			if (ctx.Env.Count > 0) return ChainOf(t, ctx, intCast);
 			var key = ctx.File + "\0" + t + "\0" + intCast;
-			if (!memo_.TryGetValue(key, out var r)) memo_[key] = r = ChainOf(t, ctx, intCast);
+			if (memo_.TryGetValue(key, out var r)) return r;
+			r = ChainOf(t, ctx, intCast);
+			if (r != null || ctx.Depth == 0 && ctx.Busy.Count == 0) memo_[key] = r;	// an unknown met deeper may be the depth's
 			return r;
 		}
 
@@ -1090,9 +1176,16 @@ namespace GameServer
 				var of = Chain(t.Substring(0, t.LastIndexOf('.')) + "[0]", ctx, intCast);
 				return of == null ? null : Enumerable.Range(0, of.Count + 1).Select(x => x.ToString()).ToList();
 			}
+			if ((k == "Clamp") && last.call && last.args.Count == 3) {	// Mathf.Clamp(v, lo, hi): lo..hi
+				var lo = Concat(last.args[1], ctx);
+				var hi = Concat(last.args[2], ctx);
+				if (lo?.Count == 1 && hi?.Count == 1 && int.TryParse(lo[0], out var a) && int.TryParse(hi[0], out var b) && b >= a && b - a < 100)
+					return Enumerable.Range(a, b - a + 1).Select(x => x.ToString()).ToList();
+				return null;
+			}
 			if (last.call) {
 				if (helpers_.ContainsKey(k)) return Call(k, last.args, ctx);
-				return Returns(k, ctx);
+				return Returns(k, segs.Count >= 2 ? segs[segs.Count - 2].id : null, ctx);
 			}
 			// OriginData.T[..].M, DataVoices.List[..][..].M: the column M of that table.
 			for (int s = segs.Count - 2; s >= 0; s--) {
@@ -1103,6 +1196,10 @@ namespace GameServer
 			if (segs.Count == 1 && last.idx == 0 && ctx.Env.TryGetValue(k, out var bound)) return bound;
 			if (last.idx > 0 && arrays_.TryGetValue(k, out var arr)) return Union(arr.Select(a => Concat(a.expr, ctx.In(a.file))));
 			if (consts_.TryGetValue(k, out var cv) && last.idx == 0) return cv;
+			if (intConsts_.TryGetValue(k, out var ic) && last.idx == 0 && !last.call) {
+				var own = ic.Where(c => segs.Count == 1 ? c.file == ctx.File : classesOf_[c.file].Contains(segs[segs.Count - 2].id)).ToList();
+				return Union((own.Count > 0 ? own : ic).Select(c => Concat(c.expr, ctx.In(c.file))));
+			}
 			if (segs.Count == 2 && enums_.TryGetValue(segs[0].id, out var en) && en.ContainsValue(k))	// COMMU_FACE.FACE01
 				return new List<string> { intCast ? en.First(x => x.Value == k).Key.ToString() : k };
 			// a record variable: the column k of its table
@@ -1222,13 +1319,19 @@ namespace GameServer
 		}
 
 		/// <summary>The values a string method of this name returns.</summary>
-		static List<string> Returns(string name, Ctx ctx)
+		static List<string> Returns(string name, string owner, Ctx ctx)
 		{
 			var found = new List<List<string>>();
-			if (!stringMethods_.TryGetValue(name, out var bodies)) return null;
-			foreach (var (file, body) in bodies)
+			if (!bodies_.TryGetValue(name, out var bodies)) return null;
+			// the method of the class named before it, else of this file, else the only one of that name
+			var of = owner != null ? bodies.Where(b => classesOf_[b.file].Contains(owner)).ToList() : new List<(string file, int from, int to)>();
+			if (of.Count == 0) of = bodies.Where(b => b.file == ctx.File).ToList();
+			if (of.Count == 0 && bodies.Select(b => b.file).Distinct().Count() == 1) of = bodies;
+			foreach (var (file, from, to) in of) {
+				var body = code_[file].Substring(from, to - from);
 				foreach (Match r in Regex.Matches(body, "\\breturn\\b"))
-					found.Add(Concat(Extract(body, r.Index + r.Length), ctx.In(file)));
+					found.Add(Concat(Rhs(body, r.Index + r.Length), ctx.In(file)));
+			}
 			return Union(found);
 		}
 
