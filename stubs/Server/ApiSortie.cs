@@ -130,6 +130,8 @@ namespace GameServer
 			handlers_["battle/start"] = BattleStart;
 			handlers_["battle/result"] = BattleResult;
 			handlers_["battle/time_extension"] = TimeExtension;
+			// Minimal until the home group's lands (it registers first): the main menu's notice poll, nothing to notice.
+			if (!handlers_.ContainsKey("Connection_bind/notice_check_apis")) handlers_["Connection_bind/notice_check_apis"] = (q, u) => Notices();
 			// J32 probes
 			handlers_["unit/probe"] = ProbeStart;
 			handlers_["unit/probe_cancel"] = (q, u) => {

@@ -17,7 +17,7 @@
 //    files that call it); each
 //    layer is a blank rectangle of its own (cells of 120x60 on a 16-column grid; in each cell every layout has a 5x2.5
 //    place of its own, so that layers of layouts shown together do not overlap; a layer the code draws a scroll view
-//    in covers the screen). Every name is also a marker spanning the
+//    or slide page in covers the screen and around it). Every name is also a marker spanning the
 //    whole animation;
 //  - Atlas/<Name>: a 1x1 blank atlas (src/Garrimex/Atlas.cs Load) whose entries are named the same way from
 //    Atlas<Name>;
@@ -75,7 +75,7 @@ namespace GameServer
 		static Dictionary<string, List<(string name, int no, string comment)>> tables_;
 		static readonly Dictionary<string, List<(Regex name, byte type)>> kinds_ = new Dictionary<string, List<(Regex, byte)>>();	// source file -> layer kinds
 		static readonly Dictionary<string, byte> kindOf_ = new Dictionary<string, byte>();	// ["Name"] literal -> its kind in any file
-		static readonly HashSet<string> scrollAreas_ = new HashSet<string>();	// layers the code draws a scroll view in
+		static readonly HashSet<string> scrollAreas_ = new HashSet<string>();	// layers the code draws a scroll view or slide page in
 		static readonly Dictionary<string, int> slots_ = new Dictionary<string, int>();	// Ae asset -> its sub-slot in each grid cell
 
 		public static void Build(string src)
@@ -107,6 +107,8 @@ namespace GameServer
 				foreach (Match m in textRe.Matches(code)) textIds.Add(m.Groups[1].Value);
 				ScanKinds(file, code);
 				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*=\\s*new\\s+ScrollView\\.AeLayer\\b")) scrollAreas_.Add(m.Groups[1].Value);
+				// and the area a slide page starts in (its .Edge before the SlidePage's Start), where the pages are shown
+				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*\\.\\s*Edge\\s*\\)\\s*\\{[^{}]*?\\bm?SlidePage\\.Start\\s*\\(")) scrollAreas_.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
 				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
 					var cm = classRe.Match(code);
@@ -344,7 +346,7 @@ namespace GameServer
 				int slot = slots_.TryGetValue(asset, out int sl) ? sl : 0;
 				float w = 120f / SLOTS, h = 60f / SLOTS;
 				float x = -960f + 120f * (i % 16) + w * (slot % SLOTS), y = -540f + 60f * (i / 16 % 18) + h * (slot / SLOTS);
-				if (scrollAreas_.Contains(layers[i])) { x = -960f; y = -540f; w = 1920f; h = 1080f; }	// a scroll view's area: the screen
+				if (scrollAreas_.Contains(layers[i])) { x = -10000f; y = -10000f; w = 20000f; h = 20000f; }	// a scroll view's or slide page's area: the screen and around it (nested layouts draw off it)
 				Ascii(b, layers[i]);
 				b.Add(0);				// in frame
 				b.Add(LAST_FRAME);		// out frame
