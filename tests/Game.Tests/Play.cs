@@ -30,7 +30,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public sealed class Play : IDisposable
+	public sealed partial class Play : IDisposable
 	{
 		static readonly TimeSpan Limit = TimeSpan.FromSeconds(120);
 		readonly string root_, work_;
