@@ -1,3 +1,4 @@
+#define SG_TRACK_ON
 using System.Collections;
 using UnityEngine;
 

@@ -370,6 +370,17 @@ namespace Player
 			var root = new GameObject(name);
 			root.SetActive(false);
 			var scene = Wire(root, type);
+			// The rooms' [SerializeField] links to the scene and to each other (GachaTop.mGacha, GachaTopGG.mGachaCinema) are
+			// the scene's own objects, as the scene file links them.
+			var rooms = new List<Component> { scene };
+			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (f.GetCustomAttribute<SerializeField>() != null && f.GetValue(scene) is Component r && !(r is Transform)) rooms.Add(r);
+			foreach (var room in rooms.Skip(1))
+				for (var t = room.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.GetCustomAttribute<SerializeField>() != null && rooms.FirstOrDefault(r => r != room && f.FieldType.IsInstanceOfType(r)) is Component link)
+							f.SetValue(room, link);
 			root.SetActive(true);
 			scene_ = (MonoBehaviour)scene;
 		}
