@@ -407,7 +407,7 @@ namespace Player
 			var game = typeof(Garrimex.BaseScene).Assembly;
 			for (var t = obj.GetType(); t != null && t.Assembly == game; t = t.BaseType) {
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.GetCustomAttribute<SerializeField>() == null && !(depth > 0 && f.IsPublic) || f.IsInitOnly) continue;
+					if (f.GetCustomAttribute<SerializeField>() == null && !(f.IsPublic && (depth > 0 || Leaf(f.FieldType))) || f.IsInitOnly) continue;
 					var ft = f.FieldType;
 					if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) {
 						var have = depth > 0 ? owners.FirstOrDefault(o => ft.IsInstanceOfType(o)) : null;
@@ -428,6 +428,12 @@ namespace Player
 				}
 			}
 		}
+
+		/// <summary>A game component whose own serialized fields hold no object (VRBattleBase.mBattleCamera): a public field of
+		/// that type at the top is a scene object too.</summary>
+		static bool Leaf(Type t) => typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Garrimex.BaseScene).Assembly && !t.IsAbstract
+			&& !t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+				.Any(x => (x.IsPublic || x.GetCustomAttribute<SerializeField>() != null) && (typeof(UnityEngine.Object).IsAssignableFrom(x.FieldType) || x.FieldType.IsArray));
 
 		/// <summary>A package prefab "PkgPrefab/../NAME" whose NAME is a component class of the game or the engine
 		/// (Resources.Provider): an object outside the scene holding that component, wired as a scene is (UI objects);
