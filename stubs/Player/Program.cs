@@ -432,7 +432,7 @@ namespace Player
 		/// <summary>A game component whose own serialized fields hold no object (VRBattleBase.mBattleCamera): a public field of
 		/// that type at the top is a scene object too.</summary>
 		static bool Leaf(Type t) => typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Garrimex.BaseScene).Assembly && !t.IsAbstract
-			&& !t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			&& !t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(x => x.DeclaringType.Assembly == t.Assembly)
 				.Any(x => (x.IsPublic || x.GetCustomAttribute<SerializeField>() != null) && (typeof(UnityEngine.Object).IsAssignableFrom(x.FieldType) || x.FieldType.IsArray));
 
 		/// <summary>A package prefab "PkgPrefab/../NAME" whose NAME is a component class of the game or the engine
