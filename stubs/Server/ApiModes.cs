@@ -73,7 +73,7 @@ namespace GameServer
 						"big_banner", ev[5], "mini_banner", ev[4], "text", ev[16], "difficulty_max", EVENT_DIFFICULTIES);
 				};
 				handlers_["System_event/check_entry"] = (q, u) => Event() == null || Str(q, "event_prefix") != EVENT ? Obj("success", 0)
-					: Obj("success", u.EventJoin ? 1 : 0, "time", EVENT_MINUTES, "event_prefix", EVENT, "difficulty", u.EventDifficulty);
+					: Obj("success", u.EventJoin ? 1 : 0, "time", EVENT_MINUTES.ToString(), "event_prefix", EVENT, "difficulty", u.EventDifficulty);
 				handlers_["System_event/entry"] = (q, u) => {
 					u.EventJoin = true;
 					u.EventGirl = Str(q, "girl_id");
