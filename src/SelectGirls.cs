@@ -211,7 +211,7 @@ public class SelectGirls : BaseScene
                 mRobotTypeNum = OriginData.Girls[mGirlsList[mSelectNow]].RobotType;
                 // The type label node names are 1-based, for example a RobotType of 0 writes to
                 // "Type1".
-                string TypeNum = (mRobotTypeNum + 1).ToString();
+                string TypeNum = ((int)mRobotTypeNum + 1).ToString();
 
                 mAe[(int)AEDATA.TOP]["Type" + TypeNum].String = OriginData.GirlsClass[OriginData.Girls[mGirlsList[mSelectNow]].StarClass].Name +OriginData.RobotTypeLabelName(mRobotTypeNum);
 
@@ -657,14 +657,14 @@ public class SelectGirls : BaseScene
 
                             //キャラの成約部分消去
                             mRobotTypeNum = OriginData.Girls[mGirlsList[mSelectNow]].RobotType;
-                            TypeNum = (mRobotTypeNum + 1).ToString();
+                            TypeNum = ((int)mRobotTypeNum + 1).ToString();
 
                             mAe[(int)AEDATA.TOP]["Type" + TypeNum].String = string.Empty;
                             mAe[(int)AEDATA.CHECK]["Type" + TypeNum].String = string.Empty;
 
                             //タイプ変更
                             mRobotTypeNum = OriginData.Girls[mGirlsList[mSelectNext]].RobotType;
-                            TypeNum = (mRobotTypeNum + 1).ToString();
+                            TypeNum = ((int)mRobotTypeNum + 1).ToString();
 
                             mAe[(int)AEDATA.TOP]["Type" + TypeNum].String = OriginData.GirlsClass[OriginData.Girls[mGirlsList[mSelectNext]].StarClass].Name +OriginData.RobotTypeLabelName(mRobotTypeNum);
                             //キャラの名前
