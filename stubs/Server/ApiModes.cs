@@ -83,14 +83,16 @@ namespace GameServer
 					u.EventDifficulty = Math.Clamp(Int(q, "difficulty"), 1, EVENT_DIFFICULTIES);
 					return NONE;
 				};
-				// The home group's event list: its events, and this event's banner (type 0, SYSTEM) while it lists any.
+				// The home group's event list: this event's banner (type 0, SYSTEM) first, then its events, while it lists any.
 				if (handlers_.TryGetValue("Event_list/get_event_list", out var list))
 					handlers_["Event_list/get_event_list"] = (q, u) => {
 						var reply = (JsonData)list(q, u);
 						var ev = Event();
 						if (ev != null && (int)reply["event_num"] > 0) {
-							reply["events"].Add(Obj("type", 0, "id", ev[0], "banner", ev[4], "time", EVENT_MINUTES));
-							reply["event_num"] = reply["events"].Count;
+							var events = new List<JsonData> { Obj("type", 0, "id", ev[0], "banner", ev[4], "time", EVENT_MINUTES) };
+							for (int i = 0; i < reply["events"].Count; i++) events.Add(reply["events"][i]);
+							reply["events"] = ToJson(events.ToArray());
+							reply["event_num"] = events.Count;
 						}
 						return reply;
 					};
