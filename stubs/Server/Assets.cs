@@ -153,6 +153,28 @@ namespace GameServer
 			ListSize = listBytes.Length;
 		}
 
+		// The banner CDNs (src/BannerTextureManager.cs): an empty list (a banner not in it is shown as sent) and each
+		// banner image a blank atlas.
+		static readonly Dictionary<string, byte[]> banner_ = new Dictionary<string, byte[]>();
+		public static byte[] Banner(string file)
+		{
+			if (banner_.Count == 0) {
+				var list = new BinaryBuilder();
+				list.Add(0);	// no groups
+				list.Add(0);	// no items
+				list.Add(0);	// no streams
+				var bytes = list.GetArray();
+				var hb = new BinaryBuilder();
+				hb.Add(SecretCode.Convert(bytes));
+				banner_["list.unity3d"] = bytes;
+				banner_["hash.unity3d"] = hb.GetArray();
+			}
+			if (banner_.TryGetValue(file, out var b)) return b;
+			var atlas = AtlasFile("Atlas/Banner");
+			SecretCode.Convert(atlas);
+			return atlas;
+		}
+
 		static void Ascii(BinaryBuilder b, string s)
 		{
 			foreach (var c in s) b.Add((byte)c);

@@ -2,6 +2,7 @@
 //   GET  /packages/api_url.json   the server list StartUp reads (entry "1.15" -> this server's /api/)
 //   POST /api/<controller>/<method> the game API (Api.cs), reply framed as BaseAPI parses it
 //   GET  <assets path>...           hash.unity3d, list.unity3d, each asset (Assets.cs), packed at start
+//   GET  .../production/banner/...  the banner CDNs: hash.unity3d, list.unity3d, each banner (Assets.Banner)
 // Settings (environment): GAME_SERVER_PORT (8780), GAME_SERVER_MAINTENANCE=1 (answer maintenance),
 // GAME_SERVER_PKG_VERSION (default = Define.VERSION_PKG, 1.15), GAME_SERVER_RES_VERSION (1), GAME_SERVER_ASSETS_PATH (the path of
 // Define.ASSETS_URL: /packages/assets/<res_version>/),
@@ -90,6 +91,8 @@ namespace GameServer
 				type = "application/json";
 			} else if (path.StartsWith(AssetsPath)) {
 				reply = Assets.Get(path.Substring(AssetsPath.Length));
+			} else if (path.Contains("/production/banner/")) {
+				reply = Assets.Banner(path.Substring(path.IndexOf("/production/banner/") + 19));
 			}
 			Console.WriteLine(ctx.Request.HttpMethod + " " + path + (reply == null ? " 404" : ""));
 			if (reply == null) {
