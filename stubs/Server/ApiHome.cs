@@ -60,12 +60,12 @@ namespace GameServer
 
 			// Minimal answers for the parts of ccc_all that other groups keep (resources, cooking, flags, recipes,
 			// quests), until theirs land: each group that registers its own replaces these.
-			handlers_["resource/timeover"] = (q, u) => Obj("gravity", u.Resources["gravity"], "photon", u.Resources["photon"],
-				"raremetal", u.Resources["raremetal"], "nanomachine", u.Resources["nanomachine"]);
-			handlers_["cook/get_cook"] = (q, u) => Obj("enable", 0);
-			handlers_["flag/get_list"] = (q, u) => Obj("flag", "", "status", "", "count", "");
-			handlers_["recipe/check_event_cook_recipe"] = (q, u) => new JsonData(false);
-			handlers_["challenge/check_challenge_list"] = (q, u) => Obj("server_at", Now(), "challenges", new JsonData(false));
+			Fallback("resource/timeover", (q, u) => Obj("gravity", u.Resources["gravity"], "photon", u.Resources["photon"],
+				"raremetal", u.Resources["raremetal"], "nanomachine", u.Resources["nanomachine"]));
+			Fallback("cook/get_cook", (q, u) => Obj("enable", 0));
+			Fallback("flag/get_list", (q, u) => Obj("flag", "", "status", "", "count", ""));
+			Fallback("recipe/check_event_cook_recipe", (q, u) => new JsonData(false));
+			Fallback("challenge/check_challenge_list", (q, u) => Obj("server_at", Now(), "challenges", new JsonData(false)));
 			// The star-badge pack SimpleShop offers (SelvaToIAP keeps the rows whose icon is STARBADGE_PAY), until the
 			// shop group's list lands; the billing stand-in answers its purchase unpaid.
 			handlers_["shop/get_pay_list"] = (q, u) => new[] {
@@ -74,13 +74,19 @@ namespace GameServer
 			};
 			// The battle group's battle/result sets the dead flag of the girls named in DEAD_IDS; until it lands, this
 			// keeps that part of it (and answers nothing else).
-			handlers_["battle/result"] = (q, u) => {
+			Fallback("battle/result", (q, u) => {
 				foreach (var id in Ids(q, "dead_ids")) {
 					var g = Girl(u, id);
 					if (g != null) g["dead"] = 1;
 				}
 				return NONE;
-			};
+			});
+		}
+
+		/// <summary>Registers h for path unless a handler is there already.</summary>
+		static void Fallback(string path, Func<JsonData, User, object> h)
+		{
+			if (!handlers_.ContainsKey(path)) handlers_[path] = h;
 		}
 
 		static string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
