@@ -1,6 +1,7 @@
 // Stand-in for the engine's player: the short host example. It builds each scene the game loads by name (a scene
 // named X holds the BaseScene class X of the Game assembly; "_Start_" holds GameStart, "MissionMap" MissionMapBase,
-// "PlayLog" PlayLogInfo; each [SerializeField] component field gets that component on a child object), starts the
+// "PlayLog" PlayLogInfo; each [SerializeField] component field gets that component on a child object, each
+// [SerializeField] GameObject field a child object), starts the
 // frame loop with "_Start_" and runs frames, feeding taps, drags and typed text, and prints each scene it enters (the
 // engine's Debug prints what the program logs).
 // Command line:  --frames N          stop after N frames (default: run until the program quits)
@@ -320,10 +321,11 @@ namespace Player
 			var scene = root.AddComponent(type);
 			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.GetCustomAttribute<SerializeField>() == null || !typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
+					if (f.GetCustomAttribute<SerializeField>() == null || f.FieldType.IsAbstract
+						|| !typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject)) continue;
 					var child = new GameObject(f.Name);
 					child.transform.SetParent(root.transform, false);
-					f.SetValue(scene, f.FieldType == typeof(Transform) ? child.transform : child.AddComponent(f.FieldType));
+					f.SetValue(scene, f.FieldType == typeof(GameObject) ? child : f.FieldType == typeof(Transform) ? child.transform : child.AddComponent(f.FieldType));
 				}
 			}
 			root.SetActive(true);
