@@ -306,7 +306,7 @@ public class EventLoginBonus : BaseRoom
 
                     WaitTime -= Time.deltaTime;
                     // Advances after one second or on a tap anywhere on the 1920x1080 touch area.
-                    if (WaitTime <= 0.0f || Touch.CheckTap(0, 0, 1920, 1080))
+                    if (WaitTime <= 0.0f || Touch.CheckTap(0, 0, 1920, 1080, 0))
                     {
                         if(0 <= DayCount)
                         {
@@ -330,7 +330,7 @@ public class EventLoginBonus : BaseRoom
 
                 case STATE.EFFECT:
                     if (mAe[(int)AEDATA.ICON1 + DayCount].EndFrame ||
-                        Touch.CheckTap(0, 0, 1920, 1080))
+                        Touch.CheckTap(0, 0, 1920, 1080, 0))
                     {
                         WaitTime = 2.0f;
                         State = STATE.UPDATE;
@@ -346,14 +346,14 @@ public class EventLoginBonus : BaseRoom
 
                 case STATE.UPDATE:
                     WaitTime -= Time.deltaTime;
-                    if (WaitTime <= 0.0f || Touch.CheckTap(0, 0, 1920, 1080))
+                    if (WaitTime <= 0.0f || Touch.CheckTap(0, 0, 1920, 1080, 0))
                     {
                         State = STATE.END;
                     }
                     break;
 
                 case STATE.END:
-                    if (Touch.CheckTap(0, 0, 1920, 1080))
+                    if (Touch.CheckTap(0, 0, 1920, 1080, 0))
                     {
                         SePlayer.Play("Se/sysse0002");
                         State = STATE.NONE;

@@ -446,7 +446,7 @@ public class LoginBonus : BaseRoom
             {
                 case STATE.LIST:
                     WaitTime_ -= Time.deltaTime;
-                    if (WaitTime_ <= 0.0f || Touch.CheckTap(0, 0, 1920, 1080))
+                    if (WaitTime_ <= 0.0f || Touch.CheckTap(0, 0, 1920, 1080, 0))
                     {
                         // The first pass shows the window; after a claim, ListDispFlag sends the
                         // next pass to UPDATE.
@@ -498,7 +498,7 @@ public class LoginBonus : BaseRoom
                         if (pos_x < 4)
                         {
                             if (mAeCheckIcon[pos_y, pos_x].EndFrame
-                                || Touch.CheckTap(0, 0, 1920, 1080))
+                                || Touch.CheckTap(0, 0, 1920, 1080, 0))
                             {
                                 mAeCheckIcon[pos_y, pos_x].Play("check2");
                                 mAeCell[pos_y, pos_x]["CommonRewardCell"].Texture = mAtlas["CommonRewardCell_1"];
@@ -510,7 +510,7 @@ public class LoginBonus : BaseRoom
                         else
                         {
                             if (mAe[(int)AEDATA.GET_ICON1 + pos_y].EndFrame
-                                || Touch.CheckTap(0, 0, 1920, 1080))
+                                || Touch.CheckTap(0, 0, 1920, 1080, 0))
                             {
                                 mAe[(int)AEDATA.GET_ICON1 + pos_y].Play("get2");
                                 mAePoint[pos_y]["RewardCellNumOn"].Visible = false;
@@ -526,7 +526,7 @@ public class LoginBonus : BaseRoom
 
                 case STATE.UPDATE:
                     // Leaving requires a tap; ChangeRoom 0 returns to the home flow.
-                    if (Touch.CheckTap(0, 0, 1920, 1080))
+                    if (Touch.CheckTap(0, 0, 1920, 1080, 0))
                     {
                         TouchEffect.Se = "Se/sysse0002";
                         State_ = STATE.NON;
