@@ -13,7 +13,8 @@
 // Standard input: one command a line, in order, each on the frame after the one before it (or after its wait).
 // Commands (screen pixels, origin bottom-left):
 //   tap X Y               press at (X, Y) on the next frame, release on the frame after
-//   tap-layer NAME        tap the middle of the shown Ae layer NAME ("Warning: no playing Ae layer NAME" if none)
+//   tap-layer NAME        tap the middle of the shown Ae layer NAME ("Warning: no playing Ae layer NAME" if none);
+//                         NAME may be Ae/X:LAYER, the layer of the animation Ae/X (so in wait-layer)
 //   drag X1 Y1 X2 Y2      press at (X1, Y1), move over 8 frames while held, release at (X2, Y2)
 //   drag-layer NAME DX DY drag from the middle of the shown Ae layer NAME by (DX, DY)
 //   text STRING           enter STRING in the open text field
@@ -136,7 +137,7 @@ namespace Player
 					Hold(line, () => (sceneRan_ && sceneName_ == nums[0] && scene_) || ran_.Skip(from).Contains(nums[0]), limit);
 					break;
 				case "wait-layer":
-					Hold(line, () => Shown().Any(s => s.layer != null && s.name == nums[0]), limit);
+					Hold(line, () => Shown().Any(s => s.layer != null && (s.name == nums[0] || s.ae.name + ":" + s.name == nums[0])), limit);
 					break;
 				case "quit": return false;
 				case "": break;
@@ -168,9 +169,13 @@ namespace Player
 		/// (else that has it); the layer's drawn corners (a text layer's anchor) are turned into screen pixels.</summary>
 		static bool LayerMiddle(string name, out float x, out float y)
 		{
-			var layer = Shown().LastOrDefault(s => s.layer != null && s.name == name).layer;
+			// "Ae/X:NAME" picks the layer NAME of the animation Ae/X
+			string only = name.Contains(':') ? name.Substring(0, name.LastIndexOf(':')) : null;
+			if (only != null) name = name.Substring(only.Length + 1);
+			var layer = Shown().LastOrDefault(s => s.layer != null && s.name == name && (only == null || s.ae.name == only)).layer;
 			if (layer == null) {
-				var ae = UnityEngine.Object.FindObjectsOfType<Garrimex.AePlayer>().LastOrDefault(a => a.Active && a.Ready && a.CheckLayerName(name));
+				var ae = UnityEngine.Object.FindObjectsOfType<Garrimex.AePlayer>().LastOrDefault(a => a.Active && a.Ready && a.CheckLayerName(name)
+					&& (only == null || a.name == only));
 				layer = ae?[name];
 			}
 			x = y = 0f;

@@ -34,9 +34,9 @@ namespace GameServer
 		};
 		const string EVENT_TITLE = "Star Festival";
 		static readonly (int type, string id, int num, string icon)[] eventBoard_ = {
-			(7, "NONE", 500, "Atlas/Item/Credit"), (5, "STARBADGE", 1, "Atlas/Item/STARBADGE"), (7, "NONE", 500, "Atlas/Item/Credit"),
-			(5, "STARBADGE", 1, "Atlas/Item/STARBADGE"), (7, "NONE", 1000, "Atlas/Item/Credit"), (5, "STARBADGE", 2, "Atlas/Item/STARBADGE"),
-			(5, "STARBADGE", 3, "Atlas/Item/STARBADGE"),
+			(7, "NONE", 500, "Atlas/ItemIcon/Credits"), (5, "STARBADGE", 1, "Atlas/ItemIcon/STARBADGE"), (7, "NONE", 500, "Atlas/ItemIcon/Credits"),
+			(5, "STARBADGE", 1, "Atlas/ItemIcon/STARBADGE"), (7, "NONE", 1000, "Atlas/ItemIcon/Credits"), (5, "STARBADGE", 2, "Atlas/ItemIcon/STARBADGE"),
+			(5, "STARBADGE", 3, "Atlas/ItemIcon/STARBADGE"),
 		};
 		/// <summary>The notice flags other groups' state lights: each adds its keys (notice_mail, notice_repair, ...).</summary>
 		internal static readonly List<Action<JsonData, User>> noticeChecks_ = new List<Action<JsonData, User>>();
