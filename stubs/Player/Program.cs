@@ -1,7 +1,7 @@
 // Stand-in for the engine's player: the short host example. It builds each scene the game loads by name (a scene
 // named X holds the BaseScene class X of the Game assembly; "_Start_" holds GameStart, "MissionMap" MissionMapBase,
-// "PlayLog" PlayLogInfo; each [SerializeField] component field gets that component on a child object, each
-// [SerializeField] GameObject field a child object), starts the
+// "PlayLog" PlayLogInfo; each [SerializeField] component field gets that component on a child object, a GameObject
+// field a child object), starts the
 // frame loop with "_Start_" and runs frames, feeding taps, drags and typed text, and prints each scene it enters (the
 // engine's Debug prints what the program logs).
 // Command line:  --frames N          stop after N frames (default: run until the program quits)
@@ -14,7 +14,7 @@
 // Commands (screen pixels, origin bottom-left):
 //   tap X Y               press at (X, Y) on the next frame, release on the frame after
 //   tap-layer NAME        tap the middle of the shown Ae layer NAME ("Warning: no playing Ae layer NAME" if none);
-//                         NAME may be Ae/X:LAYER, the layer of the animation Ae/X (so in wait-layer)
+//                         "Ae/X:NAME" takes the layer of the shown animation Ae/X, "Ae/X#n:NAME" of its n-th (from 0)
 //   drag X1 Y1 X2 Y2      press at (X1, Y1), move over 8 frames while held, release at (X2, Y2)
 //   drag-layer NAME DX DY drag from the middle of the shown Ae layer NAME by (DX, DY)
 //   text STRING           enter STRING in the open text field
@@ -22,7 +22,7 @@
 //   screen                print the running screen (see Screen) between "screen:" and "screen end"
 //   wait N                hold the commands after it for N frames
 //   wait-scene NAME [N]   hold them until scene NAME runs (built and its Start has run)
-//   wait-layer NAME [N]   hold them until a playing Ae animation shows a layer NAME
+//   wait-layer NAME [N]   hold them until a playing Ae animation shows a layer NAME (or Ae/X:NAME)
 //                         A wait gives up after N frames (default 10000): it prints "wait timeout: ..." and the
 //                         player quits with exit code 3.
 //   quit                  quit (exit code 0)
@@ -87,6 +87,7 @@ namespace Player
 
 			var game = typeof(Garrimex.BaseScene).Assembly;
 			EngineLoop.SceneBuilder = name => Build(game, name);
+			Resources.Provider = (path, type) => Prefab(game, path);
 			EngineLoop.Start("_Start_");
 			while (EngineLoop.FrameCount < frames && !EngineLoop.QuitRequested) {
 				int now = EngineLoop.FrameCount;
@@ -137,7 +138,7 @@ namespace Player
 					Hold(line, () => (sceneRan_ && sceneName_ == nums[0] && scene_) || ran_.Skip(from).Contains(nums[0]), limit);
 					break;
 				case "wait-layer":
-					Hold(line, () => Shown().Any(s => s.layer != null && (s.name == nums[0] || s.ae.name + ":" + s.name == nums[0])), limit);
+					Hold(line, () => Shown().Any(s => s.layer != null && (s.name == nums[0] || AeName(s.ae) + ":" + s.name == nums[0])), limit);
 					break;
 				case "quit": return false;
 				case "": break;
@@ -169,13 +170,15 @@ namespace Player
 		/// (else that has it); the layer's drawn corners (a text layer's anchor) are turned into screen pixels.</summary>
 		static bool LayerMiddle(string name, out float x, out float y)
 		{
-			// "Ae/X:NAME" picks the layer NAME of the animation Ae/X
-			string only = name.Contains(':') ? name.Substring(0, name.LastIndexOf(':')) : null;
-			if (only != null) name = name.Substring(only.Length + 1);
-			var layer = Shown().LastOrDefault(s => s.layer != null && s.name == name && (only == null || s.ae.name == only)).layer;
-			if (layer == null) {
-				var ae = UnityEngine.Object.FindObjectsOfType<Garrimex.AePlayer>().LastOrDefault(a => a.Active && a.Ready && a.CheckLayerName(name)
-					&& (only == null || a.name == only));
+			// "Ae/X:NAME" or "Ae/X#n:NAME": the layer of the (n-th, from 0) shown animation Ae/X only
+			string aeName = name.Contains(':') ? name.Substring(0, name.LastIndexOf(':')) : null;
+			int nth = aeName != null && aeName.Contains('#') ? int.Parse(aeName.Substring(aeName.IndexOf('#') + 1)) : -1;
+			if (nth >= 0) aeName = aeName.Substring(0, aeName.IndexOf('#'));
+			if (aeName != null) name = name.Substring(name.LastIndexOf(':') + 1);
+			var shown = Shown().Where(s => s.layer != null && s.name == name && (aeName == null || AeName(s.ae) == aeName)).ToList();
+			var layer = (nth >= 0 ? shown.ElementAtOrDefault(nth) : shown.LastOrDefault()).layer;
+			if (layer == null && aeName == null) {
+				var ae = UnityEngine.Object.FindObjectsOfType<Garrimex.AePlayer>().LastOrDefault(a => a.Active && a.Ready && a.CheckLayerName(name));
 				layer = ae?[name];
 			}
 			x = y = 0f;
@@ -358,18 +361,64 @@ namespace Player
 			}
 			var root = new GameObject(name);
 			root.SetActive(false);
-			var scene = root.AddComponent(type);
+			var scene = Wire(root, type);
+			root.SetActive(true);
+			scene_ = (MonoBehaviour)scene;
+		}
+
+		/// <summary>Adds component `type` to `root`, each of its [SerializeField] component fields that component on a
+		/// child object, each GameObject field a child object.</summary>
+		static Component Wire(GameObject root, Type type)
+		{
+			var comp = root.AddComponent(type);
 			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (f.GetCustomAttribute<SerializeField>() == null || f.FieldType.IsAbstract
 						|| !typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject)) continue;
 					var child = new GameObject(f.Name);
 					child.transform.SetParent(root.transform, false);
-					f.SetValue(scene, f.FieldType == typeof(GameObject) ? child : f.FieldType == typeof(Transform) ? child.transform : child.AddComponent(f.FieldType));
+					f.SetValue(comp, f.FieldType == typeof(GameObject) ? child : f.FieldType == typeof(Transform) ? child.transform : child.AddComponent(f.FieldType));
 				}
 			}
-			root.SetActive(true);
-			scene_ = (MonoBehaviour)scene;
+			return comp;
+		}
+
+		/// <summary>A package prefab "PkgPrefab/../NAME" whose NAME is a component class of the game or the engine
+		/// (Resources.Provider): an object outside the scene holding that component, Instantiate makes live copies. Its
+		/// [SerializeField] component fields are wired as a scene's, one level further down too: a field whose type the
+		/// prefab already holds gets that one, the others a component on a child object (a UI object: RectTransform);
+		/// a scroll rect's content is the object that lays out the rows (VerticalLayoutGroup).</summary>
+		static UnityEngine.Object Prefab(Assembly game, string path)
+		{
+			if (!path.StartsWith("PkgPrefab/")) return null;
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			var type = game.GetTypes().FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract)
+				?? typeof(Component).Assembly.GetType("UnityEngine." + name);
+			if (type == null || !typeof(Component).IsAssignableFrom(type)) return null;
+			var root = EngineLoop.CreatePrefab(name);
+			var comp = root.AddComponent(type);
+			var made = new List<Component> { comp };
+			for (int i = 0; i < made.Count && i < 32; i++) {
+				var c = made[i];
+				for (var t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType) {
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+						if (f.GetCustomAttribute<SerializeField>() == null || !typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
+						var have = made.FirstOrDefault(m => f.FieldType.IsInstanceOfType(m));
+						if (have == null) {
+							var child = new GameObject(f.Name);
+							child.transform.SetParent(c.transform, false);
+							var rect = child.AddComponent<RectTransform>();
+							have = f.FieldType.IsAssignableFrom(typeof(RectTransform)) ? rect : child.AddComponent(f.FieldType);
+							made.Add(have);
+						}
+						f.SetValue(c, have);
+					}
+				}
+			}
+			var rows = made.FirstOrDefault(m => m.GetComponent<UnityEngine.UI.VerticalLayoutGroup>() != null);
+			foreach (var m in made)
+				if (m is UnityEngine.UI.ScrollRect sr && sr.content == null && rows != null) sr.content = (RectTransform)rows.transform;
+			return root;
 		}
 	}
 }

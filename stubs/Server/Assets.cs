@@ -2,15 +2,22 @@
 // src/AssetBundleList.cs, src/AssetManager.cs) and the loaders (src/Loader/*) read, obfuscated with the project's
 // own src/SecretCode.cs and written with src/Garrimex/BinaryBuilder.cs. Nothing here is committed data:
 //  - names: every "Ae/..", "Atlas/..", "Param/..", "Bgm/..", "Audio/..", "Se/..", "Voice/..", "Script/..", "Model/..",
-//    "Motion/.." literal in src/, plus each master table file of src/Resources/Param/;
+//    "Motion/.." literal in src/, plus each master table file of src/Resources/Param/, plus every name the code builds at
+//    run time ("Model/SelectGirls/" + girl, OriginData.GirlsToFullAtlasId(gid), string.Format("Ae/GirlsCutInBL/{0}_{1}",
+//    ..)) with each value its terms can take from the code and the master tables (class Built below; a built Param name
+//    only when its table file exists). GAME_SERVER_NAMES_LOG=1 prints each builder with its values ("?": none found);
 //  - Param/<Table>: the table file src/Resources/Param/<Table>.tsv encoded as the loader reads it (format below);
 //    a table without a file is empty (no records). DataSysText also gets a row (text = ID) for each
 //    SysTexts["ID"] literal in src/ that its file does not hold;
 //  - Ae/<Name>: a blank layout (src/Garrimex/AePlayer.cs Load) whose layers are the constant table Ae<Name>
 //    (src/Ae<Name>.cs; layer index = constant value), named as the code spells them (an ["Name"] literal, or a
 //    "Name" argument right after an "Ae/.." one, in a file that names the asset, else any "Name" literal there, else
-//    the constant's comment, else the constant), plus the other ["Name"]/argument literals of those files; each
-//    layer is a blank rectangle of its own (100x50 on a 16-column grid). Every name is also a marker spanning the
+//    the constant's comment, else the constant), plus the other ["Name"]/argument literals of those files and the names
+//    they build (["Type" + n], [name + "GrowBar"], ae[name]; a method handed an AePlayer or Atlas lends its names to the
+//    files that call it); each
+//    layer is a blank rectangle of its own (cells of 120x60 on a 16-column grid; in each cell every layout has a 5x2.5
+//    place of its own, so that layers of layouts shown together do not overlap; a layer the code draws a scroll view
+//    in covers the screen). Every name is also a marker spanning the
 //    whole animation;
 //  - Atlas/<Name>: a 1x1 blank atlas (src/Garrimex/Atlas.cs Load) whose entries are named the same way from
 //    Atlas<Name>;
@@ -45,6 +52,7 @@ namespace GameServer
 		};
 		const int GROUPS = 10;
 		const int LAST_FRAME = 30;
+		const int SLOTS = 24;	// a grid cell (120x60) holds SLOTS x SLOTS layer rectangles, one for each layout
 
 		static readonly Dictionary<string, byte[]> files_ = new Dictionary<string, byte[]>();
 		public static int Count { get; private set; }
@@ -60,11 +68,14 @@ namespace GameServer
 
 		// Source scan results.
 		static Dictionary<string, List<string>> filesOf_;		// asset literal -> source files naming it
+		static Dictionary<string, List<string>> assetsOf_;		// source file -> the assets it names
 		static Dictionary<string, List<string>> indexers_;		// source file -> its ["Name"] literals
 		static Dictionary<string, List<string>> words_;			// source file -> all its "Name" literals
 		static Dictionary<string, List<(string name, int no, string comment)>> tables_;
 		static readonly Dictionary<string, List<(Regex name, byte type)>> kinds_ = new Dictionary<string, List<(Regex, byte)>>();	// source file -> layer kinds
 		static readonly Dictionary<string, byte> kindOf_ = new Dictionary<string, byte>();	// ["Name"] literal -> its kind in any file
+		static readonly HashSet<string> scrollAreas_ = new HashSet<string>();	// layers the code draws a scroll view in
+		static readonly Dictionary<string, int> slots_ = new Dictionary<string, int>();	// Ae asset -> its sub-slot in each grid cell
 
 		public static void Build(string src)
 		{
@@ -74,7 +85,7 @@ namespace GameServer
 			var wordRe = new Regex("\"([A-Za-z_][A-Za-z0-9_]*)\"");
 			var constRe = new Regex("public\\s+const\\s+int\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
 			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
-			var classRe = new Regex("class\\s+(\\w+)");
+			var classRe = new Regex("^[ \\t]*(?:public\\s+)?(?:static\\s+)?class\\s+(\\w+)", RegexOptions.Multiline);	// the declaration, not "class" in a comment
 
 			filesOf_ = new Dictionary<string, List<string>>();
 			indexers_ = new Dictionary<string, List<string>>();
@@ -94,6 +105,7 @@ namespace GameServer
 				words_[file] = wordRe.Matches(code).Select(m => m.Groups[1].Value).Distinct().ToList();
 				foreach (Match m in textRe.Matches(code)) textIds.Add(m.Groups[1].Value);
 				ScanKinds(file, code);
+				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*=\\s*new\\s+ScrollView\\.AeLayer\\b")) scrollAreas_.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
 				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
 					var cm = classRe.Match(code);
@@ -111,6 +123,25 @@ namespace GameServer
 				}
 			}
 
+			Built.Scan(src, tables);
+			foreach (var (n, file) in Built.Assets) {
+				if (n.StartsWith("Param/") && !tables.ContainsKey(n)) continue;	// a built table name has records only in its own file
+				names.Add(n);
+				if (!filesOf_.TryGetValue(n, out var l)) filesOf_[n] = l = new List<string>();
+				if (!l.Contains(file)) l.Add(file);
+			}
+			foreach (var (file, layer, _) in Built.Layers)
+				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
+			textIds.AddRange(Built.TextIds);
+			// A method handed an Ae or atlas (GirlsStatus.StatusInit(ae, ..)) names layers of the ones its callers load.
+			foreach (var (file, layer) in Built.Lent())
+				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
+
+			assetsOf_ = filesOf_.SelectMany(x => x.Value.Select(f => (f, x.Key))).GroupBy(x => x.f).ToDictionary(g => g.Key, g => g.Select(x => x.Key).ToList());
+			// Each layout's layers sit at a sub-slot of their grid cells of its own (the menus and package layouts first),
+			// so that a tap on the layer of one layout hits no layer of another shown with it.
+			foreach (var n in names.Where(n => n.StartsWith("PkgAe/") || n.StartsWith("Ae/")).OrderBy(n => n.StartsWith("Pkg") || n.StartsWith("Ae/Menu") ? 0 : 1).ThenBy(n => n, StringComparer.Ordinal))
+				slots_[n] = slots_.Count % (SLOTS * SLOTS);
 			foreach (var n in names)
 				if (n.StartsWith("Pkg")) Package[n] = n.StartsWith("PkgAe/") ? Ae(n) : AtlasFile(n);
 
@@ -185,25 +216,37 @@ namespace GameServer
 			b.Add((byte)0);
 		}
 
+		/// <summary>The constant table of an Ae or Atlas asset (Ae<Name>), or null.</summary>
+		static List<(string name, int no, string comment)> Consts(string asset, string prefix)
+		{
+			var rest = asset.Substring(asset.IndexOf('/') + 1);
+			foreach (var cls in new[] { prefix + rest.Replace("/", ""), prefix + rest.Replace("/", "_"), prefix + rest.Substring(rest.LastIndexOf('/') + 1) })
+				if (tables_.TryGetValue(cls, out var consts)) return consts;
+			return null;
+		}
+
 		/// <summary>The names for an Ae or Atlas asset: its constant table by index, then the other literals.</summary>
 		static List<string> Names(string asset, string prefix)
 		{
-			var rest = asset.Substring(asset.IndexOf('/') + 1);
 			var literals = new List<string>();
 			var words = new List<string>();
 			if (filesOf_.TryGetValue(asset, out var files))
 				foreach (var f in files) { literals.AddRange(indexers_[f]); words.AddRange(words_[f]); }
 			literals = literals.Distinct().ToList();
 
-			List<(string name, int no, string comment)> consts = null;
-			foreach (var cls in new[] { prefix + rest.Replace("/", ""), prefix + rest.Replace("/", "_"), prefix + rest.Substring(rest.LastIndexOf('/') + 1) })
-				if (tables_.TryGetValue(cls, out consts)) break;
+			string Key(string s) => s.Replace("_", "").ToUpperInvariant();
+			var consts = Consts(asset, prefix);
+			// a literal that another asset of these files has in its constant table is that one's layer
+			var own = new HashSet<string>((consts ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
+			var claimed = new HashSet<string>((files ?? new List<string>()).SelectMany(f => assetsOf_.TryGetValue(f, out var a) ? a : new List<string>())
+				.Where(a => a != asset && a.StartsWith(prefix + "/")).SelectMany(a => Consts(a, prefix) ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
+			literals = literals.Where(l => own.Contains(Key(l)) || !claimed.Contains(Key(l))).ToList();
 			var result = new List<string>();
 			if (consts != null) {
 				var slots = new string[consts.Max(c => c.no) + 1];
 				foreach (var (name, no, comment) in consts) {
-					string Key(string s) => s.Replace("_", "").ToUpperInvariant();
-					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name));
+					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
+						?? (files == null ? null : Built.Spell(files, name));
 					slots[no] ??= spelled ?? (comment.Length > 0 ? comment : name);
 				}
 				result.AddRange(slots.Select(s => s ?? ""));
@@ -252,35 +295,37 @@ namespace GameServer
 			foreach (var (method, arg, count, type) in helpers_.Distinct())
 				foreach (var (file, code) in code_)
 					foreach (Match m in Regex.Matches(code, "\\b" + method + "\\s*\\(")) {
-						var args = Args(code, m.Index + m.Length);
+						var args = Parts(code, m.Index + m.Length, ',');
 						if (args.Count == count) AddKind(file, args[arg], type);
 					}
 			code_.Clear();
 		}
 
-		/// <summary>The arguments of a call whose "(" ends just before `at`.</summary>
-		static List<string> Args(string code, int at)
+		/// <summary>The parts separated by `sep` (outside brackets and strings) of `code` from `at` to its end or to a closing
+		/// bracket that closes none opened after `at`: the arguments of a call whose "(" ends just before `at`.</summary>
+		static List<string> Parts(string code, int at, char sep)
 		{
-			var args = new List<string>();
-			int depth = 0, start = at;
-			for (int i = at; i < code.Length; i++) {
+			var parts = new List<string>();
+			int depth = 0, start = at, i = at;
+			for (; i < code.Length; i++) {
 				char c = code[i];
 				if (c == '"') { while (++i < code.Length && code[i] != '"') if (code[i] == '\\') i++; }
 				else if (c == '(' || c == '[' || c == '{') depth++;
-				else if ((c == ')' || c == ']' || c == '}') && depth-- == 0) { args.Add(code.Substring(start, i - start).Trim()); break; }
-				else if (c == ',' && depth == 0) { args.Add(code.Substring(start, i - start).Trim()); start = i + 1; }
+				else if ((c == ')' || c == ']' || c == '}') && depth-- == 0) break;
+				else if (c == sep && depth == 0) { parts.Add(code.Substring(start, i - start).Trim()); start = i + 1; }
 			}
-			return args;
+			parts.Add(code.Substring(start, Math.Min(i, code.Length) - start).Trim());
+			return parts;
 		}
 
-		/// <summary>Notes layer expression `expr` ("Name", "Name" + i, ..) of a file as of kind `type`; terms other than
-		/// literals match any name part.</summary>
+		/// <summary>Notes layer expression `expr` ("Name", "Name" + (i + 1), key + "Max"..) of a file as of kind `type`; a term
+		/// that computes a number matches digits, another term any name part.</summary>
 		static void AddKind(string file, string expr, byte type)
 		{
-			var terms = expr.Split('+').Select(t => t.Trim()).ToList();
+			var terms = Parts(expr, 0, '+');
 			bool Literal(string t) => Regex.IsMatch(t, "^\"\\w*\"$");
 			if (!terms.Any(Literal)) return;
-			var re = string.Concat(terms.Select(t => Literal(t) ? t.Trim('"') : "\\w*"));
+			var re = string.Concat(terms.Select(t => Literal(t) ? t.Trim('"') : Regex.IsMatch(t, "^\\(.*[-+*].*\\)(\\.ToString\\(\\))?$") ? "\\d+" : "\\w+"));
 			kinds_[file].Add((new Regex("^" + re + "$"), type));
 			if (terms.All(Literal)) kindOf_.TryAdd(re, type);
 		}
@@ -317,13 +362,16 @@ namespace GameServer
 			b.Add(layers.Count);
 			for (int i = 0; i < layers.Count; i++) {
 				byte type = Kind(layers[i], files);
-				float x = -960f + 120f * (i % 16), y = -540f + 60f * (i / 16 % 18);
+				int slot = slots_.TryGetValue(asset, out int sl) ? sl : 0;
+				float w = 120f / SLOTS, h = 60f / SLOTS;
+				float x = -960f + 120f * (i % 16) + w * (slot % SLOTS), y = -540f + 60f * (i / 16 % 18) + h * (slot / SLOTS);
+				if (scrollAreas_.Contains(layers[i])) { x = -960f; y = -540f; w = 1920f; h = 1080f; }	// a scroll view's area: the screen
 				Ascii(b, layers[i]);
 				b.Add(0);				// in frame
 				b.Add(LAST_FRAME);		// out frame
 				Ascii(b, "");			// no atlas texture
-				b.Add(100f);			// W
-				b.Add(type == TEXT ? 32f : 50f);	// H (a text layer's font size)
+				b.Add(w);				// W
+				b.Add(type == TEXT ? 32f : h);	// H (a text layer's font size)
 				b.Add((byte)0);			// attribute
 				b.Add((short)0);		// w
 				b.Add((short)0);		// h
@@ -334,7 +382,7 @@ namespace GameServer
 					b.Add(-1);				// white
 					b.Add((short)0);		// frame
 					b.Add(-1);				// colour 0xFFFFFFFF
-					b.Add(x + 50f); b.Add(y + 25f);	// position
+					b.Add(x + w / 2); b.Add(y + h / 2);	// position
 					b.Add(0f); b.Add(0f);	// letter and line spacing
 					b.Add(0f); b.Add(0f);	// pivot
 					b.Add((short)0);
@@ -342,8 +390,8 @@ namespace GameServer
 				}
 				b.Add((short)0);		// frame
 				b.Add(-1);				// colour 0xFFFFFFFF
-				b.Add(100f); b.Add(0f);	// X axis
-				b.Add(0f); b.Add(50f);	// Y axis
+				b.Add(w); b.Add(0f);	// X axis
+				b.Add(0f); b.Add(h);	// Y axis
 				b.Add(x);
 				b.Add(y);
 			}
@@ -484,6 +532,913 @@ namespace GameServer
 			case "f": b.Add(float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)); break;
 			default: throw new FormatException("column type " + type);
 			}
+		}
+	}
+
+	/// <summary>
+	/// The names the code builds at run time. A builder is an asset literal followed by "+" terms ("Model/SelectGirls/" +
+	/// girl), a const holding one (PATH_EFFECT + name), a string.Format with an asset literal format, a call of a static
+	/// string method that returns such a builder of its parameters (OriginData.GirlsToFullAtlasId(id)), and, for layer and
+	/// atlas entry names, a ["Name" + ..] indexer. Each term takes the values the code can give it: a literal, a const, the
+	/// elements of a literal array or dictionary it indexes, a master column (the member M of OriginData.T[..].M or of a record
+	/// variable: the values of the table file's column that the loader reads into M, by the loader's read order), the IDs of
+	/// the tables that the identifier indexes elsewhere (OriginData.Girls[x.GID]: GID takes the DataGirls IDs), a value
+	/// assigned to it in the same file, a for loop's range, a called method's returned values; an enum column gives the
+	/// enum's names unless cast to int. A layer builder whose terms stay unknown spells the constant-table layers it matches.
+	/// </summary>
+	static class Built
+	{
+		public static readonly List<(string name, string file)> Assets = new List<(string, string)>();
+		public static readonly List<(string file, string name, int at)> Layers = new List<(string, string, int)>();
+		static readonly List<(string file, string method, int from, int to)> handed_ = new List<(string, string, int, int)>();
+		public static readonly List<string> TextIds = new List<string>();
+		static readonly Dictionary<string, List<(Regex re, string[] parts)>> patterns_ = new Dictionary<string, List<(Regex, string[])>>();
+
+		const string PREFIX = "(?:PkgAe|PkgAtlas|Ae|Atlas|Param|Bgm|Audio|Se|Voice|Script|Model|Motion)/";
+		const int MAX = 400;	// values per builder
+		static readonly Regex prefixRe_ = new Regex("^" + PREFIX);
+		static readonly Regex startRe_ = new Regex("(\"" + PREFIX + "[^\"]*\"|\\b[A-Z_][A-Z0-9_]*\\b)\\s*\\+(?!\\+)", RegexOptions.Compiled);
+		static readonly Regex formatRe_ = new Regex("\\bstring\\s*\\.\\s*Format\\s*\\(\\s*\"(" + PREFIX + "[^\"]*)\"", RegexOptions.Compiled);
+		static readonly Regex layerRe_ = new Regex("\\[(?=[^\\];\\n]*\"[^\\];\\n]*\\+|[^\\];\\n]*\\+\\s*\")", RegexOptions.Compiled);
+		static readonly List<(string file, int from, int to)> helperBodies_ = new List<(string, int, int)>();
+
+		class Table
+		{
+			public readonly List<string> Ids = new List<string>();
+			public readonly Dictionary<string, List<string>> Cols = new Dictionary<string, List<string>>();
+			public readonly Dictionary<string, string> Enums = new Dictionary<string, string>();	// column -> enum type
+			public Table Family;	// a table kept in one file per key ("Param/DataV_" + girl): its keys as a table
+		}
+
+		static Dictionary<string, string> code_;									// file -> code without comments
+		static readonly Dictionary<string, Table> tableOf_ = new Dictionary<string, Table>();	// loader class, property or record type
+		static readonly HashSet<string> records_ = new HashSet<string>();
+		static readonly Dictionary<string, List<Table>> keyOf_ = new Dictionary<string, List<Table>>();
+		static readonly Dictionary<string, List<Table>> keyIn_ = new Dictionary<string, List<Table>>();	// file + identifier -> tables
+		static readonly Dictionary<string, Dictionary<int, string>> enums_ = new Dictionary<string, Dictionary<int, string>>();
+		static readonly Dictionary<string, List<string>> consts_ = new Dictionary<string, List<string>>();
+		static readonly Dictionary<string, List<(string file, string expr)>> arrays_ = new Dictionary<string, List<(string, string)>>();
+		static readonly Dictionary<string, List<(string file, string expr)>> dictKeys_ = new Dictionary<string, List<(string, string)>>();
+		static readonly Dictionary<string, List<(string file, string method, int pos)>> params_ = new Dictionary<string, List<(string, string, int)>>();
+		static readonly Dictionary<string, List<(string file, int at)>> calls_ = new Dictionary<string, List<(string, int)>>();	// name( positions
+		static readonly Dictionary<string, List<(string file, int from, int to)>> bodies_ = new Dictionary<string, List<(string, int, int)>>();	// method -> bodies
+		static readonly Dictionary<string, List<(string file, string expr)>> intConsts_ = new Dictionary<string, List<(string, string)>>();
+		static readonly Dictionary<string, List<string>> memo_ = new Dictionary<string, List<string>>();
+		static readonly Dictionary<string, List<(string file, int at)>> assigns_ = new Dictionary<string, List<(string, int)>>();	// name = .. (right side positions)
+		static readonly Regex assignRe_ = new Regex("(?<![\\w.])([A-Za-z_]\\w*)\\s*=(?![=>])", RegexOptions.Compiled);
+
+		static IEnumerable<int> Assigned(string k, string file)
+		{
+			return assigns_.TryGetValue(k, out var l) ? l.Where(x => x.file == file).Select(x => x.at) : Enumerable.Empty<int>();
+		}
+		static readonly Dictionary<string, List<string>> typeOf_ = new Dictionary<string, List<string>>();	// file + variable -> record types
+		static readonly Dictionary<string, List<string>> declaredIn_ = new Dictionary<string, List<string>>();	// method name -> files
+		static readonly Dictionary<string, List<string>> classesOf_ = new Dictionary<string, List<string>>();	// file -> its classes
+		static readonly Dictionary<string, List<(string file, string[] pars, string[] defs, List<string> returns)>> helpers_ =
+			new Dictionary<string, List<(string, string[], string[], List<string>)>>();
+
+		public static void Scan(string src, Dictionary<string, string> tables)
+		{
+			Regex.CacheSize = 256;
+			code_ = new Dictionary<string, string>();
+			foreach (var file in Directory.EnumerateFiles(src, "*.cs", SearchOption.AllDirectories))
+				code_[file] = StripComments(File.ReadAllText(file));
+			ScanDeclarations();
+			ScanTables(tables);
+			foreach (var (file, code) in code_) ScanBuilders(file, code);
+			ScanHelperCalls();
+			foreach (var (file, code) in code_) ScanLayers(file, code);
+		}
+
+		/// <summary>The layer and entry names that methods with an AePlayer or Atlas parameter use, for the files calling them.</summary>
+		public static List<(string file, string name)> Lent()
+		{
+			var result = new List<(string, string)>();
+			var literal = new Regex("\\[\\s*\"([A-Za-z_]\\w*)\"\\s*\\]");
+			foreach (var (file, method, from, to) in handed_) {
+				if (file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) continue;
+				var names = literal.Matches(code_[file].Substring(from, to - from)).Select(m => m.Groups[1].Value)
+					.Concat(Layers.Where(x => x.file == file && x.at > from && x.at < to).Select(x => x.name)).Distinct().ToList();
+				if (names.Count == 0 || !calls_.TryGetValue(method, out var sites)) continue;
+				bool unique = declaredIn_[method].Count == 1;
+				foreach (var (cf, at) in sites) {
+					var before = code_[cf].Substring(Math.Max(0, at - 60), Math.Min(60, at));
+					if (cf == file || !(unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b" + c + "\\s*\\.\\s*$")))) continue;
+					result.AddRange(names.Select(n => (cf, n)));
+				}
+			}
+			return result;
+		}
+
+		/// <summary>The spelling of constant-table layer `name` by a layer builder of these files whose terms stayed unknown.</summary>
+		public static string Spell(List<string> files, string name)
+		{
+			var key = name.Replace("_", "").ToUpperInvariant();
+			foreach (var f in files) {
+				if (!patterns_.TryGetValue(f, out var list)) continue;
+				foreach (var (re, parts) in list) {
+					var m = re.Match(key);
+					if (!m.Success) continue;
+					int g = 1;
+					return string.Concat(parts.Select(p => p ?? m.Groups[g++].Value));
+				}
+			}
+			return null;
+		}
+
+		// ---- declarations: enums, consts, literal arrays, helper methods ----
+
+		static void ScanDeclarations()
+		{
+			var intConstRe = new Regex("\\bconst\\s+(?:int|short|byte|long|Int32)\\s+(\\w+)\\s*=\\s*([^;]+);", RegexOptions.Compiled);
+			var enumRe = new Regex("\\benum\\s+(\\w+)[^{;]*\\{([^}]*)\\}", RegexOptions.Compiled);
+			var constRe = new Regex("\\b(?:const|static\\s+readonly)\\s+string\\s+(\\w+)\\s*=\\s*\"([^\"\\\\]*)\"\\s*;", RegexOptions.Compiled);
+			var arrayRe = new Regex("\\b(\\w+)\\s*=\\s*(?:new\\s+[\\w.<>, ]+(?:\\[\\s*\\])?\\s*(?:\\(\\s*\\))?\\s*)?\\{", RegexOptions.Compiled);
+			var methodRe = new Regex("\\b(\\w+)\\s*\\(([^()]*)\\)\\s*(?::\\s*(?:base|this)\\s*\\([^()]*\\)\\s*)?\\{", RegexOptions.Compiled);
+			var helperRe = new Regex("\\bstatic\\s+string\\s+(\\w+)\\s*\\(([^)]*)\\)\\s*\\{", RegexOptions.Compiled);
+			foreach (var (file, code) in code_) {
+				foreach (Match m in constRe.Matches(code)) Add(consts_, m.Groups[1].Value, m.Groups[2].Value);
+				foreach (Match m in intConstRe.Matches(code)) Add(intConsts_, m.Groups[1].Value, (file, m.Groups[2].Value));
+			}
+			foreach (var (file, code) in code_) {
+				classesOf_[file] = Regex.Matches(code, "\\b(?:class|struct)\\s+(\\w+)").Select(m => m.Groups[1].Value).ToList();
+				foreach (Match m in enumRe.Matches(code)) {
+					if (!enums_.TryGetValue(m.Groups[1].Value, out var d)) enums_[m.Groups[1].Value] = d = new Dictionary<int, string>();	// same-named enums merge
+					int v = -1;
+					foreach (var raw in m.Groups[2].Value.Split(',')) {
+						var parts = raw.Split('=');
+						var n = parts[0].Trim();
+						if (n.Length == 0) continue;
+						if (parts.Length > 1 && int.TryParse(parts[1].Trim(), out var x)) v = x; else v++;
+						if (!d.ContainsKey(v) && !d.ContainsValue(n)) d[v] = n;
+					}
+				}
+				foreach (Match m in arrayRe.Matches(code)) {
+					int open = m.Index + m.Length - 1;
+					int close = Close(code, open);
+					if (close < 0) continue;
+					foreach (var e in Split(code.Substring(open + 1, close - open - 1), ',')) {
+						var el = e.Trim();
+						if (el.StartsWith("{") && el.EndsWith("}")) {	// dictionary entry { key, value }
+							var kv = Split(el.Substring(1, el.Length - 2), ',').Select(x => x.Trim()).Where(x => x.Length > 0).ToList();
+							if (kv.Count < 2) continue;
+							Add(dictKeys_, m.Groups[1].Value, (file, kv[0]));
+							el = kv[kv.Count - 1];
+						}
+						if (el.Length == 0 || el.Contains("=>") || el.Contains(";")) continue;
+						Add(arrays_, m.Groups[1].Value, (file, el));
+					}
+				}
+				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\s*\\(")) Add(calls_, m.Groups[1].Value, (file, m.Index));
+				foreach (Match m in assignRe_.Matches(code)) Add(assigns_, m.Groups[1].Value, (file, m.Index + m.Length));
+				// method parameters, to take their values from the calls
+				foreach (Match m in methodRe.Matches(code)) {
+					if (Regex.IsMatch(m.Groups[1].Value, "^(if|for|foreach|while|switch|catch|using|lock|return|new)$")) continue;
+					var pars = Split(m.Groups[2].Value, ',');
+					for (int i = 0; i < pars.Count; i++) {
+						var w = Regex.Match(pars[i].Split('=')[0].Trim(), "(\\w+)$");
+						if (w.Success) Add(params_, w.Groups[1].Value, (file, m.Groups[1].Value, i));
+					}
+					if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
+					int end = Close(code, m.Index + m.Length - 1);
+					if (end < 0) continue;
+					Add(bodies_, m.Groups[1].Value, (file, m.Index + m.Length, end));
+					if (Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+")) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, end));
+				}
+				foreach (Match m in helperRe.Matches(code)) {
+					int open = m.Index + m.Length - 1;
+					int close = Close(code, open);
+					if (close < 0) continue;
+					var body = code.Substring(open + 1, close - open - 1);
+					var pars = new List<string>();
+					var defs = new List<string>();
+					foreach (var p in Split(m.Groups[2].Value, ',')) {
+						var eq = p.Split('=');
+						var words = eq[0].Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+						if (words.Length == 0) continue;
+						pars.Add(words[words.Length - 1]);
+						defs.Add(eq.Length > 1 ? eq[1].Trim() : null);
+					}
+					var returns = new List<string>();
+					foreach (Match r in new Regex("\\breturn\\b").Matches(body)) {
+						var e = Extract(body, r.Index + r.Length);
+						if (pars.Any(p => Regex.IsMatch(e, "\\b" + p + "\\b"))) returns.Add(e);
+					}
+					if (returns.Count == 0) continue;
+					// an asset path helper: an asset literal or a const holding one in its returns or parameter defaults
+					var text = m.Value + string.Join(" ", returns);
+					if (!Regex.IsMatch(text, "\"" + PREFIX) && !Regex.Matches(text, "\\b[A-Z_][A-Z0-9_]*\\b").Any(c => consts_.TryGetValue(c.Value, out var cv) && cv.Any(v => prefixRe_.IsMatch(v))))
+						continue;
+					helperBodies_.Add((file, open, close));
+					if (!helpers_.TryGetValue(m.Groups[1].Value, out var hl)) helpers_[m.Groups[1].Value] = hl = new List<(string, string[], string[], List<string>)>();
+					hl.Add((file, pars.ToArray(), defs.ToArray(), returns));
+				}
+			}
+		}
+
+		// ---- master tables: the loaders' read order against the table files ----
+
+		static void ScanTables(Dictionary<string, string> tables)
+		{
+			var readerRe = new Regex("\\b([\\w.]+)\\s+(\\w+)\\s*\\(\\s*(?:Garrimex\\.)?BinaryReader\\s+(\\w+)\\s*\\)\\s*\\{", RegexOptions.Compiled);
+			var readers = new Dictionary<string, (string body, string rd)>();		// record type -> reader method
+			var perFile = new Dictionary<string, List<string>>();
+			foreach (var (file, code) in code_) {
+				if (!code.Contains("BinaryReader")) continue;
+				foreach (Match m in readerRe.Matches(code)) {
+					int open = m.Index + m.Length - 1, close = Close(code, open);
+					if (close < 0) continue;
+					var type = m.Groups[1].Value;
+					readers[type] = (code.Substring(open + 1, close - open - 1), m.Groups[3].Value);
+					if (!perFile.TryGetValue(file, out var l)) perFile[file] = l = new List<string>();
+					l.Add(type);
+				}
+			}
+			var classRe = new Regex("\\bclass\\s+(\\w+)", RegexOptions.Compiled);
+			foreach (var (file, types) in perFile) {
+				var code = code_[file];
+				var files = new List<string>();
+				Table family = null;
+				foreach (Match m in new Regex("\"Param/(\\w+)\"(\\s*\\+)?").Matches(code)) {
+					var prefix = "Param/" + m.Groups[1].Value;
+					foreach (var t in tables.Where(t => m.Groups[2].Success ? t.Key.StartsWith(prefix) : t.Key == prefix)) {
+						files.Add(t.Value);
+						if (m.Groups[2].Success) (family ??= new Table()).Ids.Add(t.Key.Substring(prefix.Length));
+					}
+				}
+				if (files.Count == 0) continue;
+				// The record reader: the one that no other reader of the file calls, with the most reads.
+				var main = types.Where(t => !types.Any(o => o != t && Regex.IsMatch(readers[o].body, "\\b" + Regex.Escape(t) + "\\.\\w+\\s*\\(")))
+					.Select(t => (t, seq: Reads(readers[t].body, readers[t].rd, readers, 0))).OrderByDescending(x => x.seq.Count).FirstOrDefault();
+				if (main.seq == null) continue;
+				var table = new Table { Family = family };
+				foreach (var f in files.Distinct()) {
+					foreach (var raw in File.ReadAllLines(f)) {
+						if (raw.Length == 0 || raw[0] == '#' || raw[0] == '@') continue;
+						var fields = raw.Split('\t');
+						table.Ids.Add(fields[0]);
+						for (int i = 0; i < fields.Length && i < main.seq.Count; i++) {
+							var (member, en) = main.seq[i];
+							Add(table.Cols, member, fields[i]);
+							if (en != null) table.Enums[member] = en;
+						}
+					}
+				}
+				records_.Add(main.t);
+				tableOf_[main.t] = table;
+				foreach (Match m in classRe.Matches(code)) tableOf_[m.Groups[1].Value] = table;
+			}
+			var propRe = new Regex("\\bstatic\\s+(?:readonly\\s+)?(\\w+)\\s+(\\w+)\\s*(?:\\{|=|;)", RegexOptions.Compiled);
+			foreach (var code in code_.Values)
+				foreach (Match m in propRe.Matches(code))
+					if (tableOf_.TryGetValue(m.Groups[1].Value, out var t) && !records_.Contains(m.Groups[1].Value)) tableOf_.TryAdd(m.Groups[2].Value, t);
+			// Identifiers used as keys of a table: Girls[x.GID], OriginData.Girls[gid], DataVoices.List[gid].
+			var indexRe = new Regex("\\b(\\w+)(?:\\s*\\.\\s*List)?\\s*\\[", RegexOptions.Compiled);
+			foreach (var (file, code) in code_) {
+				foreach (Match m in indexRe.Matches(code)) {
+					if (records_.Contains(m.Groups[1].Value) || !tableOf_.TryGetValue(m.Groups[1].Value, out var t)) continue;
+					int open = m.Index + m.Length - 1, close = Close(code, open);
+					if (close < 0) continue;
+					var k = KeyName(code.Substring(open + 1, close - open - 1));
+					if (t.Family != null) {
+						// DataVoices.List[girl][trigger]: the first key picks the file, the second the record
+						if (k != null && !(keyOf_.TryGetValue(k, out var fl) && fl.Contains(t.Family))) Add(keyOf_, k, t.Family);
+						if (k != null && !(keyIn_.TryGetValue(file + "\0" + k, out var fli) && fli.Contains(t.Family))) Add(keyIn_, file + "\0" + k, t.Family);
+						if (close + 1 >= code.Length || code[close + 1] != '[') continue;
+						open = close + 1;
+						close = Close(code, open);
+						if (close < 0) continue;
+						k = KeyName(code.Substring(open + 1, close - open - 1));
+					}
+					if (k == null) continue;
+					if (!(keyOf_.TryGetValue(k, out var l) && l.Contains(t))) Add(keyOf_, k, t);
+					if (!(keyIn_.TryGetValue(file + "\0" + k, out var li) && li.Contains(t))) Add(keyIn_, file + "\0" + k, t);
+				}
+			}
+		}
+
+		/// <summary>The members a reader method reads, in order (loops unrolled, nested record readers inlined).</summary>
+		static List<(string member, string en)> Reads(string body, string rd, Dictionary<string, (string body, string rd)> readers, int depth)
+		{
+			var seq = new List<(string, string)>();
+			if (depth > 4) return seq;
+			var re = new Regex("\\bfor\\s*\\(|([\\w.\\[\\] ]+?)\\s*=\\s*(?:\\((\\w+)\\)\\s*)?" + rd + "\\s*\\.\\s*Get(?:String|StringAscii|Int|Short|Byte|Long|Float)\\s*\\(|\\b(\\w+)\\s*\\.\\s*\\w+\\s*\\(\\s*" + rd + "\\s*\\)");
+			int pos = 0;
+			while (true) {
+				var m = re.Match(body, pos);
+				if (!m.Success) break;
+				if (m.Value.StartsWith("for")) {
+					int open = m.Index + m.Length - 1, close = Close(body, open);
+					if (close < 0) break;
+					var head = body.Substring(open + 1, close - open - 1);
+					int start = close + 1;
+					while (start < body.Length && char.IsWhiteSpace(body[start])) start++;
+					int end = start < body.Length && body[start] == '{' ? Close(body, start) : body.IndexOf(';', start);
+					if (end < 0) break;
+					var inner = Reads(body.Substring(start, end - start + 1), rd, readers, depth);
+					int n = LoopCount(head, body);
+					for (int i = 0; i < n; i++) seq.AddRange(inner);
+					pos = end + 1;
+					continue;
+				}
+				if (m.Groups[3].Success) {
+					if (readers.TryGetValue(m.Groups[3].Value, out var r)) seq.AddRange(Reads(r.body, r.rd, readers, depth + 1));
+				} else {
+					var lhs = Regex.Replace(m.Groups[1].Value, "\\[[^\\]]*\\]", "").Trim();
+					var member = lhs.Substring(lhs.LastIndexOf('.') + 1).Trim();
+					var en = m.Groups[2].Success && enums_.ContainsKey(m.Groups[2].Value) ? m.Groups[2].Value : null;
+					seq.Add((member, en));
+				}
+				pos = m.Index + m.Length;
+			}
+			return seq;
+		}
+
+		static int LoopCount(string head, string body)
+		{
+			var m = Regex.Match(head, "=\\s*(\\d+)\\s*;[^;<]*(<=?)\\s*([^;]+);");
+			if (!m.Success) return 1;
+			int from = int.Parse(m.Groups[1].Value);
+			var bound = m.Groups[3].Value.Trim();
+			int to;
+			if (!int.TryParse(bound, out to)) {
+				var arr = Regex.Match(bound, "(\\w+)\\s*\\.\\s*Length$");
+				var made = arr.Success ? Regex.Match(body, "\\b" + arr.Groups[1].Value + "\\s*=\\s*new\\s+[\\w.]+\\s*\\[\\s*(\\d+)\\s*\\]") : Match.Empty;
+				if (!made.Success) return 1;
+				to = int.Parse(made.Groups[1].Value);
+			}
+			return Math.Max(0, to - from + (m.Groups[2].Value == "<=" ? 1 : 0));
+		}
+
+		// ---- builders ----
+
+		static void ScanBuilders(string file, string code)
+		{
+			foreach (Match m in startRe_.Matches(code)) {
+				if (helperBodies_.Any(b => b.file == file && m.Index > b.from && m.Index < b.to)) continue;	// evaluated at its calls
+				var head = m.Groups[1].Value;
+				if (head[0] != '"' && !(consts_.TryGetValue(head, out var cv) && cv.Any(v => prefixRe_.IsMatch(v)))) continue;
+				// the whole concatenation: back over nothing (the builder starts here), on to its end
+				var expr = Extract(code, m.Index);
+				AddAssets(file, Safe(() => Concat(expr, new Ctx(file))), expr);
+			}
+			foreach (Match m in formatRe_.Matches(code)) {
+				if (helperBodies_.Any(b => b.file == file && m.Index > b.from && m.Index < b.to)) continue;
+				int open = code.IndexOf('(', m.Index), close = Close(code, open);
+				if (close < 0) continue;
+				var expr = code.Substring(m.Index, close - m.Index + 1);
+				AddAssets(file, Safe(() => Term(expr, new Ctx(file), false)), expr);
+			}
+		}
+
+		static void ScanHelperCalls()
+		{
+			foreach (var name in helpers_.Keys) {
+				if (!calls_.TryGetValue(name, out var sites)) continue;
+				foreach (var (file, at) in sites) {
+					var code = code_[file];
+					if (Regex.IsMatch(code.Substring(Math.Max(0, at - 8), Math.Min(8, at)), "string\\s+$")) continue;	// the declaration
+					int open = code.IndexOf('(', at), close = Close(code, open);
+					if (close < 0) continue;
+					var call = code.Substring(at, close - at + 1);
+					AddAssets(file, Safe(() => Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file))), call);
+				}
+			}
+		}
+
+		static void ScanLayers(string file, string code)
+		{
+			// ae[name], atlas[icon]: an AePlayer or Atlas variable indexed by a name the code computes
+			var aes = Regex.Matches(code, "\\b(?:Garrimex\\.)?(?:AePlayer|Atlas)(?:\\s*\\[\\s*\\])?\\s+(\\w+)").Select(m => m.Groups[1].Value).Distinct().ToList();
+			if (aes.Count > 0 && !file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) {	// not the player's own internals
+				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*)\\s*\\]");
+				foreach (Match m in re.Matches(code)) {
+					var vals = Safe(() => Concat(m.Groups[1].Value, new Ctx(file)));
+					Log("index", file, m.Value, vals);
+					if (vals != null)
+						foreach (var v in vals)
+							if (Regex.IsMatch(v, "^[A-Za-z_]\\w*$")) Layers.Add((file, v, m.Index));
+				}
+			}
+			// Layer and atlas entry names: ["Name" + ..], [name + "Bar"]; text IDs: SysTexts["ID" + ..].
+			foreach (Match m in layerRe_.Matches(code)) {
+				int open = m.Index + m.Length - 1, close = Close(code, open);
+				if (close < 0) continue;
+				var expr = code.Substring(open + 1, close - open - 1);
+				var lits = Split(expr, '+').Select(p => p.Trim()).Where(p => p.StartsWith("\""));
+				if (!lits.Any() || !lits.All(p => Regex.IsMatch(p, "^\"\\w*\"$")) || Split(expr, '+').Count < 2) continue;
+				var vals = Safe(() => Concat(expr, new Ctx(file)));
+				Log("layer", file, expr, vals);
+				// its shape spells the constant-table layers it fits (the values found may not be all it can take)
+				var parts = Split(expr, '+').Select(p => p.Trim()).Select(p => p.StartsWith("\"") && p.EndsWith("\"") ? p.Trim('"') : null).ToArray();
+				var re = new Regex("^" + string.Concat(parts.Select(p => p == null ? "(.+?)" : Regex.Escape(p.Replace("_", "").ToUpperInvariant()))) + "$");
+				if (!patterns_.TryGetValue(file, out var pl)) patterns_[file] = pl = new List<(Regex, string[])>();
+				pl.Add((re, parts));
+				if (vals == null) continue;
+				foreach (var v in vals) {
+					if (Regex.IsMatch(code.Substring(Math.Max(0, open - 12), Math.Min(12, open)), "SysTexts\\s*$")) TextIds.Add(v);
+					else Layers.Add((file, v, open));
+				}
+			}
+		}
+
+		static readonly bool log_ = Environment.GetEnvironmentVariable("GAME_SERVER_NAMES_LOG") == "1";
+
+		static void Log(string what, string file, string expr, List<string> vals)
+		{
+			if (log_) Console.WriteLine(what + " " + Path.GetFileName(file) + ": " + expr.Trim() + " -> " + (vals == null ? "?" : string.Join(" ", vals.Take(12)) + (vals.Count > 12 ? " .." + vals.Count : "")));
+		}
+
+		static void AddAssets(string file, List<string> vals, string expr)
+		{
+			Log("asset", file, expr, vals);
+			if (vals == null) return;
+			foreach (var v in vals)
+				if (prefixRe_.IsMatch(v) && Regex.IsMatch(v, "^[A-Za-z0-9_/.\\-]+$")) Assets.Add((v, file));
+		}
+
+		/// <summary>The scope a term is evaluated in: its file, the helper parameters bound, the identifiers being resolved.</summary>
+		class Ctx
+		{
+			public readonly string File;
+			public readonly Dictionary<string, List<string>> Env;
+			public readonly HashSet<string> Busy;
+			public readonly int Depth;
+			public Ctx(string file, Dictionary<string, List<string>> env = null, HashSet<string> busy = null, int depth = 0)
+			{
+				File = file;
+				Env = env ?? new Dictionary<string, List<string>>();
+				Busy = busy ?? new HashSet<string>();
+				Depth = depth;
+			}
+			public Ctx In(string file, Dictionary<string, List<string>> env = null) => new Ctx(file, env, Busy, Depth + 1);
+		}
+
+		/// <summary>The values of a static string helper called with these argument expressions.</summary>
+		static List<string> Call(string name, List<string> args, Ctx ctx)
+		{
+			if (ctx.Depth > 6) return null;
+			List<string> result = null;
+			foreach (var (file, pars, defs, returns) in helpers_[name]) {
+				if (args.Count > pars.Length) continue;
+				var env = new Dictionary<string, List<string>>();
+				for (int i = 0; i < pars.Length; i++)
+					env[pars[i]] = i < args.Count ? Concat(args[i], ctx) : defs[i] == null ? null : Concat(defs[i], ctx.In(file));
+				foreach (var r in returns) {
+					var used = pars.Where(p => Regex.IsMatch(r, "\\b" + p + "\\b"));
+					if (used.Any(p => env[p] == null)) continue;
+					var v = Concat(r, ctx.In(file, env));
+					if (v != null) (result ??= new List<string>()).AddRange(v);
+				}
+			}
+			return result?.Distinct().ToList();
+		}
+
+		/// <summary>Concat that takes an expression it cannot read as one with no known values.</summary>
+		static List<string> Safe(Func<List<string>> eval)
+		{
+			try { return eval(); } catch (ArgumentException) { return null; } catch (IndexOutOfRangeException) { return null; } catch (FormatException) { return null; }
+		}
+
+		/// <summary>A "+" expression: a concatenation when one of its terms is a string, else a sum.</summary>
+		static List<string> Concat(string expr, Ctx ctx)
+		{
+			// c ? a : b, a ?? b: either side
+			int q = Top(expr, '?');
+			if (q > 0) {
+				if (q + 1 < expr.Length && expr[q + 1] == '?') return Union(new[] { Concat(expr.Substring(0, q), ctx), Concat(expr.Substring(q + 2), ctx) });
+				int c = Top(expr.Substring(q + 1), ':');
+				if (c < 0) return null;
+				var a = Concat(expr.Substring(q + 1, c), ctx);
+				var b = Concat(expr.Substring(q + 2 + c), ctx);
+				return a == null || b == null ? null : Union(new[] { a, b });
+			}
+			var parts = Split(expr, '+').Select(p => p.Trim()).ToList();
+			if (parts.Count == 0 || parts.Any(p => p.Length == 0)) return null;
+			if (parts.Count == 1) return Minus(parts[0], ctx);
+			var terms = new List<List<string>>();
+			foreach (var p in parts) {
+				var v = Minus(p, ctx);
+				if (v == null) return null;
+				terms.Add(v);
+			}
+			bool text = parts.Any(p => p.StartsWith("\"") || p.StartsWith("@\"")) || terms.Any(v => v.Any(x => !long.TryParse(x, out _)));
+			List<string> acc = new List<string> { text ? "" : "0" };
+			foreach (var v in terms) {
+				var next = new List<string>();
+				foreach (var a in acc)
+					foreach (var b in v) {
+						if (text) next.Add(a + b);
+						else if (long.TryParse(a, out var x) && long.TryParse(b, out var y)) next.Add((x + y).ToString());
+						else return null;
+						if (next.Count > MAX) return null;
+					}
+				acc = next.Distinct().ToList();
+			}
+			return acc;
+		}
+
+		/// <summary>A term, or a difference of numeric terms (a - b).</summary>
+		static List<string> Minus(string t, Ctx ctx)
+		{
+			var cut = new List<int>();
+			int depth = 0;
+			for (int i = 0; i < t.Length; i++) {
+				char c = t[i];
+				if (c == '"' || c == '\'') { i = SkipString(t, i); continue; }
+				if (c == '(' || c == '[' || c == '{') depth++;
+				else if (c == ')' || c == ']' || c == '}') depth--;
+				else if (c == '-' && i > 0 && depth == 0 && Regex.IsMatch(t.Substring(0, i), "[\\w)\\]]\\s*$")) cut.Add(i);
+			}
+			if (cut.Count == 0) return Term(t, ctx, false);
+			List<string> acc = null;
+			int from = 0;
+			foreach (var at in cut.Append(t.Length)) {
+				var v = Term(t.Substring(from, at - from), ctx, false);
+				if (v == null || v.Any(x => !long.TryParse(x, out _))) return null;
+				acc = acc == null ? v : acc.SelectMany(a => v.Select(b => (long.Parse(a) - long.Parse(b)).ToString())).Distinct().ToList();
+				from = at + 1;
+			}
+			return acc;
+		}
+
+		static List<string> Term(string t, Ctx ctx, bool intCast)
+		{
+			t = t.Trim();
+			if (ctx.Depth > 6 || t.Length == 0) return null;
+			var ts = Regex.Match(t, "^(.*?)\\s*\\.\\s*ToString\\s*\\(\\s*\\)$");
+			if (ts.Success) t = ts.Groups[1].Value;
+			if (t[0] == '(') {
+				int close = Close(t, 0);
+				if (close < 0) return null;
+				if (close == t.Length - 1) return Concat(t.Substring(1, close - 1), ctx);
+				var cast = t.Substring(1, close - 1).Trim();
+				if (close > 0 && Regex.IsMatch(cast, "^[\\w.]+$")) {
+					bool toInt = Regex.IsMatch(cast, "^(int|long|short|byte|uint)$");
+					var v = Term(t.Substring(close + 1), ctx, intCast || toInt);
+					if (!toInt || v == null) return v;
+					// an enum value met as its name (through a local) is its number here
+					return v.Select(x => long.TryParse(x, out _) ? x : enums_.Values.Select(e => e.FirstOrDefault(p => p.Value == x)).FirstOrDefault(p => p.Value != null).Value == null ? x
+						: enums_.Values.Select(e => e.FirstOrDefault(p => p.Value == x)).First(p => p.Value != null).Key.ToString()).Distinct().ToList();
+				}
+				return null;
+			}
+			if (t[0] == '"') {
+				if (t.Length < 2 || t[t.Length - 1] != '"' || SkipString(t, 0) != t.Length - 1) return null;
+				try { return new List<string> { Regex.Unescape(t.Substring(1, t.Length - 2)) }; } catch (ArgumentException) { return null; }
+			}
+			if (Regex.IsMatch(t, "^-?\\d+$")) return new List<string> { t };
+			var fm = Regex.Match(t, "^string\\s*\\.\\s*Format\\s*\\(");
+			if (fm.Success) {
+				int open = fm.Length - 1, close = Close(t, open);
+				var args = Split(t.Substring(open + 1, close - open - 1), ',');
+				var fmt = Term(args[0], ctx, false);
+				if (fmt == null) return null;
+				var vals = new List<List<string>>();
+				for (int i = 1; i < args.Count; i++) {
+					var v = Term(args[i], ctx, false);
+					if (v == null) return null;
+					vals.Add(v);
+				}
+				var acc = fmt;
+				for (int i = 0; i < vals.Count; i++) {
+					acc = acc.SelectMany(a => vals[i].Select(b => a.Replace("{" + i + "}", b))).Distinct().ToList();
+					if (acc.Count > MAX) return null;
+				}
+				return acc;
+			}
+			if (!Regex.IsMatch(t, "^[A-Za-z_][\\w.\\s]*(\\[|\\(|$)")) return null;
+			return Chain(t, ctx, intCast);
+		}
+
+		/// <summary>An access chain a.b[..].c(..): its values by the last member.</summary>
+		static List<string> Chain(string t, Ctx ctx, bool intCast)
+		{
+			if (ctx.Env.Count > 0) return ChainOf(t, ctx, intCast);
+			var key = ctx.File + "\0" + t + "\0" + intCast;
+			if (memo_.TryGetValue(key, out var r)) return r;
+			r = ChainOf(t, ctx, intCast);
+			if (r != null || ctx.Depth == 0 && ctx.Busy.Count == 0) memo_[key] = r;	// an unknown met deeper may be the depth's
+			return r;
+		}
+
+		static List<string> ChainOf(string t, Ctx ctx, bool intCast)
+		{
+			var segs = new List<(string id, bool call, List<string> args, int idx)>();
+			int i = 0;
+			while (i < t.Length) {
+				var m = Regex.Match(t.Substring(i), "^\\s*\\.?\\s*([A-Za-z_]\\w*)\\s*");
+				if (!m.Success) return null;
+				i += m.Length;
+				bool call = false;
+				List<string> args = null;
+				int idx = 0;
+				while (i < t.Length && (t[i] == '(' || t[i] == '[')) {
+					int close = Close(t, i);
+					if (close < 0) return null;
+					if (t[i] == '(') { call = true; args = Split(t.Substring(i + 1, close - i - 1), ','); } else idx++;
+					i = close + 1;
+					while (i < t.Length && char.IsWhiteSpace(t[i])) i++;
+				}
+				segs.Add((m.Groups[1].Value, call, args, idx));
+				if (i < t.Length && t[i] != '.') return null;
+			}
+			if (segs.Count == 0) return null;
+			var last = segs[segs.Count - 1];
+			var k = last.id;
+			if ((k == "Count" || k == "Length") && segs.Count >= 2 && !last.call && last.idx == 0) {
+				// a collection's size: up to the number of values its elements can take
+				var of = Chain(t.Substring(0, t.LastIndexOf('.')) + "[0]", ctx, intCast);
+				return of == null ? null : Enumerable.Range(0, of.Count + 1).Select(x => x.ToString()).ToList();
+			}
+			if ((k == "Clamp") && last.call && last.args.Count == 3) {	// Mathf.Clamp(v, lo, hi): lo..hi
+				var lo = Concat(last.args[1], ctx);
+				var hi = Concat(last.args[2], ctx);
+				if (lo?.Count == 1 && hi?.Count == 1 && int.TryParse(lo[0], out var a) && int.TryParse(hi[0], out var b) && b >= a && b - a < 100)
+					return Enumerable.Range(a, b - a + 1).Select(x => x.ToString()).ToList();
+				return null;
+			}
+			if (last.call) {
+				if (helpers_.ContainsKey(k)) return Call(k, last.args, ctx);
+				return Returns(k, segs.Count >= 2 ? segs[segs.Count - 2].id : null, ctx);
+			}
+			// OriginData.T[..].M, DataVoices.List[..][..].M: the column M of that table.
+			for (int s = segs.Count - 2; s >= 0; s--) {
+				if (segs[s].idx > 0 || (s + 1 < segs.Count - 1 && segs[s + 1].id == "List" && segs[s + 1].idx > 0)) {
+					if (!records_.Contains(segs[s].id) && tableOf_.TryGetValue(segs[s].id, out var tb) && Column(tb, k, intCast) is List<string> col) return col;
+				}
+			}
+			if (segs.Count == 1 && last.idx == 0 && ctx.Env.TryGetValue(k, out var bound)) return bound;
+			if (last.idx > 0 && arrays_.TryGetValue(k, out var arr)) return Union(arr.Select(a => Concat(a.expr, ctx.In(a.file))));
+			if (consts_.TryGetValue(k, out var cv) && last.idx == 0) return cv;
+			if (intConsts_.TryGetValue(k, out var ic) && last.idx == 0 && !last.call) {
+				var own = ic.Where(c => segs.Count == 1 ? c.file == ctx.File : classesOf_[c.file].Contains(segs[segs.Count - 2].id)).ToList();
+				return Union((own.Count > 0 ? own : ic).Select(c => Concat(c.expr, ctx.In(c.file))));
+			}
+			if (segs.Count == 2 && enums_.TryGetValue(segs[0].id, out var en) && en.ContainsValue(k))	// COMMU_FACE.FACE01
+				return new List<string> { intCast ? en.First(x => x.Value == k).Key.ToString() : k };
+			// a record variable: the column k of its table
+			if (segs.Count >= 2 && last.idx == 0) {
+				var root = segs[0].id == "this" && segs.Count > 2 ? segs[1].id : segs[0].id;
+				var code = code_[ctx.File];
+				var typeKey = ctx.File + "\0" + root;
+				if (!typeOf_.TryGetValue(typeKey, out var types))
+					typeOf_[typeKey] = types = Regex.Matches(code, "\\b([\\w.]+)(?:\\[\\])?\\s+" + root + "\\s*[=;,)]").Select(d => d.Groups[1].Value).Where(records_.Contains).Distinct().ToList();
+				foreach (var type in types)
+					if (Column(tableOf_[type], k, intCast) is List<string> col) return col;
+			}
+			bool local = segs.Count == 1 || segs[0].id == "this" && segs.Count == 2;
+			if (!local && keyOf_.TryGetValue(k, out var tabs)) return tabs.SelectMany(x => x.Ids).Distinct().ToList();
+			if (last.idx > 0 && !local) return null;
+			var key = "\u0001" + ctx.File + ":" + k;
+			if (ctx.Busy.Contains(key)) return null;
+			ctx.Busy.Add(key);
+			try {
+				var found = new List<List<string>>();
+				if (local) {
+					// a local, field or parameter of this file, else the tables it indexes here
+					if (last.idx == 0) found.AddRange(Locals(k, ctx, intCast));
+					if (found.Count == 0 && keyIn_.TryGetValue(ctx.File + "\0" + k, out var here)) found.Add(here.SelectMany(x => x.Ids).Distinct().ToList());
+					if (last.idx > 0) return Union(found);
+				}
+				if (found.Count == 0) {
+					var cols = tableOf_.Values.Distinct().Where(x => x.Cols.ContainsKey(k)).Select(x => Column(x, k, intCast)).ToList();
+					found.AddRange(cols);
+				}
+				// a member of another object: the values its own class assigns to it
+				if (found.All(f => f == null) && segs.Count > 1 && assigns_.TryGetValue(k, out var sites) && sites.Count <= 20)
+					foreach (var (file, at) in sites)
+						if (classesOf_[file].Count > 0 && !(file == ctx.File)) found.Add(Concat(Rhs(code_[file], at), ctx.In(file)));
+				return Union(found);
+			} finally {
+				ctx.Busy.Remove(key);
+			}
+		}
+
+		static List<string> Column(Table t, string member, bool intCast)
+		{
+			if (!t.Cols.TryGetValue(member, out var vals)) return null;
+			if (!intCast && t.Enums.TryGetValue(member, out var en))
+				return vals.Select(v => int.TryParse(v, out var x) && enums_[en].TryGetValue(x, out var n) ? n : v).Distinct().ToList();
+			return vals.Distinct().ToList();
+		}
+
+		/// <summary>A local or field of the file: the values assigned to it, its foreach collection, its for loop range.</summary>
+		static IEnumerable<List<string>> Locals(string k, Ctx ctx, bool intCast)
+		{
+			var code = code_[ctx.File];
+			foreach (var at in Assigned(k, ctx.File)) {
+				var e = Rhs(code, at);
+				if (e.TrimStart().StartsWith("new ") || e.TrimStart().StartsWith("{")) continue;
+				var v = Concat(e, ctx.In(ctx.File, ctx.Env));
+				if (v != null) yield return v;
+			}
+			foreach (Match m in Regex.Matches(code, "foreach\\s*\\(\\s*[\\w.<>,\\[\\] ]+\\s+" + k + "\\s+in\\s+")) {
+				var e = Extract(code, m.Index + m.Length).Trim();
+				var km = Regex.Match(e, "^(?:OriginData\\.)?(\\w+)(?:\\.List)?\\.(?:Keys|GetKeys\\(\\))$");
+				if (km.Success && tableOf_.TryGetValue(km.Groups[1].Value, out var tb)) { yield return tb.Ids.Distinct().ToList(); continue; }
+				bool keys = Regex.IsMatch(e, "\\.\\s*Keys$");
+				var name = KeyName(Regex.Replace(e, "\\.\\s*(Keys|Values)$", ""));
+				if (name != null && (keys ? dictKeys_ : arrays_).TryGetValue(name, out var arr)) {
+					var v = Union(arr.Select(a => Concat(a.expr, ctx.In(a.file))));
+					if (v != null) yield return v;
+				}
+			}
+			// a parameter: the arguments of the calls of its method
+			if (params_.TryGetValue(k, out var ps)) {
+				foreach (var (file, method, pos) in ps.Where(p => p.file == ctx.File)) {
+					if (!calls_.TryGetValue(method, out var sites)) continue;
+					bool unique = declaredIn_[method].Count == 1;
+					foreach (var (cf, at) in sites) {
+						var cc = code_[cf];
+						// a call of this method: in its file, of a name no other file declares, or through its class
+						var before = cc.Substring(Math.Max(0, at - 60), Math.Min(60, at));
+						if (cf == file || unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b(new\\s+" + c + "|" + c + "\\s*\\.)\\s*$"))) {
+							int open = cc.IndexOf('(', at), close = Close(cc, open);
+							if (close < 0 || close + 1 < cc.Length && Regex.IsMatch(cc.Substring(close + 1, Math.Min(40, cc.Length - close - 1)), "^\\s*(\\{|:\\s*(base|this)\\b|where\\b)")) continue;	// the declaration
+							var args = Split(cc.Substring(open + 1, close - open - 1), ',');
+							if (pos >= args.Count) continue;
+							var a = Regex.Replace(args[pos].Trim(), "^(ref|out)\\s+", "");
+							var v = Concat(a, ctx.In(cf));
+							if (v != null) yield return v;
+						}
+					}
+				}
+			}
+			foreach (Match m in Regex.Matches(code, "for\\s*\\(\\s*(?:int|var)\\s+" + k + "\\s*=\\s*(\\d+)\\s*;\\s*" + k + "\\s*(<=?)\\s*([^;]+);")) {
+				int from = int.Parse(m.Groups[1].Value);
+				int to = Bound(m.Groups[3].Value.Trim(), ctx);
+				if (to < 0) continue;
+				if (m.Groups[2].Value == "<=") to++;
+				yield return Enumerable.Range(from, Math.Max(0, Math.Min(to - from, 100))).Select(x => x.ToString()).ToList();
+			}
+		}
+
+		/// <summary>A loop bound: a number, a const int, the length of a literal array, an enum's LENGTH/MAX.</summary>
+		static int Bound(string b, Ctx ctx)
+		{
+			if (int.TryParse(b, out var n)) return n;
+			var m = Regex.Match(b, "^(?:\\(int\\)\\s*)?([\\w.]+?)\\s*\\.\\s*(Length|Count)$");
+			if (m.Success) {
+				var name = m.Groups[1].Value.Substring(m.Groups[1].Value.LastIndexOf('.') + 1);
+				if (arrays_.TryGetValue(name, out var arr)) return arr.Count(a => a.file == ctx.File) is int c && c > 0 ? c : arr.Count;
+				return -1;
+			}
+			m = Regex.Match(b, "^\\(int\\)\\s*(\\w+)\\.(\\w+)$");
+			if (m.Success && enums_.TryGetValue(m.Groups[1].Value, out var en)) {
+				var e = en.FirstOrDefault(x => x.Value == m.Groups[2].Value);
+				return e.Value != null ? e.Key : -1;
+			}
+			m = Regex.Match(code_[ctx.File], "\\bconst\\s+int\\s+" + Regex.Escape(b) + "\\s*=\\s*(\\d+)");
+			return m.Success ? int.Parse(m.Groups[1].Value) : -1;
+		}
+
+		/// <summary>The values a string method of this name returns.</summary>
+		static List<string> Returns(string name, string owner, Ctx ctx)
+		{
+			var found = new List<List<string>>();
+			if (!bodies_.TryGetValue(name, out var bodies)) return null;
+			// the method of the class named before it, else of this file, else the only one of that name
+			var of = owner != null ? bodies.Where(b => classesOf_[b.file].Contains(owner)).ToList() : new List<(string file, int from, int to)>();
+			if (of.Count == 0) of = bodies.Where(b => b.file == ctx.File).ToList();
+			if (of.Count == 0 && bodies.Select(b => b.file).Distinct().Count() == 1) of = bodies;
+			foreach (var (file, from, to) in of) {
+				var body = code_[file].Substring(from, to - from);
+				foreach (Match r in Regex.Matches(body, "\\breturn\\b"))
+					found.Add(Concat(Rhs(body, r.Index + r.Length), ctx.In(file)));
+			}
+			return Union(found);
+		}
+
+		static List<string> Union(IEnumerable<List<string>> lists)
+		{
+			List<string> r = null;
+			foreach (var l in lists) if (l != null) (r ??= new List<string>()).AddRange(l);
+			return r?.Distinct().Take(MAX).ToList();
+		}
+
+		// ---- text helpers ----
+
+		/// <summary>The last member name of an access chain (indexers and a final ToString() dropped), or null.</summary>
+		static string KeyName(string e)
+		{
+			e = Regex.Replace(e.Trim(), "\\.\\s*ToString\\s*\\(\\s*\\)$", "");
+			while (e.EndsWith("]")) {
+				int depth = 0, i = e.Length - 1;
+				for (; i >= 0; i--) { if (e[i] == ']') depth++; else if (e[i] == '[' && --depth == 0) break; }
+				if (i < 0) return null;
+				e = e.Substring(0, i).TrimEnd();
+			}
+			var m = Regex.Match(e, "([A-Za-z_]\\w*)$");
+			return m.Success && Regex.IsMatch(e, "^[\\w.\\s\\[\\]()]*$") ? m.Groups[1].Value : null;
+		}
+
+		static void Add<T>(Dictionary<string, List<T>> d, string k, T v)
+		{
+			if (!d.TryGetValue(k, out var l)) d[k] = l = new List<T>();
+			l.Add(v);
+		}
+
+		/// <summary>The index of the bracket closing the one at `open`, skipping strings, or -1.</summary>
+		static int Close(string s, int open)
+		{
+			int depth = 0;
+			for (int i = open; i < s.Length; i++) {
+				char c = s[i];
+				if (c == '"' || c == '\'') { i = SkipString(s, i); continue; }
+				if (c == '(' || c == '[' || c == '{') depth++;
+				else if (c == ')' || c == ']' || c == '}') { if (--depth == 0) return i; }
+			}
+			return -1;
+		}
+
+		static int SkipString(string s, int i)
+		{
+			char q = s[i];
+			bool verbatim = i > 0 && s[i - 1] == '@';
+			for (i++; i < s.Length; i++) {
+				if (s[i] == '\\' && !verbatim) { i++; continue; }
+				if (s[i] == q) { if (verbatim && i + 1 < s.Length && s[i + 1] == q) { i++; continue; } return i; }
+			}
+			return s.Length;
+		}
+
+		/// <summary>The index of `ch` outside brackets and strings (not of "?." or "?["), or -1.</summary>
+		static int Top(string s, char ch)
+		{
+			int depth = 0;
+			for (int i = 0; i < s.Length; i++) {
+				char c = s[i];
+				if (c == '"' || c == '\'') { i = SkipString(s, i); continue; }
+				if (c == '(' || c == '[' || c == '{') depth++;
+				else if (c == ')' || c == ']' || c == '}') depth--;
+				else if (c == ch && depth == 0 && !(ch == '?' && i + 1 < s.Length && (s[i + 1] == '.' || s[i + 1] == '['))) return i;
+			}
+			return -1;
+		}
+
+		/// <summary>The right side of an assignment at `from`: up to its ';' or the end of its bracket.</summary>
+		static string Rhs(string s, int from)
+		{
+			int depth = 0;
+			for (int i = from; i < s.Length; i++) {
+				char c = s[i];
+				if (c == '"' || c == '\'') { i = SkipString(s, i); continue; }
+				if (c == '(' || c == '[' || c == '{') depth++;
+				else if (c == ')' || c == ']' || c == '}') { if (depth-- == 0) return s.Substring(from, i - from); }
+				else if (depth == 0 && (c == ';' || c == ',')) return s.Substring(from, i - from);
+			}
+			return s.Substring(from);
+		}
+
+		/// <summary>Splits at `sep` outside brackets and strings.</summary>
+		static List<string> Split(string s, char sep)
+		{
+			var parts = new List<string>();
+			int depth = 0, from = 0;
+			for (int i = 0; i < s.Length; i++) {
+				char c = s[i];
+				if (c == '"' || c == '\'') { i = SkipString(s, i); continue; }
+				if (c == '(' || c == '[' || c == '{' || c == '<' && sep == ',' && false) depth++;
+				else if (c == ')' || c == ']' || c == '}') depth--;
+				else if (c == sep && depth == 0) {
+					if (sep == '+' && (i + 1 < s.Length && s[i + 1] == '+' || i > 0 && s[i - 1] == '+')) continue;
+					parts.Add(s.Substring(from, i - from));
+					from = i + 1;
+				}
+			}
+			parts.Add(s.Substring(from));
+			if (parts.Count == 1 && parts[0].Trim().Length == 0) parts.Clear();
+			return parts;
+		}
+
+		/// <summary>The expression starting at `from`: up to a ',', ';', '?', ':' or closing bracket at its own level.</summary>
+		static string Extract(string s, int from)
+		{
+			int depth = 0;
+			for (int i = from; i < s.Length; i++) {
+				char c = s[i];
+				if (c == '"' || c == '\'') { i = SkipString(s, i); continue; }
+				if (c == '(' || c == '[' || c == '{') depth++;
+				else if (c == ')' || c == ']' || c == '}') { if (depth-- == 0) return s.Substring(from, i - from); }
+				else if (depth == 0 && (c == ',' || c == ';' || c == '?' || c == ':' || c == '=' && i + 1 < s.Length && s[i + 1] == '=' || c == '!' && i + 1 < s.Length && s[i + 1] == '='
+					|| c == '&' || c == '|' || c == '=' && i + 1 < s.Length && s[i + 1] == '>')) return s.Substring(from, i - from);
+			}
+			return s.Substring(from);
+		}
+
+		/// <summary>The code with its comments blanked (strings kept).</summary>
+		static string StripComments(string s)
+		{
+			var b = new System.Text.StringBuilder(s.Length);
+			for (int i = 0; i < s.Length; i++) {
+				char c = s[i];
+				if (c == '"' || c == '\'') { int e = SkipString(s, i); b.Append(s, i, Math.Min(e, s.Length - 1) - i + 1); i = e; continue; }
+				if (c == '/' && i + 1 < s.Length && s[i + 1] == '/') { while (i < s.Length && s[i] != '\n') i++; b.Append('\n'); continue; }
+				if (c == '/' && i + 1 < s.Length && s[i + 1] == '*') { int e = s.IndexOf("*/", i + 2); i = e < 0 ? s.Length : e + 1; b.Append(' '); continue; }
+				b.Append(c);
+			}
+			return b.ToString();
 		}
 	}
 }
