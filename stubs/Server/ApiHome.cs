@@ -89,8 +89,6 @@ namespace GameServer
 			if (!handlers_.ContainsKey(path)) handlers_[path] = h;
 		}
 
-		static string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-
 		static IEnumerable<int> Ids(JsonData q, string key)
 		{
 			if (!q.ContainsKey(key) || q[key] == null) yield break;
@@ -99,13 +97,6 @@ namespace GameServer
 		}
 
 		static JsonData Girl(User u, int id) => u.Girls.FirstOrDefault(g => Int(g, "id") == id);
-
-		static int Int(JsonData o, string key)
-		{
-			if (o == null || !o.IsObject || !o.ContainsKey(key) || o[key] == null) return 0;
-			var v = o[key];
-			return v.IsInt ? (int)v : int.TryParse(v.ToString(), out int n) ? n : 0;
-		}
 
 		/// <summary>Runs each {model, method} of api_data through its handler; the answers by "Model_method", in
 		/// order (CCC reads them by name, CCCTop by position).</summary>
