@@ -66,21 +66,6 @@ namespace GameServer
 			Fallback("flag/get_list", (q, u) => Obj("flag", "", "status", "", "count", ""));
 			Fallback("recipe/check_event_cook_recipe", (q, u) => new JsonData(false));
 			Fallback("challenge/check_challenge_list", (q, u) => Obj("server_at", Now(), "challenges", new JsonData(false)));
-			// The star-badge pack SimpleShop offers (SelvaToIAP keeps the rows whose icon is STARBADGE_PAY), until the
-			// shop group's list lands; the billing stand-in answers its purchase unpaid.
-			handlers_["shop/get_pay_list"] = (q, u) => new[] {
-				Obj("enum_id", "STARBADGE_PACK01", "name", "Star Badge x1", "icon", "STARBADGE_PAY", "tag", 0,
-					"google_mny", "120", "google_id", "starbadge_pack01", "text", "One star badge", "count", 1, "time", "0"),
-			};
-			// The battle group's battle/result sets the dead flag of the girls named in DEAD_IDS; until it lands, this
-			// keeps that part of it (and answers nothing else).
-			Fallback("battle/result", (q, u) => {
-				foreach (var id in Ids(q, "dead_ids")) {
-					var g = Girl(u, id);
-					if (g != null) g["dead"] = 1;
-				}
-				return NONE;
-			});
 		}
 
 		/// <summary>Registers h for path unless a handler is there already.</summary>

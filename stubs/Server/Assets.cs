@@ -204,7 +204,7 @@ namespace GameServer
 				banner_["list.unity3d"] = bytes;
 				banner_["hash.unity3d"] = hb.GetArray();
 			}
-			if (banner_.TryGetValue(file, out var b)) return b;
+			if (banner_.TryGetValue(file.Substring(file.LastIndexOf('/') + 1), out var b)) return b;	// <platform>/hash.unity3d
 			var atlas = AtlasFile("Atlas/Banner");
 			SecretCode.Convert(atlas);
 			return atlas;
