@@ -585,6 +585,7 @@ namespace GameServer
 		static readonly Dictionary<string, List<(string file, string expr)>> intConsts_ = new Dictionary<string, List<(string, string)>>();
 		static readonly Dictionary<string, List<string>> memo_ = new Dictionary<string, List<string>>();
 		static readonly Dictionary<string, List<(string file, int at)>> assigns_ = new Dictionary<string, List<(string, int)>>();	// name = .. (right side positions)
+		static readonly Regex callRe_ = new Regex("\\b(\\w+)\\s*\\(", RegexOptions.Compiled);
 		static readonly Regex assignRe_ = new Regex("(?<![\\w.])([A-Za-z_]\\w*)\\s*=(?![=>])", RegexOptions.Compiled);
 
 		static IEnumerable<int> Assigned(string k, string file)
@@ -660,9 +661,17 @@ namespace GameServer
 				foreach (Match m in constRe.Matches(code)) Add(consts_, m.Groups[1].Value, m.Groups[2].Value);
 				foreach (Match m in intConstRe.Matches(code)) Add(intConsts_, m.Groups[1].Value, (file, m.Groups[2].Value));
 			}
-			foreach (var (file, code) in code_) {
-				classesOf_[file] = Regex.Matches(code, "\\b(?:class|struct)\\s+(\\w+)").Select(m => m.Groups[1].Value).ToList();
-				foreach (Match m in enumRe.Matches(code)) {
+			// each file read on its own (in parallel), its findings noted in file order
+			var files = code_.Keys.ToList();
+			var found = new List<Action>[files.Count];
+			System.Threading.Tasks.Parallel.For(0, files.Count, fi => {
+				var file = files[fi];
+				var code = code_[file];
+				var todo = found[fi] = new List<Action>();
+				void do_(Action a) => todo.Add(a);
+				var classes = Regex.Matches(code, "\\b(?:class|struct)\\s+(\\w+)").Select(m => m.Groups[1].Value).ToList();
+				do_(() => classesOf_[file] = classes);
+				foreach (Match m in enumRe.Matches(code)) do_(() => {
 					if (!enums_.TryGetValue(m.Groups[1].Value, out var d)) enums_[m.Groups[1].Value] = d = new Dictionary<int, string>();	// same-named enums merge
 					int v = -1;
 					foreach (var raw in m.Groups[2].Value.Split(',')) {
@@ -672,7 +681,7 @@ namespace GameServer
 						if (parts.Length > 1 && int.TryParse(parts[1].Trim(), out var x)) v = x; else v++;
 						if (!d.ContainsKey(v) && !d.ContainsValue(n)) d[v] = n;
 					}
-				}
+				});
 				foreach (Match m in arrayRe.Matches(code)) {
 					int open = m.Index + m.Length - 1;
 					int close = Close(code, open);
@@ -682,28 +691,38 @@ namespace GameServer
 						if (el.StartsWith("{") && el.EndsWith("}")) {	// dictionary entry { key, value }
 							var kv = Split(el.Substring(1, el.Length - 2), ',').Select(x => x.Trim()).Where(x => x.Length > 0).ToList();
 							if (kv.Count < 2) continue;
-							Add(dictKeys_, m.Groups[1].Value, (file, kv[0]));
+							var key = kv[0];
+							do_(() => Add(dictKeys_, m.Groups[1].Value, (file, key)));
 							el = kv[kv.Count - 1];
 						}
 						if (el.Length == 0 || el.Contains("=>") || el.Contains(";")) continue;
-						Add(arrays_, m.Groups[1].Value, (file, el));
+						var item = el;
+						do_(() => Add(arrays_, m.Groups[1].Value, (file, item)));
 					}
 				}
-				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\s*\\(")) Add(calls_, m.Groups[1].Value, (file, m.Index));
-				foreach (Match m in assignRe_.Matches(code)) Add(assigns_, m.Groups[1].Value, (file, m.Index + m.Length));
+				var calls = callRe_.Matches(code).Select(m => (m.Groups[1].Value, m.Index)).ToList();
+				var assigns = assignRe_.Matches(code).Select(m => (m.Groups[1].Value, m.Index + m.Length)).ToList();
+				do_(() => {
+					foreach (var (n, at) in calls) Add(calls_, n, (file, at));
+					foreach (var (n, at) in assigns) Add(assigns_, n, (file, at));
+				});
 				// method parameters, to take their values from the calls
 				foreach (Match m in methodRe.Matches(code)) {
 					if (Regex.IsMatch(m.Groups[1].Value, "^(if|for|foreach|while|switch|catch|using|lock|return|new)$")) continue;
 					var pars = Split(m.Groups[2].Value, ',');
 					for (int i = 0; i < pars.Count; i++) {
 						var w = Regex.Match(pars[i].Split('=')[0].Trim(), "(\\w+)$");
-						if (w.Success) Add(params_, w.Groups[1].Value, (file, m.Groups[1].Value, i));
+						int pos = i;
+						if (w.Success) do_(() => Add(params_, w.Groups[1].Value, (file, m.Groups[1].Value, pos)));
 					}
-					if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
 					int end = Close(code, m.Index + m.Length - 1);
-					if (end < 0) continue;
-					Add(bodies_, m.Groups[1].Value, (file, m.Index + m.Length, end));
-					if (Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+")) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, end));
+					bool handed = Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+");
+					do_(() => {
+						if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
+						if (end < 0) return;
+						Add(bodies_, m.Groups[1].Value, (file, m.Index + m.Length, end));
+						if (handed) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, end));
+					});
 				}
 				foreach (Match m in helperRe.Matches(code)) {
 					int open = m.Index + m.Length - 1;
@@ -729,11 +748,14 @@ namespace GameServer
 					var text = m.Value + string.Join(" ", returns);
 					if (!Regex.IsMatch(text, "\"" + PREFIX) && !Regex.Matches(text, "\\b[A-Z_][A-Z0-9_]*\\b").Any(c => consts_.TryGetValue(c.Value, out var cv) && cv.Any(v => prefixRe_.IsMatch(v))))
 						continue;
-					helperBodies_.Add((file, open, close));
-					if (!helpers_.TryGetValue(m.Groups[1].Value, out var hl)) helpers_[m.Groups[1].Value] = hl = new List<(string, string[], string[], List<string>)>();
-					hl.Add((file, pars.ToArray(), defs.ToArray(), returns));
+					do_(() => {
+						helperBodies_.Add((file, open, close));
+						Add(helpers_, m.Groups[1].Value, (file, pars.ToArray(), defs.ToArray(), returns));
+					});
 				}
-			}
+			});
+			foreach (var todo in found)
+				foreach (var a in todo) a();
 		}
 
 		// ---- master tables: the loaders' read order against the table files ----
@@ -1038,9 +1060,14 @@ namespace GameServer
 			return acc;
 		}
 
-		/// <summary>A term, or a difference of numeric terms (a - b).</summary>
+		/// <summary>A term, or a difference of numeric terms (a - b); x % n is 0 .. n - 1.</summary>
 		static List<string> Minus(string t, Ctx ctx)
 		{
+			int mod = Top(t, '%');
+			if (mod > 0) {
+				var n = Concat(t.Substring(mod + 1), ctx);
+				return n?.Count == 1 && int.TryParse(n[0], out var k) && k > 0 && k <= 100 ? Enumerable.Range(0, k).Select(x => x.ToString()).ToList() : null;
+			}
 			var cut = new List<int>();
 			int depth = 0;
 			for (int i = 0; i < t.Length; i++) {
@@ -1066,8 +1093,13 @@ namespace GameServer
 		{
 			t = t.Trim();
 			if (ctx.Depth > 6 || t.Length == 0) return null;
-			var ts = Regex.Match(t, "^(.*?)\\s*\\.\\s*ToString\\s*\\(\\s*\\)$");
-			if (ts.Success) t = ts.Groups[1].Value;
+			var ts = Regex.Match(t, "^(.*?)\\s*\\.\\s*ToString\\s*\\(\\s*(?:\"(0+|D\\d)\")?\\s*\\)$");
+			if (ts.Success && ts.Groups[1].Length > 0) {
+				// n.ToString("00"): zero-padded
+				var width = !ts.Groups[2].Success ? 0 : ts.Groups[2].Value[0] == 'D' ? ts.Groups[2].Value[1] - '0' : ts.Groups[2].Length;
+				var v = Term(ts.Groups[1].Value, ctx, intCast);
+				return v?.Select(x => width > 0 && long.TryParse(x, out var n) ? n.ToString(new string('0', width)) : x).ToList();
+			}
 			if (t[0] == '(') {
 				int close = Close(t, 0);
 				if (close < 0) return null;
