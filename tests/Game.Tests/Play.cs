@@ -11,6 +11,7 @@
 //   play.Output                                  // the output of every Run so far
 //   play.ExitCode                                // the last Run's exit code (3: a wait timed out)
 //   play.ServerLog                               // what the server printed so far (each API path it answers)
+//   play.DataDir                                 // the Player's data folder (playerprefs.txt, save data)
 //   play.Frames = 6000;                          // the Player's --frames cap (default 30000)
 //   Play.Scenes(output)                          // the scenes entered, in order
 //   Play.Screens(output)                         // the blocks printed by each `screen` command
@@ -67,6 +68,9 @@ namespace Game.Tests
 			});
 			if (!up.Wait(Limit)) { Dispose(); Assert.Fail("server did not start:\n" + ServerLog); }
 		}
+
+		/// <summary>The Player's data folder (GAME_DATA_DIR: PlayerPrefs, save data).</summary>
+		public string DataDir => env_["GAME_DATA_DIR"];
 
 		/// <summary>What the server printed so far.</summary>
 		public string ServerLog { get { lock (serverLog_) return serverLog_.ToString(); } }
