@@ -87,7 +87,7 @@ namespace Player
 
 			var game = typeof(Garrimex.BaseScene).Assembly;
 			EngineLoop.SceneBuilder = name => Build(game, name);
-			Resources.Provider = (path, type) => Prefab(game, path);
+			Resources.Provider = (path, type) => Prefab(game, path) ?? MoviePrefab(path);
 			EngineLoop.Start("_Start_");
 			while (EngineLoop.FrameCount < frames && !EngineLoop.QuitRequested) {
 				int now = EngineLoop.FrameCount;
@@ -344,6 +344,15 @@ namespace Player
 					spriteNames_[(t.Tex, t.Uv)] = spriteNames_.TryGetValue((t.Tex, t.Uv), out var had) && had != name + ":" + kv.Key ? name + ":?" : name + ":" + kv.Key;
 				}
 			}
+		}
+
+		/// <summary>The package prefab of a movie player (MoviePlayer.Create's "Movie/.."): it holds the movie player component.</summary>
+		static UnityEngine.Object MoviePrefab(string path)
+		{
+			if (!path.StartsWith("Movie/")) return null;
+			var prefab = EngineLoop.CreatePrefab(path.Substring(6));
+			prefab.AddComponent<MediaPlayerCtrl>();
+			return prefab;
 		}
 
 		/// <summary>Builds the named scene: one object holding the scene class, its room fields wired up.</summary>

@@ -31,7 +31,7 @@
 // f = GetFloat; "*t" repeats type t for the rest of the line); every other line is one record, fields separated
 // by tabs ("\n" and "\t" in a field stand for a newline and a tab).
 // List layout (list.unity3d, after SecretCode): int group count, int size per group; int item count, per item
-// {ascii name, short grp, int no, int pos, int size, long hash}; int stream count (0). hash.unity3d holds the
+// {ascii name, short grp, int no, int pos, int size, long hash}; int stream count, per stream {ascii name, int size} hash.unity3d holds the
 // list's SecretCode hash as a long. ASCII strings end with a zero byte; GetString strings are UTF-16LE ending
 // with a zero char (BinaryBuilder.Add(string)).
 using System;
@@ -93,6 +93,7 @@ namespace GameServer
 			tables_ = new Dictionary<string, List<(string, int, string)>>();
 			var names = new SortedSet<string>(StringComparer.Ordinal);
 			var textIds = new List<string>();
+			var streams = new SortedSet<string>(StringComparer.Ordinal);	// stream files (movies): ".mp4" literals, <girl>.mp4
 			foreach (var file in Directory.EnumerateFiles(src, "*.cs", SearchOption.AllDirectories)) {
 				var code = File.ReadAllText(file);
 				foreach (Match m in assetRe.Matches(code)) {
@@ -104,6 +105,7 @@ namespace GameServer
 				indexers_[file] = indexRe.Matches(code).Concat(pairRe.Matches(code)).Select(m => m.Groups[1].Value).Distinct().ToList();
 				words_[file] = wordRe.Matches(code).Select(m => m.Groups[1].Value).Distinct().ToList();
 				foreach (Match m in textRe.Matches(code)) textIds.Add(m.Groups[1].Value);
+				foreach (Match m in Regex.Matches(code, "MoviePlayer\\.Create\\([^;]*\"(\\w+\\.mp4)\"")) streams.Add(m.Groups[1].Value);
 				ScanKinds(file, code);
 				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*=\\s*new\\s+ScrollView\\.AeLayer\\b")) scrollAreas_.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
@@ -177,7 +179,16 @@ namespace GameServer
 				list.Add(size);
 				list.Add(hash);
 			}
-			list.Add(0);	// no stream files
+			// Stream files (OriginData.GirlsToSpMoviePath: <girl ID>.mp4), each a blank file served under Stream/.
+			var girls = Path.Combine(src, "Resources", "Param", "DataGirls.tsv");
+			if (File.Exists(girls))
+				foreach (var l in File.ReadAllLines(girls).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@')) streams.Add(l.Split('\t')[0] + ".mp4");
+			list.Add(streams.Count);
+			foreach (var st in streams) {
+				files_["Stream/" + st] = new byte[16];
+				Ascii(list, st);
+				list.Add(16);
+			}
 			var listBytes = list.GetArray();
 			long listHash = SecretCode.Convert(listBytes);
 			var hb = new BinaryBuilder();
@@ -244,12 +255,17 @@ namespace GameServer
 			var result = new List<string>();
 			if (consts != null) {
 				var slots = new string[consts.Max(c => c.no) + 1];
+				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
 						?? (files == null ? null : Built.Spell(files, name));
-					slots[no] ??= spelled ?? (comment.Length > 0 ? comment : name);
+					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
+					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
+					if (slots[no] != null) clips.Add(slots[no]);
+					slots[no] = spelled ?? (comment.Length > 0 ? comment : name);
 				}
 				result.AddRange(slots.Select(s => s ?? ""));
+				result.AddRange(clips.Where(c => !result.Contains(c)));
 			}
 			foreach (var l in literals)
 				if (!result.Contains(l)) result.Add(l);
@@ -583,7 +599,7 @@ namespace GameServer
 		static readonly Dictionary<string, List<(string file, int at)>> calls_ = new Dictionary<string, List<(string, int)>>();	// name( positions
 		static readonly Dictionary<string, List<(string file, int from, int to)>> bodies_ = new Dictionary<string, List<(string, int, int)>>();	// method -> bodies
 		static readonly Dictionary<string, List<(string file, string expr)>> intConsts_ = new Dictionary<string, List<(string, string)>>();
-		static readonly Dictionary<string, List<string>> memo_ = new Dictionary<string, List<string>>();
+		[ThreadStatic] static Dictionary<string, List<string>> memo_;		// per run of files
 		static readonly Dictionary<string, List<(string file, int at)>> assigns_ = new Dictionary<string, List<(string, int)>>();	// name = .. (right side positions)
 		static readonly Regex callRe_ = new Regex("\\b(\\w+)\\s*\\(", RegexOptions.Compiled);
 		static readonly Regex assignRe_ = new Regex("(?<![\\w.])([A-Za-z_]\\w*)\\s*=(?![=>])", RegexOptions.Compiled);
@@ -592,7 +608,7 @@ namespace GameServer
 		{
 			return assigns_.TryGetValue(k, out var l) ? l.Where(x => x.file == file).Select(x => x.at) : Enumerable.Empty<int>();
 		}
-		static readonly Dictionary<string, List<string>> typeOf_ = new Dictionary<string, List<string>>();	// file + variable -> record types
+		[ThreadStatic] static Dictionary<string, List<string>> typeOf_;		// file + variable -> record types
 		static readonly Dictionary<string, List<string>> declaredIn_ = new Dictionary<string, List<string>>();	// method name -> files
 		static readonly Dictionary<string, List<string>> classesOf_ = new Dictionary<string, List<string>>();	// file -> its classes
 		static readonly Dictionary<string, List<(string file, string[] pars, string[] defs, List<string> returns)>> helpers_ =
@@ -606,9 +622,32 @@ namespace GameServer
 				code_[file] = StripComments(File.ReadAllText(file));
 			ScanDeclarations();
 			ScanTables(tables);
-			foreach (var (file, code) in code_) ScanBuilders(file, code);
-			ScanHelperCalls();
-			foreach (var (file, code) in code_) ScanLayers(file, code);
+			// The files in 8 fixed runs side by side, each run with its own memory of values found, so that the outcome
+			// does not hang on timing; the findings are taken in file order.
+			var files = code_.Keys.OrderBy(f => f, StringComparer.Ordinal).ToList();
+			var calls = new Dictionary<string, List<(string name, int at)>>();
+			foreach (var name in helpers_.Keys)
+				if (calls_.TryGetValue(name, out var sites))
+					foreach (var (file, at) in sites) Add(calls, file, (name, at));
+			var found = new Found[files.Count];
+			const int RUNS = 8;
+			System.Threading.Tasks.Parallel.For(0, RUNS, run => {
+				memo_ = new Dictionary<string, List<string>>();
+				typeOf_ = new Dictionary<string, List<string>>();
+				for (int i = run * files.Count / RUNS; i < (run + 1) * files.Count / RUNS; i++) {
+					found_ = found[i] = new Found();
+					ScanBuilders(files[i], code_[files[i]]);
+					ScanHelperCalls(files[i], calls.TryGetValue(files[i], out var c) ? c : new List<(string, int)>());
+					ScanLayers(files[i], code_[files[i]]);
+				}
+			});
+			for (int i = 0; i < files.Count; i++) {
+				Assets.AddRange(found[i].Assets);
+				Layers.AddRange(found[i].Layers);
+				TextIds.AddRange(found[i].TextIds);
+				if (found[i].Patterns.Count > 0) patterns_[files[i]] = found[i].Patterns;
+				foreach (var l in found[i].Log) Console.WriteLine(l);
+			}
 		}
 
 		/// <summary>The layer and entry names that methods with an AePlayer or Atlas parameter use, for the files calling them.</summary>
@@ -738,12 +777,8 @@ namespace GameServer
 						pars.Add(words[words.Length - 1]);
 						defs.Add(eq.Length > 1 ? eq[1].Trim() : null);
 					}
-					var returns = new List<string>();
-					foreach (Match r in new Regex("\\breturn\\b").Matches(body)) {
-						var e = Extract(body, r.Index + r.Length);
-						if (pars.Any(p => Regex.IsMatch(e, "\\b" + p + "\\b"))) returns.Add(e);
-					}
-					if (returns.Count == 0) continue;
+					var returns = new Regex("\\breturn\\b").Matches(body).Select(r => Extract(body, r.Index + r.Length)).ToList();
+					if (!returns.Any(e => pars.Any(p => Regex.IsMatch(e, "\\b" + p + "\\b")))) continue;
 					// an asset path helper: an asset literal or a const holding one in its returns or parameter defaults
 					var text = m.Value + string.Join(" ", returns);
 					if (!Regex.IsMatch(text, "\"" + PREFIX) && !Regex.Matches(text, "\\b[A-Z_][A-Z0-9_]*\\b").Any(c => consts_.TryGetValue(c.Value, out var cv) && cv.Any(v => prefixRe_.IsMatch(v))))
@@ -913,18 +948,26 @@ namespace GameServer
 			}
 		}
 
-		static void ScanHelperCalls()
+		/// <summary>What the scan of one file finds.</summary>
+		class Found
 		{
-			foreach (var name in helpers_.Keys) {
-				if (!calls_.TryGetValue(name, out var sites)) continue;
-				foreach (var (file, at) in sites) {
-					var code = code_[file];
-					if (Regex.IsMatch(code.Substring(Math.Max(0, at - 8), Math.Min(8, at)), "string\\s+$")) continue;	// the declaration
-					int open = code.IndexOf('(', at), close = Close(code, open);
-					if (close < 0) continue;
-					var call = code.Substring(at, close - at + 1);
-					AddAssets(file, Safe(() => Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file))), call);
-				}
+			public readonly List<(string name, string file)> Assets = new List<(string, string)>();
+			public readonly List<(string file, string name, int at)> Layers = new List<(string, string, int)>();
+			public readonly List<string> TextIds = new List<string>();
+			public readonly List<(Regex re, string[] parts)> Patterns = new List<(Regex, string[])>();
+			public readonly List<string> Log = new List<string>();
+		}
+		[ThreadStatic] static Found found_;
+
+		static void ScanHelperCalls(string file, List<(string name, int at)> sites)
+		{
+			var code = code_[file];
+			foreach (var (name, at) in sites) {
+				if (Regex.IsMatch(code.Substring(Math.Max(0, at - 8), Math.Min(8, at)), "string\\s+$")) continue;	// the declaration
+				int open = code.IndexOf('(', at), close = Close(code, open);
+				if (close < 0) continue;
+				var call = code.Substring(at, close - at + 1);
+				AddAssets(file, Safe(() => Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file))), call);
 			}
 		}
 
@@ -939,7 +982,7 @@ namespace GameServer
 					Log("index", file, m.Value, vals);
 					if (vals != null)
 						foreach (var v in vals)
-							if (Regex.IsMatch(v, "^[A-Za-z_]\\w*$")) Layers.Add((file, v, m.Index));
+							if (Regex.IsMatch(v, "^[A-Za-z_]\\w*$")) found_.Layers.Add((file, v, m.Index));
 				}
 			}
 			// Layer and atlas entry names: ["Name" + ..], [name + "Bar"]; text IDs: SysTexts["ID" + ..].
@@ -954,12 +997,11 @@ namespace GameServer
 				// its shape spells the constant-table layers it fits (the values found may not be all it can take)
 				var parts = Split(expr, '+').Select(p => p.Trim()).Select(p => p.StartsWith("\"") && p.EndsWith("\"") ? p.Trim('"') : null).ToArray();
 				var re = new Regex("^" + string.Concat(parts.Select(p => p == null ? "(.+?)" : Regex.Escape(p.Replace("_", "").ToUpperInvariant()))) + "$");
-				if (!patterns_.TryGetValue(file, out var pl)) patterns_[file] = pl = new List<(Regex, string[])>();
-				pl.Add((re, parts));
+				found_.Patterns.Add((re, parts));
 				if (vals == null) continue;
 				foreach (var v in vals) {
-					if (Regex.IsMatch(code.Substring(Math.Max(0, open - 12), Math.Min(12, open)), "SysTexts\\s*$")) TextIds.Add(v);
-					else Layers.Add((file, v, open));
+					if (Regex.IsMatch(code.Substring(Math.Max(0, open - 12), Math.Min(12, open)), "SysTexts\\s*$")) found_.TextIds.Add(v);
+					else found_.Layers.Add((file, v, open));
 				}
 			}
 		}
@@ -968,7 +1010,7 @@ namespace GameServer
 
 		static void Log(string what, string file, string expr, List<string> vals)
 		{
-			if (log_) Console.WriteLine(what + " " + Path.GetFileName(file) + ": " + expr.Trim() + " -> " + (vals == null ? "?" : string.Join(" ", vals.Take(12)) + (vals.Count > 12 ? " .." + vals.Count : "")));
+			if (log_) found_.Log.Add(what + " " + Path.GetFileName(file) + ": " + expr.Trim() + " -> " + (vals == null ? "?" : string.Join(" ", vals.Take(12)) + (vals.Count > 12 ? " .." + vals.Count : "")));
 		}
 
 		static void AddAssets(string file, List<string> vals, string expr)
@@ -976,7 +1018,7 @@ namespace GameServer
 			Log("asset", file, expr, vals);
 			if (vals == null) return;
 			foreach (var v in vals)
-				if (prefixRe_.IsMatch(v) && Regex.IsMatch(v, "^[A-Za-z0-9_/.\\-]+$")) Assets.Add((v, file));
+				if (prefixRe_.IsMatch(v) && Regex.IsMatch(v, "^[A-Za-z0-9_/.\\-]+$")) found_.Assets.Add((v, file));
 		}
 
 		/// <summary>The scope a term is evaluated in: its file, the helper parameters bound, the identifiers being resolved.</summary>
@@ -1007,8 +1049,7 @@ namespace GameServer
 				for (int i = 0; i < pars.Length; i++)
 					env[pars[i]] = i < args.Count ? Concat(args[i], ctx) : defs[i] == null ? null : Concat(defs[i], ctx.In(file));
 				foreach (var r in returns) {
-					var used = pars.Where(p => Regex.IsMatch(r, "\\b" + p + "\\b"));
-					if (used.Any(p => env[p] == null)) continue;
+					// a parameter whose argument gives no values stays unknown itself, but its members (core.Mesh) take theirs
 					var v = Concat(r, ctx.In(file, env));
 					if (v != null) (result ??= new List<string>()).AddRange(v);
 				}
