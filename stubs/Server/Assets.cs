@@ -139,6 +139,13 @@ namespace GameServer
 			foreach (var (file, layer) in Built.Lent())
 				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
 
+			// An Ae or atlas handed by name to a class's Load (MainMenu.Load(TYPE.TOP, "Ae/Menu_Top", "Atlas/Menu_Top")) has the
+			// layers and entries that class's file names.
+			var byName = words_.Keys.GroupBy(Path.GetFileNameWithoutExtension).ToDictionary(g => g.Key, g => g.First());
+			foreach (var code in words_.Keys.Select(File.ReadAllText))
+				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\.Load\\s*\\(([^;]*)"))
+					foreach (Match a in Regex.Matches(m.Groups[2].Value, "\"((?:Ae|Atlas)/[A-Za-z0-9_/]+)\""))
+						if (byName.TryGetValue(m.Groups[1].Value, out var cls) && filesOf_.TryGetValue(a.Groups[1].Value, out var l) && !l.Contains(cls)) l.Add(cls);
 			assetsOf_ = filesOf_.SelectMany(x => x.Value.Select(f => (f, x.Key))).GroupBy(x => x.f).ToDictionary(g => g.Key, g => g.Select(x => x.Key).ToList());
 			// Each layout's layers sit at a sub-slot of their grid cells of its own (the menus and package layouts first),
 			// so that a tap on the layer of one layout hits no layer of another shown with it.
@@ -236,6 +243,16 @@ namespace GameServer
 			return null;
 		}
 
+		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect).</summary>
+		static string Joined(List<string> words, string key, Func<string, string> Key)
+		{
+			foreach (var a in words.Where(w => w.Length > 2 && key.StartsWith(Key(w)) && key.Length > Key(w).Length)) {
+				var b = words.FirstOrDefault(w => Key(w) == key.Substring(Key(a).Length));
+				if (b != null) return a + b;
+			}
+			return null;
+		}
+
 		/// <summary>The names for an Ae or Atlas asset: its constant table by index, then the other literals.</summary>
 		static List<string> Names(string asset, string prefix)
 		{
@@ -258,7 +275,7 @@ namespace GameServer
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? (files == null ? null : Built.Spell(files, name));
+						?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, Key(name), Key);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
 					if (slots[no] != null) clips.Add(slots[no]);

@@ -44,7 +44,8 @@ namespace Game.Tests
 		public void TheHomeScreenShowsTheSecretaryAndTheTickerAndHerVoiceOnATap()
 		{
 			using var play = new Play();
-			var output = play.Run(Cmds(NewUserToCCC, AtTop, new[] { "screen", "tap-layer Ae/CCC/SecretaryGirls:TouchArea", "wait 30",
+			play.Run(NewUserToCCC);
+			var output = play.Run(Cmds(BackToCCC, LoginCard, AtTop, new[] { "screen", "tap-layer Ae/CCC/SecretaryGirls:TouchArea", "wait 30",
 				"tap-layer Ae/Menu_Right:EventButton", "wait 60", "tap-layer Ae/Menu_Right:VrMission", "wait-scene VRMissionLobby" }));
 			var screen = Play.Screens(output).First();
 			Assert.Contains("layer GirlsPos ae Ae/GirlsFullBL/SIRIUS_FACE01", screen);
@@ -59,15 +60,16 @@ namespace Game.Tests
 		}
 
 		// J11: the top bar shows the user's state from the server; MenuButton opens SubMenu (whose notice check goes to
-		// Connection_bind/notice_check_apis) and CccButton comes back; the side bar's QuestButton opens Quest.
+		// Connection_bind/notice_check_apis) and CccButton comes back (the day's login card first); the side bar's
+		// QuestButton opens Quest.
 		[Fact]
 		public void TheMenuBarShowsTheUsersHoldingsAndItsButtonsOpenTheirScenes()
 		{
 			using var play = new Play();
 			var output = play.Run(Cmds(NewUserToCCC, AtTop, new[] { "screen",
 				"tap-layer Ae/Menu_Top:MenuButton", "wait-scene SubMenu", "wait-layer Ae/Menu_Top:CccButton", "wait 60",
-				"tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC", "wait-layer Ae/Menu_CCC:QuestButton", "wait 60",
-				"tap-layer Ae/Menu_CCC:QuestButton", "wait-scene Quest" }));
+				"tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC" }, LoginCard, AtTop,
+				new[] { "tap-layer Ae/Menu_CCC:QuestButton", "wait-scene Quest" }));
 			var screen = Play.Screens(output).First();
 			foreach (var shown in new[] { "layer Name text \"Alice\"", "layer LV text \"1\"", "layer StarBatch text \"50\"",
 				"layer Credits text \"10000\"", "layer Graviton text \"3000\"", "layer SG text \"3/50\"", "layer GG text \"3/50\"" })
