@@ -17,7 +17,7 @@
 //    files that call it); each
 //    layer is a blank rectangle of its own (cells of 120x60 on a 16-column grid; in each cell every layout has a 5x2.5
 //    place of its own, so that layers of layouts shown together do not overlap; a layer the code draws a scroll view
-//    in covers the screen). Every name is also a marker spanning the
+//    or slide page in covers the screen and around it). Every name is also a marker spanning the
 //    whole animation;
 //  - Atlas/<Name>: a 1x1 blank atlas (src/Garrimex/Atlas.cs Load) whose entries are named the same way from
 //    Atlas<Name>;
@@ -25,7 +25,8 @@
 //    above, kept in Package for Program to write into the resources folder;
 //  - models, motions and sound: an asset bundle in the engine stand-in's container (stubs/UnityEngine/Resources.cs,
 //    AssetBundle) holding one empty asset of the type the loader asks for (Se/sysse, the sound-effect bundle SePlayer
-//    reads: one clip per "Se/.." name); scripts: a blank script that ends at once.
+//    reads: one clip per "Se/.." name; the universe map's area set holds an object per area, see Content); scripts: a
+//    blank script that ends at once.
 // Table file format (.tsv): '#' lines are comments; a line "@ t t .." gives the column types in the order the
 // loader reads them (s = GetString, a = GetStringAscii, i = GetInt, h = GetShort, b = GetByte, l = GetLong,
 // f = GetFloat; "*t" repeats type t for the rest of the line); every other line is one record, fields separated
@@ -74,7 +75,7 @@ namespace GameServer
 		static Dictionary<string, List<(string name, int no, string comment)>> tables_;
 		static readonly Dictionary<string, List<(Regex name, byte type)>> kinds_ = new Dictionary<string, List<(Regex, byte)>>();	// source file -> layer kinds
 		static readonly Dictionary<string, byte> kindOf_ = new Dictionary<string, byte>();	// ["Name"] literal -> its kind in any file
-		static readonly HashSet<string> scrollAreas_ = new HashSet<string>();	// layers the code draws a scroll view in
+		static readonly HashSet<string> scrollAreas_ = new HashSet<string>();	// layers the code draws a scroll view or slide page in
 		static readonly Dictionary<string, int> slots_ = new Dictionary<string, int>();	// Ae asset -> its sub-slot in each grid cell
 
 		public static void Build(string src)
@@ -108,6 +109,8 @@ namespace GameServer
 				foreach (Match m in Regex.Matches(code, "MoviePlayer\\.Create\\([^;]*\"(\\w+\\.mp4)\"")) streams.Add(m.Groups[1].Value);
 				ScanKinds(file, code);
 				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*=\\s*new\\s+ScrollView\\.AeLayer\\b")) scrollAreas_.Add(m.Groups[1].Value);
+				// and the area a slide page starts in (its .Edge before the SlidePage's Start), where the pages are shown
+				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*\\.\\s*Edge\\s*\\)\\s*\\{[^{}]*?\\bm?SlidePage\\.Start\\s*\\(")) scrollAreas_.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
 				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
 					var cm = classRe.Match(code);
@@ -398,7 +401,7 @@ namespace GameServer
 				int slot = slots_.TryGetValue(asset, out int sl) ? sl : 0;
 				float w = 120f / SLOTS, h = 60f / SLOTS;
 				float x = -960f + 120f * (i % 16) + w * (slot % SLOTS), y = -540f + 60f * (i / 16 % 18) + h * (slot / SLOTS);
-				if (scrollAreas_.Contains(layers[i])) { x = -960f; y = -540f; w = 1920f; h = 1080f; }	// a scroll view's area: the screen
+				if (scrollAreas_.Contains(layers[i])) { x = -10000f; y = -10000f; w = 20000f; h = 20000f; }	// a scroll view's or slide page's area: the screen and around it (nested layouts draw off it)
 				Ascii(b, layers[i]);
 				b.Add(0);				// in frame
 				b.Add(LAST_FRAME);		// out frame
@@ -478,7 +481,7 @@ namespace GameServer
 			if (labels.Count == 0) labels.Add("actManager" + name);
 			int L(string label) => labels.IndexOf(label);
 			object[] C(string command, params object[] args) => args.Prepend(cmd.IndexOf(command)).ToArray();
-			// Per label its commands, each its id and its arguments (int, or string).
+			// Per label its commands, each its id and its arguments (int, float or string).
 			var body = labels.Select(l => new[] { C("Print", asset + " " + l), C("End") }).ToList();
 			if (name == "Prologue") {
 				const string SC = "SUBCAPTAIN";
@@ -490,6 +493,8 @@ namespace GameServer
 				body[L("APPOINTED_REPORT2")] = new[] { C("TalkSet", SC, "Very well. The report can wait.", ""), C("Jump", L("PROLOGUE_FINISH")) };
 				body[L("PROLOGUE_FINISH")] = new[] { C("TutorialEnd"), C("MainMenuEnable", 1), C("End") };
 			}
+			// The universe map's event check: no area event, so StarMapScriptEvent opens the star map while the script runs.
+			if (name == "UniverseEvent") body[0] = new[] { C("UniverseMapEventCheck", 1), C("Wait", 0.5f), C("End") };
 			var code = new BinaryBuilder();
 			var at = new List<int>();
 			int head = name.Length + 1 + 4 + 4 * labels.Count;
@@ -497,6 +502,7 @@ namespace GameServer
 				at.Add(head + code.GetArray().Length);
 				foreach (var x in list.SelectMany(c => c)) {
 					if (x is int i) code.Add(i);
+					else if (x is float f) code.Add(f);
 					else code.Add((string)x);
 				}
 			}
@@ -515,13 +521,24 @@ namespace GameServer
 			foreach (var c in "UABX") b.Add((byte)c);
 			b.Add(assets.Count());
 			foreach (var asset in assets) {
-				foreach (var part in new[] { asset.Substring(asset.LastIndexOf('/') + 1), type, "" }) {
+				foreach (var part in new[] { asset.Substring(asset.LastIndexOf('/') + 1), type, Content(asset) }) {
 					var bytes = System.Text.Encoding.UTF8.GetBytes(part);
 					b.Add(bytes.Length);
 					foreach (var x in bytes) b.Add(x);
 				}
 			}
 			return b.GetArray();
+		}
+
+		/// <summary>What a model holds (GameObject.CreateAsset of the engine stand-in): the universe map's area set, an
+		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
+		/// the area marker and a collider; other models hold nothing.</summary>
+		static string Content(string asset)
+		{
+			if (asset != "Model/UniverseMap/UniversMapAreaSet") return "";
+			var f = Path.Combine(Program.SrcDir, "Resources", "Param", "DataMissionArea.tsv");
+			return !File.Exists(f) ? "" : string.Concat(File.ReadAllLines(f).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@')
+				.Select(l => l.Split('\t')[0] + " StarMapObj Collider\n"));
 		}
 
 		/// <summary>A master table from its .tsv file (see the format above).</summary>
