@@ -1358,9 +1358,12 @@ namespace GameServer
 					bool unique = declaredIn_[method].Count == 1;
 					foreach (var (cf, at) in sites) {
 						var cc = code_[cf];
-						// a call of this method: in its file, of a name no other file declares, or through its class
+						// a call of this method: in its file, of a name no other file declares, or through its class or a
+						// variable the calling file declares of its class (GirlsLipSync mLip; .. mLip.Load(mGirls))
 						var before = cc.Substring(Math.Max(0, at - 60), Math.Min(60, at));
-						if (cf == file || unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b(new\\s+" + c + "|" + c + "\\s*\\.)\\s*$"))) {
+						var through = Regex.Match(before, "\\b(\\w+)\\s*\\.\\s*$").Groups[1].Value;
+						if (cf == file || unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b(new\\s+" + c + "|" + c + "\\s*\\.)\\s*$")
+							|| through.Length > 0 && Regex.IsMatch(cc, "\\b" + c + "\\s+" + through + "\\b"))) {
 							int open = cc.IndexOf('(', at), close = Close(cc, open);
 							if (close < 0 || close + 1 < cc.Length && Regex.IsMatch(cc.Substring(close + 1, Math.Min(40, cc.Length - close - 1)), "^\\s*(\\{|:\\s*(base|this)\\b|where\\b)")) continue;	// the declaration
 							var args = Split(cc.Substring(open + 1, close - open - 1), ',');

@@ -12,20 +12,6 @@ namespace Game.Tests
 	// The home screen and its menus (jobs J10-J15), played as a user through the Player and the server stand-in.
 	public class HomeTests
 	{
-		/// <summary>A new user from the start to CCC, past the tutorial (Title, CreateUser, StartGirls; at CCC the
-		/// prologue skipped, which ends the tutorial).</summary>
-		static readonly string[] NewUserToCCC = {
-			"wait-scene Title", "wait 300", "tap 640 360",
-			"wait-scene CreateUser", "wait-layer Ae/StartSelect:Button2", "wait 10", "tap-layer Ae/StartSelect:Button2",
-			"wait-layer Ae/TermConfirm:Button2", "wait 10", "tap-layer Ae/TermConfirm:Button2",
-			"wait-layer Ae/UserDateInput:TextBox", "wait 10", "tap-layer Ae/UserDateInput:TextBox", "wait 5", "text Alice",
-			"wait 5", "tap-layer Ae/UserDateInput:Button", "wait-layer Ae/UserDateConfirm:Button1", "wait 10", "tap-layer Ae/UserDateConfirm:Button1",
-			"wait-scene StartGirls", "wait-layer Ae/GirlsSelectTop:ButtonPos", "wait 60", "tap-layer Ae/GirlsSelectTop:ButtonPos",
-			"wait-layer Ae/GirlsSelectCheck:ButtonLeftPos", "wait 10", "tap-layer Ae/GirlsSelectCheck:ButtonLeftPos",
-			"wait-scene CCC", "wait-layer Ae/EventSkip:SkipBtn", "wait 10", "tap-layer Ae/EventSkip:SkipBtn", "wait 300",
-		};
-		/// <summary>The same user coming back: a tap on Title logs in and CCC opens.</summary>
-		static readonly string[] BackToCCC = { "wait-scene Title", "wait 300", "tap 640 360", "wait-scene CCC" };
 		/// <summary>CCC's top room is up: the secretary's message window and the news.</summary>
 		static readonly string[] AtTop = { "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 60" };
 		/// <summary>The daily login card: its reward window's OK, the claim, then a tap to leave.</summary>
@@ -44,8 +30,8 @@ namespace Game.Tests
 		public void TheHomeScreenShowsTheSecretaryAndTheTickerAndHerVoiceOnATap()
 		{
 			using var play = new Play();
-			play.Run(NewUserToCCC);
-			var output = play.Run(Cmds(BackToCCC, LoginCard, AtTop, new[] { "screen", "tap-layer Ae/CCC/SecretaryGirls:TouchArea", "wait 30",
+			play.Run(Play.NewUserToCCC);
+			var output = play.Run(Cmds(Play.ReturningUserToCCC, LoginCard, AtTop, new[] { "screen", "tap-layer Ae/CCC/SecretaryGirls:TouchArea", "wait 30",
 				"tap-layer Ae/Menu_Right:EventButton", "wait 60", "tap-layer Ae/Menu_Right:VrMission", "wait-scene VRMissionLobby" }));
 			var screen = Play.Screens(output).First();
 			Assert.Contains("layer GirlsPos ae Ae/GirlsFullBL/SIRIUS_FACE01", screen);
@@ -59,22 +45,22 @@ namespace Game.Tests
 			Assert.Contains("POST /api/Connection_bind/abs_call_apis", play.ServerLog);
 		}
 
-		// J11: the top bar shows the user's state from the server; MenuButton opens SubMenu (whose notice check goes to
-		// Connection_bind/notice_check_apis) and CccButton comes back (the day's login card first); the side bar's
-		// QuestButton opens Quest.
+		// J11: the top bar shows the user's state from the server (the day's login bonus, 100 credits, taken); MenuButton
+		// opens SubMenu (whose notice check goes to Connection_bind/notice_check_apis) and CccButton comes back; the side
+		// bar's QuestButton opens Quest.
 		[Fact]
 		public void TheMenuBarShowsTheUsersHoldingsAndItsButtonsOpenTheirScenes()
 		{
 			using var play = new Play();
-			var output = play.Run(Cmds(NewUserToCCC, AtTop, new[] { "screen",
+			play.Run(Play.NewUserToCCC);
+			var output = play.Run(Cmds(Play.ReturningUserToCCC, LoginCard, AtTop, new[] { "screen",
 				"tap-layer Ae/Menu_Top:MenuButton", "wait-scene SubMenu", "wait-layer Ae/Menu_Top:CccButton", "wait 60",
-				"tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC" }, LoginCard, AtTop,
-				new[] { "tap-layer Ae/Menu_CCC:QuestButton", "wait-scene Quest" }));
+				"tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC" }, AtTop, new[] { "tap-layer Ae/Menu_CCC:QuestButton", "wait-scene Quest" }));
 			var screen = Play.Screens(output).First();
 			foreach (var shown in new[] { "layer Name text \"Alice\"", "layer LV text \"1\"", "layer StarBatch text \"50\"",
-				"layer Credits text \"10000\"", "layer Graviton text \"3000\"", "layer SG text \"3/50\"", "layer GG text \"3/50\"" })
+				"layer Credits text \"10100\"", "layer Graviton text \"3000\"", "layer SG text \"3/50\"", "layer GG text \"3/50\"" })
 				Assert.Contains(shown, screen);
-			Assert.Equal(new[] { "CCC", "SubMenu", "CCC", "Quest" }, Play.Scenes(output).SkipWhile(s => s != "CCC").Take(4));
+			Assert.Equal(new[] { "CCC", "SubMenu", "CCC", "Quest" }, Play.Scenes(output).SkipWhile(s => s != "CCC"));
 			Assert.Contains("POST /api/Connection_bind/notice_check_apis", play.ServerLog);
 		}
 
@@ -85,8 +71,8 @@ namespace Game.Tests
 		public void TheFirstVisitOfADayStampsTheLoginCardsAndASecondShowsNone()
 		{
 			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_EVENT", "1" } });
-			play.Run(NewUserToCCC);
-			var output = play.Run(Cmds(BackToCCC, new[] {
+			play.Run(Play.NewUserToCCC);
+			var output = play.Run(Cmds(Play.ReturningUserToCCC, new[] {
 				"wait-layer Ae/EventLoginBonusGetWindow:ButtonOk", "wait 10", "screen", "tap-layer Ae/EventLoginBonusGetWindow:ButtonOk",
 				"wait 60", "tap 640 360", "wait 60", "tap 640 360", "wait 30", "tap 640 360" }, LoginCard, AtTop,
 				new[] { "screen", "tap-layer Ae/Menu_Right:EventButton", "wait-layer Ae/EventListCell:EventBanner", "wait 30", "screen" }));
@@ -101,7 +87,7 @@ namespace Game.Tests
 			Assert.Contains("POST /api/Event_list/get_event_list", play.ServerLog);
 			Assert.Contains("ae Ae/EventListCell", LastScreen(output));
 
-			output = play.Run(Cmds(BackToCCC, AtTop, new[] { "screen" }));
+			output = play.Run(Cmds(Play.ReturningUserToCCC, AtTop, new[] { "screen" }));
 			Assert.DoesNotContain("LoginBonus", LastScreen(output));
 			Assert.Contains("layer Credits text \"10600\"", LastScreen(output));
 		}
@@ -111,7 +97,8 @@ namespace Game.Tests
 		public void TheNewsLinkOpensTheInfoPageInTheBrowserAndCCCComesBack()
 		{
 			using var play = new Play();
-			var output = play.Run(Cmds(NewUserToCCC, AtTop, new[] { "webview OpenURL", "wait 10", "wait-scene CCC" }));
+			play.Run(Play.NewUserToCCC);
+			var output = play.Run(Cmds(Play.ReturningUserToCCC, LoginCard, AtTop, new[] { "webview OpenURL", "wait 10", "wait-scene CCC" }));
 			var after = output.Substring(output.IndexOf("scene: CCCInfo", StringComparison.Ordinal));
 			Assert.Contains("Application.OpenURL: https://www.game-site.example/web/info_top", after);
 			Assert.Contains("scene: CCC ", after);
@@ -123,7 +110,8 @@ namespace Game.Tests
 		{
 			using var play = new Play();
 			var links = new[] { ("DictionaryBtn", "Dictionary"), ("PlayLogBtn", "PlayLog") };
-			var cmds = new List<string>(Cmds(NewUserToCCC, AtTop));
+			play.Run(Play.NewUserToCCC);
+			var cmds = new List<string>(Cmds(Play.ReturningUserToCCC, LoginCard, AtTop));
 			foreach (var (button, scene) in links)
 				cmds.AddRange(new[] { "tap-layer Ae/Menu_Top:MenuButton", "wait-scene SubMenu", "wait-layer Ae/SubMenu/SubMenuTop:" + button,
 					"wait 60", "tap-layer Ae/SubMenu/SubMenuTop:" + button, "wait-scene " + scene, "wait-layer Ae/Menu_Top:MenuButton", "wait 60" });
