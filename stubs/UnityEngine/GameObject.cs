@@ -34,7 +34,7 @@ namespace UnityEngine
 		public bool activeInHierarchy { get { return mActive && !mDestroyed && (mTransform.mParent == null ? !mAsset : mTransform.mParent.gameObject.activeInHierarchy); } }
 
 		/// <summary>An asset object (a prefab or model); `content`, when given, lists its child objects one a line: the
-		/// child's name, then the classes of the components it holds (engine or game classes, by name).</summary>
+X
 		internal static GameObject CreateAsset(string name, string content = null)
 		{
 			var go = new GameObject(name) { mAsset = true };
@@ -42,8 +42,8 @@ namespace UnityEngine
 			foreach (string line in (content ?? "").Split('\n', StringSplitOptions.RemoveEmptyEntries))
 			{
 				string[] w = line.Trim().Split(' ');
-				var child = new GameObject(w[0]);
-				child.transform.SetParent(go.transform, false);
+				var child = w[0] == "." ? go : new GameObject(w[0]);	// ".": the object itself
+				if (child != go) child.transform.SetParent(go.transform, false);
 				for (int i = 1; i < w.Length; i++)
 					foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
 					{
