@@ -34,7 +34,7 @@ namespace UnityEngine
 		public bool activeInHierarchy { get { return mActive && !mDestroyed && (mTransform.mParent == null ? !mAsset : mTransform.mParent.gameObject.activeInHierarchy); } }
 
 		/// <summary>An asset object (a prefab or model); `content`, when given, lists its child objects one a line: the
-X
+		/// child's name (".": the object itself), then the classes of the components it holds (engine or game classes, by name).</summary>
 		internal static GameObject CreateAsset(string name, string content = null)
 		{
 			var go = new GameObject(name) { mAsset = true };
