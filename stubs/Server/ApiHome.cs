@@ -100,8 +100,26 @@ namespace GameServer
 			return o;
 		}
 
+		// The battle group's battle/result takes the girls its DEAD_IDS names as lost in battle (dead 1); until theirs keeps
+		// that itself, it is put in front of their answer, once every group has registered (at the first ccc_all, which
+		// comes before any battle).
+		static bool deadIds_;
+		static void KeepDeadIds()
+		{
+			if (deadIds_ || !handlers_.TryGetValue("battle/result", out var result)) return;
+			deadIds_ = true;
+			handlers_["battle/result"] = (q, u) => {
+				foreach (int id in Ids(q, "dead_ids")) {
+					var g = Girl(u, id);
+					if (g != null) g["dead"] = 1;
+				}
+				return result(q, u);
+			};
+		}
+
 		static object CccAll(JsonData q, User u)
 		{
+			KeepDeadIds();
 			var o = Batch(q, u);
 			o["timeover"] = ToJson(u.Girls.Select(g => Obj("id", Int(g, "id"), "fatigue", Int(g, "fatigue"))).ToArray());
 			o["check_now_boost"] = Obj("exp_boost_num", 0, "server_at", Now(), "exp_boost", new JsonData[0]);

@@ -34,7 +34,8 @@ namespace UnityEngine
 		public bool activeInHierarchy { get { return mActive && !mDestroyed && (mTransform.mParent == null ? !mAsset : mTransform.mParent.gameObject.activeInHierarchy); } }
 
 		/// <summary>An asset object (a prefab or model); `content`, when given, lists its child objects one a line: the
-		/// child's name (".": the object itself), then the classes of the components it holds (engine or game classes, by name).</summary>
+		/// child's name (".": the object itself), then the classes of the components it holds (engine or game classes, by name),
+		/// a "Field=value" after one setting that number field of it.</summary>
 		internal static GameObject CreateAsset(string name, string content = null)
 		{
 			var go = new GameObject(name) { mAsset = true };
@@ -44,14 +45,25 @@ namespace UnityEngine
 				string[] w = line.Trim().Split(' ');
 				var child = w[0] == "." ? go : new GameObject(w[0]);	// ".": the object itself
 				if (child != go) child.transform.SetParent(go.transform, false);
+				Component last = null;
 				for (int i = 1; i < w.Length; i++)
+				{
+					int eq = w[i].IndexOf('=');
+					if (eq > 0 && last != null)
+					{
+						// "Field=value": a number field of the component before it (a cut's Duration=3)
+						var f = last.GetType().GetField(w[i].Substring(0, eq));
+						if (f != null) f.SetValue(last, Convert.ChangeType(w[i].Substring(eq + 1), f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						continue;
+					}
 					foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
 					{
 						Type t = a.GetType(w[i]) ?? a.GetType("UnityEngine." + w[i]);
 						if (t == null || !typeof(Component).IsAssignableFrom(t)) continue;
-						child.AddComponent(t);
+						last = child.AddComponent(t);
 						break;
 					}
+				}
 			}
 			return go;
 		}

@@ -119,5 +119,73 @@ namespace Game.Tests
 			var scenes = Play.Scenes(output);
 			foreach (var (_, scene) in links) Assert.Contains(scene, scenes);
 		}
+			// J15 set-up through the server's own API that the program calls: the girls the battle reports lost (battle/result
+		// DEAD_IDS), and, for the mistake, the badges a star-badge gacha draw takes (Gt_normal/lottery, 50 badges).
+		static string Api(Play play, string path, string body)
+		{
+			string port = Regex.Match(play.ServerLog, @"server: http://127\.0\.0\.1:(\d+)/").Groups[1].Value;
+			using var http = new HttpClient();
+			var post = new StringContent(new JsonData { ["body"] = body }.ToJson());
+			var reply = JsonMapper.ToObject(http.PostAsync("http://127.0.0.1:" + port + "/api/" + path, post).Result.Content.ReadAsStringAsync().Result);
+			return (string)reply[1]["body"];
+		}
+
+		/// <summary>The user the Player signed in as (its PlayerPrefs); the ids of two of her girls not leading team 0, now lost.</summary>
+		static (string hash, int[] lost) LoseTwoGirls(Play play)
+		{
+			string hash = File.ReadAllLines(Path.Combine(play.DataDir, "playerprefs.txt")).Select(l => l.Split('\t'))
+				.Where(p => p.Length == 3 && Uri.UnescapeDataString(p[1]) == "UserID").Select(p => Uri.UnescapeDataString(p[2])).Single();
+			var girls = JsonMapper.ToObject(Api(play, "pilot/get_ids", new JsonData { ["hash"] = hash }.ToJson()));
+			var lost = new[] { (int)girls[1]["id"], (int)girls[2]["id"] };
+			Api(play, "battle/result", new JsonData { ["hash"] = hash, ["dead_ids"] = string.Join(",", lost) }.ToJson());
+			return (hash, lost);
+		}
+
+		static readonly string[] RevivalWindow = { "wait-layer Ae/ReturnEarthWin:Hex1_Girls", "wait 60" };
+
+		// J15: girls lost in battle are listed for revival when CCC opens from Title; OK with nobody checked asks
+		// RETURN_EARTH_REVIVAL_CHECK_TEXT1; the first checked costs one star badge (pilot/revival) and is back; the other
+		// plays the return to Earth with her name and RETURN_EARTH_TEXT, and at the next CCC (flag/get_list in ccc_all) she
+		// has left (the CCC log names her).
+		[Fact]
+		public void LostGirlsAreRevivedForABadgeOrReturnToEarth()
+		{
+			using var play = new Play();
+			play.Run(Play.NewUserToCCC);
+			LoseTwoGirls(play);
+			var output = play.Run(Cmds(Play.ReturningUserToCCC, RevivalWindow, new[] { "screen",
+				"tap-layer Ae/ReturnEarthWin:ButtonYes", "wait-layer Ae/MessageBox_01:ButtonNo", "wait 10", "screen",
+				"tap-layer Ae/MessageBox_01:ButtonNo", "wait 30", "tap-layer Ae/ReturnEarthWin:Hex1_Girls", "wait 20",
+				"tap-layer Ae/ReturnEarthWin:ButtonYes", "wait-layer Ae/MessageBox_05:ButtonYes", "wait 10", "tap-layer Ae/MessageBox_05:ButtonYes",
+				"wait-layer Ae/ReturnEarthText:Font", "wait 60", "screen", "wait-scene CCC", "wait-layer Ae/CCC/CccLogCell:CccLogText", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Contains("layer Hex1_LV text \"LV1\"", screens[0]);
+			Assert.Contains("layer Hex2_LV text \"LV1\"", screens[0]);
+			Assert.Contains("layer MainText text \"RETURN_EARTH_REVIVAL_CHECK_TEXT1\"", screens[1]);
+			Assert.Contains("POST /api/pilot/revival", play.ServerLog);
+			Assert.Contains("layer Font text \"Sargas[SARGAS]\\nRETURN_EARTH_TE", screens[2]);
+			Assert.Contains("play: BTL_SPACEBURIAL", output);
+			Assert.Contains("layer CccLogText text \">Sargas\"", screens[3]);
+			Assert.Contains("layer StarBatch text \"49\"", screens[3]);
+			Assert.Contains("layer SG text \"2/50\"", screens[3]);
+		}
+
+		// J15 mistake: with too few badges the confirmation counts them red (DIALOG_POSSESSION_RED) and YES opens SimpleShop's
+		// star-badge pack, whose purchase the billing stand-in answers unpaid (SBSHOP_SOOMLA_ERROR_0).
+		[Fact]
+		public void WithTooFewBadgesTheRevivalOffersThePackWhichStaysUnpaid()
+		{
+			using var play = new Play();
+			play.Run(Play.NewUserToCCC);
+			var (hash, _) = LoseTwoGirls(play);
+			Api(play, "Gt_normal/lottery", new JsonData { ["hash"] = hash, ["button_num"] = "2" }.ToJson());
+			var output = play.Run(Cmds(Play.ReturningUserToCCC, RevivalWindow, new[] {
+				"tap-layer Ae/ReturnEarthWin:Hex1_Girls", "wait 20", "tap-layer Ae/ReturnEarthWin:ButtonYes",
+				"wait-layer Ae/MessageBox_05:ButtonYes", "wait 10", "screen", "tap-layer Ae/MessageBox_05:ButtonYes",
+				"wait-layer Ae/PayCell:PayBtn", "wait 30", "tap-layer Ae/PayCell:PayBtn", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10", "screen" }));
+			Assert.Contains("layer CountText text \"DIALOG_POSSESSION_RED\"", Play.Screens(output)[0]);
+			Assert.Contains("layer MainText text \"SBSHOP_SOOMLA_ERROR_0", LastScreen(output));
+			Assert.DoesNotContain("POST /api/pilot/revival", play.ServerLog);
+		}
 	}
 }
