@@ -561,11 +561,12 @@ namespace GameServer
 			foreach (var (file, code) in code_) ScanLayers(file, code);
 		}
 
-		/// <summary>The layer and entry names that methods with an AePlayer or Atlas parameter use, for the files calling them.</summary>
+		/// <summary>The layer, marker and entry names that methods with an AePlayer or Atlas parameter use, for the files calling
+		/// them (all of the method's file where it keeps the Ae in a field).</summary>
 		public static List<(string file, string name)> Lent()
 		{
 			var result = new List<(string, string)>();
-			var literal = new Regex("\\[\\s*\"([A-Za-z_]\\w*)\"\\s*\\]");
+			var literal = new Regex("(?:\\[|\\bPlay\\s*\\()\\s*\"([A-Za-z_]\\w*)\"\\s*[\\])]");
 			foreach (var (file, method, from, to) in handed_) {
 				if (file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) continue;
 				var names = literal.Matches(code_[file].Substring(from, to - from)).Select(m => m.Groups[1].Value)
@@ -574,7 +575,7 @@ namespace GameServer
 				bool unique = declaredIn_[method].Count == 1;
 				foreach (var (cf, at) in sites) {
 					var before = code_[cf].Substring(Math.Max(0, at - 60), Math.Min(60, at));
-					if (cf == file || !(unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b" + c + "\\s*\\.\\s*$")))) continue;
+					if (cf == file || !(unique || classesOf_[file].Any(c => Regex.IsMatch(before, c + "\\w*(?:\\[[^\\]]*\\])?\\s*\\.\\s*$")))) continue;
 					result.AddRange(names.Select(n => (cf, n)));
 				}
 			}
@@ -655,7 +656,9 @@ namespace GameServer
 					if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
 					if (Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+")) {
 						int close = Close(code, m.Index + m.Length - 1);
-						if (close > 0) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, close));
+						var ae = Regex.Match(m.Groups[2].Value, "\\bAePlayer\\s+(\\w+)");
+						bool kept = close > 0 && ae.Success && Regex.IsMatch(code.Substring(m.Index, close - m.Index), "\\b\\w+\\s*=\\s*" + ae.Groups[1].Value + "\\s*;");
+						if (close > 0) handed_.Add((file, m.Groups[1].Value, kept ? 0 : m.Index + m.Length, kept ? code.Length : close));
 					}
 				}
 				foreach (Match m in helperRe.Matches(code)) {
