@@ -224,7 +224,7 @@ namespace GameServer
 				var slots = new string[consts.Max(c => c.no) + 1];
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? (files == null ? null : Built.Spell(files, name));
+						?? (files == null ? null : Built.Spell(files, name)) ?? Numbered(name);
 					slots[no] ??= spelled ?? (comment.Length > 0 ? comment : name);
 				}
 				result.AddRange(slots.Select(s => s ?? ""));
@@ -232,6 +232,23 @@ namespace GameServer
 			foreach (var l in literals)
 				if (!result.Contains(l)) result.Add(l);
 			return result;
+		}
+
+		static Dictionary<string, List<string>> prefixes_;
+		/// <summary>A numbered layer or entry that a helper builds from a prefix it is handed (AeNumberUtils: "Hour_" + "10",
+		/// "TimeNum0" + digit): a mixed-case literal anywhere in the code, with the same underscore before the digits.</summary>
+		static string Numbered(string name)
+		{
+			prefixes_ ??= words_.Values.SelectMany(w => w).Distinct().Where(w => w.Any(char.IsLower))
+				.GroupBy(w => w.Replace("_", "").ToUpperInvariant()).ToDictionary(g => g.Key, g => g.ToList());
+			string key = name.Replace("_", "").ToUpperInvariant();
+			for (int k = key.Length - 1; k > 0 && char.IsDigit(key[k]); k--)
+				if (prefixes_.TryGetValue(key.Substring(0, k), out var ws)) {
+					string digits = key.Substring(k);
+					var w = ws.FirstOrDefault(x => x.EndsWith("_") == name.EndsWith("_" + digits));
+					if (w != null) return w + digits;
+				}
+			return null;
 		}
 
 		// Layer kinds (src/Garrimex/AePlayer.cs LayerData.Init): a layer the code reads for .String or .Environment, or casts
