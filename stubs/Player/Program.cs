@@ -1,6 +1,7 @@
 // Stand-in for the engine's player: the short host example. It builds each scene the game loads by name (a scene
 // named X holds the BaseScene class X of the Game assembly; "_Start_" holds GameStart, "MissionMap" MissionMapBase,
-// "PlayLog" PlayLogInfo; each [SerializeField] component field gets that component on a child object), starts the
+// "PlayLog" PlayLogInfo; each [SerializeField] component field gets that component on a child object, a room's own
+// fields wired the same way, and each [SerializeField] GameObject field a child object), starts the
 // frame loop with "_Start_" and runs frames, feeding taps, drags and typed text, and prints each scene it enters (the
 // engine's Debug prints what the program logs).
 // Command line:  --frames N          stop after N frames (default: run until the program quits)
@@ -366,16 +367,19 @@ namespace Player
 		}
 
 		/// <summary>Adds component `type` to `root`, each of its [SerializeField] component fields that component on a
-		/// child object.</summary>
-		static Component Wire(GameObject root, Type type)
+		/// child object (a component of the game, such as a scene's room, wired the same way in turn), each GameObject
+		/// field a child object.</summary>
+		static Component Wire(GameObject root, Type type, int depth = 0)
 		{
 			var comp = root.AddComponent(type);
 			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.GetCustomAttribute<SerializeField>() == null || !typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
+					bool go = f.FieldType == typeof(GameObject);
+					if (f.GetCustomAttribute<SerializeField>() == null || !go && !typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
 					var child = new GameObject(f.Name);
 					child.transform.SetParent(root.transform, false);
-					f.SetValue(comp, f.FieldType == typeof(Transform) ? child.transform : child.AddComponent(f.FieldType));
+					f.SetValue(comp, go ? child : f.FieldType == typeof(Transform) ? child.transform
+						: depth < 1 && f.FieldType.Assembly == type.Assembly ? Wire(child, f.FieldType, depth + 1) : child.AddComponent(f.FieldType));
 				}
 			}
 			return comp;
