@@ -367,19 +367,20 @@ namespace Player
 		}
 
 		/// <summary>Adds component `type` to `root`, each of its [SerializeField] component fields that component on a
-		/// child object (a component of the game, such as a scene's room, wired the same way in turn), each GameObject
-		/// field a child object.</summary>
-		static Component Wire(GameObject root, Type type, int depth = 0)
+		/// child object (a component of the game, such as a scene's room, wired the same way in turn; a field of the
+		/// scene's own type gets the scene), each GameObject field a child object.</summary>
+		static Component Wire(GameObject root, Type type, Component scene = null)
 		{
 			var comp = root.AddComponent(type);
 			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					bool go = f.FieldType == typeof(GameObject);
 					if (f.GetCustomAttribute<SerializeField>() == null || !go && !typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
+					if (scene != null && f.FieldType.IsInstanceOfType(scene)) { f.SetValue(comp, scene); continue; }
 					var child = new GameObject(f.Name);
 					child.transform.SetParent(root.transform, false);
 					f.SetValue(comp, go ? child : f.FieldType == typeof(Transform) ? child.transform
-						: depth < 1 && f.FieldType.Assembly == type.Assembly ? Wire(child, f.FieldType, depth + 1) : child.AddComponent(f.FieldType));
+						: scene == null && f.FieldType.Assembly == type.Assembly ? Wire(child, f.FieldType, comp) : child.AddComponent(f.FieldType));
 				}
 			}
 			return comp;
