@@ -24,8 +24,8 @@
 //  - PkgAe/<Name>, PkgAtlas/<Name> (package resources the app reads through Resources.Load): made as Ae/Atlas
 //    above, kept in Package for Program to write into the resources folder;
 //  - models, motions and sound: an asset bundle in the engine stand-in's container (stubs/UnityEngine/Resources.cs,
-//    AssetBundle) holding one empty asset of the type the loader asks for (Se/sysse, the sound-effect bundle SePlayer
-//    reads: one clip per "Se/.." name); scripts: a blank script that ends at once.
+//    AssetBundle) holding one empty asset of the type the loader asks for (a model holds an Animator; Se/sysse, the
+//    sound-effect bundle SePlayer reads: one clip per "Se/.." name); scripts: a blank script that ends at once.
 // Table file format (.tsv): '#' lines are comments; a line "@ t t .." gives the column types in the order the
 // loader reads them (s = GetString, a = GetStringAscii, i = GetInt, h = GetShort, b = GetByte, l = GetLong,
 // f = GetFloat; "*t" repeats type t for the rest of the line); every other line is one record, fields separated
@@ -160,7 +160,7 @@ namespace GameServer
 				else if (grp == 8) data = Table(n, tables.TryGetValue(n, out var f) ? f : null, n == "Param/DataSysText" ? textIds : null);
 				else if (grp == 9) data = Script(n, src);
 				else if (n == "Se/sysse") data = Bundle(items.Where(x => x.StartsWith("Se/") && x != n), "AudioClip");
-				else data = Bundle(new[] { n }, grp == 0 ? "GameObject" : grp == 2 ? "RuntimeAnimatorController" : "AudioClip");
+				else data = Bundle(new[] { n }, grp == 0 ? "GameObject" : grp == 2 ? "RuntimeAnimatorController" : "AudioClip", grp == 0 ? "Animator" : "");
 				long hash = SecretCode.Convert(data);
 				files_[n + ".unity3d"] = data;
 				body.Add((n + ".unity3d", (short)grp, grpSize[grp]++, pos, data.Length, hash));
@@ -471,13 +471,13 @@ namespace GameServer
 		}
 
 		/// <summary>A bundle of empty assets: "UABX", count, then per asset name, type and data, each int32-length-prefixed.</summary>
-		static byte[] Bundle(IEnumerable<string> assets, string type)
+		static byte[] Bundle(IEnumerable<string> assets, string type, string data = "")
 		{
 			var b = new BinaryBuilder();
 			foreach (var c in "UABX") b.Add((byte)c);
 			b.Add(assets.Count());
 			foreach (var asset in assets) {
-				foreach (var part in new[] { asset.Substring(asset.LastIndexOf('/') + 1), type, "" }) {
+				foreach (var part in new[] { asset.Substring(asset.LastIndexOf('/') + 1), type, data }) {
 					var bytes = System.Text.Encoding.UTF8.GetBytes(part);
 					b.Add(bytes.Length);
 					foreach (var x in bytes) b.Add(x);

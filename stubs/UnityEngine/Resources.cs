@@ -97,7 +97,14 @@ namespace UnityEngine
 		// Turns stored bytes into an asset of the asked type (see the class summary); shared with AssetBundle.
 		internal static Object MakeAsset(string name, Type type, byte[] data)
 		{
-			if (type == typeof(GameObject)) return GameObject.CreateAsset(name);
+			if (type == typeof(GameObject))
+			{
+				// the data names the engine components the object holds, one a line (a model: "Animator")
+				var go = GameObject.CreateAsset(name);
+				foreach (string c in Encoding.UTF8.GetString(data ?? new byte[0]).Split('\n'))
+					if (c.Length > 0 && typeof(Object).Assembly.GetType("UnityEngine." + c) is Type t && typeof(Component).IsAssignableFrom(t)) go.AddComponent(t);
+				return go;
+			}
 			if (typeof(ScriptableObject).IsAssignableFrom(type))
 			{
 				var so = (ScriptableObject)JsonSerializer.Deserialize(data, type, new JsonSerializerOptions { IncludeFields = true });
@@ -113,7 +120,7 @@ namespace UnityEngine
 	/// An asset bundle in the stand-in's own container format (all integers little-endian int32):
 	///   "UABX", entry count, then per entry: name length, name (UTF-8), type length, type name (UTF-8;
 	///   an engine type such as "TextAsset", "GameObject", "AudioClip", "RuntimeAnimatorController"),
-	///   data length, data bytes.
+	///   data length, data bytes (of a GameObject: the engine components it holds, one name a line).
 	/// Each entry is turned into an asset as Resources does (a TextAsset keeps the data bytes).
 	/// </summary>
 	public class AssetBundle : Object
