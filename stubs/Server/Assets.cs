@@ -235,13 +235,15 @@ namespace GameServer
 		}
 
 		static Dictionary<string, List<string>> prefixes_;
-		/// <summary>A numbered layer or entry that a helper builds from a prefix it is handed (AeNumberUtils: "Hour_" + "10",
-		/// "TimeNum0" + digit): a mixed-case literal anywhere in the code, with the same underscore before the digits.</summary>
+		/// <summary>A constant-table name the files of its asset do not spell, spelled by a mixed-case literal anywhere in the
+		/// code: the same name handed on through data ("RobotType_Tank" in OriginData's records), or the prefix a helper
+		/// numbers (AeNumberUtils: "Hour_" + "10", "TimeNum0" + digit; the same underscore before the digits).</summary>
 		static string Numbered(string name)
 		{
 			prefixes_ ??= words_.Values.SelectMany(w => w).Distinct().Where(w => w.Any(char.IsLower))
 				.GroupBy(w => w.Replace("_", "").ToUpperInvariant()).ToDictionary(g => g.Key, g => g.ToList());
 			string key = name.Replace("_", "").ToUpperInvariant();
+			if (prefixes_.TryGetValue(key, out var same)) return same[0];
 			for (int k = key.Length - 1; k > 0 && char.IsDigit(key[k]); k--)
 				if (prefixes_.TryGetValue(key.Substring(0, k), out var ws)) {
 					string digits = key.Substring(k);
