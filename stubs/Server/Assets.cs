@@ -17,21 +17,22 @@
 //    files that call it); each
 //    layer is a blank rectangle of its own (cells of 120x60 on a 16-column grid; in each cell every layout has a 5x2.5
 //    place of its own, so that layers of layouts shown together do not overlap; a layer the code draws a scroll view
-//    in covers the screen). Every name is also a marker spanning the
+//    or slide page in covers the screen and around it). Every name is also a marker spanning the
 //    whole animation;
 //  - Atlas/<Name>: a 1x1 blank atlas (src/Garrimex/Atlas.cs Load) whose entries are named the same way from
 //    Atlas<Name>;
 //  - PkgAe/<Name>, PkgAtlas/<Name> (package resources the app reads through Resources.Load): made as Ae/Atlas
 //    above, kept in Package for Program to write into the resources folder;
 //  - models, motions and sound: an asset bundle in the engine stand-in's container (stubs/UnityEngine/Resources.cs,
-//    AssetBundle) holding one empty asset of the type the loader asks for (a model holds an Animator; Se/sysse, the
-//    sound-effect bundle SePlayer reads: one clip per "Se/.." name); scripts: a blank script that ends at once.
+//    AssetBundle) holding one empty asset of the type the loader asks for (Se/sysse, the sound-effect bundle SePlayer
+//    reads: one clip per "Se/.." name; a model holds an Animator, the universe map's area set an object per area, see
+//    Content); scripts: a blank script that ends at once.
 // Table file format (.tsv): '#' lines are comments; a line "@ t t .." gives the column types in the order the
 // loader reads them (s = GetString, a = GetStringAscii, i = GetInt, h = GetShort, b = GetByte, l = GetLong,
 // f = GetFloat; "*t" repeats type t for the rest of the line); every other line is one record, fields separated
 // by tabs ("\n" and "\t" in a field stand for a newline and a tab).
 // List layout (list.unity3d, after SecretCode): int group count, int size per group; int item count, per item
-// {ascii name, short grp, int no, int pos, int size, long hash}; int stream count (0). hash.unity3d holds the
+// {ascii name, short grp, int no, int pos, int size, long hash}; int stream count, per stream {ascii name, int size} hash.unity3d holds the
 // list's SecretCode hash as a long. ASCII strings end with a zero byte; GetString strings are UTF-16LE ending
 // with a zero char (BinaryBuilder.Add(string)).
 using System;
@@ -74,7 +75,7 @@ namespace GameServer
 		static Dictionary<string, List<(string name, int no, string comment)>> tables_;
 		static readonly Dictionary<string, List<(Regex name, byte type)>> kinds_ = new Dictionary<string, List<(Regex, byte)>>();	// source file -> layer kinds
 		static readonly Dictionary<string, byte> kindOf_ = new Dictionary<string, byte>();	// ["Name"] literal -> its kind in any file
-		static readonly HashSet<string> scrollAreas_ = new HashSet<string>();	// layers the code draws a scroll view in
+		static readonly HashSet<string> scrollAreas_ = new HashSet<string>();	// layers the code draws a scroll view or slide page in
 		static readonly Dictionary<string, int> slots_ = new Dictionary<string, int>();	// Ae asset -> its sub-slot in each grid cell
 
 		public static void Build(string src)
@@ -93,6 +94,7 @@ namespace GameServer
 			tables_ = new Dictionary<string, List<(string, int, string)>>();
 			var names = new SortedSet<string>(StringComparer.Ordinal);
 			var textIds = new List<string>();
+			var streams = new SortedSet<string>(StringComparer.Ordinal);	// stream files (movies): ".mp4" literals, <girl>.mp4
 			foreach (var file in Directory.EnumerateFiles(src, "*.cs", SearchOption.AllDirectories)) {
 				var code = File.ReadAllText(file);
 				foreach (Match m in assetRe.Matches(code)) {
@@ -104,8 +106,11 @@ namespace GameServer
 				indexers_[file] = indexRe.Matches(code).Concat(pairRe.Matches(code)).Select(m => m.Groups[1].Value).Distinct().ToList();
 				words_[file] = wordRe.Matches(code).Select(m => m.Groups[1].Value).Distinct().ToList();
 				foreach (Match m in textRe.Matches(code)) textIds.Add(m.Groups[1].Value);
+				foreach (Match m in Regex.Matches(code, "MoviePlayer\\.Create\\([^;]*\"(\\w+\\.mp4)\"")) streams.Add(m.Groups[1].Value);
 				ScanKinds(file, code);
 				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*=\\s*new\\s+ScrollView\\.AeLayer\\b")) scrollAreas_.Add(m.Groups[1].Value);
+				// and the area a slide page starts in (its .Edge before the SlidePage's Start), where the pages are shown
+				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*\\.\\s*Edge\\s*\\)\\s*\\{[^{}]*?\\bm?SlidePage\\.Start\\s*\\(")) scrollAreas_.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
 				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
 					var cm = classRe.Match(code);
@@ -160,7 +165,7 @@ namespace GameServer
 				else if (grp == 8) data = Table(n, tables.TryGetValue(n, out var f) ? f : null, n == "Param/DataSysText" ? textIds : null);
 				else if (grp == 9) data = Script(n, src);
 				else if (n == "Se/sysse") data = Bundle(items.Where(x => x.StartsWith("Se/") && x != n), "AudioClip");
-				else data = Bundle(new[] { n }, grp == 0 ? "GameObject" : grp == 2 ? "RuntimeAnimatorController" : "AudioClip", grp == 0 ? "Animator" : "");
+				else data = Bundle(new[] { n }, grp == 0 ? "GameObject" : grp == 2 ? "RuntimeAnimatorController" : "AudioClip");
 				long hash = SecretCode.Convert(data);
 				files_[n + ".unity3d"] = data;
 				body.Add((n + ".unity3d", (short)grp, grpSize[grp]++, pos, data.Length, hash));
@@ -177,7 +182,16 @@ namespace GameServer
 				list.Add(size);
 				list.Add(hash);
 			}
-			list.Add(0);	// no stream files
+			// Stream files (OriginData.GirlsToSpMoviePath: <girl ID>.mp4), each a blank file served under Stream/.
+			var girls = Path.Combine(src, "Resources", "Param", "DataGirls.tsv");
+			if (File.Exists(girls))
+				foreach (var l in File.ReadAllLines(girls).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@')) streams.Add(l.Split('\t')[0] + ".mp4");
+			list.Add(streams.Count);
+			foreach (var st in streams) {
+				files_["Stream/" + st] = new byte[16];
+				Ascii(list, st);
+				list.Add(16);
+			}
 			var listBytes = list.GetArray();
 			long listHash = SecretCode.Convert(listBytes);
 			var hb = new BinaryBuilder();
@@ -222,12 +236,17 @@ namespace GameServer
 			var result = new List<string>();
 			if (consts != null) {
 				var slots = new string[consts.Max(c => c.no) + 1];
+				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? (files == null ? null : Built.Spell(files, name)) ?? Numbered(name);
-					slots[no] ??= spelled ?? (comment.Length > 0 ? comment : name);
+						?? (files == null ? null : Built.Spell(files, name));
+					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
+					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
+					if (slots[no] != null) clips.Add(slots[no]);
+					slots[no] = spelled ?? (comment.Length > 0 ? comment : name);
 				}
 				result.AddRange(slots.Select(s => s ?? ""));
+				result.AddRange(clips.Where(c => !result.Contains(c)));
 			}
 			foreach (var l in literals)
 				if (!result.Contains(l)) result.Add(l);
@@ -362,7 +381,7 @@ namespace GameServer
 				int slot = slots_.TryGetValue(asset, out int sl) ? sl : 0;
 				float w = 120f / SLOTS, h = 60f / SLOTS;
 				float x = -960f + 120f * (i % 16) + w * (slot % SLOTS), y = -540f + 60f * (i / 16 % 18) + h * (slot / SLOTS);
-				if (scrollAreas_.Contains(layers[i])) { x = -960f; y = -540f; w = 1920f; h = 1080f; }	// a scroll view's area: the screen
+				if (scrollAreas_.Contains(layers[i])) { x = -10000f; y = -10000f; w = 20000f; h = 20000f; }	// a scroll view's or slide page's area: the screen and around it (nested layouts draw off it)
 				Ascii(b, layers[i]);
 				b.Add(0);				// in frame
 				b.Add(LAST_FRAME);		// out frame
@@ -442,7 +461,7 @@ namespace GameServer
 			if (labels.Count == 0) labels.Add("actManager" + name);
 			int L(string label) => labels.IndexOf(label);
 			object[] C(string command, params object[] args) => args.Prepend(cmd.IndexOf(command)).ToArray();
-			// Per label its commands, each its id and its arguments (int, or string).
+			// Per label its commands, each its id and its arguments (int, float or string).
 			var body = labels.Select(l => new[] { C("Print", asset + " " + l), C("End") }).ToList();
 			if (name == "Prologue") {
 				const string SC = "SUBCAPTAIN";
@@ -454,6 +473,8 @@ namespace GameServer
 				body[L("APPOINTED_REPORT2")] = new[] { C("TalkSet", SC, "Very well. The report can wait.", ""), C("Jump", L("PROLOGUE_FINISH")) };
 				body[L("PROLOGUE_FINISH")] = new[] { C("TutorialEnd"), C("MainMenuEnable", 1), C("End") };
 			}
+			// The universe map's event check: no area event, so StarMapScriptEvent opens the star map while the script runs.
+			if (name == "UniverseEvent") body[0] = new[] { C("UniverseMapEventCheck", 1), C("Wait", 0.5f), C("End") };
 			var code = new BinaryBuilder();
 			var at = new List<int>();
 			int head = name.Length + 1 + 4 + 4 * labels.Count;
@@ -461,6 +482,7 @@ namespace GameServer
 				at.Add(head + code.GetArray().Length);
 				foreach (var x in list.SelectMany(c => c)) {
 					if (x is int i) code.Add(i);
+					else if (x is float f) code.Add(f);
 					else code.Add((string)x);
 				}
 			}
@@ -473,19 +495,31 @@ namespace GameServer
 		}
 
 		/// <summary>A bundle of empty assets: "UABX", count, then per asset name, type and data, each int32-length-prefixed.</summary>
-		static byte[] Bundle(IEnumerable<string> assets, string type, string data = "")
+		static byte[] Bundle(IEnumerable<string> assets, string type)
 		{
 			var b = new BinaryBuilder();
 			foreach (var c in "UABX") b.Add((byte)c);
 			b.Add(assets.Count());
 			foreach (var asset in assets) {
-				foreach (var part in new[] { asset.Substring(asset.LastIndexOf('/') + 1), type, data }) {
+				foreach (var part in new[] { asset.Substring(asset.LastIndexOf('/') + 1), type, Content(asset) }) {
 					var bytes = System.Text.Encoding.UTF8.GetBytes(part);
 					b.Add(bytes.Length);
 					foreach (var x in bytes) b.Add(x);
 				}
 			}
 			return b.GetArray();
+		}
+
+		/// <summary>What a model holds (GameObject.CreateAsset of the engine stand-in): an Animator (the code plays its
+		/// motions), and in the universe map's area set an object per area (src/StarMapObj.cs takes its area from the
+		/// object's name, UniverseMap its stars from them) with the area marker and a collider.</summary>
+		static string Content(string asset)
+		{
+			if (!asset.StartsWith("Model/")) return "";
+			if (asset != "Model/UniverseMap/UniversMapAreaSet") return ". Animator\n";
+			var f = Path.Combine(Program.SrcDir, "Resources", "Param", "DataMissionArea.tsv");
+			return !File.Exists(f) ? "" : string.Concat(File.ReadAllLines(f).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@')
+				.Select(l => l.Split('\t')[0] + " StarMapObj Collider\n"));
 		}
 
 		/// <summary>A master table from its .tsv file (see the format above).</summary>
@@ -580,15 +614,16 @@ namespace GameServer
 		static readonly Dictionary<string, List<(string file, int at)>> calls_ = new Dictionary<string, List<(string, int)>>();	// name( positions
 		static readonly Dictionary<string, List<(string file, int from, int to)>> bodies_ = new Dictionary<string, List<(string, int, int)>>();	// method -> bodies
 		static readonly Dictionary<string, List<(string file, string expr)>> intConsts_ = new Dictionary<string, List<(string, string)>>();
-		static readonly Dictionary<string, List<string>> memo_ = new Dictionary<string, List<string>>();
+		[ThreadStatic] static Dictionary<string, List<string>> memo_;		// per run of files
 		static readonly Dictionary<string, List<(string file, int at)>> assigns_ = new Dictionary<string, List<(string, int)>>();	// name = .. (right side positions)
+		static readonly Regex callRe_ = new Regex("\\b(\\w+)\\s*\\(", RegexOptions.Compiled);
 		static readonly Regex assignRe_ = new Regex("(?<![\\w.])([A-Za-z_]\\w*)\\s*=(?![=>])", RegexOptions.Compiled);
 
 		static IEnumerable<int> Assigned(string k, string file)
 		{
 			return assigns_.TryGetValue(k, out var l) ? l.Where(x => x.file == file).Select(x => x.at) : Enumerable.Empty<int>();
 		}
-		static readonly Dictionary<string, List<string>> typeOf_ = new Dictionary<string, List<string>>();	// file + variable -> record types
+		[ThreadStatic] static Dictionary<string, List<string>> typeOf_;		// file + variable -> record types
 		static readonly Dictionary<string, List<string>> declaredIn_ = new Dictionary<string, List<string>>();	// method name -> files
 		static readonly Dictionary<string, List<string>> classesOf_ = new Dictionary<string, List<string>>();	// file -> its classes
 		static readonly Dictionary<string, List<(string file, string[] pars, string[] defs, List<string> returns)>> helpers_ =
@@ -602,9 +637,32 @@ namespace GameServer
 				code_[file] = StripComments(File.ReadAllText(file));
 			ScanDeclarations();
 			ScanTables(tables);
-			foreach (var (file, code) in code_) ScanBuilders(file, code);
-			ScanHelperCalls();
-			foreach (var (file, code) in code_) ScanLayers(file, code);
+			// The files in 8 fixed runs side by side, each run with its own memory of values found, so that the outcome
+			// does not hang on timing; the findings are taken in file order.
+			var files = code_.Keys.OrderBy(f => f, StringComparer.Ordinal).ToList();
+			var calls = new Dictionary<string, List<(string name, int at)>>();
+			foreach (var name in helpers_.Keys)
+				if (calls_.TryGetValue(name, out var sites))
+					foreach (var (file, at) in sites) Add(calls, file, (name, at));
+			var found = new Found[files.Count];
+			const int RUNS = 8;
+			System.Threading.Tasks.Parallel.For(0, RUNS, run => {
+				memo_ = new Dictionary<string, List<string>>();
+				typeOf_ = new Dictionary<string, List<string>>();
+				for (int i = run * files.Count / RUNS; i < (run + 1) * files.Count / RUNS; i++) {
+					found_ = found[i] = new Found();
+					ScanBuilders(files[i], code_[files[i]]);
+					ScanHelperCalls(files[i], calls.TryGetValue(files[i], out var c) ? c : new List<(string, int)>());
+					ScanLayers(files[i], code_[files[i]]);
+				}
+			});
+			for (int i = 0; i < files.Count; i++) {
+				Assets.AddRange(found[i].Assets);
+				Layers.AddRange(found[i].Layers);
+				TextIds.AddRange(found[i].TextIds);
+				if (found[i].Patterns.Count > 0) patterns_[files[i]] = found[i].Patterns;
+				foreach (var l in found[i].Log) Console.WriteLine(l);
+			}
 		}
 
 		/// <summary>The layer, marker and entry names that methods with an AePlayer or Atlas parameter use, for the files calling
@@ -658,9 +716,17 @@ namespace GameServer
 				foreach (Match m in constRe.Matches(code)) Add(consts_, m.Groups[1].Value, m.Groups[2].Value);
 				foreach (Match m in intConstRe.Matches(code)) Add(intConsts_, m.Groups[1].Value, (file, m.Groups[2].Value));
 			}
-			foreach (var (file, code) in code_) {
-				classesOf_[file] = Regex.Matches(code, "\\b(?:class|struct)\\s+(\\w+)").Select(m => m.Groups[1].Value).ToList();
-				foreach (Match m in enumRe.Matches(code)) {
+			// each file read on its own (in parallel), its findings noted in file order
+			var files = code_.Keys.ToList();
+			var found = new List<Action>[files.Count];
+			System.Threading.Tasks.Parallel.For(0, files.Count, fi => {
+				var file = files[fi];
+				var code = code_[file];
+				var todo = found[fi] = new List<Action>();
+				void do_(Action a) => todo.Add(a);
+				var classes = Regex.Matches(code, "\\b(?:class|struct)\\s+(\\w+)").Select(m => m.Groups[1].Value).ToList();
+				do_(() => classesOf_[file] = classes);
+				foreach (Match m in enumRe.Matches(code)) do_(() => {
 					if (!enums_.TryGetValue(m.Groups[1].Value, out var d)) enums_[m.Groups[1].Value] = d = new Dictionary<int, string>();	// same-named enums merge
 					int v = -1;
 					foreach (var raw in m.Groups[2].Value.Split(',')) {
@@ -670,7 +736,7 @@ namespace GameServer
 						if (parts.Length > 1 && int.TryParse(parts[1].Trim(), out var x)) v = x; else v++;
 						if (!d.ContainsKey(v) && !d.ContainsValue(n)) d[v] = n;
 					}
-				}
+				});
 				foreach (Match m in arrayRe.Matches(code)) {
 					int open = m.Index + m.Length - 1;
 					int close = Close(code, open);
@@ -680,33 +746,38 @@ namespace GameServer
 						if (el.StartsWith("{") && el.EndsWith("}")) {	// dictionary entry { key, value }
 							var kv = Split(el.Substring(1, el.Length - 2), ',').Select(x => x.Trim()).Where(x => x.Length > 0).ToList();
 							if (kv.Count < 2) continue;
-							Add(dictKeys_, m.Groups[1].Value, (file, kv[0]));
+							var key = kv[0];
+							do_(() => Add(dictKeys_, m.Groups[1].Value, (file, key)));
 							el = kv[kv.Count - 1];
 						}
 						if (el.Length == 0 || el.Contains("=>") || el.Contains(";")) continue;
-						Add(arrays_, m.Groups[1].Value, (file, el));
+						var item = el;
+						do_(() => Add(arrays_, m.Groups[1].Value, (file, item)));
 					}
 				}
-				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\s*\\(")) Add(calls_, m.Groups[1].Value, (file, m.Index));
-				foreach (Match m in assignRe_.Matches(code)) Add(assigns_, m.Groups[1].Value, (file, m.Index + m.Length));
+				var calls = callRe_.Matches(code).Select(m => (m.Groups[1].Value, m.Index)).ToList();
+				var assigns = assignRe_.Matches(code).Select(m => (m.Groups[1].Value, m.Index + m.Length)).ToList();
+				do_(() => {
+					foreach (var (n, at) in calls) Add(calls_, n, (file, at));
+					foreach (var (n, at) in assigns) Add(assigns_, n, (file, at));
+				});
 				// method parameters, to take their values from the calls
 				foreach (Match m in methodRe.Matches(code)) {
 					if (Regex.IsMatch(m.Groups[1].Value, "^(if|for|foreach|while|switch|catch|using|lock|return|new)$")) continue;
 					var pars = Split(m.Groups[2].Value, ',');
 					for (int i = 0; i < pars.Count; i++) {
 						var w = Regex.Match(pars[i].Split('=')[0].Trim(), "(\\w+)$");
-						if (w.Success) Add(params_, w.Groups[1].Value, (file, m.Groups[1].Value, i));
+						int pos = i;
+						if (w.Success) do_(() => Add(params_, w.Groups[1].Value, (file, m.Groups[1].Value, pos)));
 					}
-					if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
 					int end = Close(code, m.Index + m.Length - 1);
-					if (end < 0) continue;
-					Add(bodies_, m.Groups[1].Value, (file, m.Index + m.Length, end));
-					if (Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+")) {
-						// an Ae the method keeps in a field is used by the other methods of its file too
-						var ae = Regex.Match(m.Groups[2].Value, "\\bAePlayer\\s+(\\w+)");
-						bool kept = ae.Success && Regex.IsMatch(code.Substring(m.Index, end - m.Index), "\\b\\w+\\s*=\\s*" + ae.Groups[1].Value + "\\s*;");
-						handed_.Add((file, m.Groups[1].Value, kept ? 0 : m.Index + m.Length, kept ? code.Length : end));
-					}
+					bool handed = Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+");
+					do_(() => {
+						if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
+						if (end < 0) return;
+						Add(bodies_, m.Groups[1].Value, (file, m.Index + m.Length, end));
+						if (handed) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, end));
+					});
 				}
 				foreach (Match m in helperRe.Matches(code)) {
 					int open = m.Index + m.Length - 1;
@@ -722,21 +793,20 @@ namespace GameServer
 						pars.Add(words[words.Length - 1]);
 						defs.Add(eq.Length > 1 ? eq[1].Trim() : null);
 					}
-					var returns = new List<string>();
-					foreach (Match r in new Regex("\\breturn\\b").Matches(body)) {
-						var e = Extract(body, r.Index + r.Length);
-						if (pars.Any(p => Regex.IsMatch(e, "\\b" + p + "\\b"))) returns.Add(e);
-					}
-					if (returns.Count == 0) continue;
+					var returns = new Regex("\\breturn\\b").Matches(body).Select(r => Extract(body, r.Index + r.Length)).ToList();
+					if (!returns.Any(e => pars.Any(p => Regex.IsMatch(e, "\\b" + p + "\\b")))) continue;
 					// an asset path helper: an asset literal or a const holding one in its returns or parameter defaults
 					var text = m.Value + string.Join(" ", returns);
 					if (!Regex.IsMatch(text, "\"" + PREFIX) && !Regex.Matches(text, "\\b[A-Z_][A-Z0-9_]*\\b").Any(c => consts_.TryGetValue(c.Value, out var cv) && cv.Any(v => prefixRe_.IsMatch(v))))
 						continue;
-					helperBodies_.Add((file, open, close));
-					if (!helpers_.TryGetValue(m.Groups[1].Value, out var hl)) helpers_[m.Groups[1].Value] = hl = new List<(string, string[], string[], List<string>)>();
-					hl.Add((file, pars.ToArray(), defs.ToArray(), returns));
+					do_(() => {
+						helperBodies_.Add((file, open, close));
+						Add(helpers_, m.Groups[1].Value, (file, pars.ToArray(), defs.ToArray(), returns));
+					});
 				}
-			}
+			});
+			foreach (var todo in found)
+				foreach (var a in todo) a();
 		}
 
 		// ---- master tables: the loaders' read order against the table files ----
@@ -894,18 +964,26 @@ namespace GameServer
 			}
 		}
 
-		static void ScanHelperCalls()
+		/// <summary>What the scan of one file finds.</summary>
+		class Found
 		{
-			foreach (var name in helpers_.Keys) {
-				if (!calls_.TryGetValue(name, out var sites)) continue;
-				foreach (var (file, at) in sites) {
-					var code = code_[file];
-					if (Regex.IsMatch(code.Substring(Math.Max(0, at - 8), Math.Min(8, at)), "string\\s+$")) continue;	// the declaration
-					int open = code.IndexOf('(', at), close = Close(code, open);
-					if (close < 0) continue;
-					var call = code.Substring(at, close - at + 1);
-					AddAssets(file, Safe(() => Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file))), call);
-				}
+			public readonly List<(string name, string file)> Assets = new List<(string, string)>();
+			public readonly List<(string file, string name, int at)> Layers = new List<(string, string, int)>();
+			public readonly List<string> TextIds = new List<string>();
+			public readonly List<(Regex re, string[] parts)> Patterns = new List<(Regex, string[])>();
+			public readonly List<string> Log = new List<string>();
+		}
+		[ThreadStatic] static Found found_;
+
+		static void ScanHelperCalls(string file, List<(string name, int at)> sites)
+		{
+			var code = code_[file];
+			foreach (var (name, at) in sites) {
+				if (Regex.IsMatch(code.Substring(Math.Max(0, at - 8), Math.Min(8, at)), "string\\s+$")) continue;	// the declaration
+				int open = code.IndexOf('(', at), close = Close(code, open);
+				if (close < 0) continue;
+				var call = code.Substring(at, close - at + 1);
+				AddAssets(file, Safe(() => Call(name, Split(code.Substring(open + 1, close - open - 1), ','), new Ctx(file))), call);
 			}
 		}
 
@@ -920,7 +998,7 @@ namespace GameServer
 					Log("index", file, m.Value, vals);
 					if (vals != null)
 						foreach (var v in vals)
-							if (Regex.IsMatch(v, "^[A-Za-z_]\\w*$")) Layers.Add((file, v, m.Index));
+							if (Regex.IsMatch(v, "^[A-Za-z_]\\w*$")) found_.Layers.Add((file, v, m.Index));
 				}
 			}
 			// Layer and atlas entry names: ["Name" + ..], [name + "Bar"]; text IDs: SysTexts["ID" + ..].
@@ -935,12 +1013,11 @@ namespace GameServer
 				// its shape spells the constant-table layers it fits (the values found may not be all it can take)
 				var parts = Split(expr, '+').Select(p => p.Trim()).Select(p => p.StartsWith("\"") && p.EndsWith("\"") ? p.Trim('"') : null).ToArray();
 				var re = new Regex("^" + string.Concat(parts.Select(p => p == null ? "(.+?)" : Regex.Escape(p.Replace("_", "").ToUpperInvariant()))) + "$");
-				if (!patterns_.TryGetValue(file, out var pl)) patterns_[file] = pl = new List<(Regex, string[])>();
-				pl.Add((re, parts));
+				found_.Patterns.Add((re, parts));
 				if (vals == null) continue;
 				foreach (var v in vals) {
-					if (Regex.IsMatch(code.Substring(Math.Max(0, open - 12), Math.Min(12, open)), "SysTexts\\s*$")) TextIds.Add(v);
-					else Layers.Add((file, v, open));
+					if (Regex.IsMatch(code.Substring(Math.Max(0, open - 12), Math.Min(12, open)), "SysTexts\\s*$")) found_.TextIds.Add(v);
+					else found_.Layers.Add((file, v, open));
 				}
 			}
 		}
@@ -949,7 +1026,7 @@ namespace GameServer
 
 		static void Log(string what, string file, string expr, List<string> vals)
 		{
-			if (log_) Console.WriteLine(what + " " + Path.GetFileName(file) + ": " + expr.Trim() + " -> " + (vals == null ? "?" : string.Join(" ", vals.Take(12)) + (vals.Count > 12 ? " .." + vals.Count : "")));
+			if (log_) found_.Log.Add(what + " " + Path.GetFileName(file) + ": " + expr.Trim() + " -> " + (vals == null ? "?" : string.Join(" ", vals.Take(12)) + (vals.Count > 12 ? " .." + vals.Count : "")));
 		}
 
 		static void AddAssets(string file, List<string> vals, string expr)
@@ -957,7 +1034,7 @@ namespace GameServer
 			Log("asset", file, expr, vals);
 			if (vals == null) return;
 			foreach (var v in vals)
-				if (prefixRe_.IsMatch(v) && Regex.IsMatch(v, "^[A-Za-z0-9_/.\\-]+$")) Assets.Add((v, file));
+				if (prefixRe_.IsMatch(v) && Regex.IsMatch(v, "^[A-Za-z0-9_/.\\-]+$")) found_.Assets.Add((v, file));
 		}
 
 		/// <summary>The scope a term is evaluated in: its file, the helper parameters bound, the identifiers being resolved.</summary>
@@ -988,8 +1065,7 @@ namespace GameServer
 				for (int i = 0; i < pars.Length; i++)
 					env[pars[i]] = i < args.Count ? Concat(args[i], ctx) : defs[i] == null ? null : Concat(defs[i], ctx.In(file));
 				foreach (var r in returns) {
-					var used = pars.Where(p => Regex.IsMatch(r, "\\b" + p + "\\b"));
-					if (used.Any(p => env[p] == null)) continue;
+					// a parameter whose argument gives no values stays unknown itself, but its members (core.Mesh) take theirs
 					var v = Concat(r, ctx.In(file, env));
 					if (v != null) (result ??= new List<string>()).AddRange(v);
 				}
@@ -1041,9 +1117,14 @@ namespace GameServer
 			return acc;
 		}
 
-		/// <summary>A term, or a difference of numeric terms (a - b).</summary>
+		/// <summary>A term, or a difference of numeric terms (a - b); x % n is 0 .. n - 1.</summary>
 		static List<string> Minus(string t, Ctx ctx)
 		{
+			int mod = Top(t, '%');
+			if (mod > 0) {
+				var n = Concat(t.Substring(mod + 1), ctx);
+				return n?.Count == 1 && int.TryParse(n[0], out var k) && k > 0 && k <= 100 ? Enumerable.Range(0, k).Select(x => x.ToString()).ToList() : null;
+			}
 			var cut = new List<int>();
 			int depth = 0;
 			for (int i = 0; i < t.Length; i++) {
@@ -1069,8 +1150,13 @@ namespace GameServer
 		{
 			t = t.Trim();
 			if (ctx.Depth > 6 || t.Length == 0) return null;
-			var ts = Regex.Match(t, "^(.*?)\\s*\\.\\s*ToString\\s*\\(\\s*\\)$");
-			if (ts.Success) t = ts.Groups[1].Value;
+			var ts = Regex.Match(t, "^(.*?)\\s*\\.\\s*ToString\\s*\\(\\s*(?:\"(0+|D\\d)\")?\\s*\\)$");
+			if (ts.Success && ts.Groups[1].Length > 0) {
+				// n.ToString("00"): zero-padded
+				var width = !ts.Groups[2].Success ? 0 : ts.Groups[2].Value[0] == 'D' ? ts.Groups[2].Value[1] - '0' : ts.Groups[2].Length;
+				var v = Term(ts.Groups[1].Value, ctx, intCast);
+				return v?.Select(x => width > 0 && long.TryParse(x, out var n) ? n.ToString(new string('0', width)) : x).ToList();
+			}
 			if (t[0] == '(') {
 				int close = Close(t, 0);
 				if (close < 0) return null;
