@@ -239,7 +239,7 @@ namespace GameServer
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? (files == null ? null : Built.Spell(files, name));
+						?? Numbered(name, true) ?? (files == null ? null : Built.Spell(files, name)) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
 					if (slots[no] != null) clips.Add(slots[no]);
@@ -257,12 +257,12 @@ namespace GameServer
 		/// <summary>A constant-table name the files of its asset do not spell, spelled by a mixed-case literal anywhere in the
 		/// code: the same name handed on through data ("RobotType_Tank" in OriginData's records), or the prefix a helper
 		/// numbers (AeNumberUtils: "Hour_" + "10", "TimeNum0" + digit; the same underscore before the digits).</summary>
-		static string Numbered(string name)
+		static string Numbered(string name, bool same)
 		{
 			prefixes_ ??= words_.Values.SelectMany(w => w).Distinct().Where(w => w.Any(char.IsLower))
 				.GroupBy(w => w.Replace("_", "").ToUpperInvariant()).ToDictionary(g => g.Key, g => g.ToList());
 			string key = name.Replace("_", "").ToUpperInvariant();
-			if (prefixes_.TryGetValue(key, out var same)) return same[0];
+			if (same) return prefixes_.TryGetValue(key, out var ws0) ? ws0[0] : null;
 			for (int k = key.Length - 1; k > 0 && char.IsDigit(key[k]); k--)
 				if (prefixes_.TryGetValue(key.Substring(0, k), out var ws)) {
 					string digits = key.Substring(k);
