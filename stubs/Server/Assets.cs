@@ -772,11 +772,14 @@ namespace GameServer
 					}
 					int end = Close(code, m.Index + m.Length - 1);
 					bool handed = Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+");
+					// an Ae the method keeps in a field is used by the other methods of its file too
+					var ae = Regex.Match(m.Groups[2].Value, "\\bAePlayer\\s+(\\w+)");
+					bool kept = end > 0 && ae.Success && Regex.IsMatch(code.Substring(m.Index, end - m.Index), "\\b\\w+\\s*=\\s*" + ae.Groups[1].Value + "\\s*;");
 					do_(() => {
 						if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
 						if (end < 0) return;
 						Add(bodies_, m.Groups[1].Value, (file, m.Index + m.Length, end));
-						if (handed) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, end));
+						if (handed) handed_.Add((file, m.Groups[1].Value, kept ? 0 : m.Index + m.Length, kept ? code.Length : end));
 					});
 				}
 				foreach (Match m in helperRe.Matches(code)) {
