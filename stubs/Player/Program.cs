@@ -391,8 +391,8 @@ namespace Player
 		/// <summary>Wires the fields the engine would fill from the scene or prefab: each [SerializeField] component field
 		/// (below the top, each public one too) gets that component on a child object of its own (a UI object's child: a
 		/// RectTransform), or, below the top, the component it belongs to when it names that one's type (a back
-		/// reference); a GameObject field a child object; a [Serializable] class field gets an object of its own, wired the
-		/// same way. Three levels deep.</summary>
+		/// reference); a GameObject field a child object (one named ..Camera holding a camera); a [Serializable] class field
+		/// gets an object of its own, wired the same way. Three levels deep.</summary>
 		static void Fields(object obj, Transform parent, List<Component> made, List<Component> owners, int depth, bool ui)
 		{
 			var game = typeof(Garrimex.BaseScene).Assembly;
@@ -403,6 +403,7 @@ namespace Player
 					if (ft == typeof(GameObject)) {
 						var child = new GameObject(f.Name);
 						child.transform.SetParent(parent, false);
+						if (f.Name.EndsWith("Camera")) child.AddComponent<Camera>();	// the scene's camera objects
 						f.SetValue(obj, child);
 					} else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) {
 						var have = depth > 0 ? owners.FirstOrDefault(o => ft.IsInstanceOfType(o)) : null;
