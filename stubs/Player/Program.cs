@@ -14,7 +14,8 @@
 // Commands (screen pixels, origin bottom-left):
 //   tap X Y               press at (X, Y) on the next frame, release on the frame after
 //   tap-layer NAME        tap the middle of the shown Ae layer NAME ("Warning: no playing Ae layer NAME" if none);
-//                         "Ae/X:NAME" takes the layer of the shown animation Ae/X, "Ae/X#n:NAME" of its n-th (from 0)
+//                         "Ae/X:NAME" takes the layer of the shown animation Ae/X, "Ae/X#n:NAME" of its n-th (from 0),
+//                         "Ae/X{TEXT}:NAME" of the one that shows a layer with text TEXT (a list's row)
 //   drag X1 Y1 X2 Y2      press at (X1, Y1), move over 8 frames while held, release at (X2, Y2)
 //   drag-layer NAME DX DY drag from the middle of the shown Ae layer NAME by (DX, DY)
 //   text STRING           enter STRING in the open text field
@@ -170,12 +171,17 @@ namespace Player
 		/// (else that has it); the layer's drawn corners (a text layer's anchor) are turned into screen pixels.</summary>
 		static bool LayerMiddle(string name, out float x, out float y)
 		{
-			// "Ae/X:NAME" or "Ae/X#n:NAME": the layer of the (n-th, from 0) shown animation Ae/X only
+			// "Ae/X:NAME" or "Ae/X#n:NAME": the layer of the (n-th, from 0) shown animation Ae/X only; "Ae/X{TEXT}:NAME": of
+			// the one showing a layer with text TEXT
 			string aeName = name.Contains(':') ? name.Substring(0, name.LastIndexOf(':')) : null;
+			string text = aeName != null && aeName.EndsWith("}") && aeName.Contains('{') ? aeName.Substring(aeName.IndexOf('{') + 1).TrimEnd('}') : null;
+			if (text != null) aeName = aeName.Substring(0, aeName.IndexOf('{'));
 			int nth = aeName != null && aeName.Contains('#') ? int.Parse(aeName.Substring(aeName.IndexOf('#') + 1)) : -1;
 			if (nth >= 0) aeName = aeName.Substring(0, aeName.IndexOf('#'));
 			if (aeName != null) name = name.Substring(name.LastIndexOf(':') + 1);
-			var shown = Shown().Where(s => s.layer != null && s.name == name && (aeName == null || AeName(s.ae) == aeName)).ToList();
+			var all = Shown();
+			var showing = text == null ? null : new HashSet<Garrimex.AePlayer>(all.Where(s => s.layer is Garrimex.AeLayerText && s.layer.String == text).Select(s => s.ae));
+			var shown = all.Where(s => s.layer != null && s.name == name && (aeName == null || AeName(s.ae) == aeName) && (showing == null || showing.Contains(s.ae))).ToList();
 			var layer = (nth >= 0 ? shown.ElementAtOrDefault(nth) : shown.LastOrDefault()).layer;
 			if (layer == null && aeName == null) {
 				var ae = UnityEngine.Object.FindObjectsOfType<Garrimex.AePlayer>().LastOrDefault(a => a.Active && a.Ready && a.CheckLayerName(name));
