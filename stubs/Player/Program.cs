@@ -1,7 +1,7 @@
 // Stand-in for the engine's player: the short host example. It builds each scene the game loads by name (a scene
 // named X holds the BaseScene class X of the Game assembly; "_Start_" holds GameStart, "MissionMap" MissionMapBase,
 // "PlayLog" PlayLogInfo; each [SerializeField] component field gets that component on a child object, a room's own
-// fields wired the same way, and each [SerializeField] GameObject field a child object), starts the
+// fields wired the same way, a GameObject field a child object), starts the
 // frame loop with "_Start_" and runs frames, feeding taps, drags and typed text, and prints each scene it enters (the
 // engine's Debug prints what the program logs).
 // Command line:  --frames N          stop after N frames (default: run until the program quits)
@@ -23,7 +23,7 @@
 //   screen                print the running screen (see Screen) between "screen:" and "screen end"
 //   wait N                hold the commands after it for N frames
 //   wait-scene NAME [N]   hold them until scene NAME runs (built and its Start has run)
-//   wait-layer NAME [N]   hold them until a playing Ae animation shows a layer NAME
+//   wait-layer NAME [N]   hold them until a playing Ae animation shows a layer NAME (or Ae/X:NAME)
 //                         A wait gives up after N frames (default 10000): it prints "wait timeout: ..." and the
 //                         player quits with exit code 3.
 //   quit                  quit (exit code 0)
@@ -139,7 +139,7 @@ namespace Player
 					Hold(line, () => (sceneRan_ && sceneName_ == nums[0] && scene_) || ran_.Skip(from).Contains(nums[0]), limit);
 					break;
 				case "wait-layer":
-					Hold(line, () => Shown().Any(s => s.layer != null && s.name == nums[0]), limit);
+					Hold(line, () => Shown().Any(s => s.layer != null && (s.name == nums[0] || AeName(s.ae) + ":" + s.name == nums[0])), limit);
 					break;
 				case "quit": return false;
 				case "": break;

@@ -142,6 +142,13 @@ namespace GameServer
 			foreach (var (file, layer) in Built.Lent())
 				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
 
+			// An Ae or atlas handed by name to a class's Load (MainMenu.Load(TYPE.TOP, "Ae/Menu_Top", "Atlas/Menu_Top")) has the
+			// layers and entries that class's file names.
+			var byName = words_.Keys.GroupBy(Path.GetFileNameWithoutExtension).ToDictionary(g => g.Key, g => g.First());
+			foreach (var code in words_.Keys.Select(File.ReadAllText))
+				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\.Load\\s*\\(([^;]*)"))
+					foreach (Match a in Regex.Matches(m.Groups[2].Value, "\"((?:Ae|Atlas)/[A-Za-z0-9_/]+)\""))
+						if (byName.TryGetValue(m.Groups[1].Value, out var cls) && filesOf_.TryGetValue(a.Groups[1].Value, out var l) && !l.Contains(cls)) l.Add(cls);
 			assetsOf_ = filesOf_.SelectMany(x => x.Value.Select(f => (f, x.Key))).GroupBy(x => x.f).ToDictionary(g => g.Key, g => g.Select(x => x.Key).ToList());
 			// Each layout's layers sit at a sub-slot of their grid cells of its own (the menus and package layouts first),
 			// so that a tap on the layer of one layout hits no layer of another shown with it.
@@ -202,6 +209,28 @@ namespace GameServer
 			ListSize = listBytes.Length;
 		}
 
+		// The banner CDNs (src/BannerTextureManager.cs): an empty list (a banner not in it is shown as sent) and each
+		// banner image a blank atlas.
+		static readonly Dictionary<string, byte[]> banner_ = new Dictionary<string, byte[]>();
+		public static byte[] Banner(string file)
+		{
+			if (banner_.Count == 0) {
+				var list = new BinaryBuilder();
+				list.Add(0);	// no groups
+				list.Add(0);	// no items
+				list.Add(0);	// no streams
+				var bytes = list.GetArray();
+				var hb = new BinaryBuilder();
+				hb.Add(SecretCode.Convert(bytes));
+				banner_["list.unity3d"] = bytes;
+				banner_["hash.unity3d"] = hb.GetArray();
+			}
+			if (banner_.TryGetValue(file.Substring(file.LastIndexOf('/') + 1), out var b)) return b;	// <platform>/hash.unity3d
+			var atlas = AtlasFile("Atlas/Banner");
+			SecretCode.Convert(atlas);
+			return atlas;
+		}
+
 		static void Ascii(BinaryBuilder b, string s)
 		{
 			foreach (var c in s) b.Add((byte)c);
@@ -214,6 +243,16 @@ namespace GameServer
 			var rest = asset.Substring(asset.IndexOf('/') + 1);
 			foreach (var cls in new[] { prefix + rest.Replace("/", ""), prefix + rest.Replace("/", "_"), prefix + rest.Substring(rest.LastIndexOf('/') + 1) })
 				if (tables_.TryGetValue(cls, out var consts)) return consts;
+			return null;
+		}
+
+		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect).</summary>
+		static string Joined(List<string> words, string key, Func<string, string> Key)
+		{
+			foreach (var a in words.Where(w => w.Length > 2 && key.StartsWith(Key(w)) && key.Length > Key(w).Length)) {
+				var b = words.FirstOrDefault(w => Key(w) == key.Substring(Key(a).Length));
+				if (b != null) return a + b;
+			}
 			return null;
 		}
 
@@ -239,7 +278,7 @@ namespace GameServer
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? Numbered(name, true) ?? (files == null ? null : Built.Spell(files, name)) ?? Numbered(name, false);
+						?? Numbered(name, true) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, Key(name), Key) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
 					if (slots[no] != null) clips.Add(slots[no]);
@@ -1343,9 +1382,12 @@ namespace GameServer
 					bool unique = declaredIn_[method].Count == 1;
 					foreach (var (cf, at) in sites) {
 						var cc = code_[cf];
-						// a call of this method: in its file, of a name no other file declares, or through its class
+						// a call of this method: in its file, of a name no other file declares, or through its class or a
+						// variable the calling file declares of its class (GirlsLipSync mLip; .. mLip.Load(mGirls))
 						var before = cc.Substring(Math.Max(0, at - 60), Math.Min(60, at));
-						if (cf == file || unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b(new\\s+" + c + "|" + c + "\\s*\\.)\\s*$"))) {
+						var through = Regex.Match(before, "\\b(\\w+)\\s*\\.\\s*$").Groups[1].Value;
+						if (cf == file || unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b(new\\s+" + c + "|" + c + "\\s*\\.)\\s*$")
+							|| through.Length > 0 && Regex.IsMatch(cc, "\\b" + c + "\\s+" + through + "\\b"))) {
 							int open = cc.IndexOf('(', at), close = Close(cc, open);
 							if (close < 0 || close + 1 < cc.Length && Regex.IsMatch(cc.Substring(close + 1, Math.Min(40, cc.Length - close - 1)), "^\\s*(\\{|:\\s*(base|this)\\b|where\\b)")) continue;	// the declaration
 							var args = Split(cc.Substring(open + 1, close - open - 1), ',');
