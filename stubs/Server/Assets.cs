@@ -25,8 +25,8 @@
 //    above, kept in Package for Program to write into the resources folder;
 //  - models, motions and sound: an asset bundle in the engine stand-in's container (stubs/UnityEngine/Resources.cs,
 //    AssetBundle) holding one empty asset of the type the loader asks for (Se/sysse, the sound-effect bundle SePlayer
-//    reads: one clip per "Se/.." name; the universe map's area set holds an object per area, see Content); scripts: a
-//    blank script that ends at once.
+//    reads: one clip per "Se/.." name; a model holds an Animator, the universe map's area set an object per area, see
+//    Content); scripts: a blank script that ends at once.
 // Table file format (.tsv): '#' lines are comments; a line "@ t t .." gives the column types in the order the
 // loader reads them (s = GetString, a = GetStringAscii, i = GetInt, h = GetShort, b = GetByte, l = GetLong,
 // f = GetFloat; "*t" repeats type t for the rest of the line); every other line is one record, fields separated
@@ -278,7 +278,7 @@ namespace GameServer
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, Key(name), Key);
+						?? Numbered(name, true) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, Key(name), Key) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
 					if (slots[no] != null) clips.Add(slots[no]);
@@ -290,6 +290,25 @@ namespace GameServer
 			foreach (var l in literals)
 				if (!result.Contains(l)) result.Add(l);
 			return result;
+		}
+
+		static Dictionary<string, List<string>> prefixes_;
+		/// <summary>A constant-table name the files of its asset do not spell, spelled by a mixed-case literal anywhere in the
+		/// code: the same name handed on through data ("RobotType_Tank" in OriginData's records), or the prefix a helper
+		/// numbers (AeNumberUtils: "Hour_" + "10", "TimeNum0" + digit; the same underscore before the digits).</summary>
+		static string Numbered(string name, bool same)
+		{
+			prefixes_ ??= words_.Values.SelectMany(w => w).Distinct().Where(w => w.Any(char.IsLower))
+				.GroupBy(w => w.Replace("_", "").ToUpperInvariant()).ToDictionary(g => g.Key, g => g.ToList());
+			string key = name.Replace("_", "").ToUpperInvariant();
+			if (same) return prefixes_.TryGetValue(key, out var ws0) ? ws0[0] : null;
+			for (int k = key.Length - 1; k > 0 && char.IsDigit(key[k]); k--)
+				if (prefixes_.TryGetValue(key.Substring(0, k), out var ws)) {
+					string digits = key.Substring(k);
+					var w = ws.FirstOrDefault(x => x.EndsWith("_") == name.EndsWith("_" + digits));
+					if (w != null) return w + digits;
+				}
+			return null;
 		}
 
 		// Layer kinds (src/Garrimex/AePlayer.cs LayerData.Init): a layer the code reads for .String or .Environment, or casts
@@ -690,11 +709,12 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>The layer and entry names that methods with an AePlayer or Atlas parameter use, for the files calling them.</summary>
+		/// <summary>The layer, marker and entry names that methods with an AePlayer or Atlas parameter use, for the files calling
+		/// them (all of the method's file where it keeps the Ae in a field).</summary>
 		public static List<(string file, string name)> Lent()
 		{
 			var result = new List<(string, string)>();
-			var literal = new Regex("\\[\\s*\"([A-Za-z_]\\w*)\"\\s*\\]");
+			var literal = new Regex("(?:\\[|\\bPlay\\s*\\()\\s*\"([A-Za-z_]\\w*)\"\\s*[\\])]");
 			foreach (var (file, method, from, to) in handed_) {
 				if (file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) continue;
 				var names = literal.Matches(code_[file].Substring(from, to - from)).Select(m => m.Groups[1].Value)
@@ -703,7 +723,7 @@ namespace GameServer
 				bool unique = declaredIn_[method].Count == 1;
 				foreach (var (cf, at) in sites) {
 					var before = code_[cf].Substring(Math.Max(0, at - 60), Math.Min(60, at));
-					if (cf == file || !(unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b" + c + "\\s*\\.\\s*$")))) continue;
+					if (cf == file || !(unique || classesOf_[file].Any(c => Regex.IsMatch(before, c + "\\w*(?:\\[[^\\]]*\\])?\\s*\\.\\s*$")))) continue;
 					result.AddRange(names.Select(n => (cf, n)));
 				}
 			}
@@ -796,11 +816,14 @@ namespace GameServer
 					}
 					int end = Close(code, m.Index + m.Length - 1);
 					bool handed = Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+");
+					// an Ae the method keeps in a field is used by the other methods of its file too
+					var ae = Regex.Match(m.Groups[2].Value, "\\bAePlayer\\s+(\\w+)");
+					bool kept = end > 0 && ae.Success && Regex.IsMatch(code.Substring(m.Index, end - m.Index), "\\b\\w+\\s*=\\s*" + ae.Groups[1].Value + "\\s*;");
 					do_(() => {
 						if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
 						if (end < 0) return;
 						Add(bodies_, m.Groups[1].Value, (file, m.Index + m.Length, end));
-						if (handed) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, end));
+						if (handed) handed_.Add((file, m.Groups[1].Value, kept ? 0 : m.Index + m.Length, kept ? code.Length : end));
 					});
 				}
 				foreach (Match m in helperRe.Matches(code)) {
