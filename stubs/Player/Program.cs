@@ -1,6 +1,7 @@
 // Stand-in for the engine's player: the short host example. It builds each scene the game loads by name (a scene
 // named X holds the BaseScene class X of the Game assembly; "_Start_" holds GameStart, "MissionMap" MissionMapBase,
-// "PlayLog" PlayLogInfo; each [SerializeField] component field gets that component on a child object), starts the
+// "PlayLog" PlayLogInfo; each [SerializeField] component field gets that component on a child object, a room's own
+// fields wired the same way, a GameObject field a child object), starts the
 // frame loop with "_Start_" and runs frames, feeding taps, drags and typed text, and prints each scene it enters (the
 // engine's Debug prints what the program logs).
 // Command line:  --frames N          stop after N frames (default: run until the program quits)
@@ -13,7 +14,8 @@
 // Commands (screen pixels, origin bottom-left):
 //   tap X Y               press at (X, Y) on the next frame, release on the frame after
 //   tap-layer NAME        tap the middle of the shown Ae layer NAME ("Warning: no playing Ae layer NAME" if none);
-//                         "Ae/X:NAME" takes the layer of the shown animation Ae/X, "Ae/X#n:NAME" of its n-th (from 0)
+//                         "Ae/X:NAME" takes the layer of the shown animation Ae/X, "Ae/X#n:NAME" of its n-th (from 0),
+//                         "Ae/X{TEXT}:NAME" of the one that shows a layer with text TEXT (a list's row)
 //   drag X1 Y1 X2 Y2      press at (X1, Y1), move over 8 frames while held, release at (X2, Y2)
 //   drag-layer NAME DX DY drag from the middle of the shown Ae layer NAME by (DX, DY)
 //   text STRING           enter STRING in the open text field
@@ -21,7 +23,7 @@
 //   screen                print the running screen (see Screen) between "screen:" and "screen end"
 //   wait N                hold the commands after it for N frames
 //   wait-scene NAME [N]   hold them until scene NAME runs (built and its Start has run)
-//   wait-layer NAME [N]   hold them until a playing Ae animation shows a layer NAME
+//   wait-layer NAME [N]   hold them until a playing Ae animation shows a layer NAME (or Ae/X:NAME)
 //                         A wait gives up after N frames (default 10000): it prints "wait timeout: ..." and the
 //                         player quits with exit code 3.
 //   quit                  quit (exit code 0)
@@ -137,7 +139,7 @@ namespace Player
 					Hold(line, () => (sceneRan_ && sceneName_ == nums[0] && scene_) || ran_.Skip(from).Contains(nums[0]), limit);
 					break;
 				case "wait-layer":
-					Hold(line, () => Shown().Any(s => s.layer != null && s.name == nums[0]), limit);
+					Hold(line, () => Shown().Any(s => s.layer != null && (s.name == nums[0] || AeName(s.ae) + ":" + s.name == nums[0])), limit);
 					break;
 				case "quit": return false;
 				case "": break;
@@ -169,12 +171,17 @@ namespace Player
 		/// (else that has it); the layer's drawn corners (a text layer's anchor) are turned into screen pixels.</summary>
 		static bool LayerMiddle(string name, out float x, out float y)
 		{
-			// "Ae/X:NAME" or "Ae/X#n:NAME": the layer of the (n-th, from 0) shown animation Ae/X only
+			// "Ae/X:NAME" or "Ae/X#n:NAME": the layer of the (n-th, from 0) shown animation Ae/X only; "Ae/X{TEXT}:NAME": of
+			// the one showing a layer with text TEXT
 			string aeName = name.Contains(':') ? name.Substring(0, name.LastIndexOf(':')) : null;
+			string text = aeName != null && aeName.EndsWith("}") && aeName.Contains('{') ? aeName.Substring(aeName.IndexOf('{') + 1).TrimEnd('}') : null;
+			if (text != null) aeName = aeName.Substring(0, aeName.IndexOf('{'));
 			int nth = aeName != null && aeName.Contains('#') ? int.Parse(aeName.Substring(aeName.IndexOf('#') + 1)) : -1;
 			if (nth >= 0) aeName = aeName.Substring(0, aeName.IndexOf('#'));
 			if (aeName != null) name = name.Substring(name.LastIndexOf(':') + 1);
-			var shown = Shown().Where(s => s.layer != null && s.name == name && (aeName == null || AeName(s.ae) == aeName)).ToList();
+			var all = Shown();
+			var showing = text == null ? null : new HashSet<Garrimex.AePlayer>(all.Where(s => s.layer is Garrimex.AeLayerText && s.layer.String == text).Select(s => s.ae));
+			var shown = all.Where(s => s.layer != null && s.name == name && (aeName == null || AeName(s.ae) == aeName) && (showing == null || showing.Contains(s.ae))).ToList();
 			var layer = (nth >= 0 ? shown.ElementAtOrDefault(nth) : shown.LastOrDefault()).layer;
 			if (layer == null && aeName == null) {
 				var ae = UnityEngine.Object.FindObjectsOfType<Garrimex.AePlayer>().LastOrDefault(a => a.Active && a.Ready && a.CheckLayerName(name));
@@ -401,7 +408,8 @@ namespace Player
 		/// <summary>Wires the fields the engine would fill from the scene or prefab: each [SerializeField] component field
 		/// (below the top, each public one too) gets that component on a child object of its own (a UI object's child: a
 		/// RectTransform), or, below the top, the component it belongs to when it names that one's type (a back
-		/// reference); a [Serializable] class field gets an object of its own, wired the same way. Three levels deep.</summary>
+		/// reference); a GameObject field a child object (one named ..Camera holding a camera); a [Serializable] class field
+		/// gets an object of its own, wired the same way. Three levels deep.</summary>
 		static void Fields(object obj, Transform parent, List<Component> made, List<Component> owners, int depth, bool ui)
 		{
 			var game = typeof(Garrimex.BaseScene).Assembly;
@@ -409,7 +417,12 @@ namespace Player
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (f.GetCustomAttribute<SerializeField>() == null && !(f.IsPublic && (depth > 0 || Leaf(f.FieldType))) || f.IsInitOnly) continue;
 					var ft = f.FieldType;
-					if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) {
+					if (ft == typeof(GameObject)) {
+						var child = new GameObject(f.Name);
+						child.transform.SetParent(parent, false);
+						if (f.Name.EndsWith("Camera")) child.AddComponent<Camera>();	// the scene's camera objects
+						f.SetValue(obj, child);
+					} else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) {
 						var have = depth > 0 ? owners.FirstOrDefault(o => ft.IsInstanceOfType(o)) : null;
 						if (have == null) {
 							var child = new GameObject(f.Name);

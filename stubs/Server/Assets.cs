@@ -25,8 +25,8 @@
 //    above, kept in Package for Program to write into the resources folder;
 //  - models, motions and sound: an asset bundle in the engine stand-in's container (stubs/UnityEngine/Resources.cs,
 //    AssetBundle) holding one empty asset of the type the loader asks for (Se/sysse, the sound-effect bundle SePlayer
-//    reads: one clip per "Se/.." name; the universe map's area set holds an object per area, see Content); scripts: a
-//    blank script that ends at once.
+//    reads: one clip per "Se/.." name; a model holds an Animator, the universe map's area set an object per area, see
+//    Content); scripts: a blank script that ends at once.
 // Table file format (.tsv): '#' lines are comments; a line "@ t t .." gives the column types in the order the
 // loader reads them (s = GetString, a = GetStringAscii, i = GetInt, h = GetShort, b = GetByte, l = GetLong,
 // f = GetFloat; "*t" repeats type t for the rest of the line); every other line is one record, fields separated
@@ -156,6 +156,13 @@ namespace GameServer
 						if (filesOf_.TryGetValue(a.Groups[1].Value, out var l) && !l.Contains(cf[0])) l.Add(cf[0]);
 				}
 
+			// An Ae or atlas handed by name to a class's Load (MainMenu.Load(TYPE.TOP, "Ae/Menu_Top", "Atlas/Menu_Top")) has the
+			// layers and entries that class's file names.
+			var byName = words_.Keys.GroupBy(Path.GetFileNameWithoutExtension).ToDictionary(g => g.Key, g => g.First());
+			foreach (var code in words_.Keys.Select(File.ReadAllText))
+				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\.Load\\s*\\(([^;]*)"))
+					foreach (Match a in Regex.Matches(m.Groups[2].Value, "\"((?:Ae|Atlas)/[A-Za-z0-9_/]+)\""))
+						if (byName.TryGetValue(m.Groups[1].Value, out var cls) && filesOf_.TryGetValue(a.Groups[1].Value, out var l) && !l.Contains(cls)) l.Add(cls);
 			assetsOf_ = filesOf_.SelectMany(x => x.Value.Select(f => (f, x.Key))).GroupBy(x => x.f).ToDictionary(g => g.Key, g => g.Select(x => x.Key).ToList());
 			// Each layout's layers sit at a sub-slot of their grid cells of its own (the menus and package layouts first),
 			// so that a tap on the layer of one layout hits no layer of another shown with it.
@@ -216,6 +223,28 @@ namespace GameServer
 			ListSize = listBytes.Length;
 		}
 
+		// The banner CDNs (src/BannerTextureManager.cs): an empty list (a banner not in it is shown as sent) and each
+		// banner image a blank atlas.
+		static readonly Dictionary<string, byte[]> banner_ = new Dictionary<string, byte[]>();
+		public static byte[] Banner(string file)
+		{
+			if (banner_.Count == 0) {
+				var list = new BinaryBuilder();
+				list.Add(0);	// no groups
+				list.Add(0);	// no items
+				list.Add(0);	// no streams
+				var bytes = list.GetArray();
+				var hb = new BinaryBuilder();
+				hb.Add(SecretCode.Convert(bytes));
+				banner_["list.unity3d"] = bytes;
+				banner_["hash.unity3d"] = hb.GetArray();
+			}
+			if (banner_.TryGetValue(file.Substring(file.LastIndexOf('/') + 1), out var b)) return b;	// <platform>/hash.unity3d
+			var atlas = AtlasFile("Atlas/Banner");
+			SecretCode.Convert(atlas);
+			return atlas;
+		}
+
 		static void Ascii(BinaryBuilder b, string s)
 		{
 			foreach (var c in s) b.Add((byte)c);
@@ -228,6 +257,16 @@ namespace GameServer
 			var rest = asset.Substring(asset.IndexOf('/') + 1);
 			foreach (var cls in new[] { prefix + rest.Replace("/", ""), prefix + rest.Replace("/", "_"), prefix + rest.Substring(rest.LastIndexOf('/') + 1) })
 				if (tables_.TryGetValue(cls, out var consts)) return consts;
+			return null;
+		}
+
+		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect).</summary>
+		static string Joined(List<string> words, string key, Func<string, string> Key)
+		{
+			foreach (var a in words.Where(w => w.Length > 2 && key.StartsWith(Key(w)) && key.Length > Key(w).Length)) {
+				var b = words.FirstOrDefault(w => Key(w) == key.Substring(Key(a).Length));
+				if (b != null) return a + b;
+			}
 			return null;
 		}
 
@@ -253,7 +292,7 @@ namespace GameServer
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name));
+						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, Key(name), Key) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
 					if (slots[no] != null) clips.Add(slots[no]);
@@ -277,6 +316,25 @@ namespace GameServer
 			var head = c.Groups[1].Value.Replace("_", "").ToUpperInvariant();
 			return literals.Select(l => Regex.Match(l, "^([A-Za-z_]*[A-Za-z])(_?\\d|$)")).Where(m => m.Success && m.Groups[1].Value.Replace("_", "").ToUpperInvariant() == head)
 				.Select(m => m.Groups[1].Value + c.Groups[2].Value).FirstOrDefault();
+		}
+
+		static Dictionary<string, List<string>> prefixes_;
+		/// <summary>A constant-table name the files of its asset do not spell, spelled by a mixed-case literal anywhere in the
+		/// code: the same name handed on through data ("RobotType_Tank" in OriginData's records), or the prefix a helper
+		/// numbers (AeNumberUtils: "Hour_" + "10", "TimeNum0" + digit; the same underscore before the digits).</summary>
+		static string Numbered(string name, bool same)
+		{
+			prefixes_ ??= words_.Values.SelectMany(w => w).Distinct().Where(w => w.Any(char.IsLower))
+				.GroupBy(w => w.Replace("_", "").ToUpperInvariant()).ToDictionary(g => g.Key, g => g.ToList());
+			string key = name.Replace("_", "").ToUpperInvariant();
+			if (same) return prefixes_.TryGetValue(key, out var ws0) ? ws0[0] : null;
+			for (int k = key.Length - 1; k > 0 && char.IsDigit(key[k]); k--)
+				if (prefixes_.TryGetValue(key.Substring(0, k), out var ws)) {
+					string digits = key.Substring(k);
+					var w = ws.FirstOrDefault(x => x.EndsWith("_") == name.EndsWith("_" + digits));
+					if (w != null) return w + digits;
+				}
+			return null;
 		}
 
 		// Layer kinds (src/Garrimex/AePlayer.cs LayerData.Init): a layer the code reads for .String or .Environment, or casts
@@ -519,9 +577,15 @@ namespace GameServer
 
 		/// <summary>What a model holds (GameObject.CreateAsset of the engine stand-in): the universe map's area set, an
 		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
-		/// the area marker and a collider; other models hold nothing.</summary>
+		/// the area marker and a collider; the gacha cuts (src/GachaCinemaRoom.cs) are cutscenes in the light of their
+		/// model environment, the arms openings setting the arms; the return-to-Earth cuts last 3 seconds each; a robot model has
+		/// its animator; other models hold nothing.</summary>
 		static string Content(string asset)
 		{
+			if (asset.StartsWith("Model/Camera/Gacha"))
+				return ". CinemaDirector.Cutscene ModelEnvironment" + (asset.StartsWith("Model/Camera/GachaOpenArms") ? " CinemaDirector.SetArms" : "");
+			if (asset.StartsWith("Model/Robot/")) return ". Animator";
+			if (asset.StartsWith("Model/Camera/ReturnEarth_")) return ". CinemaDirector.Cutscene Duration=3";	// src/ReturnEarth.cs
 			if (asset != "Model/UniverseMap/UniversMapAreaSet") return "";
 			var f = Path.Combine(Program.SrcDir, "Resources", "Param", "DataMissionArea.tsv");
 			return !File.Exists(f) ? "" : string.Concat(File.ReadAllLines(f).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@')
@@ -671,11 +735,12 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>The layer and entry names that methods with an AePlayer or Atlas parameter use, for the files calling them.</summary>
+		/// <summary>The layer, marker and entry names that methods with an AePlayer or Atlas parameter use, for the files calling
+		/// them (all of the method's file where it keeps the Ae in a field).</summary>
 		public static List<(string file, string name)> Lent()
 		{
 			var result = new List<(string, string)>();
-			var literal = new Regex("\\[\\s*\"([A-Za-z_]\\w*)\"\\s*\\]");
+			var literal = new Regex("(?:\\[|\\bPlay\\s*\\()\\s*\"([A-Za-z_]\\w*)\"\\s*[\\])]");
 			foreach (var (file, method, from, to) in handed_) {
 				if (file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) continue;
 				var names = literal.Matches(code_[file].Substring(from, to - from)).Select(m => m.Groups[1].Value)
@@ -684,7 +749,7 @@ namespace GameServer
 				bool unique = declaredIn_[method].Count == 1;
 				foreach (var (cf, at) in sites) {
 					var before = code_[cf].Substring(Math.Max(0, at - 60), Math.Min(60, at));
-					if (cf == file || !(unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b" + c + "\\s*\\.\\s*$")))) continue;
+					if (cf == file || !(unique || classesOf_[file].Any(c => Regex.IsMatch(before, c + "\\w*(?:\\[[^\\]]*\\])?\\s*\\.\\s*$")))) continue;
 					result.AddRange(names.Select(n => (cf, n)));
 				}
 			}
@@ -777,11 +842,14 @@ namespace GameServer
 					}
 					int end = Close(code, m.Index + m.Length - 1);
 					bool handed = Regex.IsMatch(m.Groups[2].Value, "\\b(AePlayer|Atlas)\\s+\\w+");
+					// an Ae the method keeps in a field is used by the other methods of its file too
+					var ae = Regex.Match(m.Groups[2].Value, "\\bAePlayer\\s+(\\w+)");
+					bool kept = end > 0 && ae.Success && Regex.IsMatch(code.Substring(m.Index, end - m.Index), "\\b\\w+\\s*=\\s*" + ae.Groups[1].Value + "\\s*;");
 					do_(() => {
 						if (!(declaredIn_.TryGetValue(m.Groups[1].Value, out var dl) && dl.Contains(file))) Add(declaredIn_, m.Groups[1].Value, file);
 						if (end < 0) return;
 						Add(bodies_, m.Groups[1].Value, (file, m.Index + m.Length, end));
-						if (handed) handed_.Add((file, m.Groups[1].Value, m.Index + m.Length, end));
+						if (handed) handed_.Add((file, m.Groups[1].Value, kept ? 0 : m.Index + m.Length, kept ? code.Length : end));
 					});
 				}
 				foreach (Match m in helperRe.Matches(code)) {
@@ -1345,9 +1413,12 @@ namespace GameServer
 					bool unique = declaredIn_[method].Count == 1;
 					foreach (var (cf, at) in sites) {
 						var cc = code_[cf];
-						// a call of this method: in its file, of a name no other file declares, or through its class
+						// a call of this method: in its file, of a name no other file declares, or through its class or a
+						// variable the calling file declares of its class (GirlsLipSync mLip; .. mLip.Load(mGirls))
 						var before = cc.Substring(Math.Max(0, at - 60), Math.Min(60, at));
-						if (cf == file || unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b(new\\s+" + c + "|" + c + "\\s*\\.)\\s*$"))) {
+						var through = Regex.Match(before, "\\b(\\w+)\\s*\\.\\s*$").Groups[1].Value;
+						if (cf == file || unique || classesOf_[file].Any(c => Regex.IsMatch(before, "\\b(new\\s+" + c + "|" + c + "\\s*\\.)\\s*$")
+							|| through.Length > 0 && Regex.IsMatch(cc, "\\b" + c + "\\s+" + through + "\\b"))) {
 							int open = cc.IndexOf('(', at), close = Close(cc, open);
 							if (close < 0 || close + 1 < cc.Length && Regex.IsMatch(cc.Substring(close + 1, Math.Min(40, cc.Length - close - 1)), "^\\s*(\\{|:\\s*(base|this)\\b|where\\b)")) continue;	// the declaration
 							var args = Split(cc.Substring(open + 1, close - open - 1), ',');
