@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The modes (jobs J57-J60: VR arena lobby, arena battle, events, Cosmic Draft), played as a user through the Player and
+	// the server stand-in.
+	public class ModesTests
+	{
+		/// <summary>A new user named `name` to CCC (Play.NewUserToCCC; the girl's card is tapped again should the first tap
+		/// come before StartGirls takes taps).</summary>
+		static string[] NewUser(string name) => Play.NewUserToCCC.SelectMany(c => c == "text Alice" ? new[] { "text " + name }
+			: c == "tap-layer Ae/GirlsSelectCheck:ButtonLeftPos" ? new[] { "wait 30", "tap-layer Ae/GirlsSelectTop:ButtonPos",
+				"wait-layer Ae/GirlsSelectCheck:Comment", "wait 10", c } : new[] { c }).ToArray();
+
+		static string[] Cmds(params IEnumerable<string>[] parts) => parts.SelectMany(p => p).ToArray();
+
+		static readonly string[] ToLobby = {
+			"tap-layer Ae/Menu_Right:VrMission", "wait-scene VRMissionLobby", "wait-layer Ae/Arena/ArenaTop:OpponentButton", "wait 60",
+		};
+
+		// J57: the lobby shows the user's rank, RP and battle points from the server; one BP_RECOVER (an item) brings a
+		// battle point back (recover_one); at full points the recovery shows VRMISSION_BPREPAIR_NG; the total-RP reward
+		// list's reward is claimed (complete_total_rp_reward) and shown.
+		[Fact]
+		public void TheArenaLobbyRecoversABattlePointForAnItemAndClaimsATotalRpReward()
+		{
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_ARENA_BP", "4" }, { "GAME_SERVER_NEW_USER", "item:BP_RECOVER=1" } });
+			var output = play.Run(Cmds(NewUser("Alice"), ToLobby, new[] { "screen",
+				"tap-layer Ae/Arena/ArenaTop:BpRepairButton", "wait 30", "tap-layer Ae/MessageBox_05:ButtonYes", "wait 60",
+				"tap-layer Ae/Arena/ArenaTop:BpRepairButton", "wait 30", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30",
+				"tap-layer Ae/Arena/ArenaTop:RewardListButton", "wait-layer Ae/Arena/ArenaRewardCell:GetBtn", "wait 60",
+				"tap-layer Ae/Arena/ArenaRewardCell#0:GetBtn", "wait 60", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(3, screens.Count);
+			Assert.Contains("layer RankText text \"1\"", screens[0]);
+			Assert.Contains("layer RatingPointText text \"10.00\"", screens[0]);
+			Assert.Contains("layer BpNumberW text \"4\"", screens[0]);
+			Assert.Contains("layer MainText text \"VRMISSION_BPREPAIR_NG\"", screens[1]);
+			Assert.Contains("layer BpNumberW text \"5\"", screens[1]);
+			Assert.Contains("ae Ae/Arena/ArenaRewardDialog", screens[2]);
+			Assert.Contains("layer ItemIcon1 atlas Atlas/ItemIcon/VRBADGE", screens[2]);
+			foreach (var call in new[] { "battle_point/timeover", "arena/get_arena_common_data", "battle_point/recover_one", "arena/complete_total_rp_reward" })
+				Assert.Contains("POST /api/" + call, play.ServerLog);
+		}
+
+		// J59: with an event the server runs, CCC's event list leads to the event page (check_now_event, check_entry); its
+		// start plays the event script and opens SelectGirls, where cancel returns to the choice; the chosen girl enters
+		// (entry), and a changed difficulty goes to the server (change_difficulty) on the way to Sortie.
+		[Fact]
+		public void AnEventIsEnteredWithAChosenGirlAndItsDifficultyChangedOnTheWayToSortie()
+		{
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_EVENT", "1" } });
+			var output = play.Run(Cmds(NewUser("Alice"), new[] {
+				"tap-layer Ae/Menu_Right:EventButton", "wait-layer Ae/EventListCell:EventBanner", "wait 300", "tap-layer Ae/EventListCell#0:EventBanner",
+				"wait-scene SystemEvent", "wait-layer Ae/StargazerTop:Event", "wait 60", "screen", "tap-layer Ae/StargazerTop:EventStartBtn",
+				"wait-scene SelectGirls", "wait-layer GirlsName", "wait 60", "tap-layer Ae/GirlsSelectTop:ButtonPos", "wait 60",
+				"tap-layer Ae/GirlsSelectCheck:ButtonRightPos", "wait 60", "screen", "tap-layer Ae/GirlsSelectTop:ButtonPos", "wait 60",
+				"tap-layer Ae/GirlsSelectCheck:ButtonLeftPos", "wait-scene SystemEvent", "wait-layer Ae/StargazerTop:Event", "wait 60", "screen",
+				"tap-layer Ae/StargazerTop:ChangeBtn", "wait 10", "tap-layer Ae/StargazerTop:EventSortieBtn", "wait-scene Sortie" }));
+			var screens = Play.Screens(output);
+			Assert.Contains("layer Event text \"Defeat the event boss to earn tickets.\"", screens[0]);
+			Assert.Contains("layer ChangeBtnFont atlas Atlas/StargazerTop:ChangeBtn1", screens[0]);
+			Assert.Contains("ae Ae/GirlsSelectTop", screens[1]);
+			Assert.DoesNotContain("ae Ae/GirlsSelectCheck", screens[1]);
+			Assert.Contains("layer ChangeBtnFont atlas Atlas/StargazerTop:ChangeBtn2", screens[2]);
+			Assert.Contains("Script/SystemEventStart", output);
+			Assert.Equal("Sortie", Play.Scenes(output).Last());
+			foreach (var call in new[] { "check_now_event", "check_entry", "entry", "change_difficulty" })
+				Assert.Contains("POST /api/System_event/" + call, play.ServerLog);
+		}
+	}
+}
