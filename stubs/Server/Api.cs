@@ -17,6 +17,7 @@ namespace GameServer
 		static partial void RegisterHome();
 		static partial void RegisterGacha();
 		static partial void RegisterSortie();
+		static partial void RegisterBattle();
 		static partial void RegisterFactory();
 		static partial void RegisterLobby();
 		static partial void RegisterSocial();
@@ -55,6 +56,7 @@ namespace GameServer
 			RegisterHome();
 			RegisterGacha();
 			RegisterSortie();
+			RegisterBattle();
 			RegisterFactory();
 			RegisterLobby();
 			RegisterSocial();
