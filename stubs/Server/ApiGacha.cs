@@ -32,7 +32,7 @@ namespace GameServer
 			static readonly Random random_ = new Random();
 			const int OBSERVE_SECONDS = 3600, MATERIAL_GACHA_PRICE = 1000;
 
-			// Shop products: id, name, pay type (Shop.PAY_TYPE), pay id, price, what it gives (Shop.RECEIVE_TYPE, id, count; a
+			// Shop products: id, name, pay type (Shop.PAY_TYPE; star badges are the item STARBADGE), price, what it gives (Shop.RECEIVE_TYPE, id, count; a
 			// lucky bag gives several), tab (1-5; 0 = offered only by shop/get_dialog_item), purchase limit (0 = none).
 			class Prod
 			{
@@ -41,7 +41,7 @@ namespace GameServer
 				public (int type, string id, int num)[] Recv;
 			}
 			static Prod P(string id, string name, int pay, int price, int tab, int limit, params (int, string, int)[] recv) =>
-				new Prod { Id = id, Name = name, Pay = pay, Price = price, Tab = tab, Limit = limit, Recv = recv };
+				new Prod { Id = id, Name = name, Pay = pay, PayId = pay <= 1 ? "STARBADGE" : "", Price = price, Tab = tab, Limit = limit, Recv = recv };
 			static readonly Prod[] products_ = {
 				P("SP_OBSERVE", "Rapid Observation", 0, 5, 1, 0, (2, "OBSERVE", 1)),
 				P("SP_REPAIR", "Rapid Repair", 0, 5, 1, 0, (2, "REPAIR", 1)),
@@ -49,7 +49,7 @@ namespace GameServer
 				P("SP_EXTENSION", "Time Extension", 0, 5, 0, 0, (2, "EXTENSION", 1)),
 				P("SP_TICKET", "Gacha Ticket", 4, 3000, 1, 0, (2, "GACHA_TICKET01", 1)),
 				P("SP_ALLOY", "Alloy Pack", 4, 500, 2, 0, (3, "MAT_ALLOY01", 5)),
-				P("SP_BAG", "Lucky Bag", 0, 30, 3, 1, (0, "TERRA", 1), (0, "VEGA", 1), (2, "GACHA_TICKET01", 2), (3, "MAT_CIRCUIT01", 3)),
+				P("SP_BAG", "Lucky Bag", 0, 30, 3, 1, (0, "TERRA", 1), (0, "VEGA", 1), (2, "GACHA_TICKET01", 2), (6, "CREDIT", 500)),
 				P("SP_DOPEN_OBSERVE", "Observatory", 0, 50, 0, 0, (8, "DOPEN_OBSERVE", 1)),
 				P("SP_DOPEN_REPAIR", "Repair Dock", 0, 50, 0, 0, (8, "DOPEN_REPAIR", 1)),
 				P("SP_DOPEN_HANGAR", "Hangar +5", 0, 10, 0, 0, (8, "DOPEN_HANGAR", 5)),
@@ -87,7 +87,7 @@ namespace GameServer
 			{
 				// A new user starts with what user/create gives, then the holdings of the setting GAME_SERVER_NEW_USER
 				// (for tests): a comma-separated list of name=count: credit, star, star_buy, a resource (gravity, photon,
-				// raremetal, nanomachine), a holder limit (robot_holder_max, ...) or item:ID.
+				// raremetal, nanomachine), a holder limit (robot_holder_max, ...), item:ID or material:ID (added).
 				var create = handlers_["user/create"];
 				handlers_["user/create"] = (q, u) => {
 					var reply = (JsonData)create(q, u);
@@ -104,6 +104,8 @@ namespace GameServer
 				handlers_["pilot/observe_complete"] = ObserveComplete;
 				handlers_["shop/get_dialog_item"] = (q, u) => Obj("item", Product(DialogProduct(S(q, "item")), u));
 				handlers_["shop/get_shop_list"] = ShopList;
+				// After a purchase the shop refreshes the experience boosts (EXP_UP.ServerRead); this user keeps none.
+				handlers_.TryAdd("Exp_boost/check_now_boost", (q, u) => Obj("exp_boost_num", 0, "server_at", Now(), "exp_boost", new JsonData[0]));
 				handlers_["shop/buy"] = Buy;
 				handlers_["shop/get_pay_list"] = (q, u) => payProducts_.Select(p => Obj("enum_id", p.id, "name", p.name, "icon", "STARBADGE_PAY",
 					"tag", 0, "google_id", p.google, "google_mny", p.price, "text", p.name, "count", p.count, "time", "0")).ToArray();
@@ -146,6 +148,7 @@ namespace GameServer
 					else if (u.Resources.ContainsKey(k)) u.Resources[k] = n;
 					else if (u.HolderMax.ContainsKey(k)) u.HolderMax[k] = n;
 					else if (k.StartsWith("item:")) u.Items[k.Substring(5)] = n;
+					else if (k.StartsWith("material:")) AddMaterial(u, k.Substring(9), n);
 				}
 			}
 

@@ -83,7 +83,7 @@ namespace GameServer
 			var assetRe = new Regex("\"((?:PkgAe|PkgAtlas|Ae|Atlas|Param|Bgm|Audio|Se|Voice|Script|Model|Motion)/[A-Za-z0-9_/]*[A-Za-z0-9_])\"");
 			var indexRe = new Regex("\\[\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"\\s*\\]");
 			var pairRe = new Regex("\"(?:Ae|Atlas)/[A-Za-z0-9_/]+\"\\s*,\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"");	// ("Ae/X", "Layer", ..)
-			var wordRe = new Regex("\"([A-Za-z_][A-Za-z0-9_]*)\"");
+			var wordRe = new Regex("\"([A-Za-z_][A-Za-z0-9_]*)(?:\\{0\\})?\"");	// a format's "DR_number{0}": DR_number
 			var constRe = new Regex("public\\s+const\\s+(?:int|Int32)\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
 			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
 			var classRe = new Regex("^[ \\t]*(?:public\\s+)?(?:static\\s+)?class\\s+(\\w+)", RegexOptions.Multiline);	// the declaration, not "class" in a comment
@@ -260,11 +260,14 @@ namespace GameServer
 			return null;
 		}
 
-		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect).</summary>
-		static string Joined(List<string> words, string key, Func<string, string> Key)
+		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect;
+		/// keys[i] + "_Rank": Power_Rank for POWER_RANK, the underscore where the constant has one).</summary>
+		static string Joined(List<string> words, string name, Func<string, string> Key)
 		{
+			string key = Key(name);
 			foreach (var a in words.Where(w => w.Length > 2 && key.StartsWith(Key(w)) && key.Length > Key(w).Length)) {
-				var b = words.FirstOrDefault(w => Key(w) == key.Substring(Key(a).Length));
+				bool under = Regex.IsMatch(name, "^(?:_*[A-Za-z0-9]){" + Key(a).Length + "}_");
+				var b = words.Where(w => Key(w) == key.Substring(Key(a).Length)).OrderBy(w => w.StartsWith("_") != under).FirstOrDefault();
 				if (b != null) return a + b;
 			}
 			return null;
@@ -281,18 +284,19 @@ namespace GameServer
 
 			string Key(string s) => s.Replace("_", "").ToUpperInvariant();
 			var consts = Consts(asset, prefix);
-			// a literal that another asset of these files has in its constant table is that one's layer
+			// a literal that another asset of these files has in its constant table is that one's layer (an asset without a
+			// table of its own keeps them all: GachaResult_StatusGG's "Name")
 			var own = new HashSet<string>((consts ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
 			var claimed = new HashSet<string>((files ?? new List<string>()).SelectMany(f => assetsOf_.TryGetValue(f, out var a) ? a : new List<string>())
 				.Where(a => a != asset && a.StartsWith(prefix + "/")).SelectMany(a => Consts(a, prefix) ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
-			literals = literals.Where(l => own.Contains(Key(l)) || !claimed.Contains(Key(l))).ToList();
+			if (consts != null) literals = literals.Where(l => own.Contains(Key(l)) || !claimed.Contains(Key(l))).ToList();
 			var result = new List<string>();
 			if (consts != null) {
 				var slots = new string[consts.Max(c => c.no) + 1];
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, Key(name), Key) ?? Numbered(name, false);
+						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? Joined(words, name, Key) ?? (files == null ? null : Built.Spell(files, name)) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
 					if (slots[no] != null) clips.Add(slots[no]);
@@ -325,7 +329,7 @@ namespace GameServer
 		static string Numbered(string name, bool same)
 		{
 			prefixes_ ??= words_.Values.SelectMany(w => w).Distinct().Where(w => w.Any(char.IsLower))
-				.GroupBy(w => w.Replace("_", "").ToUpperInvariant()).ToDictionary(g => g.Key, g => g.ToList());
+				.GroupBy(w => w.Replace("_", "").ToUpperInvariant()).ToDictionary(g => g.Key, g => g.OrderBy(w => !w.Any(char.IsUpper)).ToList());	// "Photon" before the JSON key "photon"
 			string key = name.Replace("_", "").ToUpperInvariant();
 			if (same) return prefixes_.TryGetValue(key, out var ws0) ? ws0[0] : null;
 			for (int k = key.Length - 1; k > 0 && char.IsDigit(key[k]); k--)

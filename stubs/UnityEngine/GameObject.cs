@@ -176,12 +176,13 @@ namespace UnityEngine
 		Component[] GetComponentsInChildren(Type type, bool includeInactive, bool deep)
 		{
 			var list = new List<Component>();
-			Collect(this, type, includeInactive, deep, list);
+			Collect(this, type, includeInactive, deep, list, true);
 			return list.ToArray();
 		}
-		static void Collect(GameObject go, Type type, bool includeInactive, bool deep, List<Component> list)
+		// includeInactive decides which children are searched; the object called on is always searched, as the engine does.
+		static void Collect(GameObject go, Type type, bool includeInactive, bool deep, List<Component> list, bool root = false)
 		{
-			if (!includeInactive && !go.activeInHierarchy) return;
+			if (!includeInactive && !root && !go.activeInHierarchy) return;
 			foreach (Component c in go.mComponents) if (type.IsInstanceOfType(c)) list.Add(c);
 			if (deep) foreach (Transform t in go.mTransform.mChildren) Collect(t.gameObject, type, includeInactive, true, list);
 		}

@@ -13,6 +13,147 @@ namespace Game.Tests
 	// Gacha and shop (jobs J16-J24), played as a user through the Player and the server stand-in.
 	public class GachaTests
 	{
+		/// <summary>A new user (with these start holdings, GAME_SERVER_NEW_USER) from the start to CCC, then the menu's
+		/// Gacha button and these commands; returns the Player output.</summary>
+		static string Gacha(Play play, params string[] commands) => play.Run(Play.NewUserToCCC
+			.Concat(new[] { "tap-layer Ae/Menu_CCC:GachaButton", "wait-scene Gacha", "wait-layer Ae/GachaTop:Observation", "wait 60" })
+			.Concat(commands).ToArray());
+
+		static Play NewPlay(string start = null) => new Play(start == null ? null : new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", start } });
+
+		static void Called(Play play, params string[] calls)
+		{
+			foreach (var call in calls) Assert.Contains("POST /api/" + call + "\n", play.ServerLog.Replace("\r", ""));
+		}
+
+		// J16, J20 and J21 in the gacha scene: the gacha top shows the server's four banners (the event one while the server
+		// runs the event box); the event box drawn empty with 14 tickets reveals its girl, lists the other prizes, and is
+		// reset after GACHA_BOX_RESET.
+		[Fact]
+		public void GachaTopOpensTheEventBoxWhichIsDrawnEmptyRevealsItsGirlAndIsReset()
+		{
+			using var play = NewPlay("item:GACHA_TICKET01=14");
+			string output = Gacha(play, "screen", "tap-layer Ae/GachaTop:Event", "wait-layer Ae/GachaMain_Event:ReminderText", "wait 60",
+				"tap-layer Ae/GachaMain_Event:GachaBtn3", "wait-layer Ae/GetStarGirls:AdvPos", "wait 200", "screen",
+				"tap 640 360", "wait 30", "tap 640 360", "wait 30", "tap 640 360", "wait 300", "tap 640 360", "wait 100", "tap 640 360",
+				"wait-layer Ae/CommonListCell_EventGirls:GirlsIcon", "wait 60", "screen", "tap-layer Ae/GachaResult_Event:OkBtn",
+				"wait-layer Ae/GachaMain_Event:ResetBtn", "wait 60", "screen", "tap-layer Ae/GachaMain_Event:ResetBtn", "wait-layer Ae/MessageBox_01:MainText",
+				"wait 10", "screen", "tap-layer Ae/MessageBox_01:ButtonYes", "wait 120", "screen",
+				"tap-layer Ae/GachaMain_Event:BoxInfoBtn", "wait-layer Ae/StargazerListCell:Remainder", "wait 60", "screen");
+			var screens = Play.Screens(output);
+			Assert.Equal(7, screens.Count);
+			foreach (var banner in new[] { "Observation", "Event", "StarBadge", "Material" })
+				Assert.Contains("layer " + banner + " atlas", screens[0]);
+			Assert.Contains("GET /production/banner/Android/event_mini.unity3d", play.ServerLog);
+			Assert.Contains("layer NamePos text \"Terra\"", screens[1]);
+			Assert.Contains("layer GirlsIcon atlas Atlas/GirlsHex/TERRA", screens[2]);
+			Assert.Contains("layer GGPos atlas Atlas/GGList/RB_VEGA", screens[2]);
+			Assert.Contains("layer ReminderText text \"0/14\"", screens[3]);
+			Assert.Contains("layer MainText text \"GACHA_BOX_RESET\"", screens[4]);
+			Assert.Contains("layer ReminderText text \"14/14\"", screens[5]);
+			Assert.Contains("layer Remainder text \"6\"", screens[6]);
+			Called(play, "Gt_top/get", "pilot/get_observe_state", "System_event/check_now_event", "Event_gatcha_box/get_valid_id",
+				"Event_gatcha_box/get_prize_list", "Event_gatcha_box/play", "Event_gatcha_box/reset");
+		}
+
+		// J17 with the reveal room (J21 in the gacha scene): costs above the held resources are refused; then a free dock, the
+		// costs, OBSERVATION_CONFIRM, the rapid finish with star badges, the check on the finished dock and the new girl.
+		[Fact]
+		public void AnObservationTakesItsCostsFinishesRapidlyAndRevealsTheGirl()
+		{
+			using var play = NewPlay("gravity=500");
+			string output = Gacha(play, "tap-layer Ae/GachaTop:Observation", "wait-layer Ae/ObservationDockBase:DockMain_Dock1", "wait 60",
+				"tap-layer TapArea", "wait-layer ObservationMainButton", "wait 30",
+				"tap-layer GravitonBtn", "wait-layer DR_button1", "wait 10", "tap-layer DR_button1", "wait 10", "tap-layer DR_button3", "wait 10",
+				"tap-layer ObservationMainButton", "wait-layer Ae/MessageBox_01:MainText", "wait 10", "screen", "tap-layer Ae/MessageBox_01:ButtonNo", "wait 30",
+				"tap-layer GravitonBtn", "wait-layer DR_button2", "wait 10", "tap-layer DR_button2", "wait 10", "tap-layer DR_button3", "wait 10",
+				"tap-layer ObservationMainButton", "wait-layer Ae/MessageBox_01:MainText", "wait 10", "screen", "tap-layer Ae/MessageBox_01:ButtonYes",
+				"wait-layer HurryupBtn_Dock1", "wait 30", "tap-layer HurryupBtn_Dock1", "wait-layer Ae/MessageBox_03:MainText", "wait 10", "screen",
+				"tap-layer Ae/MessageBox_03:ButtonNo", "wait 60", "tap-layer TapArea", "wait-layer Ae/GetStarGirls:AdvPos", "wait 200", "screen");
+			var screens = Play.Screens(output);
+			Assert.Equal(4, screens.Count);
+			Assert.Contains("layer MainText text \"OBSERVATION_WARNING_OVER_RES\"", screens[0]);
+			Assert.Contains("layer MainText text \"OBSERVATION_CONFIRM\"", screens[1]);
+			Assert.Contains("layer MainText text \"OBSERVATION_RAPID_CONFIRM\"", screens[2]);
+			Assert.Contains("layer Graviton text \"400\"", screens[2]);
+			Assert.Contains("layer Hour_1 atlas", screens[2]);
+			Assert.Matches("layer AdvPos text \"I am [A-Za-z]+\\. Glad to join your fleet!\"", screens[3]);
+			Assert.Contains("layer SG text \"4/50\"", screens[3]);
+			Called(play, "pilot/observe", "shop/get_dialog_item", "pilot/observe_rapid", "pilot/observe_check", "pilot/observe_complete");
+		}
+
+		// J18: a single and a ten-fold star-badge draw through the capsule cinema list the drawn GG and arms, which join the
+		// hangar; with too few bought badges the third button shows SB_GACHA_SB_BUY_NONE, whose Yes opens StarBadgeShop.
+		[Fact]
+		public void StarBadgeDrawsListTheirGearAndTooFewBadgesLeadToTheBadgeShop()
+		{
+			using var play = NewPlay("star=55");
+			string[] draw = { "wait 300", "tap 640 360", "wait 100", "tap 640 360", "wait 100", "tap 640 360",
+				"wait-layer Ae/GachaResult_StarBadge:OkBtn", "wait 60", "screen", "tap-layer Ae/GachaResult_StarBadge:OkBtn" };
+			string output = Gacha(play, new[] { "tap-layer Ae/GachaTop:StarBadge", "wait-layer Ae/GachaMain_StarBadge:Btn1", "wait 60",
+				"tap-layer Ae/GachaMain_StarBadge:Btn1" }.Concat(draw).Concat(new[] { "wait-layer Ae/GachaMain_StarBadge:Btn2", "wait 60",
+				"tap-layer Ae/GachaMain_StarBadge:Btn2" }).Concat(draw).Concat(new[] { "wait-layer Ae/GachaMain_StarBadge:Btn3", "wait 60",
+				"tap-layer Ae/GachaMain_StarBadge:Btn3", "wait 30", "screen", "tap-layer Ae/MessageBox_01:ButtonYes", "wait-scene StarBadgeShop" }).ToArray());
+			var screens = Play.Screens(output);
+			Assert.Equal(3, screens.Count);
+			Assert.Matches("layer Cell01 ae Ae/CommonListCell_(GGHP|Arms)", screens[0]);
+			Assert.Contains("layer StarBatch text \"50\"", screens[0]);
+			Assert.Matches("layer Cell10 ae Ae/CommonListCell_(GGHP|Arms)", screens[1]);
+			Assert.Matches("layer (OnlyName text \"(SIRIUS|TERRA|SARGAS|VEGA)\"|ArmsPos atlas Atlas/ArmsList/)", screens[1]);
+			int robots = Regex.Matches(screens[0] + screens[1], "ae Ae/CommonListCell_GGHP").Count;
+			Assert.Contains("layer GG text \"" + (3 + robots) + "/50\"", screens[1]);
+			Assert.Contains("layer StarBatch text \"0\"", screens[1]);
+			Assert.Contains("layer MainText text \"SB_GACHA_SB_BUY_NONE\"", screens[2]);
+			Assert.Equal("StarBadgeShop", Play.Scenes(output).Last());
+			Called(play, "Gt_normal/get_valid_id", "Gt_normal/lottery");
+		}
+
+		// J22 with J21 and J23 unpaid: a full warehouse shows DIALOG_MATERIAL_HOLDER_MAX for a material pack; a ticket is bought
+		// for credit and a lucky bag for star badges (shop/buy; the currency before and after, the top bar); the bag's contents
+		// are listed and its two girls are revealed by GetStarGirl, which returns to Shop; an item the badges no longer pay
+		// for shows SHOP_ATTENTION, whose purchase button lists the STARBADGE_PAY products; the store answers unpaid and
+		// SBSHOP_SOOMLA_ERROR_0 shows with its error code, no badges added.
+		[Fact]
+		public void TheShopSellsAnItemAndALuckyBagWhoseGirlsAreRevealedAndAnUnpaidBadgePackAddsNothing()
+		{
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "star=30,material_holder_max=2" } });
+			string[] bagOk = { "tap 640 360", "wait 30", "tap 640 360", "wait 30", "tap 640 360" };
+			string output = play.Run(Play.NewUserToCCC.Concat(new[] { "tap-layer Ae/Menu_CCC:ShopButton", "wait-scene Shop",
+				"wait-layer Ae/ShopIcon:IconBase", "wait 60", "screen", "tap-layer Ae/ShopTab01:TabButton2", "wait-layer Ae/ShopTab02:TabFontOn", "wait 60",
+				"tap-layer Ae/ShopIconLine:IconBase", "wait 30", "screen", "tap-layer Ae/ShopPopupWin04:OkBtn", "wait 30",
+				"tap-layer Ae/ShopTab02:TabButton1", "wait-layer Ae/ShopIcon:IconBase", "wait 60",
+				"tap-layer Ae/ShopIcon{3000}:IconBase", "wait 30", "tap-layer Ae/ShopPopupWin01:BuyBtn", "wait 60", "screen",
+				"tap-layer Ae/ShopPopupWin03:OkBtn", "wait 30", "tap-layer Ae/ShopTab01:TabButton3", "wait 60", "tap-layer Ae/ShopIconLine:IconBase",
+				"wait 30", "tap-layer Ae/ShopPopupWin01:BuyBtn", "wait 60", "screen", "tap-layer Ae/ShopPopupWin03:OkBtn",
+				"wait-layer Ae/MessageBoxCell:ItemText", "wait 60", "screen", "tap-layer Ae/MessageBox_07:ButtonOk",
+				"wait-scene GetStarGirl", "wait-layer Ae/GetStarGirls:AdvPos", "wait 200", "screen" }).Concat(bagOk).Concat(new[] { "wait 300", "screen" })
+				.Concat(bagOk).Concat(new[] { "wait-scene Shop", "wait-layer Ae/ShopIconLine:IconBase", "wait 100",
+				"tap-layer Ae/ShopTab03:TabButton1", "wait-layer Ae/ShopIcon:IconBase", "wait 60", "tap-layer Ae/ShopIconLine:IconBase", "wait 30", "screen",
+				"tap-layer Ae/ShopPopupWin02:BuyBtn", "wait-layer Ae/PayCell:PayBtn", "wait 60", "screen", "tap-layer Ae/PayCell#0:PayBtn", "wait 60",
+				"screen" }).ToArray());
+			var screens = Play.Screens(output);
+			Assert.Equal(10, screens.Count);
+			foreach (var tab in new[] { "Items", "Materials", "Lucky Bags" })
+				Assert.Contains("text \"" + tab + "\"", screens[0]);
+			Assert.Contains("layer Announce text \"DIALOG_MATERIAL_HOLDER_MAX\"", screens[1]);
+			Assert.Contains("layer StarNow text \"10000\"", screens[2]);
+			Assert.Contains("layer StarRresult text \"7000\"", screens[2]);
+			Assert.Contains("layer Credits text \"7000\"", screens[2]);
+			Assert.Contains("layer StarRresult text \"0\"", screens[3]);
+			Assert.Contains("layer StarBatch text \"0\"", screens[3]);
+			foreach (var got in new[] { "Terra×1", "Vega×1", "Gacha Ticket×2", "CREDIT×500" })
+				Assert.Contains("layer ItemText text \"" + got + "\"", screens[4]);
+			Assert.Contains("layer NamePos text \"Terra\"", screens[5]);
+			Assert.Contains("layer NamePos text \"Vega\"", screens[6]);
+			Assert.Equal(new[] { "Shop", "GetStarGirl", "GetStarGirl", "Shop" }, Play.Scenes(output).SkipWhile(s => s != "Shop").ToArray());
+			Assert.Contains("SHOP_ATTENTION", screens[7]);
+			Assert.Contains("5 Star Badges", screens[8]);
+			Assert.Contains("layer MainText text \"SBSHOP_SOOMLA_ERROR_0\\nErrorCode:", screens[9]);
+			Assert.Contains("layer StarBatch text \"0\"", screens[9]);
+			Assert.DoesNotContain("purchaselog/purchase_google", play.ServerLog);
+			Called(play, "shop/get_shop_list", "shop/buy", "shop/get_pay_list");
+		}
+
 		// J23, paid: only this test's own store hook answers the purchase as paid; the game code then sends its purchase
 		// log to the server stand-in (run as the program runs it), and the badges it adds come back.
 		[Fact]
