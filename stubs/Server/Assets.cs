@@ -114,10 +114,15 @@ namespace GameServer
 				// and the area a slide page starts in (its .Edge before the SlidePage's Start), where the pages are shown
 				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*\\.\\s*Edge\\s*\\)\\s*\\{[^{}]*?\\bm?SlidePage\\.Start\\s*\\(")) scrollAreas_.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
-				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
-					var cm = classRe.Match(code);
-					var consts = constRe.Matches(code).Select(m => (m.Groups[1].Value, int.Parse(m.Groups[2].Value), m.Groups[3].Value)).ToList();
-					if (cm.Success && consts.Count > 0) tables_[cm.Groups[1].Value] = consts;
+				if (fn.StartsWith("Ae", StringComparison.OrdinalIgnoreCase) || fn.StartsWith("Atlas")) {
+					// each class of the file (src/ae.cs holds several) with the constants up to the next one
+					var cms = classRe.Matches(code);
+					for (int c = 0; c < cms.Count; c++) {
+						int end = c + 1 < cms.Count ? cms[c + 1].Index : code.Length;
+						var consts = constRe.Matches(code.Substring(cms[c].Index, end - cms[c].Index))
+							.Select(m => (m.Groups[1].Value, int.Parse(m.Groups[2].Value), m.Groups[3].Value)).ToList();
+						if (consts.Count > 0) tables_[cms[c].Groups[1].Value] = consts;
+					}
 				}
 			}
 			ScanHelperKinds();
@@ -579,12 +584,13 @@ namespace GameServer
 		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
 		/// the area marker and a collider; the gacha cuts (src/GachaCinemaRoom.cs) are cutscenes in the light of their
 		/// model environment, the arms openings setting the arms; the return-to-Earth cuts last 3 seconds each; a robot model has
-		/// its animator; other models hold nothing.</summary>
+		/// its animator; the star lobby's environment its light; other models hold nothing.</summary>
 		static string Content(string asset)
 		{
 			if (asset.StartsWith("Model/Camera/Gacha"))
 				return ". CinemaDirector.Cutscene ModelEnvironment" + (asset.StartsWith("Model/Camera/GachaOpenArms") ? " CinemaDirector.SetArms" : "");
 			if (asset.StartsWith("Model/Robot/")) return ". Animator";
+			if (asset.StartsWith("Model/Env/StarLobby")) return "Light Light";	// src/StarLobby.cs lights its layer with it
 			if (asset.StartsWith("Model/Camera/ReturnEarth_")) return ". CinemaDirector.Cutscene Duration=3";	// src/ReturnEarth.cs
 			if (asset != "Model/UniverseMap/UniversMapAreaSet") return "";
 			var f = Path.Combine(Program.SrcDir, "Resources", "Param", "DataMissionArea.tsv");
