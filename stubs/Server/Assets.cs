@@ -84,7 +84,7 @@ namespace GameServer
 			var indexRe = new Regex("\\[\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"\\s*\\]");
 			var pairRe = new Regex("\"(?:Ae|Atlas)/[A-Za-z0-9_/]+\"\\s*,\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"");	// ("Ae/X", "Layer", ..)
 			var wordRe = new Regex("\"([A-Za-z_][A-Za-z0-9_]*)\"");
-			var constRe = new Regex("public\\s+const\\s+(?:int|Int32)\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
+			var constRe = new Regex("public\\s+const\\s+(?:int|Int32)\\s+(\\w+)\\s*=\\s*\\(?(\\d+)\\)?\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
 			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
 			var classRe = new Regex("^[ \\t]*(?:public\\s+)?(?:static\\s+)?class\\s+(\\w+)", RegexOptions.Multiline);	// the declaration, not "class" in a comment
 
@@ -114,14 +114,17 @@ namespace GameServer
 				// and the area a slide page starts in (its .Edge before the SlidePage's Start), where the pages are shown
 				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*\\.\\s*Edge\\s*\\)\\s*\\{[^{}]*?\\bm?SlidePage\\.Start\\s*\\(")) scrollAreas_.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
-				if (fn.StartsWith("Ae", StringComparison.OrdinalIgnoreCase) || fn.StartsWith("Atlas")) {
-					// each class of the file (src/ae.cs holds several) with the constants up to the next one
+				bool own = fn.StartsWith("Ae", StringComparison.OrdinalIgnoreCase) || fn.StartsWith("Atlas");
+				if (own || fn == "mCommon") {
+					// each class of the file (src/ae.cs holds several) with the constants up to the next one; src/mCommon/mCommon.cs
+					// holds the girl evolution layouts' tables (its faces are copies of the Ae<Name> files' own)
 					var cms = classRe.Matches(code);
 					for (int c = 0; c < cms.Count; c++) {
 						int end = c + 1 < cms.Count ? cms[c + 1].Index : code.Length;
 						var consts = constRe.Matches(code.Substring(cms[c].Index, end - cms[c].Index))
 							.Select(m => (m.Groups[1].Value, int.Parse(m.Groups[2].Value), m.Groups[3].Value)).ToList();
-						if (consts.Count > 0) tables_[cms[c].Groups[1].Value] = consts;
+						if (consts.Count > 0 && own) tables_[cms[c].Groups[1].Value] = consts;
+						else if (consts.Count > 0) tables_.TryAdd(cms[c].Groups[1].Value, consts);
 					}
 				}
 			}
@@ -363,6 +366,11 @@ namespace GameServer
 			foreach (Match m in setRe_.Matches(code)) vars[m.Groups[1].Value] = m.Groups[2].Value;
 			foreach (Match m in varUseRe_.Matches(code))
 				if (vars.TryGetValue(m.Groups[1].Value, out var v)) AddKind(file, v, m.Groups[2].Value == "AePlayer" ? CHILD : TEXT);
+			// an element of a string array the file spells (ae[mParamName[i]].String, mParamName = { "Physical", .. }): each name
+			foreach (Match m in Regex.Matches(code, "\\[\\s*(\\w+)\\s*\\[[^\\[\\]]*\\]\\s*\\]\\s*\\.\\s*(String|Environment)\\b")) {
+				var arr = Regex.Match(code, "\\b" + m.Groups[1].Value + "\\s*=\\s*(?:new\\s+string\\s*\\[\\s*\\]\\s*)?\\{((?:\\s*\"\\w+\"\\s*,?)+)\\s*\\}");
+				foreach (Match e in Regex.Matches(arr.Groups[1].Value, "\"\\w+\"")) AddKind(file, e.Value, TEXT);
+			}
 			foreach (Match m in useRe_.Matches(code)) {
 				byte type = m.Groups[2].Value == "AePlayer" || m.Groups[3].Value == "AeLayerAe" ? CHILD : TEXT;
 				var expr = m.Groups[1].Value;
@@ -446,8 +454,12 @@ namespace GameServer
 				b.Add(LAST_FRAME);
 			}
 			b.Add(layers.Count);
+			// a layout with a constant table holds a child animation only in a layer of its table (another literal of its files is
+			// a layer of another layout: ScrollContent.DeleteAe walks a list cell's children, so a blank child there breaks it)
+			var table = Consts(asset, "Ae")?.Select(c => c.name.Replace("_", "").ToUpperInvariant()).ToHashSet();
 			for (int i = 0; i < layers.Count; i++) {
 				byte type = Kind(layers[i], files);
+				if (type == CHILD && table != null && !table.Contains(layers[i].Replace("_", "").ToUpperInvariant())) type = PICTURE;
 				int slot = slots_.TryGetValue(asset, out int sl) ? sl : 0;
 				float w = 120f / SLOTS, h = 60f / SLOTS;
 				float x = -960f + 120f * (i % 16) + w * (slot % SLOTS), y = -540f + 60f * (i / 16 % 18) + h * (slot / SLOTS);
