@@ -137,6 +137,14 @@ namespace GameServer
 				if (!filesOf_.TryGetValue(n, out var l)) filesOf_[n] = l = new List<string>();
 				if (!l.Contains(file)) l.Add(file);
 			}
+			// A loader handed a parameter plus a suffix (QuestDialog: aeName + "2", its subclasses' callers handing
+			// "Ae/QuestsConfirm"): each Ae name with that suffix whose constant table exists (AeQuestsConfirm2).
+			foreach (var file in words_.Keys)
+				foreach (Match m in Regex.Matches(File.ReadAllText(file), "CreateAsync\\s*\\(\\s*[a-z_]\\w*\\s*\\+\\s*\"(\\w+)\""))
+					foreach (var n in names.Where(n => n.StartsWith("Ae/") && tables_.ContainsKey("Ae" + n.Substring(3).Replace("/", "") + m.Groups[1].Value)).ToList()) {
+						names.Add(n + m.Groups[1].Value);
+						filesOf_[n + m.Groups[1].Value] = filesOf_[n].Append(file).Distinct().ToList();
+					}
 			foreach (var (file, layer, _) in Built.Layers)
 				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
 			textIds.AddRange(Built.TextIds);
