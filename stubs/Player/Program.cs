@@ -23,7 +23,7 @@
 //   screen                print the running screen (see Screen) between "screen:" and "screen end"
 //   wait N                hold the commands after it for N frames
 //   wait-scene NAME [N]   hold them until scene NAME runs (built and its Start has run)
-//   wait-layer NAME [N]   hold them until a playing Ae animation shows a layer NAME (or Ae/X:NAME)
+//   wait-layer NAME [N]   hold them until a playing Ae animation shows a layer NAME (or Ae/X:NAME, Ae/X#n:NAME, Ae/X{TEXT}:NAME)
 //                         A wait gives up after N frames (default 10000): it prints "wait timeout: ..." and the
 //                         player quits with exit code 3.
 //   quit                  quit (exit code 0)
@@ -139,7 +139,10 @@ namespace Player
 					Hold(line, () => (sceneRan_ && sceneName_ == nums[0] && scene_) || ran_.Skip(from).Contains(nums[0]), limit);
 					break;
 				case "wait-layer":
-					Hold(line, () => Shown().Any(s => s.layer != null && (s.name == nums[0] || AeName(s.ae) + ":" + s.name == nums[0])), limit);
+					// NAME may hold spaces (Ae/X{TEXT}:NAME); a number after it is the limit
+					bool hasLimit = nums.Length > 1 && int.TryParse(nums[^1], out limit);
+					string layerName = hasLimit ? arg.Substring(0, arg.TrimEnd().LastIndexOf(' ')).Trim() : arg.Trim();
+					Hold(line, () => ShownLayer(layerName) != null, hasLimit ? limit : WaitLimit);
 					break;
 				case "quit": return false;
 				case "": break;
@@ -171,19 +174,8 @@ namespace Player
 		/// (else that has it); the layer's drawn corners (a text layer's anchor) are turned into screen pixels.</summary>
 		static bool LayerMiddle(string name, out float x, out float y)
 		{
-			// "Ae/X:NAME" or "Ae/X#n:NAME": the layer of the (n-th, from 0) shown animation Ae/X only; "Ae/X{TEXT}:NAME": of
-			// the one showing a layer with text TEXT
-			string aeName = name.Contains(':') ? name.Substring(0, name.LastIndexOf(':')) : null;
-			string text = aeName != null && aeName.EndsWith("}") && aeName.Contains('{') ? aeName.Substring(aeName.IndexOf('{') + 1).TrimEnd('}') : null;
-			if (text != null) aeName = aeName.Substring(0, aeName.IndexOf('{'));
-			int nth = aeName != null && aeName.Contains('#') ? int.Parse(aeName.Substring(aeName.IndexOf('#') + 1)) : -1;
-			if (nth >= 0) aeName = aeName.Substring(0, aeName.IndexOf('#'));
-			if (aeName != null) name = name.Substring(name.LastIndexOf(':') + 1);
-			var all = Shown();
-			var showing = text == null ? null : new HashSet<Garrimex.AePlayer>(all.Where(s => s.layer is Garrimex.AeLayerText && s.layer.String == text).Select(s => s.ae));
-			var shown = all.Where(s => s.layer != null && s.name == name && (aeName == null || AeName(s.ae) == aeName) && (showing == null || showing.Contains(s.ae))).ToList();
-			var layer = (nth >= 0 ? shown.ElementAtOrDefault(nth) : shown.LastOrDefault()).layer;
-			if (layer == null && aeName == null) {
+			var layer = ShownLayer(name);
+			if (layer == null && !name.Contains(':')) {
 				var ae = UnityEngine.Object.FindObjectsOfType<Garrimex.AePlayer>().LastOrDefault(a => a.Active && a.Ready && a.CheckLayerName(name));
 				layer = ae?[name];
 			}
@@ -198,6 +190,23 @@ namespace Player
 			if (layer is Garrimex.AeLayerText) { x = p.X0; y = p.Y0; }	// a text layer draws only its anchor corner
 			Garrimex.Graphic.ChangePositionVirtualToOrginal(ref x, ref y);
 			return true;
+		}
+
+		/// <summary>The shown layer NAME of the newest playing Ae animation that shows it, or null.</summary>
+		static Garrimex.AeLayer ShownLayer(string name)
+		{
+			// "Ae/X:NAME" or "Ae/X#n:NAME": the layer of the (n-th, from 0) shown animation Ae/X only; "Ae/X{TEXT}:NAME": of
+			// the one showing a layer with text TEXT
+			string aeName = name.Contains(':') ? name.Substring(0, name.LastIndexOf(':')) : null;
+			string text = aeName != null && aeName.EndsWith("}") && aeName.Contains('{') ? aeName.Substring(aeName.IndexOf('{') + 1).TrimEnd('}') : null;
+			if (text != null) aeName = aeName.Substring(0, aeName.IndexOf('{'));
+			int nth = aeName != null && aeName.Contains('#') ? int.Parse(aeName.Substring(aeName.IndexOf('#') + 1)) : -1;
+			if (nth >= 0) aeName = aeName.Substring(0, aeName.IndexOf('#'));
+			if (aeName != null) name = name.Substring(name.LastIndexOf(':') + 1);
+			var all = Shown();
+			var showing = text == null ? null : new HashSet<Garrimex.AePlayer>(all.Where(s => s.layer is Garrimex.AeLayerText && s.layer.String == text).Select(s => s.ae));
+			var shown = all.Where(s => s.layer != null && s.name == name && (aeName == null || AeName(s.ae) == aeName) && (showing == null || showing.Contains(s.ae))).ToList();
+			return (nth >= 0 ? shown.ElementAtOrDefault(nth) : shown.LastOrDefault()).layer;
 		}
 
 		static void WebView(string message)

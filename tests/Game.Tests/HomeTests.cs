@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net.Http;
-using System.Text.RegularExpressions;
 using LitJson;
 using Xunit;
 
@@ -119,25 +116,15 @@ namespace Game.Tests
 			var scenes = Play.Scenes(output);
 			foreach (var (_, scene) in links) Assert.Contains(scene, scenes);
 		}
-			// J15 set-up through the server's own API that the program calls: the girls the battle reports lost (battle/result
+		// J15 set-up through the server's own API that the program calls: the girls the battle reports lost (battle/result
 		// DEAD_IDS), and, for the mistake, the badges a star-badge gacha draw takes (Gt_normal/lottery, 50 badges).
-		static string Api(Play play, string path, string body)
-		{
-			string port = Regex.Match(play.ServerLog, @"server: http://127\.0\.0\.1:(\d+)/").Groups[1].Value;
-			using var http = new HttpClient();
-			var post = new StringContent(new JsonData { ["body"] = body }.ToJson());
-			var reply = JsonMapper.ToObject(http.PostAsync("http://127.0.0.1:" + port + "/api/" + path, post).Result.Content.ReadAsStringAsync().Result);
-			return (string)reply[1]["body"];
-		}
-
-		/// <summary>The user the Player signed in as (its PlayerPrefs); the ids of two of her girls not leading team 0, now lost.</summary>
+		/// <summary>The user the Player signed in as; the ids of two of her girls not leading team 0, now lost.</summary>
 		static (string hash, int[] lost) LoseTwoGirls(Play play)
 		{
-			string hash = File.ReadAllLines(Path.Combine(play.DataDir, "playerprefs.txt")).Select(l => l.Split('\t'))
-				.Where(p => p.Length == 3 && Uri.UnescapeDataString(p[1]) == "UserID").Select(p => Uri.UnescapeDataString(p[2])).Single();
-			var girls = JsonMapper.ToObject(Api(play, "pilot/get_ids", new JsonData { ["hash"] = hash }.ToJson()));
+			string hash = play.UserHash;
+			var girls = JsonMapper.ToObject(play.Api("pilot/get_ids", new JsonData { ["hash"] = hash }.ToJson()));
 			var lost = new[] { (int)girls[1]["id"], (int)girls[2]["id"] };
-			Api(play, "battle/result", new JsonData { ["hash"] = hash, ["dead_ids"] = string.Join(",", lost) }.ToJson());
+			play.Api("battle/result", new JsonData { ["hash"] = hash, ["dead_ids"] = string.Join(",", lost) }.ToJson());
 			return (hash, lost);
 		}
 
@@ -157,7 +144,7 @@ namespace Game.Tests
 				"tap-layer Ae/ReturnEarthWin:ButtonYes", "wait-layer Ae/MessageBox_01:ButtonNo", "wait 10", "screen",
 				"tap-layer Ae/MessageBox_01:ButtonNo", "wait 30", "tap-layer Ae/ReturnEarthWin:Hex1_Girls", "wait 20",
 				"tap-layer Ae/ReturnEarthWin:ButtonYes", "wait-layer Ae/MessageBox_05:ButtonYes", "wait 10", "tap-layer Ae/MessageBox_05:ButtonYes",
-				"wait-layer Ae/ReturnEarthText:Font", "wait 60", "screen", "wait-scene CCC", "wait-layer Ae/CCC/CccLogCell:CccLogText", "screen" }));
+				"wait-layer Ae/ReturnEarthText:Font", "wait 60", "screen", "wait-scene CCC", "wait-layer Ae/CCC/CccLogCell{>Sargas}:CccLogText", "screen" }));
 			var screens = Play.Screens(output);
 			Assert.Contains("layer Hex1_LV text \"LV1\"", screens[0]);
 			Assert.Contains("layer Hex2_LV text \"LV1\"", screens[0]);
@@ -178,7 +165,7 @@ namespace Game.Tests
 			using var play = new Play();
 			play.Run(Play.NewUserToCCC);
 			var (hash, _) = LoseTwoGirls(play);
-			Api(play, "Gt_normal/lottery", new JsonData { ["hash"] = hash, ["button_num"] = "2" }.ToJson());
+			play.Api("Gt_normal/lottery", new JsonData { ["hash"] = hash, ["button_num"] = "2" }.ToJson());
 			var output = play.Run(Cmds(Play.ReturningUserToCCC, RevivalWindow, new[] {
 				"tap-layer Ae/ReturnEarthWin:Hex1_Girls", "wait 20", "tap-layer Ae/ReturnEarthWin:ButtonYes",
 				"wait-layer Ae/MessageBox_05:ButtonYes", "wait 10", "screen", "tap-layer Ae/MessageBox_05:ButtonYes",

@@ -12,6 +12,8 @@
 //   play.ExitCode                                // the last Run's exit code (3: a wait timed out)
 //   play.ServerLog                               // what the server printed so far (each API path it answers)
 //   play.DataDir                                 // the Player's data folder (playerprefs.txt, save data)
+//   play.UserHash                                // the user the Player signed in as (PlayerPrefs UserID)
+//   play.Api("pilot/get_ids", "{\"hash\":..}")   // a call to the server's own API (a test's set-up), its reply body
 //   play.Frames = 6000;                          // the Player's --frames cap (default 30000)
 //   Play.Scenes(output)                          // the scenes entered, in order
 //   Play.Screens(output)                         // the blocks printed by each `screen` command
@@ -24,9 +26,11 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using LitJson;
 using Xunit;
 
 namespace Game.Tests
@@ -71,6 +75,19 @@ namespace Game.Tests
 
 		/// <summary>The Player's data folder (GAME_DATA_DIR: PlayerPrefs, save data).</summary>
 		public string DataDir => env_["GAME_DATA_DIR"];
+
+		/// <summary>The user the Player signed in as: PlayerPrefs UserID.</summary>
+		public string UserHash => File.ReadAllLines(Path.Combine(DataDir, "playerprefs.txt")).Select(l => l.Split('\t'))
+			.Where(p => p.Length == 3 && Uri.UnescapeDataString(p[1]) == "UserID").Select(p => Uri.UnescapeDataString(p[2])).Single();
+
+		/// <summary>Calls the server's API path ("controller/method") with the request body (JSON text); its reply body.</summary>
+		public string Api(string path, string body)
+		{
+			using var http = new HttpClient();
+			var post = new StringContent(new JsonData { ["body"] = body }.ToJson());
+			var reply = JsonMapper.ToObject(http.PostAsync("http://127.0.0.1:" + env_["GAME_SERVER_PORT"] + "/api/" + path, post).Result.Content.ReadAsStringAsync().Result);
+			return (string)reply[1]["body"];
+		}
 
 		/// <summary>What the server printed so far.</summary>
 		public string ServerLog { get { lock (serverLog_) return serverLog_.ToString(); } }
