@@ -38,5 +38,59 @@ namespace Game.Tests
 			Assert.Contains("layer Nothing text \"MAIL_BOX_NONE_TEXT1\"", screens[2]);
 			Assert.Equal(2, Regex.Matches(play.ServerLog, "POST /api/mail/read").Count);
 		}
+
+		// J55: the password goes to pass_regist only when both entries match (BACKUP_PASSWORD_INVALID) and hold 4-12 characters
+		// (BACKUP_WORD_COUNT_FALSE); the transfer code shows, "Again" reissues it, and GooglePlayBtn shows the code's own message.
+		// On a new device the title's takeover (J5) accepts the reissued code and the password: the user is back at CCC.
+		[Fact]
+		public void BackupIssuesATransferCodeThatTheTakeoverAccepts()
+		{
+			using var play = new Play();
+			string[] Password(string a, string b) => new[] { "tap-layer Ae/SubMenu/DateBackupPassword:TextBox", "wait 5", "text " + a, "wait 5",
+				"tap-layer Ae/SubMenu/DateBackupPassword:TextBox2", "wait 5", "text " + b, "wait 5", "tap-layer OutputBtn", "wait 40", "screen" };
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("DateBackUpBtn", "Backup"), new[] {
+				"wait-layer Ae/SubMenu/DateBackupSelect:GooglePlayBtn", "wait 30", "tap-layer GooglePlayBtn", "wait 30", "screen",
+				"tap-layer Ae/MessageBox_02:ButtonOk", "wait 30", "tap-layer InheritanceBtn", "wait 60" },
+				Password("abcd", "abce"), new[] { "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30" },
+				Password("abc", "abc"), new[] { "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30" },
+				Password("pass1234", "pass1234"), new[] { "tap-layer AgainBtn", "wait 60", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(5, screens.Count);
+			Assert.Contains("GooglePlayGameService", screens[0]);
+			Assert.Contains("layer MainText text \"BACKUP_PASSWORD_INVALID\"", screens[1]);
+			Assert.Contains("layer MainText text \"BACKUP_WORD_COUNT_FALSE\"", screens[2]);
+			string Code(string screen) => Regex.Match(screen, "layer Id text \"([A-Z0-9]{8})\"").Groups[1].Value;
+			string code = Code(screens[4]);
+			Assert.NotEqual("", Code(screens[3]));
+			Assert.NotEqual("", code);
+			Assert.NotEqual(Code(screens[3]), code);
+
+			System.IO.Directory.Delete(play.DataDir, true);
+			output = play.Run("wait-scene Title", "wait 300", "tap 640 360", "wait-scene CreateUser", "wait-layer Button2", "wait 30",
+				"tap-layer Ae/StartSelect:Button1", "wait 30", "tap-layer Ae/TakeoverSelect:InheritanceBtn", "wait 30", "tap-layer IdTextBox", "wait 5",
+				"text " + code, "wait 5", "tap-layer PassTextBox", "wait 5", "text pass1234", "wait 5", "tap-layer Ae/TakeoverInput:Button1", "wait 60",
+				"tap-layer Ae/TakeoverConfirm:Button3", "wait-scene CCC", "wait-layer Name", "screen");
+			Assert.Contains("layer Name text \"Alice\"", Play.Screens(output)[0]);
+		}
+
+		// J56: the play log shows the userct/get_data counters; an empty name shows PLAY_LOG_NAME_EMPTY, a new name renames the
+		// user (user/change_name) on the play log and the menu bar, and a name the server refuses shows INPUT_TEXT_ERROR.
+		[Fact]
+		public void ThePlayLogShowsTheCountersAndRenamesTheUser()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("PlayLogBtn", "PlayLog"), new[] {
+				"wait-layer Ae/SubMenu/PlaylogInfo:ChangeBtn", "wait 60", "screen", "tap-layer ChangeBtn", "wait 10", "text", "wait 30", "screen",
+				"tap-layer ButtonOk", "wait 10", "text Bob", "wait 20", "tap-layer ButtonYes", "wait 60", "screen",
+				"tap-layer ChangeBtn", "wait 10", "text badword", "wait 20", "tap-layer ButtonYes", "wait 60", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(4, screens.Count);
+			Assert.Contains("layer TotalLogin text \"1\"", screens[0]);
+			Assert.Contains("layer MainText text \"PLAY_LOG_NAME_EMPTY\"", screens[1]);
+			Assert.Contains("layer UserName text \"Bob\"", screens[2]);
+			Assert.Contains("layer Name text \"Bob\"", screens[2]);
+			Assert.Contains("layer MainText text \"INPUT_TEXT_ERROR\"", screens[3]);
+			Assert.Contains("layer Name text \"Bob\"", screens[3]);
+		}
 	}
 }
