@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The factory (jobs J33-J41: repair dock, GG merge, GG rank-up, scrap, hangar, arms build, arms rank-up and
+	// version-up, armory, warehouse), played as a user through the Player and the server stand-in.
+	public class FactoryTests
+	{
+		static string[] Cmds(params IEnumerable<string>[] parts) => parts.SelectMany(p => p).ToArray();
+
+		/// <summary>From the menu's Factory button to the factory's top room.</summary>
+		static readonly string[] ToFactory = {
+			"tap-layer FactoryButton", "wait-scene Factory", "wait-layer Ae/Factory/FactoryTop:WarehouseBtnTapArea", "wait 60",
+		};
+
+		/// <summary>From the factory's top room into its room by the room's button.</summary>
+		static string[] Room(string button, string shown) => new[] { "tap-layer Ae/Factory/FactoryTop:" + button, "wait-layer " + shown, "wait 60" };
+
+		/// <summary>Back to the factory's top room.</summary>
+		static readonly string[] Back = { "tap-layer Ae/Menu_Top:ReturnButton", "wait-layer Ae/Factory/FactoryTop:WarehouseBtnTapArea", "wait 60" };
+
+		// J33, J37: the damaged GG goes into the first dock (get_repair_state, repair) and counts down; its rapid finish
+		// (get_dialog_item) with no badges offers DIALOG_LABEL_BUY_BADGE, which leads to StarBadgeShop; back in the dock
+		// the item finishes it (repair_rapid), a tap on the dock takes the GG out (repair_check, repair_complete) and the
+		// hangar lists it at full HP; a tap on it opens its status.
+		[Fact]
+		public void ADamagedGGIsRepairedInTheDockFinishedWithAnItemAndShownFullInTheHangar()
+		{
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "star=0,item:REPAIR=1" } });
+			string[] toDock = Room("RepairBtnTapArea", "Ae/Factory/RepairDockBase:Dock1");
+			string[] hurry = { "tap-layer Ae/Factory/RepairDock#3:HurryupBtn", "wait-layer Ae/MessageBox_03:MainText", "wait 10" };
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToFactory, toDock, new[] {
+				"tap-layer Ae/Factory/RepairDock#3:TapArea", "wait-layer Ae/CommonListLine_GGHP:HP_Num", "wait 30", "screen",
+				"tap-layer Ae/CommonListLine_GGHP:TapArea", "wait-layer Ae/Factory/RepairDock:GGName", "wait 30", "screen" }, hurry, new[] {
+				"screen", "tap-layer Ae/MessageBox_03:ButtonNo", "wait-scene StarBadgeShop", "wait 60" }, ToFactory, toDock,
+				new[] { "wait-layer Ae/Factory/RepairDock:GGName", "wait 30" }, hurry, new[] { "tap-layer Ae/MessageBox_03:ButtonYes", "wait 60",
+				"tap-layer Ae/Factory/RepairDock#3:TapArea", "wait 100", "screen" }, Back, Room("HangarBtnTapArea", "Ae/CommonListCell_GGHP:HP_Num"),
+				new[] { "screen", "tap-layer Ae/CommonListCell_GGHP{TERRA}:TapArea", "wait 200", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(6, screens.Count);
+			Assert.Contains("layer HP_Num text \"500\"", screens[0]);
+			Assert.Contains("layer GGName text \"Terra Gear\"", screens[1]);
+			Assert.Contains("layer Minute_1 atlas Atlas/Factory/RepairDock:TimeNum09", screens[1]);
+			Assert.Contains("layer TextNo text \"DIALOG_LABEL_BUY_BADGE\"", screens[2]);
+			Assert.Contains("StarBadgeShop", Play.Scenes(output));
+			Assert.DoesNotContain("GGName", screens[3]);
+			Assert.Contains("layer OnlyName text \"TERRA\"", screens[4]);
+			Assert.DoesNotContain("HP_Num text \"500\"", screens[4]);
+			Assert.Contains("ae Ae/Status/GGStatus", screens[5]);
+			Assert.Contains("layer Custom text \"TERRA\"", screens[5]);
+			Assert.Contains("layer Hp text \"1000\"", screens[5]);
+			foreach (var call in new[] { "get_repair_state", "repair", "repair_rapid", "repair_check", "repair_complete" })
+				Assert.Contains("POST /api/robot/" + call + "\n", play.ServerLog.Replace("\r", ""));
+		}
+	}
+}
