@@ -260,10 +260,10 @@ namespace GameServer
 			return null;
 		}
 
-		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect).</summary>
+		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect; "Lv" + "Balloon").</summary>
 		static string Joined(List<string> words, string key, Func<string, string> Key)
 		{
-			foreach (var a in words.Where(w => w.Length > 2 && key.StartsWith(Key(w)) && key.Length > Key(w).Length)) {
+			foreach (var a in words.Where(w => w.Length > 1 && key.StartsWith(Key(w)) && key.Length > Key(w).Length)) {
 				var b = words.FirstOrDefault(w => Key(w) == key.Substring(Key(a).Length));
 				if (b != null) return a + b;
 			}

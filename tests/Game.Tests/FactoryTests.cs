@@ -54,5 +54,30 @@ namespace Game.Tests
 			foreach (var call in new[] { "get_repair_state", "repair", "repair_rapid", "repair_check", "repair_complete" })
 				Assert.Contains("POST /api/robot/" + call + "\n", play.ServerLog.Replace("\r", ""));
 		}
+
+		// J34: TERRA takes SARGAS (robot/strength): the source is gone and the level and EXP from the reply show; then
+		// SIRIUS takes the now trained TERRA, which asks ROBOMERGE_WARNING first.
+		[Fact]
+		public void AGGMergeTakesTheSourcesAndATrainedSourceAsksFirst()
+		{
+			using var play = new Play();
+			string[] pick(string line, string name, string then) => new[] { "wait-layer HP_Num", "wait 60", "tap-layer Ae/" + line + "{" + name + "}:TapArea", "wait 30", then, "wait 100" };
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToFactory, Room("MergeBtnTapArea", "Ae/Factory/RoboMergeTOP:BaseSelectBtn"),
+				new[] { "tap-layer BaseSelectBtn" }, pick("CommonListCell_GGHP", "TERRA", "wait 10"), new[] { "tap-layer MergeSelectBtn" },
+				pick("CommonListLine_GGHPCheckBox", "SARGAS", "tap-layer DecisionButton"), new[] { "tap-layer MergeBtn", "wait-layer LvNext", "wait 60",
+				"screen", "tap 640 360", "wait 200", "tap-layer BaseSelectBtn" }, pick("CommonListLine_GGHP", "SIRIUS", "wait 10"),
+				new[] { "tap-layer MergeSelectBtn" }, pick("CommonListLine_GGHPCheckBox", "TERRA", "tap-layer DecisionButton"),
+				new[] { "tap-layer MergeBtn", "wait-layer Ae/MessageBox_01:MainText", "wait 10", "screen", "tap-layer ButtonYes", "wait-layer LvNext", "wait 60", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(3, screens.Count);
+			Assert.Contains("layer OnlyGGName text \"TERRA\"", screens[0]);
+			Assert.Contains("layer LvNext text \"2\"", screens[0]);
+			Assert.Contains("layer Exp text \"200\"", screens[0]);
+			Assert.Contains("layer GG text \"2/50\"", screens[0]);
+			Assert.Contains("layer MainText text \"ROBOMERGE_WARNING\"", screens[1]);
+			Assert.Contains("layer OnlyGGName text \"SIRIUS\"", screens[2]);
+			Assert.Contains("layer GG text \"1/50\"", screens[2]);
+			Assert.Equal(2, play.ServerLog.Split("POST /api/robot/strength").Length - 1);
+		}
 	}
 }
