@@ -92,5 +92,31 @@ namespace Game.Tests
 			Assert.Contains("layer MainText text \"INPUT_TEXT_ERROR\"", screens[3]);
 			Assert.Contains("layer Name text \"Bob\"", screens[3]);
 		}
+
+		// J54 and J53: each of Other's links opens through the browser stand-in with its DataSysLink URL; in Options a slider
+		// changes the BGM volume at once, Quality asks RESTART_RESOLUTION_CHANGE (No keeps the old quality), and leaving through a
+		// menu button keeps the volume in the PlayerPrefs keys and sends the push toggles (User_setting/set).
+		[Fact]
+		public void OtherOpensItsLinksAndOptionsKeepTheirSettings()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("OtherBtn", "Other"), new[] { "wait-layer Ae/SubMenu/OtherTop:HelpBtn", "wait 30",
+				"tap-layer HelpBtn", "wait 20", "tap-layer OfficialWebsiteBtn", "wait 20", "tap-layer PrivacyPolicyBtn", "wait 20",
+				"tap-layer CopyrightBtn", "wait 20", "tap-layer ContactBtn", "wait 20" }, ToSubMenu("OptionBtn", "Option"), new[] {
+				"wait-layer Ae/SubMenu/OptionBase:SoundTab", "wait 60", "tap-layer SoundTab", "wait 30", "screen", "tap-layer ArrowDown", "wait 10", "screen",
+				"tap-layer StagingTab", "wait 30", "tap-layer QualityOnBtn", "wait 30", "screen", "tap-layer ButtonNo", "wait 30",
+				"tap-layer PushTab", "wait 30", "tap-layer AnnounceOffBtn", "wait 10", "tap-layer CccButton", "wait-scene CCC", "wait 30" }));
+			foreach (var url in new[] { "web/faq", "/", "web/privacy", "web/copyright", "web/contact?device=" })
+				Assert.Contains("Application.OpenURL: https://www.game-site.example/" + url.TrimStart('/'), output);
+			Assert.Contains("user_name=Alice&friend_id=", output);
+			var screens = Play.Screens(output);
+			Assert.Contains("layer BGM_Num text \"50\"", screens[0]);
+			string bgm = Regex.Match(screens[1], "layer BGM_Num text \"(\\d+)\"").Groups[1].Value;
+			Assert.NotEqual("50", bgm);
+			Assert.Contains("layer MainText text \"RESTART_RESOLUTION_CHANGE\"", screens[2]);
+			Assert.Equal("CCC", Play.Scenes(output).Last());
+			Assert.Contains("i\tBgmVolume\t" + bgm, System.IO.File.ReadAllText(System.IO.Path.Combine(play.DataDir, "playerprefs.txt")));
+			Assert.Contains("POST /api/User_setting/set", play.ServerLog);
+		}
 	}
 }
