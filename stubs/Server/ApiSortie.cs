@@ -132,6 +132,15 @@ namespace GameServer
 			handlers_["battle/time_extension"] = TimeExtension;
 			// Minimal until the home group's lands (it registers first): the main menu's notice poll, nothing to notice.
 			if (!handlers_.ContainsKey("Connection_bind/notice_check_apis")) handlers_["Connection_bind/notice_check_apis"] = (q, u) => Notices();
+			// A new user's girls start with the fatigue `fatigue=N` of the setting GAME_SERVER_NEW_USER gives (for tests), if any.
+			var create = handlers_["user/create"];
+			handlers_["user/create"] = (q, u) => {
+				var reply = (JsonData)create(q, u);
+				var f = (Environment.GetEnvironmentVariable("GAME_SERVER_NEW_USER") ?? "").Split(',').Select(kv => kv.Split('='))
+					.FirstOrDefault(kv => kv.Length == 2 && kv[0].Trim() == "fatigue");
+				if (f != null) foreach (var g in users_[reply["hash"].ToString()].Girls) g["fatigue"] = int.Parse(f[1]);
+				return reply;
+			};
 			// J32 probes
 			handlers_["unit/probe"] = ProbeStart;
 			handlers_["unit/probe_cancel"] = (q, u) => {

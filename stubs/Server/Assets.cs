@@ -779,7 +779,7 @@ namespace GameServer
 			var intConstRe = new Regex("\\bconst\\s+(?:int|short|byte|long|Int32)\\s+(\\w+)\\s*=\\s*([^;]+);", RegexOptions.Compiled);
 			var enumRe = new Regex("\\benum\\s+(\\w+)[^{;]*\\{([^}]*)\\}", RegexOptions.Compiled);
 			var constRe = new Regex("\\b(?:const|static\\s+readonly)\\s+string\\s+(\\w+)\\s*=\\s*\"([^\"\\\\]*)\"\\s*;", RegexOptions.Compiled);
-			var arrayRe = new Regex("\\b(\\w+)\\s*=\\s*(?:new\\s+[\\w.<>, ]+(?:\\[\\s*\\])?\\s*(?:\\(\\s*\\))?\\s*)?\\{", RegexOptions.Compiled);
+			var arrayRe = new Regex("\\b(\\w+)\\s*=\\s*(?:new\\s+[\\w.<>, ]+(?:\\[\\s*\\d*\\s*\\])?\\s*(?:\\(\\s*\\))?\\s*)?\\{", RegexOptions.Compiled);
 			var methodRe = new Regex("\\b(\\w+)\\s*\\(([^()]*)\\)\\s*(?::\\s*(?:base|this)\\s*\\([^()]*\\)\\s*)?\\{", RegexOptions.Compiled);
 			var helperRe = new Regex("\\bstatic\\s+string\\s+(\\w+)\\s*\\(([^)]*)\\)\\s*\\{", RegexOptions.Compiled);
 			foreach (var (file, code) in code_) {
@@ -1062,10 +1062,10 @@ namespace GameServer
 
 		static void ScanLayers(string file, string code)
 		{
-			// ae[name], atlas[icon]: an AePlayer or Atlas variable indexed by a name the code computes
+			// ae[name], atlas[icon], ae[names[0] + i]: an AePlayer or Atlas variable indexed by a name the code computes
 			var aes = Regex.Matches(code, "\\b(?:Garrimex\\.)?(?:AePlayer|Atlas)(?:\\s*\\[\\s*\\])?\\s+(\\w+)").Select(m => m.Groups[1].Value).Distinct().ToList();
 			if (aes.Count > 0 && !file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) {	// not the player's own internals
-				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*)\\s*\\]");
+				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*(?:\\s*\\+\\s*[A-Za-z_][\\w.]*)?)\\s*\\]");
 				foreach (Match m in re.Matches(code)) {
 					var vals = Safe(() => Concat(m.Groups[1].Value, new Ctx(file)));
 					Log("index", file, m.Value, vals);
@@ -1422,8 +1422,10 @@ namespace GameServer
 							int open = cc.IndexOf('(', at), close = Close(cc, open);
 							if (close < 0 || close + 1 < cc.Length && Regex.IsMatch(cc.Substring(close + 1, Math.Min(40, cc.Length - close - 1)), "^\\s*(\\{|:\\s*(base|this)\\b|where\\b)")) continue;	// the declaration
 							var args = Split(cc.Substring(open + 1, close - open - 1), ',');
-							if (pos >= args.Count) continue;
-							var a = Regex.Replace(args[pos].Trim(), "^(ref|out)\\s+", "");
+							// a named argument (listFrameFont: "..") by its name, wherever it stands
+							var named = args.FirstOrDefault(x => Regex.IsMatch(x.Trim(), "^" + k + "\\s*:(?!:)"));
+							if (named == null && (pos >= args.Count || Regex.IsMatch(args[pos].Trim(), "^\\w+\\s*:(?!:)"))) continue;
+							var a = named != null ? named.Substring(named.IndexOf(':') + 1).Trim() : Regex.Replace(args[pos].Trim(), "^(ref|out)\\s+", "");
 							var v = Concat(a, ctx.In(cf));
 							if (v != null) yield return v;
 						}

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Game.Tests
 {
 	// Command sequences for Play.Run that several groups' tests share.
@@ -17,6 +19,22 @@ namespace Game.Tests
 			"wait-scene CCC", "wait-layer Name", "wait 10", "tap-layer Ae/EventSkip:SkipBtn", "wait 300",
 		};
 
+
+		/// <summary>From CCC to the star map of area 1 (AREA_M001): Sortie, the universe map's battle-area list (its tab tapped
+		/// twice: the first tap only marks it), its first row.</summary>
+		public static readonly string[] CCCToStarMap = {
+			"tap-layer Ae/Menu_CCC:SortieButton", "wait-scene Sortie", "wait 300", "tap-layer Ae/UniverseMapListButton:BattleBtn", "wait 30",
+			"tap-layer Ae/UniverseMapListButton:BattleBtn", "wait-layer Ae/UniverseMapListCell_Area:TapArea", "wait 60",
+			"tap-layer Ae/UniverseMapListCell_Area#0:TapArea", "wait-layer Ae/AreaMap/AreaMapArea:StageID", "wait 100",
+		};
+
+		/// <summary>From CCC into the strategy map of mission 101 (CCCToStarMap, the mission, no helper, team 1, sortie:
+		/// sortie/start2), up to the MissionMap scene.</summary>
+		public static readonly string[] CCCToStrategyMap = CCCToStarMap.Concat(new[] {
+			"tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapMiniWindow", "wait-layer Ae/SortieBattlePartner:PartnerFrame1", "wait 60",
+			"tap-layer Ae/SortieBattlePartner#0:PartnerFrame1", "wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60",
+			"tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait-scene MissionMap",
+		}).ToArray();
 
 		/// <summary>The same user (same data folder, a later Run) from the start to CCC: a tap on Title logs in.</summary>
 		public static readonly string[] ReturningUserToCCC = { "wait-scene Title", "wait 300", "tap 640 360", "wait-scene CCC", "wait 300" };
