@@ -289,11 +289,12 @@ namespace GameServer
 
 			string Key(string s) => s.Replace("_", "").ToUpperInvariant();
 			var consts = Consts(asset, prefix);
-			// a literal that another asset of these files has in its constant table is that one's layer
+			// a literal that another asset of these files has in its constant table is that one's layer (a layout without a
+			// table of its own keeps them all: the code spells its layers only through these files, as TeamFrame's FindMark)
 			var own = new HashSet<string>((consts ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
 			var claimed = new HashSet<string>((files ?? new List<string>()).SelectMany(f => assetsOf_.TryGetValue(f, out var a) ? a : new List<string>())
 				.Where(a => a != asset && a.StartsWith(prefix + "/")).SelectMany(a => Consts(a, prefix) ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
-			literals = literals.Where(l => own.Contains(Key(l)) || !claimed.Contains(Key(l))).ToList();
+			if (consts != null) literals = literals.Where(l => own.Contains(Key(l)) || !claimed.Contains(Key(l))).ToList();
 			var result = new List<string>();
 			if (consts != null) {
 				var slots = new string[consts.Max(c => c.no) + 1];
@@ -1073,7 +1074,7 @@ namespace GameServer
 			// ae[name], atlas[icon], ae[names[0] + i]: an AePlayer or Atlas variable indexed by a name the code computes
 			var aes = Regex.Matches(code, "\\b(?:Garrimex\\.)?(?:AePlayer|Atlas)(?:\\s*\\[\\s*\\])?\\s+(\\w+)").Select(m => m.Groups[1].Value).Distinct().ToList();
 			if (aes.Count > 0 && !file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) {	// not the player's own internals
-				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*(?:\\s*\\+\\s*[A-Za-z_][\\w.]*)?)\\s*\\]");
+				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*(?:\\s*\\+\\s*(?:[A-Za-z_][\\w.]*|\\([^()]*\\)))?)\\s*\\]");
 				foreach (Match m in re.Matches(code)) {
 					var vals = Safe(() => Concat(m.Groups[1].Value, new Ctx(file)));
 					Log("index", file, m.Value, vals);
