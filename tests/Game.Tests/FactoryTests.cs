@@ -79,5 +79,32 @@ namespace Game.Tests
 			Assert.Contains("layer GG text \"1/50\"", screens[2]);
 			Assert.Equal(2, play.ServerLog.Split("POST /api/robot/strength").Length - 1);
 		}
+
+		// J35: SARGAS's rank-up wants a material the user lacks: its count shows 0 (red), the button RankUpBtnFont04, and
+		// a tap on it is ignored; SIRIUS's is held, and robot/rankup raises its rank (the new star), takes its credit
+		// (10000 to 9000) and its material (5 to 4).
+		[Fact]
+		public void AGGRankUpTakesCreditAndMaterialsAndIsRefusedWithTooFew()
+		{
+			using var play = new Play();
+			string[] pick(string button, string name) => new[] { "tap-layer " + button, "wait-layer HP_Num", "wait 60",
+				"tap-layer Ae/CommonListLine_GGHP{" + name + "}:TapArea", "wait-layer Ae/Factory/RoboRankUpTopAfter:Need_Num1", "wait 60", "screen" };
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToFactory, Room("RankUpBtnTapArea1", "Ae/Factory/RoboRankUpTopBefore:BaseSelectBtn"),
+				pick("BaseSelectBtn", "SARGAS"), new[] { "tap-layer RankUpBtn", "wait 100" }, pick("BaseChangeBtn", "SIRIUS"),
+				new[] { "tap-layer RankUpBtn", "wait-layer Ae/Factory/RobotRankUpStatus:LvNext", "wait 60", "screen", "tap 640 360",
+				"wait-layer Ae/Factory/RoboRankUpTopAfter:Need_Num1", "wait 60", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(4, screens.Count);
+			Assert.Contains("layer ItemIcon1 atlas Atlas/ItemIcon/MAT_CRYSTAL01", screens[0]);
+			Assert.Contains("layer Possess_Num1 text \"0\"", screens[0]);
+			Assert.Contains("layer RankUpBtnFont atlas Atlas/Factory/RoboRankUp:RankUpBtnFont04", screens[0]);
+			Assert.Contains("layer Possess_Num1 text \"5\"", screens[1]);
+			Assert.Contains("layer RankUpBtnFont atlas Atlas/Factory/RoboRankUp:RankUpBtnFont01", screens[1]);
+			Assert.Contains("layer OnlyName text \"SIRIUS\"", screens[2]);
+			Assert.Contains("layer RankNext2 atlas Atlas/Factory/RoboRankUp:ListRarityStar3", screens[2]);
+			Assert.Contains("layer Credits text \"9000\"", screens[2]);
+			Assert.Contains("layer Possess_Num1 text \"4\"", screens[3]);
+			Assert.Equal(1, play.ServerLog.Split("POST /api/robot/rankup").Length - 1);
+		}
 	}
 }
