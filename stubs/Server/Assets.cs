@@ -329,13 +329,14 @@ namespace GameServer
 		static Dictionary<string, List<string>> prefixes_;
 		/// <summary>A constant-table name the files of its asset do not spell, spelled by a mixed-case literal anywhere in the
 		/// code: the same name handed on through data ("RobotType_Tank" in OriginData's records), or the prefix a helper
-		/// numbers (AeNumberUtils: "Hour_" + "10", "TimeNum0" + digit; the same underscore before the digits).</summary>
+		/// numbers (AeNumberUtils: "Hour_" + "10", "TimeNum0" + digit; the same underscore before the digits); a capitalised spelling
+		/// first, as layers are named ("Photon" in UserData, not the JSON key "photon").</summary>
 		static string Numbered(string name, bool same)
 		{
 			prefixes_ ??= words_.Values.SelectMany(w => w).Distinct().Where(w => w.Any(char.IsLower))
 				.GroupBy(w => w.Replace("_", "").ToUpperInvariant()).ToDictionary(g => g.Key, g => g.ToList());
 			string key = name.Replace("_", "").ToUpperInvariant();
-			if (same) return prefixes_.TryGetValue(key, out var ws0) ? ws0[0] : null;
+			if (same) return prefixes_.TryGetValue(key, out var ws0) ? ws0.FirstOrDefault(w => char.IsUpper(w[0])) ?? ws0[0] : null;
 			for (int k = key.Length - 1; k > 0 && char.IsDigit(key[k]); k--)
 				if (prefixes_.TryGetValue(key.Substring(0, k), out var ws)) {
 					string digits = key.Substring(k);

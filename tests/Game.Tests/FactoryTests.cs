@@ -106,5 +106,37 @@ namespace Game.Tests
 			Assert.Contains("layer Possess_Num1 text \"4\"", screens[3]);
 			Assert.Equal(1, play.ServerLog.Split("POST /api/robot/rankup").Length - 1);
 		}
+
+		// J36: with nothing selected the scrap asks SCRAP_WARNING_CHK_NOTHING; then a GG (robot/scrap_batch), an arm
+		// (arms/scrap_batch) and a material (material/scrap_batch) are scrapped, each after SCRAP_CONFIRM, and the
+		// resources and materials gained show, the totals in the menu bar.
+		[Fact]
+		public void ScrapTurnsAGGAnArmAndAMaterialIntoResources()
+		{
+			using var play = new Play();
+			string[] scrap(string pick) => new[] { "tap-layer " + pick, "wait 30", "tap-layer ButtonScrap", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10",
+				"tap-layer ButtonYes", "wait-layer Ae/Factory/ScrapEffect:Graviton", "wait 300", "screen", "tap 640 360", "wait 100" };
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToFactory, Room("ScrapBtnTapArea1", "HP_Num"), new[] {
+				"tap-layer ButtonScrap", "wait-layer Ae/MessageBox_02:MainText", "wait 10", "screen", "tap-layer ButtonOk", "wait 30" },
+				scrap("Ae/CommonListCell_GGHPCheckBox{SARGAS}:TapArea"), new[] { "tap-layer TubArms", "wait-layer StatesText", "wait 60" },
+				scrap("Ae/CommonListLine_ArmsCheckBox#0:TapArea"), new[] { "tap-layer TubItem", "wait-layer SubName", "wait 60" },
+				scrap("Ae/CommonListLine_MaterialCheckBox#0:TapArea")));
+			var screens = Play.Screens(output);
+			Assert.Equal(4, screens.Count);
+			Assert.Contains("layer MainText text \"SCRAP_WARNING_CHK_NOTHING\"", screens[0]);
+			// the GG: +2 of each resource and an alloy; its count goes down
+			Assert.Contains("layer Graviton text \"+2\"", screens[1]);
+			Assert.Contains("layer MaterialIcon atlas Atlas/ItemIcon/MAT_ALLOY01", screens[1]);
+			Assert.Contains("layer Material text \"1\"", screens[1]);
+			Assert.Contains("layer GG text \"2/50\"", screens[1]);
+			Assert.Contains("layer Graviton text \"3002\"", screens[1]);
+			// the arm, then the seven alloys
+			Assert.Contains("layer Graviton text \"+6\"", screens[2]);
+			Assert.Contains("layer Graviton text \"3008\"", screens[2]);
+			Assert.Contains("layer Graviton text \"+14\"", screens[3]);
+			Assert.Contains("layer Graviton text \"3022\"", screens[3]);
+			foreach (var call in new[] { "robot", "arms", "material" })
+				Assert.Contains("POST /api/" + call + "/scrap_batch", play.ServerLog);
+		}
 	}
 }
