@@ -34,7 +34,7 @@ namespace Game.Tests
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToFactory, toDock, new[] {
 				"tap-layer Ae/Factory/RepairDock#3:TapArea", "wait-layer Ae/CommonListLine_GGHP:HP_Num", "wait 30", "screen",
 				"tap-layer Ae/CommonListLine_GGHP:TapArea", "wait-layer Ae/Factory/RepairDock:GGName", "wait 30", "screen" }, hurry, new[] {
-				"screen", "tap-layer Ae/MessageBox_03:ButtonNo", "wait-scene StarBadgeShop", "wait 60" }, ToFactory, toDock,
+				"screen", "tap-layer Ae/MessageBox_03:ButtonNo", "wait-scene StarBadgeShop", "wait-layer Ae/PayCell:ProductNumber", "wait 60" }, ToFactory, toDock,
 				new[] { "wait-layer Ae/Factory/RepairDock:GGName", "wait 30" }, hurry, new[] { "tap-layer Ae/MessageBox_03:ButtonYes", "wait 60",
 				"tap-layer Ae/Factory/RepairDock#3:TapArea", "wait 100", "screen" }, Back, Room("HangarBtnTapArea", "Ae/CommonListCell_GGHP:HP_Num"),
 				new[] { "screen", "tap-layer Ae/CommonListCell_GGHP{TERRA}:TapArea", "wait 200", "screen" }));
