@@ -1,0 +1,122 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Social and settings (jobs J49-J56: friends, mail, quests, dictionary, options, other, backup, play log), played as a
+	// user through the Player and the server stand-in.
+	public class SocialTests
+	{
+		static string[] Cmds(params IEnumerable<string>[] parts) => parts.SelectMany(p => p).ToArray();
+
+		/// <summary>From CCC to a SubMenu button's scene.</summary>
+		static string[] ToSubMenu(string button, string scene) => new[] {
+			"wait-layer Ae/Menu_Top:MenuButton", "tap-layer MenuButton", "wait-scene SubMenu", "wait-layer Ae/SubMenu/SubMenuTop:" + button,
+			"wait 30", "tap-layer " + button, "wait-scene " + scene,
+		};
+
+		// J50: the mail the server holds lists; "All" reads each unread mail (mail/read) and shows the rewards together; they
+		// reach the holdings, and with every mail read the unread tab is empty (MAIL_BOX_NONE_TEXT1).
+		[Fact]
+		public void AllMailIsReadAndItsRewardsReachTheHoldings()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, new[] { "tap-layer MenuMessage", "wait-scene Mail", "wait-layer Ae/MailboxCell:Title",
+				"wait 30", "screen", "tap-layer AllGetBtn", "wait-layer Ae/MessageBoxCell:ItemText", "wait 30", "screen",
+				"tap-layer Ae/MessageBox_07:ButtonOk", "wait 60", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(3, screens.Count);
+			Assert.Contains("layer Title text \"Welcome\"", screens[0]);
+			Assert.Contains("layer Credits text \"10000\"", screens[0]);
+			Assert.Contains("layer MainText text \"MAIL_DIALOG_TEXT_GET_MES\"", screens[1]);
+			Assert.Contains("layer ItemText text \"CREDIT×1000\"", screens[1]);
+			Assert.Contains("layer ItemText text \"STAR_BADGE×5\"", screens[1]);
+			Assert.Contains("layer Credits text \"11000\"", screens[2]);
+			Assert.Contains("layer StarBatch text \"55\"", screens[2]);
+			Assert.Contains("layer Nothing text \"MAIL_BOX_NONE_TEXT1\"", screens[2]);
+			Assert.Equal(2, Regex.Matches(play.ServerLog, "POST /api/mail/read").Count);
+		}
+
+		// J55: the password goes to pass_regist only when both entries match (BACKUP_PASSWORD_INVALID) and hold 4-12 characters
+		// (BACKUP_WORD_COUNT_FALSE); the transfer code shows, "Again" reissues it, and GooglePlayBtn shows the code's own message.
+		// On a new device the title's takeover (J5) accepts the reissued code and the password: the user is back at CCC.
+		[Fact]
+		public void BackupIssuesATransferCodeThatTheTakeoverAccepts()
+		{
+			using var play = new Play();
+			string[] Password(string a, string b) => new[] { "tap-layer Ae/SubMenu/DateBackupPassword:TextBox", "wait 5", "text " + a, "wait 5",
+				"tap-layer Ae/SubMenu/DateBackupPassword:TextBox2", "wait 5", "text " + b, "wait 5", "tap-layer OutputBtn", "wait 40", "screen" };
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("DateBackUpBtn", "Backup"), new[] {
+				"wait-layer Ae/SubMenu/DateBackupSelect:GooglePlayBtn", "wait 30", "tap-layer GooglePlayBtn", "wait 30", "screen",
+				"tap-layer Ae/MessageBox_02:ButtonOk", "wait 30", "tap-layer InheritanceBtn", "wait 60" },
+				Password("abcd", "abce"), new[] { "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30" },
+				Password("abc", "abc"), new[] { "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30" },
+				Password("pass1234", "pass1234"), new[] { "tap-layer AgainBtn", "wait 60", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(5, screens.Count);
+			Assert.Contains("GooglePlayGameService", screens[0]);
+			Assert.Contains("layer MainText text \"BACKUP_PASSWORD_INVALID\"", screens[1]);
+			Assert.Contains("layer MainText text \"BACKUP_WORD_COUNT_FALSE\"", screens[2]);
+			string Code(string screen) => Regex.Match(screen, "layer Id text \"([A-Z0-9]{8})\"").Groups[1].Value;
+			string code = Code(screens[4]);
+			Assert.NotEqual("", Code(screens[3]));
+			Assert.NotEqual("", code);
+			Assert.NotEqual(Code(screens[3]), code);
+
+			System.IO.Directory.Delete(play.DataDir, true);
+			output = play.Run("wait-scene Title", "wait 300", "tap 640 360", "wait-scene CreateUser", "wait-layer Button2", "wait 30",
+				"tap-layer Ae/StartSelect:Button1", "wait 30", "tap-layer Ae/TakeoverSelect:InheritanceBtn", "wait 30", "tap-layer IdTextBox", "wait 5",
+				"text " + code, "wait 5", "tap-layer PassTextBox", "wait 5", "text pass1234", "wait 5", "tap-layer Ae/TakeoverInput:Button1", "wait 60",
+				"tap-layer Ae/TakeoverConfirm:Button3", "wait-scene CCC", "wait-layer Name", "screen");
+			Assert.Contains("layer Name text \"Alice\"", Play.Screens(output)[0]);
+		}
+
+		// J56: the play log shows the userct/get_data counters; an empty name shows PLAY_LOG_NAME_EMPTY, a new name renames the
+		// user (user/change_name) on the play log and the menu bar, and a name the server refuses shows INPUT_TEXT_ERROR.
+		[Fact]
+		public void ThePlayLogShowsTheCountersAndRenamesTheUser()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("PlayLogBtn", "PlayLog"), new[] {
+				"wait-layer Ae/SubMenu/PlaylogInfo:ChangeBtn", "wait 60", "screen", "tap-layer ChangeBtn", "wait 10", "text", "wait 30", "screen",
+				"tap-layer ButtonOk", "wait 10", "text Bob", "wait 20", "tap-layer ButtonYes", "wait 60", "screen",
+				"tap-layer ChangeBtn", "wait 10", "text badword", "wait 20", "tap-layer ButtonYes", "wait 60", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(4, screens.Count);
+			Assert.Contains("layer TotalLogin text \"1\"", screens[0]);
+			Assert.Contains("layer MainText text \"PLAY_LOG_NAME_EMPTY\"", screens[1]);
+			Assert.Contains("layer UserName text \"Bob\"", screens[2]);
+			Assert.Contains("layer Name text \"Bob\"", screens[2]);
+			Assert.Contains("layer MainText text \"INPUT_TEXT_ERROR\"", screens[3]);
+			Assert.Contains("layer Name text \"Bob\"", screens[3]);
+		}
+
+		// J54 and J53: each of Other's links opens through the browser stand-in with its DataSysLink URL; in Options a slider
+		// changes the BGM volume at once, Quality asks RESTART_RESOLUTION_CHANGE (No keeps the old quality), and leaving through a
+		// menu button keeps the volume in the PlayerPrefs keys and sends the push toggles (User_setting/set).
+		[Fact]
+		public void OtherOpensItsLinksAndOptionsKeepTheirSettings()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("OtherBtn", "Other"), new[] { "wait-layer Ae/SubMenu/OtherTop:HelpBtn", "wait 30",
+				"tap-layer HelpBtn", "wait 20", "tap-layer OfficialWebsiteBtn", "wait 20", "tap-layer PrivacyPolicyBtn", "wait 20",
+				"tap-layer CopyrightBtn", "wait 20", "tap-layer ContactBtn", "wait 20" }, ToSubMenu("OptionBtn", "Option"), new[] {
+				"wait-layer Ae/SubMenu/OptionBase:SoundTab", "wait 60", "tap-layer SoundTab", "wait 30", "screen", "tap-layer ArrowDown", "wait 10", "screen",
+				"tap-layer StagingTab", "wait 30", "tap-layer QualityOnBtn", "wait 30", "screen", "tap-layer ButtonNo", "wait 30",
+				"tap-layer PushTab", "wait 30", "tap-layer AnnounceOffBtn", "wait 10", "tap-layer CccButton", "wait-scene CCC", "wait 30" }));
+			foreach (var url in new[] { "web/faq", "/", "web/privacy", "web/copyright", "web/contact?device=" })
+				Assert.Contains("Application.OpenURL: https://www.game-site.example/" + url.TrimStart('/'), output);
+			Assert.Contains("user_name=Alice&friend_id=", output);
+			var screens = Play.Screens(output);
+			Assert.Contains("layer BGM_Num text \"50\"", screens[0]);
+			string bgm = Regex.Match(screens[1], "layer BGM_Num text \"(\\d+)\"").Groups[1].Value;
+			Assert.NotEqual("50", bgm);
+			Assert.Contains("layer MainText text \"RESTART_RESOLUTION_CHANGE\"", screens[2]);
+			Assert.Equal("CCC", Play.Scenes(output).Last());
+			Assert.Contains("i\tBgmVolume\t" + bgm, System.IO.File.ReadAllText(System.IO.Path.Combine(play.DataDir, "playerprefs.txt")));
+			Assert.Contains("POST /api/User_setting/set", play.ServerLog);
+		}
+	}
+}
