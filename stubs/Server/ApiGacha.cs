@@ -217,8 +217,8 @@ namespace GameServer
 				u.Resources["raremetal"] -= I(q, "costr");
 				u.Resources["nanomachine"] -= I(q, "costn");
 				u.Resources["photon"] -= I(q, "costp");
-				// A girl of the player's side (DataGirls Force 1).
-				var girl = NewGirl(u, Pick(Master("DataGirls").Where(r => r[32] == "1").ToList())[0]);
+				// A girl of the player's side (DataGirls Force 1), not an evolved form (EvolutionBase NONE: those come by evolution).
+				var girl = NewGirl(u, Pick(Master("DataGirls").Where(r => r[32] == "1" && r[54] == "NONE").ToList())[0]);
 				int no = I(q, "observe_no");
 				u.Observes[no] = new User.Observe { Girl = girl, At = DateTime.Now.AddSeconds(OBSERVE_SECONDS) };
 				var reply = ObserveState(no, u.Observes[no]);

@@ -27,16 +27,16 @@ namespace Game.Tests
 		}
 
 		// J16, J20 and J21 in the gacha scene: the gacha top shows the server's four banners (the event one while the server
-		// runs the event box); the event box drawn empty with 14 tickets reveals its girl, lists the other prizes, and is
-		// reset after GACHA_BOX_RESET.
+		// runs the event box); the event box drawn empty with 14 tickets reveals its girl, shows its gear prize (a tap on its
+		// status), lists the other prizes, and is reset after GACHA_BOX_RESET.
 		[Fact]
 		public void GachaTopOpensTheEventBoxWhichIsDrawnEmptyRevealsItsGirlAndIsReset()
 		{
 			using var play = NewPlay("item:GACHA_TICKET01=14");
 			string output = Gacha(play, "screen", "tap-layer Ae/GachaTop:Event", "wait-layer Ae/GachaMain_Event:ReminderText", "wait 60",
 				"tap-layer Ae/GachaMain_Event:GachaBtn3", "wait-layer Ae/GetStarGirls:AdvPos", "wait 200", "screen",
-				"tap 640 360", "wait 30", "tap 640 360", "wait 30", "tap 640 360", "wait 300", "tap 640 360", "wait 100", "tap 640 360",
-				"wait-layer Ae/CommonListCell_EventGirls:GirlsIcon", "wait 60", "screen", "tap-layer Ae/GachaResult_Event:OkBtn",
+				"tap 640 360", "wait 30", "tap 640 360", "wait 30", "tap 640 360", "wait-layer Rank1", "wait 20", "tap-layer Rank1", "wait-layer Rank1",
+				"wait 20", "tap-layer Rank1", "wait-layer Ae/CommonListCell_EventGirls:GirlsIcon", "wait 60", "screen", "tap-layer Ae/GachaResult_Event:OkBtn",
 				"wait-layer Ae/GachaMain_Event:ResetBtn", "wait 60", "screen", "tap-layer Ae/GachaMain_Event:ResetBtn", "wait-layer Ae/MessageBox_01:MainText",
 				"wait 10", "screen", "tap-layer Ae/MessageBox_01:ButtonYes", "wait 120", "screen",
 				"tap-layer Ae/GachaMain_Event:BoxInfoBtn", "wait-layer Ae/StargazerListCell:Remainder", "wait 60", "screen");
@@ -69,7 +69,7 @@ namespace Game.Tests
 				"tap-layer GravitonBtn", "wait-layer DR_button2", "wait 10", "tap-layer DR_button2", "wait 10", "tap-layer DR_button3", "wait 10",
 				"tap-layer ObservationMainButton", "wait-layer Ae/MessageBox_01:MainText", "wait 10", "screen", "tap-layer Ae/MessageBox_01:ButtonYes",
 				"wait-layer HurryupBtn_Dock1", "wait 30", "tap-layer HurryupBtn_Dock1", "wait-layer Ae/MessageBox_03:MainText", "wait 10", "screen",
-				"tap-layer Ae/MessageBox_03:ButtonNo", "wait 60", "tap-layer TapArea", "wait-layer Ae/GetStarGirls:AdvPos", "wait 200", "screen");
+				"tap-layer Ae/MessageBox_03:ButtonNo", "wait-layer ObservationEnd", "wait 30", "tap-layer TapArea", "wait-layer Ae/GetStarGirls:AdvPos", "wait 200", "screen");
 			var screens = Play.Screens(output);
 			Assert.Equal(4, screens.Count);
 			Assert.Contains("layer MainText text \"OBSERVATION_WARNING_OVER_RES\"", screens[0]);
@@ -88,12 +88,15 @@ namespace Game.Tests
 		public void StarBadgeDrawsListTheirGearAndTooFewBadgesLeadToTheBadgeShop()
 		{
 			using var play = NewPlay("star=55");
-			string[] draw = { "wait 300", "tap 640 360", "wait 100", "tap 640 360", "wait 100", "tap 640 360",
-				"wait-layer Ae/GachaResult_StarBadge:OkBtn", "wait 60", "screen", "tap-layer Ae/GachaResult_StarBadge:OkBtn" };
+			// The capsule cinema waits for a tap on each prize it shows (its status has a Rank1 layer; the result's cells do
+			// not take a tap there): one for a single draw, up to ten for ten (a tap between two prizes may go unheeded).
+			string[] tapPrize = { "wait-layer Rank1", "wait 20", "tap-layer Rank1" };
+			string[] result = { "wait-layer Ae/GachaResult_StarBadge:OkBtn", "wait 60", "screen", "tap-layer Ae/GachaResult_StarBadge:OkBtn" };
 			string output = Gacha(play, new[] { "tap-layer Ae/GachaTop:StarBadge", "wait-layer Ae/GachaMain_StarBadge:Btn1", "wait 60",
-				"tap-layer Ae/GachaMain_StarBadge:Btn1" }.Concat(draw).Concat(new[] { "wait-layer Ae/GachaMain_StarBadge:Btn2", "wait 60",
-				"tap-layer Ae/GachaMain_StarBadge:Btn2" }).Concat(draw).Concat(new[] { "wait-layer Ae/GachaMain_StarBadge:Btn3", "wait 60",
-				"tap-layer Ae/GachaMain_StarBadge:Btn3", "wait 30", "screen", "tap-layer Ae/MessageBox_01:ButtonYes", "wait-scene StarBadgeShop" }).ToArray());
+				"tap-layer Ae/GachaMain_StarBadge:Btn1" }.Concat(tapPrize).Concat(result).Concat(new[] { "wait-layer Ae/GachaMain_StarBadge:Btn2",
+				"wait 60", "tap-layer Ae/GachaMain_StarBadge:Btn2" }).Concat(Enumerable.Repeat(tapPrize, 20).SelectMany(t => t)).Concat(result)
+				.Concat(new[] { "wait-layer Ae/GachaMain_StarBadge:Btn3", "wait 60", "tap-layer Ae/GachaMain_StarBadge:Btn3", "wait 30", "screen",
+				"tap-layer Ae/MessageBox_01:ButtonYes", "wait-scene StarBadgeShop" }).ToArray());
 			var screens = Play.Screens(output);
 			Assert.Equal(3, screens.Count);
 			Assert.Matches("layer Cell01 ae Ae/CommonListCell_(GGHP|Arms)", screens[0]);
@@ -106,6 +109,52 @@ namespace Game.Tests
 			Assert.Contains("layer MainText text \"SB_GACHA_SB_BUY_NONE\"", screens[2]);
 			Assert.Equal("StarBadgeShop", Play.Scenes(output).Last());
 			Called(play, "Gt_normal/get_valid_id", "Gt_normal/lottery");
+		}
+
+		// J19 and J24 at the cap: ten material draws for 10000 credits are listed and fill the warehouse (500 slots, its cap);
+		// the next draw first asks the server for DOPEN_MATERIAL and shows DIALOG_MATERIAL_HOLDER_MAX, whose Yes at the cap
+		// shows DIALOG_EXPAND_ERROR, and whose No opens Factory.
+		[Fact]
+		public void MaterialDrawsFillTheWarehouseWhoseDialogsShowTheCapAndLeadToFactory()
+		{
+			using var play = NewPlay("credit=11000,material:MAT_ALLOY01=49297,material_holder_max=500");
+			// the cinema waits for a tap on each material it shows (its status and the result's cells have an ItemIcon layer)
+			string output = Gacha(play, new[] { "tap-layer Ae/GachaTop:Material", "wait-layer Ae/GachaMain_Material:GachaBtn2", "wait 60",
+				"tap-layer Ae/GachaMain_Material:GachaBtn2" }.Concat(Enumerable.Repeat(new[] { "wait-layer ItemIcon", "wait 20", "tap-layer ItemIcon" }, 20)
+				.SelectMany(t => t)).Concat(new[] { "wait-layer Ae/GachaResult_Material:OkBtn", "wait 60", "screen", "tap-layer Ae/GachaResult_Material:OkBtn",
+				"wait-layer Ae/GachaMain_Material:GachaBtn1", "wait 60",
+				"tap-layer Ae/GachaMain_Material:GachaBtn1", "wait-layer Ae/MessageBox_06:MainText", "wait 10", "screen",
+				"tap-layer Ae/MessageBox_06:ButtonYes", "wait-layer Ae/MessageBox_02:MainText", "wait 10", "screen", "tap-layer Ae/MessageBox_02:ButtonOk",
+				"wait 30", "tap-layer Ae/GachaMain_Material:GachaBtn1", "wait-layer Ae/MessageBox_06:MainText", "wait 10",
+				"tap-layer Ae/MessageBox_06:ButtonNo", "wait-scene Factory" }).ToArray());
+			var screens = Play.Screens(output);
+			Assert.Equal(3, screens.Count);
+			Assert.Contains("layer Credits text \"1000\"", screens[0]);
+			Assert.Equal(10, Regex.Matches(screens[0], "layer ItemIcon atlas Atlas/ItemIcon/MAT_(ALLOY|CIRCUIT|CRYSTAL)01").Count);
+			Assert.Contains("layer MainText text \"DIALOG_MATERIAL_HOLDER_MAX\"", screens[1]);
+			Assert.Contains("layer MainText text \"DIALOG_EXPAND_ERROR\"", screens[2]);
+			Assert.Equal("Factory", Play.Scenes(output).Last());
+			Called(play, "Gt_material/lottery_multi", "shop/get_dialog_item");
+		}
+
+		// J24: with the hangar full (3 of 3), a star-badge draw first asks the server for DOPEN_HANGAR and shows
+		// DIALOG_GG_HOLDER_MAX; Yes offers DIALOG_HANGAR_EXPAND for badges, whose Yes buys it (shop/buy) and the limit rises.
+		[Fact]
+		public void AFullHangarIsExpandedForStarBadgesBeforeADraw()
+		{
+			using var play = NewPlay("robot_holder_max=3,star=10");
+			string output = Gacha(play, "tap-layer Ae/GachaTop:StarBadge", "wait-layer Ae/GachaMain_StarBadge:Btn1", "wait 60",
+				"tap-layer Ae/GachaMain_StarBadge:Btn1", "wait-layer Ae/MessageBox_06:MainText", "wait 10", "screen",
+				"tap-layer Ae/MessageBox_06:ButtonYes", "wait-layer Ae/MessageBox_05:MainText", "wait 10", "screen",
+				"tap-layer Ae/MessageBox_05:ButtonYes", "wait 120", "screen");
+			var screens = Play.Screens(output);
+			Assert.Equal(3, screens.Count);
+			Assert.Contains("layer GG text \"3/3\"", screens[0]);
+			Assert.Contains("layer MainText text \"DIALOG_GG_HOLDER_MAX\"", screens[0]);
+			Assert.Contains("layer MainText text \"DIALOG_HANGAR_EXPAND\"", screens[1]);
+			Assert.Contains("layer GG text \"3/8\"", screens[2]);
+			Assert.Contains("layer StarBatch text \"0\"", screens[2]);
+			Called(play, "shop/get_dialog_item", "shop/buy");
 		}
 
 		// J22 with J21 and J23 unpaid: a full warehouse shows DIALOG_MATERIAL_HOLDER_MAX for a material pack; a ticket is bought
