@@ -1413,12 +1413,13 @@ public class ArmsRankUp : BaseRoom
 			if( UserData.Reserve != null )
 			{
 				// Reserve holds two weapon slots, and a weapon in either one shows the reserve
-				// label. A team assignment below overwrites that label.
+				// label. A team assignment below overwrites that label. An empty slot is null and
+				// is skipped, as in CommonCellUtils.
 				for( int k=0 ; k<2 ; ++k )
 				{
 					HoldArms _hold = UserData.Reserve.Arms[k];
 
-					if( mBaseArms.DUID == _hold.DUID )
+					if( _hold != null && mBaseArms.DUID == _hold.DUID )
 					{
 						aeBase["GirlsTeam"].String = OriginData.SysTexts[ "COMMON_LIST_RESERVE" ];
 

@@ -268,12 +268,17 @@ namespace GameServer
 			return null;
 		}
 
-		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect; "Lv" + "Balloon").</summary>
-		static string Joined(List<string> words, string key, Func<string, string> Key)
+		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect; "Lv" + "Balloon"),
+		/// the constant's underscore kept where they meet (POWER_RANK: "Power" + "_" + "Rank").</summary>
+		static string Joined(List<string> words, string name, Func<string, string> Key)
 		{
+			string key = Key(name);
 			foreach (var a in words.Where(w => w.Length > 1 && key.StartsWith(Key(w)) && key.Length > Key(w).Length)) {
 				var b = words.FirstOrDefault(w => Key(w) == key.Substring(Key(a).Length));
-				if (b != null) return a + b;
+				if (b == null) continue;
+				int at = 0;
+				for (int n = 0; n < Key(a).Length; at++) if (name[at] != '_') n++;
+				return a + (name[at] == '_' && !a.EndsWith("_") && !b.StartsWith("_") ? "_" : "") + b;
 			}
 			return null;
 		}
@@ -300,7 +305,7 @@ namespace GameServer
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, Key(name), Key) ?? Numbered(name, false);
+						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, name, Key) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
 					if (slots[no] != null) clips.Add(slots[no]);

@@ -138,5 +138,37 @@ namespace Game.Tests
 			foreach (var call in new[] { "robot", "arms", "material" })
 				Assert.Contains("POST /api/" + call + "/scrap_batch", play.ServerLog);
 		}
+
+		// J38, J39: the recipes unlocked (check_flag) list; Chaff Pod wants a crystal the user lacks: StartBtnFont3, and a
+		// tap on start is ignored; a handgun is built (arms/build: 100 credits); a handgun is ranked up to Handgun II
+		// (arms/rankup with the target recipe: 200) and a missile pod versioned up (arms/version_up: 150), check_flag after.
+		[Fact]
+		public void ArmsAreBuiltRankedUpAndVersionedUpFromTheirRecipes()
+		{
+			using var play = new Play();
+			string[] pick(string button, string cell) => new[] { "tap-layer " + button, "wait-layer StatesText", "wait 60", "tap-layer " + cell,
+				"wait-layer Ae/Factory/ArmsBuildResourceCellAfter:Need_Num1", "wait 60" };
+			string[] start = { "tap-layer StartBtn", "wait-layer Ae/Factory/ArmsBuildResult:Status", "wait 300", "screen", "tap 640 360", "wait 200" };
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToFactory, Room("BuildBtnTapArea", "Ae/Factory/ArmsBuildBtn:BuildSelectTapArea"),
+				pick("BuildSelectTapArea", "Ae/CommonListLine_Arms{0}:TapArea"), new[] { "screen", "tap-layer StartBtn", "wait 100" },
+				pick("ChangeBtn", "Ae/CommonListCell_Arms{120}:TapArea"), start, Back,
+				Room("RankUpBtnTapArea2", "Ae/Factory/ArmsBuildBtn:CustomSelectTapArea"), pick("CustomSelectTapArea", "Ae/CommonListCell_Arms{120}:TapArea"), start,
+				pick("CustomBaseTapArea", "Ae/CommonListCell_Arms{105}:TapArea"), new[] { "screen" }, start));
+			var screens = Play.Screens(output);
+			Assert.Equal(5, screens.Count);
+			Assert.Contains("layer ArmsName text \"Chaff Pod\"", screens[0]);
+			Assert.Contains("layer Possess_Num1 text \"0\"", screens[0]);
+			Assert.Contains("layer StartBtnFont atlas Atlas/Factory/ArmsBuild:StartBtnFont3", screens[0]);
+			Assert.Contains("layer Arms atlas Atlas/ArmsCard/HGb_01", screens[1]);
+			Assert.Contains("layer Credits text \"9900\"", screens[1]);
+			Assert.Contains("layer Arms atlas Atlas/ArmsCard/HGb_02", screens[2]);
+			Assert.Contains("layer Credits text \"9700\"", screens[2]);
+			Assert.Contains("layer StartBtnFont atlas Atlas/Factory/ArmsBuild:StartBtnFont7", screens[3]);
+			Assert.Contains("layer Arms atlas Atlas/ArmsCard/MSMq_01", screens[4]);
+			Assert.Contains("layer Credits text \"9550\"", screens[4]);
+			Assert.Equal(1, play.ServerLog.Split("POST /api/arms/build").Length - 1);
+			foreach (var call in new[] { "arms/rankup", "arms/version_up", "armsrecipe/check_flag" })
+				Assert.Contains("POST /api/" + call, play.ServerLog);
+		}
 	}
 }
