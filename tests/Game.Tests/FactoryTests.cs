@@ -21,14 +21,15 @@ namespace Game.Tests
 		/// <summary>Back to the factory's top room.</summary>
 		static readonly string[] Back = { "tap-layer Ae/Menu_Top:ReturnButton", "wait-layer Ae/Factory/FactoryTop:WarehouseBtnTapArea", "wait 60" };
 
-		// J33, J37: the damaged GG goes into the first dock (get_repair_state, repair) and counts down; its rapid finish
+		// J33, J37, J41: the damaged GG goes into the first dock (get_repair_state, repair) and counts down; its rapid finish
 		// (get_dialog_item) with no badges offers DIALOG_LABEL_BUY_BADGE, which leads to StarBadgeShop; back in the dock
 		// the item finishes it (repair_rapid), a tap on the dock takes the GG out (repair_check, repair_complete) and the
-		// hangar lists it at full HP; a tap on it opens its status.
+		// hangar lists it at full HP; a tap on it opens its status. The repair kit was the only item: the warehouse's item
+		// tab shows WAREHOUSE_NOTHING.
 		[Fact]
 		public void ADamagedGGIsRepairedInTheDockFinishedWithAnItemAndShownFullInTheHangar()
 		{
-			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "star=0,item:REPAIR=1" } });
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "star=0,item:REPAIR=1,item:BATTLE_SKIP=0,item:GACHA_TICKET01=0" } });
 			string[] toDock = Room("RepairBtnTapArea", "Ae/Factory/RepairDockBase:Dock1");
 			string[] hurry = { "tap-layer Ae/Factory/RepairDock#3:HurryupBtn", "wait-layer Ae/MessageBox_03:MainText", "wait 10" };
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToFactory, toDock, new[] {
@@ -37,9 +38,10 @@ namespace Game.Tests
 				"screen", "tap-layer Ae/MessageBox_03:ButtonNo", "wait-scene StarBadgeShop", "wait-layer Ae/PayCell:ProductNumber", "wait 60" }, ToFactory, toDock,
 				new[] { "wait-layer Ae/Factory/RepairDock:GGName", "wait 30" }, hurry, new[] { "tap-layer Ae/MessageBox_03:ButtonYes", "wait 60",
 				"tap-layer Ae/Factory/RepairDock#3:TapArea", "wait 100", "screen" }, Back, Room("HangarBtnTapArea", "Ae/CommonListCell_GGHP:HP_Num"),
-				new[] { "screen", "tap-layer Ae/CommonListCell_GGHP{TERRA}:TapArea", "wait 200", "screen" }));
+				new[] { "screen", "tap-layer Ae/CommonListCell_GGHP{TERRA}:TapArea", "wait 200", "screen", "tap-layer Ae/Menu_Top:ReturnButton", "wait 60" },
+				Back, Room("WarehouseBtnTapArea", "Ae/Factory/WarehouseIcon:WhIconNum"), new[] { "tap-layer TubItemOff", "wait 100", "screen" }));
 			var screens = Play.Screens(output);
-			Assert.Equal(6, screens.Count);
+			Assert.Equal(7, screens.Count);
 			Assert.Contains("layer HP_Num text \"500\"", screens[0]);
 			Assert.Contains("layer GGName text \"Terra Gear\"", screens[1]);
 			Assert.Contains("layer Minute_1 atlas Atlas/Factory/RepairDock:TimeNum09", screens[1]);
@@ -51,6 +53,7 @@ namespace Game.Tests
 			Assert.Contains("ae Ae/Status/GGStatus", screens[5]);
 			Assert.Contains("layer Custom text \"TERRA\"", screens[5]);
 			Assert.Contains("layer Hp text \"1000\"", screens[5]);
+			Assert.Contains("layer Nothing text \"WAREHOUSE_NOTHING\"", screens[6]);
 			foreach (var call in new[] { "get_repair_state", "repair", "repair_rapid", "repair_check", "repair_complete" })
 				Assert.Contains("POST /api/robot/" + call + "\n", play.ServerLog.Replace("\r", ""));
 		}
@@ -169,6 +172,33 @@ namespace Game.Tests
 			Assert.Equal(1, play.ServerLog.Split("POST /api/arms/build").Length - 1);
 			foreach (var call in new[] { "arms/rankup", "arms/version_up", "armsrecipe/check_flag" })
 				Assert.Contains("POST /api/" + call, play.ServerLog);
+		}
+
+		// J40, J41: the armory (room 8) lists the user's six arms, a tap opens one's status; the warehouse's material, item
+		// and food tabs list the holdings.
+		[Fact]
+		public void TheArmoryListsTheArmsAndTheWarehouseTheHoldings()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToFactory, Room("ArmoryBtnTapArea", "StatesText"), new[] { "screen",
+				"tap-layer Ae/CommonListLine_Arms#0:TapArea", "wait-layer Ae/Status/ArmsStatus:Arms", "wait 60", "screen",
+				"tap-layer Ae/Menu_Top:ReturnButton", "wait 60" }, Back, Room("WarehouseBtnTapArea", "Ae/Factory/WarehouseIcon:WhIconNum"),
+				new[] { "screen", "tap-layer TubItemOff", "wait 100", "screen", "tap-layer TubFoodOff", "wait 100", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(5, screens.Count);
+			Assert.Contains("layer HintText text \"HINT_ARMORY_LIST\"", screens[0]);
+			Assert.Contains("layer Count text \"6/50\"", screens[0]);
+			foreach (var arms in new[] { "HGb_01", "MSMq_01", "PDa_01", "HGb_02" })
+				Assert.Contains("layer ArmsPos atlas Atlas/ArmsList/" + arms, screens[0]);
+			Assert.Contains("ae Ae/Status/ArmsStatus", screens[1]);
+			Assert.Matches("layer Arms atlas Atlas/ArmsCard/", screens[1]);
+			Assert.Contains("layer WhIconPos atlas Atlas/ItemIcon/MAT_ALLOY01", screens[2]);
+			Assert.Contains("layer WhIconPos atlas Atlas/ItemIcon/MAT_CIRCUIT01", screens[2]);
+			Assert.Contains("layer WhIconPos atlas Atlas/ItemIcon/BATTLE_SKIP", screens[3]);
+			Assert.Contains("layer WhIconPos atlas Atlas/ItemIcon/GACHA_TICKET01", screens[3]);
+			Assert.Contains("layer WhIconPos atlas Atlas/FoodIcon/FOOD_RICE01", screens[4]);
+			Assert.Contains("layer WhIconNum text \"3\"", screens[4]);
+			Assert.DoesNotContain("WAREHOUSE_NOTHING", string.Concat(screens));
 		}
 	}
 }
