@@ -2,6 +2,7 @@
 // arms build, arms rank-up and version-up, armory, warehouse). Each call changes the user's holdings as it asks: the
 // units it names are spent, raised or removed, and the cost it names (from the master records in
 // src/Resources/Param) is taken. New levels, ranks and gains come from the master records.
+// Server setting (environment): GAME_SERVER_REPAIR_SECONDS (how long a repair dock works on a GG, default 600).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,8 +20,10 @@ namespace GameServer
 
 	static partial class Api
 	{
-		/// <summary>How long a repair dock works on a GG (the stand-in's choice; robot/repair_rapid ends it at once).</summary>
-		static readonly TimeSpan FactoryRepairTime = TimeSpan.FromMinutes(10);
+		/// <summary>How long a repair dock works on a GG (the stand-in's choice, GAME_SERVER_REPAIR_SECONDS; robot/repair_rapid
+		/// ends it at once).</summary>
+		static readonly TimeSpan FactoryRepairTime = TimeSpan.FromSeconds(
+			int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_REPAIR_SECONDS"), out int s) ? s : 600);
 
 		static partial void RegisterFactory()
 		{
