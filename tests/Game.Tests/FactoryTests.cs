@@ -64,11 +64,12 @@ namespace Game.Tests
 		public void AGGMergeTakesTheSourcesAndATrainedSourceAsksFirst()
 		{
 			using var play = new Play();
-			string[] pick(string line, string name, string then) => new[] { "wait-layer HP_Num", "wait 60", "tap-layer Ae/" + line + "{" + name + "}:TapArea", "wait 30", then, "wait 100" };
+			string[] pick(string line, string name, string then) => new[] { "wait-layer Ae/" + line + "{" + name + "}:TapArea", "wait 60",
+				"tap-layer Ae/" + line + "{" + name + "}:TapArea", "wait 30", then, "wait 100" };
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToFactory, Room("MergeBtnTapArea", "Ae/Factory/RoboMergeTOP:BaseSelectBtn"),
 				new[] { "tap-layer BaseSelectBtn" }, pick("CommonListCell_GGHP", "TERRA", "wait 10"), new[] { "tap-layer MergeSelectBtn" },
 				pick("CommonListLine_GGHPCheckBox", "SARGAS", "tap-layer DecisionButton"), new[] { "tap-layer MergeBtn", "wait-layer LvNext", "wait 60",
-				"screen", "tap 640 360", "wait 200", "tap-layer BaseSelectBtn" }, pick("CommonListLine_GGHP", "SIRIUS", "wait 10"),
+				"screen", "tap 640 360", "wait-layer Ae/Factory/RoboMergeSelect:HintFont", "wait 60", "tap-layer BaseSelectBtn" }, pick("CommonListLine_GGHP", "SIRIUS", "wait 10"),
 				new[] { "tap-layer MergeSelectBtn" }, pick("CommonListLine_GGHPCheckBox", "TERRA", "tap-layer DecisionButton"),
 				new[] { "tap-layer MergeBtn", "wait-layer Ae/MessageBox_01:MainText", "wait 10", "screen", "tap-layer ButtonYes", "wait-layer LvNext", "wait 60", "screen" }));
 			var screens = Play.Screens(output);
@@ -90,7 +91,7 @@ namespace Game.Tests
 		public void AGGRankUpTakesCreditAndMaterialsAndIsRefusedWithTooFew()
 		{
 			using var play = new Play();
-			string[] pick(string button, string name) => new[] { "tap-layer " + button, "wait-layer HP_Num", "wait 60",
+			string[] pick(string button, string name) => new[] { "tap-layer " + button, "wait-layer Ae/CommonListLine_GGHP{" + name + "}:TapArea", "wait 60",
 				"tap-layer Ae/CommonListLine_GGHP{" + name + "}:TapArea", "wait-layer Ae/Factory/RoboRankUpTopAfter:Need_Num1", "wait 60", "screen" };
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToFactory, Room("RankUpBtnTapArea1", "Ae/Factory/RoboRankUpTopBefore:BaseSelectBtn"),
 				pick("BaseSelectBtn", "SARGAS"), new[] { "tap-layer RankUpBtn", "wait 100" }, pick("BaseChangeBtn", "SIRIUS"),
@@ -117,8 +118,9 @@ namespace Game.Tests
 		public void ScrapTurnsAGGAnArmAndAMaterialIntoResources()
 		{
 			using var play = new Play();
-			string[] scrap(string pick) => new[] { "tap-layer " + pick, "wait 30", "tap-layer ButtonScrap", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10",
-				"tap-layer ButtonYes", "wait-layer Ae/Factory/ScrapEffect:Graviton", "wait 300", "screen", "tap 640 360", "wait 100" };
+			string[] scrap(string pick) => new[] { "wait-layer " + pick, "wait 30", "tap-layer " + pick, "wait 30", "tap-layer ButtonScrap", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10",
+				"tap-layer ButtonYes", "wait-layer Ae/Factory/ScrapEffect:Graviton", "wait 300", "screen", "tap 640 360",
+				"wait-layer Ae/Factory/ScrapBase:Graviton_Plus", "wait 60" };
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToFactory, Room("ScrapBtnTapArea1", "HP_Num"), new[] {
 				"tap-layer ButtonScrap", "wait-layer Ae/MessageBox_02:MainText", "wait 10", "screen", "tap-layer ButtonOk", "wait 30" },
 				scrap("Ae/CommonListCell_GGHPCheckBox{SARGAS}:TapArea"), new[] { "tap-layer TubArms", "wait-layer StatesText", "wait 60" },
@@ -149,13 +151,14 @@ namespace Game.Tests
 		public void ArmsAreBuiltRankedUpAndVersionedUpFromTheirRecipes()
 		{
 			using var play = new Play();
-			string[] pick(string button, string cell) => new[] { "tap-layer " + button, "wait-layer StatesText", "wait 60", "tap-layer " + cell,
+			string[] pick(string button, string cell) => new[] { "tap-layer " + button, "wait-layer " + cell, "wait 60", "tap-layer " + cell,
 				"wait-layer Ae/Factory/ArmsBuildResourceCellAfter:Need_Num1", "wait 60" };
-			string[] start = { "tap-layer StartBtn", "wait-layer Ae/Factory/ArmsBuildResult:Status", "wait 300", "screen", "tap 640 360", "wait 200" };
+			string[] start = { "tap-layer StartBtn", "wait-layer Ae/Factory/ArmsBuildResult:Status", "wait 300", "screen" };
+			string[] toTop = { "tap 640 360", "wait-layer Ae/Factory/ArmsBuildResourceCellBefore:HintFont", "wait 60" };
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToFactory, Room("BuildBtnTapArea", "Ae/Factory/ArmsBuildBtn:BuildSelectTapArea"),
 				pick("BuildSelectTapArea", "Ae/CommonListLine_Arms{0}:TapArea"), new[] { "screen", "tap-layer StartBtn", "wait 100" },
-				pick("ChangeBtn", "Ae/CommonListCell_Arms{120}:TapArea"), start, Back,
-				Room("RankUpBtnTapArea2", "Ae/Factory/ArmsBuildBtn:CustomSelectTapArea"), pick("CustomSelectTapArea", "Ae/CommonListCell_Arms{120}:TapArea"), start,
+				pick("ChangeBtn", "Ae/CommonListCell_Arms{120}:TapArea"), start, toTop, Back,
+				Room("RankUpBtnTapArea2", "Ae/Factory/ArmsBuildBtn:CustomSelectTapArea"), pick("CustomSelectTapArea", "Ae/CommonListCell_Arms{120}:TapArea"), start, toTop,
 				pick("CustomBaseTapArea", "Ae/CommonListCell_Arms{105}:TapArea"), new[] { "screen" }, start));
 			var screens = Play.Screens(output);
 			Assert.Equal(5, screens.Count);
