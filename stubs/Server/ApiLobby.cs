@@ -23,8 +23,8 @@ namespace GameServer
 			handlers_["Connection_bind/lobby_all"] = (q, u) => Obj("timeover", u.Girls.Select(g => Obj("id", Int(g, "id"), "fatigue", Int(g, "fatigue"))).ToArray(),
 				"girl_data", Pick(u.Girls, q), "get_cook", LobbyCook(u), "notice_check_apis", Notices(u));
 			handlers_["cook/get_cook"] = (q, u) => LobbyCook(u);
-			// A new user starts (for tests) with what GAME_SERVER_NEW_USER names beside the other groups' keys:
-			// food:ID=count, and fatigue:GIRL=n for a starting girl's stamina (100 rested).
+			// A new user starts (for tests) with the foods food:ID=count of the setting GAME_SERVER_NEW_USER (beside the
+			// other groups' keys).
 			var create = handlers_["user/create"];
 			handlers_["user/create"] = (q, u) => {
 				var reply = (JsonData)create(q, u);
@@ -32,8 +32,6 @@ namespace GameServer
 				foreach (var kv in (Environment.GetEnvironmentVariable("GAME_SERVER_NEW_USER") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries)) {
 					var p = kv.Split('=');
 					if (p[0].StartsWith("food:")) user.Foods[p[0].Substring(5)] = int.Parse(p[1]);
-					if (p[0].StartsWith("fatigue:"))
-						foreach (var g in user.Girls.Where(g => g["type"].ToString() == p[0].Substring(8))) g["fatigue"] = int.Parse(p[1]);
 				}
 				return reply;
 			};

@@ -97,12 +97,12 @@ namespace Game.Tests
 			Assert.DoesNotContain("Atlas/GirlsHex/SARGAS", s[11]);
 		}
 
-		// J43: the list and Sirius's card; her stamina (fatigue 40) comes back for the recovery item, after which her stamina
+		// J43: the list and Sirius's card; her stamina (the girls' fatigue 40) comes back for the recovery item, after which her stamina
 		// button says DIALOG_STAMINA_MAX. J45: with one rice, auto-cooking finds nothing to cook: COOK_CANTSTART_TEXT.
 		[Fact]
 		public void AGirlsStaminaComesBackForAnItemAndAutoCookingNeedsFood()
 		{
-			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "fatigue:SIRIUS=40,item:RECOVER=1,food:FOOD_RICE01=1" } });
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "fatigue=40,item:RECOVER=1,food:FOOD_RICE01=1" } });
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToLounge, new[] {
 				"tap-layer Ae/StarLobbyButton:GirlsListTapArea", "wait-layer Ae/CommonListCell_Girls:GirlsIcon", "wait 30", "screen",
 				"tap-layer Ae/CommonListLine_Girls:TapArea", "wait-layer Ae/Status/GirlsStatus:Name", "wait 30",
