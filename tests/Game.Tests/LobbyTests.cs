@@ -64,7 +64,8 @@ namespace Game.Tests
 			Assert.Matches("layer MessageText text \"CCC_SG_TOUCH[123]\"", s[0]);
 			Assert.Matches("play: CCC_SG_TOUCH[123]", output);
 			// J45
-			Assert.Contains("POST /api/cook/start_cook", play.ServerLog);
+			foreach (var call in new[] { "recipe/get_list", "food/get_data", "cook/start_cook" })
+				Assert.Contains("POST /api/" + call, play.ServerLog);
 			Assert.Contains("layer CookCompleteName text \"Rice Ball\"", s[1]);
 			Assert.Contains("layer CookIconNum text \"COOK_FOOD_NUM_RED\"", s[1]);	// 3 rice less 2: too few for another
 			Assert.Matches("layer CookingEffectTime text \"0:59:\\d\\d\"", s[2]);
@@ -119,6 +120,7 @@ namespace Game.Tests
 			foreach (var shown in new[] { "layer GirlsName text \"Sirius\"", "layer Class text \"A ROBOT_TYPE_ATTACKER\"", "layer MainText text \"GIRLS_STATUS_FATIGUE_RECOVER\"",
 				"layer ItemText1 text \"Recovery Drink×1\"", "layer ItemText2 text \"Star Badge×5\"" })
 				Assert.Contains(shown, s[1]);
+			Assert.Contains("POST /api/shop/get_dialog_item", play.ServerLog);
 			Assert.Single(play.ServerLog.Split('\n'), l => l.Contains("POST /api/pilot/recovery"));
 			Assert.Contains("layer MainText text \"DIALOG_STAMINA_MAX\"", s[2]);
 			Assert.Contains("layer MainText text \"COOK_CANTSTART_TEXT\"", s[3]);
