@@ -42,22 +42,42 @@ namespace Game.Tests
 			Assert.Contains("POST /api/Connection_bind/abs_call_apis", play.ServerLog);
 		}
 
-		// J11: the top bar shows the user's state from the server (the day's login bonus, 100 credits, taken); MenuButton
-		// opens SubMenu (whose notice check goes to Connection_bind/notice_check_apis) and CccButton comes back; the side
-		// bar's QuestButton opens Quest.
+		/// <summary>From CCC's top room: tap BUTTON (Ae/X:NAME), wait for SCENE, come back by the top bar's CccButton.</summary>
+		static string[] OpenAndBack(string button, string scene) => new[] { "wait 300", "tap-layer " + button, "wait-scene " + scene,
+			"wait-layer Ae/Menu_Top:CccButton", "wait 400", "tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC", "wait-layer Ae/CCC/InfoBase:InfoArea" };
+
+		// J11: the top bar shows the user's state from the server (the day's login bonus, 100 credits, taken), and the
+		// welcome mail waiting (notice_check_apis) lights MenuMessage; each top-bar and side-bar button opens its scene, and
+		// CccButton comes back (the other screens' notice check is Connection_bind/notice_check_apis).
+		// J14: MenuButton opens SubMenu, and each of its links opens its scene.
 		[Fact]
-		public void TheMenuBarShowsTheUsersHoldingsAndItsButtonsOpenTheirScenes()
+		public void TheMenuBarAndTheSubMenuOpenTheirScenes()
 		{
 			using var play = new Play();
+			var buttons = new[] { ("Ae/Menu_Top:MenuMessage", "Mail"), ("Ae/Menu_Top:ResourceButton", "Shop"),
+				("Ae/Menu_Top:StarBadgeButton", "StarBadgeShop"), ("Ae/Menu_CCC:ShopButton", "Shop"), ("Ae/Menu_CCC:SortieButton", "Sortie"),
+				("Ae/Menu_CCC:FactoryButton", "Factory"), ("Ae/Menu_CCC:GachaButton", "Gacha") };
+			var links = new[] { ("ItemShopBtn", "Shop"), ("StarBadgeShopBtn", "StarBadgeShop"), ("DictionaryBtn", "Dictionary"),
+				("OptionBtn", "Option"), ("FriendBtn", "Friend"), ("OtherBtn", "Other"), ("PlayLogBtn", "PlayLog"), ("DateBackUpBtn", "Backup") };
 			play.Run(Play.NewUserToCCC);
-			var output = play.Run(Cmds(Play.ReturningUserToCCC, LoginCard, AtTop, new[] { "screen",
-				"tap-layer Ae/Menu_Top:MenuButton", "wait-scene SubMenu", "wait-layer Ae/Menu_Top:CccButton", "wait 60",
-				"tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC" }, AtTop, new[] { "tap-layer Ae/Menu_CCC:QuestButton", "wait-scene Quest" }));
+			var cmds = new List<string>(Cmds(Play.ReturningUserToCCC, LoginCard, AtTop, new[] { "screen", "wait-layer Ae/Menu_Top:MenuMessage_Push 100" }));
+			foreach (var (button, scene) in buttons) cmds.AddRange(OpenAndBack(button, scene));
+			cmds.AddRange(new[] { "wait 300", "tap-layer Ae/Menu_CCC:QuestButton", "wait-scene Quest" });
+			var output = play.Run(cmds.ToArray());
+			Assert.DoesNotContain("wait timeout", output);
 			var screen = Play.Screens(output).First();
 			foreach (var shown in new[] { "layer Name text \"Alice\"", "layer LV text \"1\"", "layer StarBatch text \"50\"",
 				"layer Credits text \"10100\"", "layer Graviton text \"3000\"", "layer SG text \"3/50\"", "layer GG text \"3/50\"" })
 				Assert.Contains(shown, screen);
-			Assert.Equal(new[] { "CCC", "SubMenu", "CCC", "Quest" }, Play.Scenes(output).SkipWhile(s => s != "CCC"));
+			Assert.Equal(buttons.SelectMany(b => new[] { b.Item2, "CCC" }).Append("Quest"), Play.Scenes(output).SkipWhile(s => s != "CCC").Skip(1));
+
+			cmds = new List<string>(Cmds(Play.ReturningUserToCCC, AtTop));
+			foreach (var (button, scene) in links)
+				cmds.AddRange(new[] { "wait-layer Ae/Menu_Top:MenuButton", "wait 100", "tap-layer Ae/Menu_Top:MenuButton", "wait-scene SubMenu",
+					"wait-layer Ae/SubMenu/SubMenuTop:" + button, "wait 60", "tap-layer Ae/SubMenu/SubMenuTop:" + button, "wait-scene " + scene });
+			output = play.Run(cmds.ToArray());
+			Assert.DoesNotContain("wait timeout", output);
+			Assert.Equal(links.SelectMany(l => new[] { "SubMenu", l.Item2 }), Play.Scenes(output).SkipWhile(s => s != "CCC").Skip(1));
 			Assert.Contains("POST /api/Connection_bind/notice_check_apis", play.ServerLog);
 		}
 
@@ -101,21 +121,6 @@ namespace Game.Tests
 			Assert.Contains("scene: CCC ", after);
 		}
 
-		// J14: the sub-menu's links open their scenes.
-		[Fact]
-		public void TheSubMenuLinksOpenTheirScenes()
-		{
-			using var play = new Play();
-			var links = new[] { ("DictionaryBtn", "Dictionary"), ("PlayLogBtn", "PlayLog") };
-			play.Run(Play.NewUserToCCC);
-			var cmds = new List<string>(Cmds(Play.ReturningUserToCCC, LoginCard, AtTop));
-			foreach (var (button, scene) in links)
-				cmds.AddRange(new[] { "tap-layer Ae/Menu_Top:MenuButton", "wait-scene SubMenu", "wait-layer Ae/SubMenu/SubMenuTop:" + button,
-					"wait 60", "tap-layer Ae/SubMenu/SubMenuTop:" + button, "wait-scene " + scene, "wait-layer Ae/Menu_Top:MenuButton", "wait 60" });
-			var output = play.Run(cmds.ToArray());
-			var scenes = Play.Scenes(output);
-			foreach (var (_, scene) in links) Assert.Contains(scene, scenes);
-		}
 		// J15 set-up through the server's own API that the program calls: the girls the battle reports lost (battle/result
 		// DEAD_IDS), and, for the mistake, the badges a star-badge gacha draw takes (Gt_normal/lottery, 50 badges).
 		/// <summary>The user the Player signed in as; the ids of two of her girls not leading team 0, now lost.</summary>
