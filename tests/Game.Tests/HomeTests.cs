@@ -47,7 +47,7 @@ namespace Game.Tests
 			"wait-layer Ae/Menu_Top:CccButton", "wait 400", "tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC", "wait-layer Ae/CCC/InfoBase:InfoArea" };
 
 		// J11: the top bar shows the user's state from the server (the day's login bonus, 100 credits, taken), and the
-		// welcome mail waiting (notice_check_apis) lights MenuMessage; each top-bar and side-bar button opens its scene, and
+		// welcome mail waiting (notice_check_apis) lights MenuMessage. Each top-bar and side-bar button opens its scene, and
 		// CccButton comes back (the other screens' notice check is Connection_bind/notice_check_apis).
 		// J14: MenuButton opens SubMenu, and each of its links opens its scene.
 		[Fact]
@@ -64,12 +64,13 @@ namespace Game.Tests
 			foreach (var (button, scene) in buttons) cmds.AddRange(OpenAndBack(button, scene));
 			cmds.AddRange(new[] { "wait 300", "tap-layer Ae/Menu_CCC:QuestButton", "wait-scene Quest" });
 			var output = play.Run(cmds.ToArray());
-			Assert.DoesNotContain("wait timeout", output);
+			Assert.True(play.ExitCode == 0, string.Join("\n", output.Split('\n').Where(l => l.StartsWith("scene:") || l.StartsWith("wait timeout"))));
 			var screen = Play.Screens(output).First();
 			foreach (var shown in new[] { "layer Name text \"Alice\"", "layer LV text \"1\"", "layer StarBatch text \"50\"",
 				"layer Credits text \"10100\"", "layer Graviton text \"3000\"", "layer SG text \"3/50\"", "layer GG text \"3/50\"" })
 				Assert.Contains(shown, screen);
-			Assert.Equal(buttons.SelectMany(b => new[] { b.Item2, "CCC" }).Append("Quest"), Play.Scenes(output).SkipWhile(s => s != "CCC").Skip(1));
+			Assert.Equal(buttons.SelectMany(b => new[] { b.Item2, "CCC" }).Append("Quest"),
+				Play.Scenes(output).SkipWhile(s => s != "CCC").Skip(1));
 
 			cmds = new List<string>(Cmds(Play.ReturningUserToCCC, AtTop));
 			foreach (var (button, scene) in links)
