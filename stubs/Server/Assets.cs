@@ -84,7 +84,7 @@ namespace GameServer
 			var indexRe = new Regex("\\[\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"\\s*\\]");
 			var pairRe = new Regex("\"(?:Ae|Atlas)/[A-Za-z0-9_/]+\"\\s*,\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"");	// ("Ae/X", "Layer", ..)
 			var wordRe = new Regex("\"([A-Za-z_][A-Za-z0-9_]*)\"");
-			var constRe = new Regex("public\\s+const\\s+(?:int|Int32)\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
+			var constRe = new Regex("public\\s+const\\s+(?:int|Int32)\\s+(\\w+)\\s*=\\s*\\(?(\\d+)\\)?\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
 			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
 			var classRe = new Regex("^[ \\t]*(?:public\\s+)?(?:static\\s+)?class\\s+(\\w+)", RegexOptions.Multiline);	// the declaration, not "class" in a comment
 
@@ -114,10 +114,18 @@ namespace GameServer
 				// and the area a slide page starts in (its .Edge before the SlidePage's Start), where the pages are shown
 				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*\\.\\s*Edge\\s*\\)\\s*\\{[^{}]*?\\bm?SlidePage\\.Start\\s*\\(")) scrollAreas_.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
-				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
-					var cm = classRe.Match(code);
-					var consts = constRe.Matches(code).Select(m => (m.Groups[1].Value, int.Parse(m.Groups[2].Value), m.Groups[3].Value)).ToList();
-					if (cm.Success && consts.Count > 0) tables_[cm.Groups[1].Value] = consts;
+				bool own = fn.StartsWith("Ae", StringComparison.OrdinalIgnoreCase) || fn.StartsWith("Atlas");
+				if (own || fn == "mCommon") {
+					// each class of the file (src/ae.cs holds several) with the constants up to the next one; src/mCommon/mCommon.cs
+					// holds the girl evolution layouts' tables (its faces are copies of the Ae<Name> files' own)
+					var cms = classRe.Matches(code);
+					for (int c = 0; c < cms.Count; c++) {
+						int end = c + 1 < cms.Count ? cms[c + 1].Index : code.Length;
+						var consts = constRe.Matches(code.Substring(cms[c].Index, end - cms[c].Index))
+							.Select(m => (m.Groups[1].Value, int.Parse(m.Groups[2].Value), m.Groups[3].Value)).ToList();
+						if (consts.Count > 0 && own) tables_[cms[c].Groups[1].Value] = consts;
+						else if (consts.Count > 0) tables_.TryAdd(cms[c].Groups[1].Value, consts);
+					}
 				}
 			}
 			ScanHelperKinds();
@@ -268,12 +276,17 @@ namespace GameServer
 			return null;
 		}
 
-		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect; "Lv" + "Balloon").</summary>
-		static string Joined(List<string> words, string key, Func<string, string> Key)
+		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect; "Lv" + "Balloon"),
+		/// the constant's underscore kept where they meet (POWER_RANK: "Power" + "_" + "Rank").</summary>
+		static string Joined(List<string> words, string name, Func<string, string> Key)
 		{
+			string key = Key(name);
 			foreach (var a in words.Where(w => w.Length > 1 && key.StartsWith(Key(w)) && key.Length > Key(w).Length)) {
 				var b = words.FirstOrDefault(w => Key(w) == key.Substring(Key(a).Length));
-				if (b != null) return a + b;
+				if (b == null) continue;
+				int at = 0;
+				for (int n = 0; n < Key(a).Length; at++) if (name[at] != '_') n++;
+				return a + (name[at] == '_' && !a.EndsWith("_") && !b.StartsWith("_") ? "_" : "") + b;
 			}
 			return null;
 		}
@@ -289,18 +302,19 @@ namespace GameServer
 
 			string Key(string s) => s.Replace("_", "").ToUpperInvariant();
 			var consts = Consts(asset, prefix);
-			// a literal that another asset of these files has in its constant table is that one's layer
+			// a literal that another asset of these files has in its constant table is that one's layer (a layout without a
+			// table of its own keeps them all: the code spells its layers only through these files, as TeamFrame's FindMark)
 			var own = new HashSet<string>((consts ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
 			var claimed = new HashSet<string>((files ?? new List<string>()).SelectMany(f => assetsOf_.TryGetValue(f, out var a) ? a : new List<string>())
 				.Where(a => a != asset && a.StartsWith(prefix + "/")).SelectMany(a => Consts(a, prefix) ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
-			literals = literals.Where(l => own.Contains(Key(l)) || !claimed.Contains(Key(l))).ToList();
+			if (consts != null) literals = literals.Where(l => own.Contains(Key(l)) || !claimed.Contains(Key(l))).ToList();
 			var result = new List<string>();
 			if (consts != null) {
 				var slots = new string[consts.Max(c => c.no) + 1];
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, Key(name), Key) ?? Numbered(name, false);
+						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, name, Key) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
 					if (slots[no] != null) clips.Add(slots[no]);
@@ -329,13 +343,14 @@ namespace GameServer
 		static Dictionary<string, List<string>> prefixes_;
 		/// <summary>A constant-table name the files of its asset do not spell, spelled by a mixed-case literal anywhere in the
 		/// code: the same name handed on through data ("RobotType_Tank" in OriginData's records), or the prefix a helper
-		/// numbers (AeNumberUtils: "Hour_" + "10", "TimeNum0" + digit; the same underscore before the digits).</summary>
+		/// numbers (AeNumberUtils: "Hour_" + "10", "TimeNum0" + digit; the same underscore before the digits); a capitalised spelling
+		/// first, as layers are named ("Photon" in UserData, not the JSON key "photon").</summary>
 		static string Numbered(string name, bool same)
 		{
 			prefixes_ ??= words_.Values.SelectMany(w => w).Distinct().Where(w => w.Any(char.IsLower))
 				.GroupBy(w => w.Replace("_", "").ToUpperInvariant()).ToDictionary(g => g.Key, g => g.ToList());
 			string key = name.Replace("_", "").ToUpperInvariant();
-			if (same) return prefixes_.TryGetValue(key, out var ws0) ? ws0[0] : null;
+			if (same) return prefixes_.TryGetValue(key, out var ws0) ? ws0.FirstOrDefault(w => char.IsUpper(w[0])) ?? ws0[0] : null;
 			for (int k = key.Length - 1; k > 0 && char.IsDigit(key[k]); k--)
 				if (prefixes_.TryGetValue(key.Substring(0, k), out var ws)) {
 					string digits = key.Substring(k);
@@ -366,6 +381,11 @@ namespace GameServer
 			foreach (Match m in setRe_.Matches(code)) vars[m.Groups[1].Value] = m.Groups[2].Value;
 			foreach (Match m in varUseRe_.Matches(code))
 				if (vars.TryGetValue(m.Groups[1].Value, out var v)) AddKind(file, v, m.Groups[2].Value == "AePlayer" ? CHILD : TEXT);
+			// an element of a string array the file spells (ae[mParamName[i]].String, mParamName = { "Physical", .. }): each name
+			foreach (Match m in Regex.Matches(code, "\\[\\s*(\\w+)\\s*\\[[^\\[\\]]*\\]\\s*\\]\\s*\\.\\s*(String|Environment)\\b")) {
+				var arr = Regex.Match(code, "\\b" + m.Groups[1].Value + "\\s*=\\s*(?:new\\s+string\\s*\\[\\s*\\]\\s*)?\\{((?:\\s*\"\\w+\"\\s*,?)+)\\s*\\}");
+				foreach (Match e in Regex.Matches(arr.Groups[1].Value, "\"\\w+\"")) AddKind(file, e.Value, TEXT);
+			}
 			foreach (Match m in useRe_.Matches(code)) {
 				byte type = m.Groups[2].Value == "AePlayer" || m.Groups[3].Value == "AeLayerAe" ? CHILD : TEXT;
 				var expr = m.Groups[1].Value;
@@ -449,8 +469,12 @@ namespace GameServer
 				b.Add(LAST_FRAME);
 			}
 			b.Add(layers.Count);
+			// a layout with a constant table holds a child animation only in a layer of its table (another literal of its files is
+			// a layer of another layout: ScrollContent.DeleteAe walks a list cell's children, so a blank child there breaks it)
+			var table = Consts(asset, "Ae")?.Select(c => c.name.Replace("_", "").ToUpperInvariant()).ToHashSet();
 			for (int i = 0; i < layers.Count; i++) {
 				byte type = Kind(layers[i], files);
+				if (type == CHILD && table != null && !table.Contains(layers[i].Replace("_", "").ToUpperInvariant())) type = PICTURE;
 				int slot = slots_.TryGetValue(asset, out int sl) ? sl : 0;
 				float w = 120f / SLOTS, h = 60f / SLOTS;
 				float x = -960f + 120f * (i % 16) + w * (slot % SLOTS), y = -540f + 60f * (i / 16 % 18) + h * (slot / SLOTS);
@@ -587,12 +611,13 @@ namespace GameServer
 		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
 		/// the area marker and a collider; the gacha cuts (src/GachaCinemaRoom.cs) are cutscenes in the light of their
 		/// model environment, the arms openings setting the arms; the return-to-Earth cuts last 3 seconds each; a robot model has
-		/// its animator; other models hold nothing.</summary>
+		/// its animator; the star lobby's environment its light; other models hold nothing.</summary>
 		static string Content(string asset)
 		{
 			if (asset.StartsWith("Model/Camera/Gacha"))
 				return ". CinemaDirector.Cutscene ModelEnvironment" + (asset.StartsWith("Model/Camera/GachaOpenArms") ? " CinemaDirector.SetArms" : "");
 			if (asset.StartsWith("Model/Robot/")) return ". Animator";
+			if (asset.StartsWith("Model/Env/StarLobby")) return "Light Light";	// src/StarLobby.cs lights its layer with it
 			if (asset.StartsWith("Model/Camera/ReturnEarth_")) return ". CinemaDirector.Cutscene Duration=3";	// src/ReturnEarth.cs
 			if (asset != "Model/UniverseMap/UniversMapAreaSet") return "";
 			var f = Path.Combine(Program.SrcDir, "Resources", "Param", "DataMissionArea.tsv");
@@ -787,7 +812,7 @@ namespace GameServer
 			var intConstRe = new Regex("\\bconst\\s+(?:int|short|byte|long|Int32)\\s+(\\w+)\\s*=\\s*([^;]+);", RegexOptions.Compiled);
 			var enumRe = new Regex("\\benum\\s+(\\w+)[^{;]*\\{([^}]*)\\}", RegexOptions.Compiled);
 			var constRe = new Regex("\\b(?:const|static\\s+readonly)\\s+string\\s+(\\w+)\\s*=\\s*\"([^\"\\\\]*)\"\\s*;", RegexOptions.Compiled);
-			var arrayRe = new Regex("\\b(\\w+)\\s*=\\s*(?:new\\s+[\\w.<>, ]+(?:\\[\\s*\\])?\\s*(?:\\(\\s*\\))?\\s*)?\\{", RegexOptions.Compiled);
+			var arrayRe = new Regex("\\b(\\w+)\\s*=\\s*(?:new\\s+[\\w.<>, ]+(?:\\[\\s*\\d*\\s*\\])?\\s*(?:\\(\\s*\\))?\\s*)?\\{", RegexOptions.Compiled);
 			var methodRe = new Regex("\\b(\\w+)\\s*\\(([^()]*)\\)\\s*(?::\\s*(?:base|this)\\s*\\([^()]*\\)\\s*)?\\{", RegexOptions.Compiled);
 			var helperRe = new Regex("\\bstatic\\s+string\\s+(\\w+)\\s*\\(([^)]*)\\)\\s*\\{", RegexOptions.Compiled);
 			foreach (var (file, code) in code_) {
@@ -1070,10 +1095,10 @@ namespace GameServer
 
 		static void ScanLayers(string file, string code)
 		{
-			// ae[name], atlas[icon]: an AePlayer or Atlas variable indexed by a name the code computes
+			// ae[name], atlas[icon], ae[names[0] + i]: an AePlayer or Atlas variable indexed by a name the code computes
 			var aes = Regex.Matches(code, "\\b(?:Garrimex\\.)?(?:AePlayer|Atlas)(?:\\s*\\[\\s*\\])?\\s+(\\w+)").Select(m => m.Groups[1].Value).Distinct().ToList();
 			if (aes.Count > 0 && !file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) {	// not the player's own internals
-				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*)\\s*\\]");
+				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*(?:\\s*\\+\\s*(?:[A-Za-z_][\\w.]*|\\([^()]*\\)))?)\\s*\\]");
 				foreach (Match m in re.Matches(code)) {
 					var vals = Safe(() => Concat(m.Groups[1].Value, new Ctx(file)));
 					Log("index", file, m.Value, vals);
@@ -1430,8 +1455,10 @@ namespace GameServer
 							int open = cc.IndexOf('(', at), close = Close(cc, open);
 							if (close < 0 || close + 1 < cc.Length && Regex.IsMatch(cc.Substring(close + 1, Math.Min(40, cc.Length - close - 1)), "^\\s*(\\{|:\\s*(base|this)\\b|where\\b)")) continue;	// the declaration
 							var args = Split(cc.Substring(open + 1, close - open - 1), ',');
-							if (pos >= args.Count) continue;
-							var a = Regex.Replace(args[pos].Trim(), "^(ref|out)\\s+", "");
+							// a named argument (listFrameFont: "..") by its name, wherever it stands
+							var named = args.FirstOrDefault(x => Regex.IsMatch(x.Trim(), "^" + k + "\\s*:(?!:)"));
+							if (named == null && (pos >= args.Count || Regex.IsMatch(args[pos].Trim(), "^\\w+\\s*:(?!:)"))) continue;
+							var a = named != null ? named.Substring(named.IndexOf(':') + 1).Trim() : Regex.Replace(args[pos].Trim(), "^(ref|out)\\s+", "");
 							var v = Concat(a, ctx.In(cf));
 							if (v != null) yield return v;
 						}
