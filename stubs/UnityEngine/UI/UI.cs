@@ -1,5 +1,5 @@
 // Stand-in for the game engine's UI module (UnityEngine.UI): canvas scaling, raycasting, scroll views and
-// layout components. They hold the values the code sets; nothing is laid out or drawn.
+// layout components. They hold the values the code sets; a vertical layout group stacks its rows; nothing is drawn.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -44,5 +44,20 @@ namespace UnityEngine.UI
 
 	public class ContentSizeFitter : UIBehaviour { }
 
-	public class VerticalLayoutGroup : UIBehaviour { }
+	/// <summary>Lays out its active children with a LayoutElement one under another, each its preferred height down
+	/// from the one before (the first stays where it is).</summary>
+	public class VerticalLayoutGroup : UIBehaviour
+	{
+		void LateUpdate()
+		{
+			float y = 0f;
+			for (int i = 0; i < transform.childCount; i++) {
+				var child = transform.GetChild(i);
+				var element = child.GetComponent<LayoutElement>();
+				if (element == null || !child.gameObject.activeSelf || !(child is RectTransform rect)) continue;
+				rect.anchoredPosition = new Vector2(rect.anchoredPosition.x, y);
+				y -= element.preferredHeight;
+			}
+		}
+	}
 }
