@@ -21,36 +21,43 @@ namespace Game.Tests
 			"tap-layer Ae/Menu_Right:VrMission", "wait-scene VRMissionLobby", "wait-layer Ae/Arena/ArenaTop:OpponentButton", "wait 60",
 		};
 
-		// J57: the lobby shows the user's rank, RP and battle points from the server; one BP_RECOVER (an item) brings a
-		// battle point back (recover_one); at full points the recovery shows VRMISSION_BPREPAIR_NG; the total-RP reward
-		// list's reward is claimed (complete_total_rp_reward) and shown.
+		// J57: the lobby shows the user's rank, RP and battle points from the server (battle_point/timeover); with none the
+		// opponents show VRMISSION_BP_ERROR; a BP_RECOVER brings one back (recover_one), a BP_RECOVER_FULL the rest
+		// (recover_all); at full points the recovery shows VRMISSION_BPREPAIR_NG; the total-RP reward list's reward is claimed
+		// (complete_total_rp_reward) and shown.
 		[Fact]
-		public void TheArenaLobbyRecoversABattlePointForAnItemAndClaimsATotalRpReward()
+		public void TheArenaLobbyRecoversBattlePointsForItemsAndClaimsATotalRpReward()
 		{
-			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_ARENA_BP", "4" }, { "GAME_SERVER_NEW_USER", "item:BP_RECOVER=1" } });
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_ARENA_BP", "0" },
+				{ "GAME_SERVER_NEW_USER", "item:BP_RECOVER=1,item:BP_RECOVER_FULL=1" } });
 			var output = play.Run(Cmds(NewUser("Alice"), ToLobby, new[] { "screen",
+				"tap-layer Ae/Arena/ArenaTop:OpponentButton", "wait 30", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30",
 				"tap-layer Ae/Arena/ArenaTop:BpRepairButton", "wait 30", "tap-layer Ae/MessageBox_05:ButtonYes", "wait 60",
+				"tap-layer Ae/Arena/ArenaTop:BpRepairAllButton", "wait 30", "tap-layer Ae/MessageBox_05:ButtonYes", "wait 60",
 				"tap-layer Ae/Arena/ArenaTop:BpRepairButton", "wait 30", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30",
 				"tap-layer Ae/Arena/ArenaTop:RewardListButton", "wait-layer Ae/Arena/ArenaRewardCell:GetBtn", "wait 60",
 				"tap-layer Ae/Arena/ArenaRewardCell#0:GetBtn", "wait 60", "screen" }));
 			var screens = Play.Screens(output);
-			Assert.Equal(3, screens.Count);
+			Assert.Equal(4, screens.Count);
 			Assert.Contains("layer RankText text \"1\"", screens[0]);
 			Assert.Contains("layer RatingPointText text \"10.00\"", screens[0]);
-			Assert.Contains("layer BpNumberW text \"4\"", screens[0]);
-			Assert.Contains("layer MainText text \"VRMISSION_BPREPAIR_NG\"", screens[1]);
-			Assert.Contains("layer BpNumberW text \"5\"", screens[1]);
-			Assert.Contains("ae Ae/Arena/ArenaRewardDialog", screens[2]);
-			Assert.Contains("layer ItemIcon1 atlas Atlas/ItemIcon/VRBADGE", screens[2]);
-			foreach (var call in new[] { "battle_point/timeover", "arena/get_arena_common_data", "battle_point/recover_one", "arena/complete_total_rp_reward" })
+			Assert.Contains("layer BpNumberR text \"0\"", screens[0]);
+			Assert.Contains("layer MainText text \"VRMISSION_BP_ERROR\"", screens[1]);
+			Assert.Contains("layer MainText text \"VRMISSION_BPREPAIR_NG\"", screens[2]);
+			Assert.Contains("layer BpNumberW text \"5\"", screens[2]);
+			Assert.Contains("ae Ae/Arena/ArenaRewardDialog", screens[3]);
+			Assert.Contains("layer ItemIcon1 atlas Atlas/ItemIcon/VRBADGE", screens[3]);
+			foreach (var call in new[] { "battle_point/timeover", "arena/get_arena_common_data", "battle_point/recover_one",
+				"battle_point/recover_all", "arena/complete_total_rp_reward" })
 				Assert.Contains("POST /api/" + call, play.ServerLog);
 		}
 
 		// J59: with an event the server runs, CCC's event list leads to the event page (check_now_event, check_entry); its
 		// start plays the event script and opens SelectGirls, where cancel returns to the choice; the chosen girl enters
 		// (entry), and a changed difficulty goes to the server (change_difficulty) on the way to Sortie.
+		// Back at CCC (the day's login cards), the event page's box button opens the event's box gacha (get_valid_id).
 		[Fact]
-		public void AnEventIsEnteredWithAChosenGirlAndItsDifficultyChangedOnTheWayToSortie()
+		public void AnEventIsEnteredWithAChosenGirlItsDifficultyChangedOnTheWayToSortieAndItsBoxOpens()
 		{
 			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_EVENT", "1" } });
 			var output = play.Run(Cmds(NewUser("Alice"), new[] {
@@ -59,7 +66,14 @@ namespace Game.Tests
 				"wait-scene SelectGirls", "wait-layer GirlsName", "wait 60", "tap-layer Ae/GirlsSelectTop:ButtonPos", "wait 60",
 				"tap-layer Ae/GirlsSelectCheck:ButtonRightPos", "wait 60", "screen", "tap-layer Ae/GirlsSelectTop:ButtonPos", "wait 60",
 				"tap-layer Ae/GirlsSelectCheck:ButtonLeftPos", "wait-scene SystemEvent", "wait-layer Ae/StargazerTop:Event", "wait 60", "screen",
-				"tap-layer Ae/StargazerTop:ChangeBtn", "wait 10", "tap-layer Ae/StargazerTop:EventSortieBtn", "wait-scene Sortie" }));
+				"tap-layer Ae/StargazerTop:ChangeBtn", "wait 10", "tap-layer Ae/StargazerTop:EventSortieBtn", "wait-scene Sortie", "wait 200",
+				"tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC", "wait-layer Ae/EventLoginBonusGetWindow:ButtonOk", "wait 10",
+				"tap-layer Ae/EventLoginBonusGetWindow:ButtonOk", "wait 60", "tap 640 360", "wait 60", "tap 640 360", "wait 30", "tap 640 360",
+				"wait-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 10", "tap-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 60", "tap 640 360",
+				"wait 80", "tap 640 360", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 60", "tap-layer Ae/Menu_Right:EventButton",
+				"wait-layer Ae/EventListCell:EventBanner", "wait 300", "tap-layer Ae/EventListCell#0:EventBanner", "wait-scene SystemEvent",
+				"wait-layer Ae/StargazerTop:Event", "wait 60", "tap-layer Ae/StargazerTop:EventGachaBtn", "wait-scene Gacha",
+				"wait-layer Ae/GachaMain_Event:GachaName1", "wait 30", "screen" }));
 			var screens = Play.Screens(output);
 			Assert.Contains("layer Event text \"Defeat the event boss to earn tickets.\"", screens[0]);
 			Assert.Contains("layer ChangeBtnFont atlas Atlas/StargazerTop:ChangeBtn1", screens[0]);
@@ -67,9 +81,11 @@ namespace Game.Tests
 			Assert.DoesNotContain("ae Ae/GirlsSelectCheck", screens[1]);
 			Assert.Contains("layer ChangeBtnFont atlas Atlas/StargazerTop:ChangeBtn2", screens[2]);
 			Assert.Contains("Script/SystemEventStart", output);
-			Assert.Equal("Sortie", Play.Scenes(output).Last());
+			Assert.Contains("Sortie", Play.Scenes(output));
+			Assert.Contains("layer GachaName1 text \"Event Box\"", screens[3]);
 			foreach (var call in new[] { "check_now_event", "check_entry", "entry", "change_difficulty" })
 				Assert.Contains("POST /api/System_event/" + call, play.ServerLog);
+			Assert.Contains("POST /api/Event_gatcha_box/get_valid_id", play.ServerLog);
 		}
 	}
 }
