@@ -289,11 +289,12 @@ namespace GameServer
 
 			string Key(string s) => s.Replace("_", "").ToUpperInvariant();
 			var consts = Consts(asset, prefix);
-			// a literal that another asset of these files has in its constant table is that one's layer
+			// a literal that another asset of these files has in its constant table is that one's layer (a layout without a
+			// table of its own keeps them all: the code spells its layers only through these files, as TeamFrame's FindMark)
 			var own = new HashSet<string>((consts ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
 			var claimed = new HashSet<string>((files ?? new List<string>()).SelectMany(f => assetsOf_.TryGetValue(f, out var a) ? a : new List<string>())
 				.Where(a => a != asset && a.StartsWith(prefix + "/")).SelectMany(a => Consts(a, prefix) ?? new List<(string, int, string)>()).Select(c => Key(c.name)));
-			literals = literals.Where(l => own.Contains(Key(l)) || !claimed.Contains(Key(l))).ToList();
+			if (consts != null) literals = literals.Where(l => own.Contains(Key(l)) || !claimed.Contains(Key(l))).ToList();
 			var result = new List<string>();
 			if (consts != null) {
 				var slots = new string[consts.Max(c => c.no) + 1];
@@ -329,13 +330,14 @@ namespace GameServer
 		static Dictionary<string, List<string>> prefixes_;
 		/// <summary>A constant-table name the files of its asset do not spell, spelled by a mixed-case literal anywhere in the
 		/// code: the same name handed on through data ("RobotType_Tank" in OriginData's records), or the prefix a helper
-		/// numbers (AeNumberUtils: "Hour_" + "10", "TimeNum0" + digit; the same underscore before the digits).</summary>
+		/// numbers (AeNumberUtils: "Hour_" + "10", "TimeNum0" + digit; the same underscore before the digits); a capitalised spelling
+		/// first, as layers are named ("Photon" in UserData, not the JSON key "photon").</summary>
 		static string Numbered(string name, bool same)
 		{
 			prefixes_ ??= words_.Values.SelectMany(w => w).Distinct().Where(w => w.Any(char.IsLower))
 				.GroupBy(w => w.Replace("_", "").ToUpperInvariant()).ToDictionary(g => g.Key, g => g.ToList());
 			string key = name.Replace("_", "").ToUpperInvariant();
-			if (same) return prefixes_.TryGetValue(key, out var ws0) ? ws0[0] : null;
+			if (same) return prefixes_.TryGetValue(key, out var ws0) ? ws0.FirstOrDefault(w => char.IsUpper(w[0])) ?? ws0[0] : null;
 			for (int k = key.Length - 1; k > 0 && char.IsDigit(key[k]); k--)
 				if (prefixes_.TryGetValue(key.Substring(0, k), out var ws)) {
 					string digits = key.Substring(k);
@@ -787,7 +789,7 @@ namespace GameServer
 			var intConstRe = new Regex("\\bconst\\s+(?:int|short|byte|long|Int32)\\s+(\\w+)\\s*=\\s*([^;]+);", RegexOptions.Compiled);
 			var enumRe = new Regex("\\benum\\s+(\\w+)[^{;]*\\{([^}]*)\\}", RegexOptions.Compiled);
 			var constRe = new Regex("\\b(?:const|static\\s+readonly)\\s+string\\s+(\\w+)\\s*=\\s*\"([^\"\\\\]*)\"\\s*;", RegexOptions.Compiled);
-			var arrayRe = new Regex("\\b(\\w+)\\s*=\\s*(?:new\\s+[\\w.<>, ]+(?:\\[\\s*\\])?\\s*(?:\\(\\s*\\))?\\s*)?\\{", RegexOptions.Compiled);
+			var arrayRe = new Regex("\\b(\\w+)\\s*=\\s*(?:new\\s+[\\w.<>, ]+(?:\\[\\s*\\d*\\s*\\])?\\s*(?:\\(\\s*\\))?\\s*)?\\{", RegexOptions.Compiled);
 			var methodRe = new Regex("\\b(\\w+)\\s*\\(([^()]*)\\)\\s*(?::\\s*(?:base|this)\\s*\\([^()]*\\)\\s*)?\\{", RegexOptions.Compiled);
 			var helperRe = new Regex("\\bstatic\\s+string\\s+(\\w+)\\s*\\(([^)]*)\\)\\s*\\{", RegexOptions.Compiled);
 			foreach (var (file, code) in code_) {
@@ -1070,10 +1072,10 @@ namespace GameServer
 
 		static void ScanLayers(string file, string code)
 		{
-			// ae[name], atlas[icon]: an AePlayer or Atlas variable indexed by a name the code computes
+			// ae[name], atlas[icon], ae[names[0] + i]: an AePlayer or Atlas variable indexed by a name the code computes
 			var aes = Regex.Matches(code, "\\b(?:Garrimex\\.)?(?:AePlayer|Atlas)(?:\\s*\\[\\s*\\])?\\s+(\\w+)").Select(m => m.Groups[1].Value).Distinct().ToList();
 			if (aes.Count > 0 && !file.Contains(Path.DirectorySeparatorChar + "Garrimex" + Path.DirectorySeparatorChar)) {	// not the player's own internals
-				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*)\\s*\\]");
+				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*(?:\\s*\\+\\s*(?:[A-Za-z_][\\w.]*|\\([^()]*\\)))?)\\s*\\]");
 				foreach (Match m in re.Matches(code)) {
 					var vals = Safe(() => Concat(m.Groups[1].Value, new Ctx(file)));
 					Log("index", file, m.Value, vals);
@@ -1430,8 +1432,10 @@ namespace GameServer
 							int open = cc.IndexOf('(', at), close = Close(cc, open);
 							if (close < 0 || close + 1 < cc.Length && Regex.IsMatch(cc.Substring(close + 1, Math.Min(40, cc.Length - close - 1)), "^\\s*(\\{|:\\s*(base|this)\\b|where\\b)")) continue;	// the declaration
 							var args = Split(cc.Substring(open + 1, close - open - 1), ',');
-							if (pos >= args.Count) continue;
-							var a = Regex.Replace(args[pos].Trim(), "^(ref|out)\\s+", "");
+							// a named argument (listFrameFont: "..") by its name, wherever it stands
+							var named = args.FirstOrDefault(x => Regex.IsMatch(x.Trim(), "^" + k + "\\s*:(?!:)"));
+							if (named == null && (pos >= args.Count || Regex.IsMatch(args[pos].Trim(), "^\\w+\\s*:(?!:)"))) continue;
+							var a = named != null ? named.Substring(named.IndexOf(':') + 1).Trim() : Regex.Replace(args[pos].Trim(), "^(ref|out)\\s+", "");
 							var v = Concat(a, ctx.In(cf));
 							if (v != null) yield return v;
 						}
