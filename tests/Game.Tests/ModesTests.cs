@@ -87,5 +87,21 @@ namespace Game.Tests
 				Assert.Contains("POST /api/System_event/" + call, play.ServerLog);
 			Assert.Contains("POST /api/Event_gatcha_box/get_valid_id", play.ServerLog);
 		}
+
+		// J60: the quest list's Cosmic Draft quest (not cleared) asks to jump; Yes opens the entrance (its top with the held
+		// CP inside, over its background), and the menu bar's CCC button leads out.
+		[Fact]
+		public void AQuestJumpOpensTheCosmicDraftEntranceAndTheMenuLeadsOut()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(NewUser("Alice"), new[] {
+				"tap-layer QuestButton", "wait-scene Quest", "wait-layer Ae/QuestsCell:InfoBtn", "wait 60",
+				"tap-layer Ae/QuestsCell{Enter Cosmic Draft}:InfoBtn", "wait 30", "tap-layer Ae/QuestsConfirm2:YesBtn",
+				"wait-scene CosmicDraft", "wait-layer Ae/CosmicDraftTop:HoldCp", "wait 30", "screen", "tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC" }));
+			var screen = Play.Screens(output).Single();
+			Assert.Contains("ae Ae/CosmicDraftBg", screen);
+			Assert.Contains("layer HoldCp ae Ae/CosmicDraftHoldCp", screen);
+			Assert.Equal(new[] { "Quest", "CosmicDraft", "CCC" }, Play.Scenes(output).TakeLast(3));
+		}
 	}
 }
