@@ -10,6 +10,40 @@ namespace Game.Tests
 	{
 		static string[] Cmds(params IEnumerable<string>[] parts) => parts.SelectMany(p => p).ToArray();
 
+		/// <summary>A returning user's CCC: the day's login card taken, CCC's top room up.</summary>
+		static readonly string[] BackAtCCC = Play.ReturningUserToCCC.Concat(new[] {
+			"wait-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 10", "tap-layer Ae/LoginBonusGetWindow:ButtonOk",
+			"wait 60", "tap 640 360", "wait 80", "tap 640 360", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 60" }).ToArray();
+
+		static readonly string[] ToTeam = { "tap-layer Ae/Menu_CCC:TeamButton", "wait-scene Team", "wait-layer Ae/TeamFrame:UnitNo", "wait 60" };
+
+		/// <summary>Unit `no`'s set-up from the team list, filled by its auto button, then Decide.</summary>
+		static string[] AutoFillUnit(int no) => new[] {
+			"tap-layer Ae/TeamFrame{Unit" + no + "}:TapArea2", "wait-layer Ae/TeamUnit{Unit" + no + "}:UnitNo", "wait 60",
+			"tap-layer Ae/TeamUnit:UnitAutoButton", "wait 60", "tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/TeamFrame{Unit1}:GirlsTeam", "wait 60",
+		};
+
+		// J25: the lead unit broken up (girl kept, GG and arms off) cannot be decided (TEAM_ERROR_TEXT); filled again by its
+		// auto button it is decided (update_all), and so is unit 2 with another girl; on the next visit (team_all) unit 2
+		// is still hers, and the team's auto-form (its filter confirmed) sends update.
+		[Fact]
+		public void ATeamIsSetUpAndKeptAndAnIncompleteLeadIsRefused()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToTeam, new[] {
+				"tap-layer Ae/TeamFrame{Unit1}:TapArea2", "wait-layer Ae/TeamUnit:UnitNo", "wait 60", "tap-layer Ae/TeamUnit:BreakUpButton", "wait 60",
+				"tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 60",
+				"tap-layer Ae/TeamUnit:UnitAutoButton", "wait 60", "tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/TeamFrame{Unit1}:GirlsTeam", "wait 60" },
+				AutoFillUnit(2)));
+			Assert.Contains("layer MainText text \"TEAM_ERROR_TEXT\"", Play.Screens(output)[0]);
+			Assert.Equal(2, play.ServerLog.Split("POST /api/unit/update_all").Length - 1);
+			output = play.Run(Cmds(BackAtCCC, ToTeam, new[] { "screen", "tap-layer Ae/TeamTop:TeamAutoTapArea", "wait 60",
+				"tap-layer Ae/TeamAutoFilterAE_TEAMAUTOFILTER:TapArea", "wait 120" }));
+			var unit2 = Play.Screens(output)[0].Split("layer TeamFrame2 ae Ae/TeamFrame")[1].Split("layer TeamFrame1")[0];
+			Assert.Contains("layer GirlsTeam atlas Atlas/GirlsTeam/TERRA:GirlsTeam", unit2);
+			Assert.Contains("POST /api/unit/update\n", play.ServerLog.Replace("\r", ""));
+		}
+
 		// J27, J28: battle_all fills the areas; area 1's mission 101 has no drop log yet (STARMAP_DROPLIST_NODATA); its fleet
 		// select lists the helpers (get_planet); a tired girl leads the team, so the sortie shows SORTIE_NG.
 		[Fact]
