@@ -33,7 +33,8 @@ namespace GameServer
 	{
 		/// <summary>The teams, as many as team_list_max.</summary>
 		public readonly List<Team> Teams = new List<Team>();
-		/// <summary>The reserve (friend support) unit: pilot, robot, arms1, arms2 ids; -1 = none.</summary>
+		/// <summary>The reserve (friend support) unit Friend/set_reserve_unit set: pilot, robot, arms1, arms2 ids; -1 = none
+		/// set (the starting unit stands in).</summary>
 		public int[] Reserve = { -1, -1, -1, -1 };
 		/// <summary>The running sortie as sortie/start2 and update_stg last sent it (map_no, team_no, point_now,
 		/// point_next, passing, state, ...); null when no sortie is under way. sortie/title_sortie_check answers
@@ -83,14 +84,18 @@ namespace GameServer
 			return list.ToArray();
 		}
 
+		/// <summary>The reserve unit's ids: the one set, else the starting unit user/create gave.</summary>
+		public int[] ReserveUnit => Girl(Reserve[0]) != null ? Reserve : StartUnit;
+
 		/// <summary>The reserve unit as login_all and Friend/get_reserve_unit answer it.</summary>
 		public JsonData ReserveJson()
 		{
 			var o = Api.Obj();
-			if (Girl(Reserve[0]) != null) o["pilot"] = Girl(Reserve[0]);
-			if (Robot(Reserve[1]) != null) o["robot"] = Robot(Reserve[1]);
-			if (Arm(Reserve[2]) != null) o["arms1"] = Arm(Reserve[2]);
-			if (Arm(Reserve[3]) != null) o["arms2"] = Arm(Reserve[3]);
+			var r = ReserveUnit;
+			if (Girl(r[0]) != null) o["pilot"] = Girl(r[0]);
+			if (Robot(r[1]) != null) o["robot"] = Robot(r[1]);
+			if (Arm(r[2]) != null) o["arms1"] = Arm(r[2]);
+			if (Arm(r[3]) != null) o["arms2"] = Arm(r[3]);
 			return o;
 		}
 	}
@@ -117,7 +122,7 @@ namespace GameServer
 			handlers_["battle/battle_all"] = BattleAll;
 			handlers_["mission/area"] = (q, u) => Obj("server_at", Now(), "areas", AreaList(u));
 			// J28 fleet select, mission start
-			handlers_["Friend/get_planet"] = (q, u) => users_.Values.Where(o => o != u && o.Girl(o.Reserve[0]) != null)
+			handlers_["Friend/get_planet"] = (q, u) => users_.Values.Where(o => o != u && o.Girl(o.ReserveUnit[0]) != null)
 				.Select(o => Helper(u, o)).ToArray();
 			handlers_["sortie/start2"] = Start2;
 			// J29 strategy map
@@ -148,8 +153,14 @@ namespace GameServer
 				return Obj("server_at", Now(), "probe_at", Now());
 			};
 			handlers_["unit/get_probe_state"] = (q, u) => ProbeStates(u);
-			handlers_["unit/probe_check"] = (q, u) => u.Probes.Where(p => p.Value.End <= DateTime.Now)
-				.Select(p => Obj("no", p.Key, "cancel", 0)).ToArray();
+			handlers_["unit/probe_check"] = (q, u) => ProbesDone(u);
+			// CCC's ccc_all (the home group's) reads the probes whose time is past from its probe_check section.
+			if (handlers_.TryGetValue("Connection_bind/ccc_all", out var ccc))
+				handlers_["Connection_bind/ccc_all"] = (q, u) => {
+					var reply = ccc(q, u);
+					if (reply is JsonData o && ProbesDone(u).Length > 0) o["probe_check"] = ToJson(ProbesDone(u));
+					return reply;
+				};
 			handlers_["unit/probe_complete"] = ProbeComplete;
 		}
 
@@ -256,10 +267,10 @@ namespace GameServer
 		{
 			var h = Obj("user", Obj("id", o.FriendId, "nickname", o.Nickname, "lv", o.Lv, "elapsed_at", "0 00:00:00", "class",
 					u.SortieRequests.Contains(o.FriendId.ToString()) ? "REQUEST" : "OTHER", "cp", 0, "friend_search_id", o.FriendId.ToString()),
-				"pilot", o.Girl(o.Reserve[0]));
-			if (o.Robot(o.Reserve[1]) != null) h["robot"] = o.Robot(o.Reserve[1]);
-			if (o.Arm(o.Reserve[2]) != null) h["arms1"] = o.Arm(o.Reserve[2]);
-			if (o.Arm(o.Reserve[3]) != null) h["arms2"] = o.Arm(o.Reserve[3]);
+				"pilot", o.Girl(o.ReserveUnit[0]));
+			if (o.Robot(o.ReserveUnit[1]) != null) h["robot"] = o.Robot(o.ReserveUnit[1]);
+			if (o.Arm(o.ReserveUnit[2]) != null) h["arms1"] = o.Arm(o.ReserveUnit[2]);
+			if (o.Arm(o.ReserveUnit[3]) != null) h["arms2"] = o.Arm(o.ReserveUnit[3]);
 			return h;
 		}
 
@@ -429,6 +440,9 @@ namespace GameServer
 		static JsonData[] ProbeStates(User u) => u.Probes.Select(p => Obj("no", p.Key, "probe_area_id", p.Value.AreaId,
 			"server_at", Now(), "probe_at", Time(p.Value.End), "probe_state", p.Value.End <= DateTime.Now ? 2 : 1)).ToArray();
 
+		/// <summary>The probes whose time is past, as probe_check answers them.</summary>
+		static JsonData[] ProbesDone(User u) => u.Probes.Where(p => p.Value.End <= DateTime.Now).Select(p => Obj("no", p.Key, "cancel", 0)).ToArray();
+
 		static object ProbeStart(JsonData q, User u)
 		{
 			Pay(u, q);
@@ -441,14 +455,36 @@ namespace GameServer
 		/// <summary>How long a probe takes (GAME_SERVER_PROBE_SECONDS, default 60).</summary>
 		static int ProbeSeconds => int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_PROBE_SECONDS"), out int s) ? s : 60;
 
+		/// <summary>A finished probe: the user gains the probe mission's rewards as its master record (DataProveMission
+		/// RewardExp, RewardG, RewardR, RewardN, RewardP, Reward) lists them.</summary>
 		static object ProbeComplete(JsonData q, User u)
 		{
 			int no = Int(q, "no");
 			if (!u.Probes.TryGetValue(no, out var p) || p.End > DateTime.Now) return Obj("success", 0);
 			u.Probes.Remove(no);
-			return Obj("success", 1, "probe_area_id", p.AreaId, "user_exp", u.Exp, "lv", u.Lv, "exp", u.Exp,
-				"friend_holder_max", u.HolderMax["friend_holder_max"], "resource", ResourceJson(u), "resource_add", Obj("gravity", 0, "photon", 0, "raremetal", 0, "nanomachine", 0),
-				"pilot_array", new JsonData[0], "reward", new JsonData[0]);
+			var file = Path.Combine(Program.SrcDir, "Resources", "Param", "DataProveMission.tsv");
+			var m = File.ReadAllLines(file).Select(l => l.Split('\t')).FirstOrDefault(f => f[0] == p.AreaId);
+			int n(int i) => m != null && i < m.Length && int.TryParse(m[i], out int v) ? v : 0;
+			int lv = u.Lv;
+			u.Exp += n(8);
+			u.Lv = LevelOf("DataExpPlayer", u.Exp, u.Lv);
+			var add = Obj("gravity", n(9), "raremetal", n(10), "nanomachine", n(11), "photon", n(12));
+			foreach (var r in ResourceNames) u.Resources[r] += Int(add, r);
+			var reply = Obj("success", 1, "probe_area_id", p.AreaId, "user_exp", Obj("lv", u.Lv, "exp", u.Exp, "friend_holder_max", u.HolderMax["friend_holder_max"]),
+				"resource", ResourceJson(u), "resource_add", add, "pilot_array", new JsonData[0]);
+			// The reward record (reward/get_reward_master) the mission names, as its four type, param and num slots.
+			var reward = m == null || m[13] == "NONE" ? null : ((JsonData[])handlers_["reward/get_reward_master"](q, u)).FirstOrDefault(w => w["enum_id"].ToString() == m[13]);
+			if (reward != null) {
+				var o = Obj();
+				for (int i = 1; i <= 4; i++) {
+					o["type" + i] = reward.ContainsKey("type" + i) ? reward["type" + i] : new JsonData(0);
+					o["param" + i] = reward.ContainsKey("reward" + i) ? reward["reward" + i] : new JsonData("NONE");
+					o["num" + i] = reward.ContainsKey("num" + i) ? reward["num" + i] : new JsonData(0);
+				}
+				reply["reward"] = o;
+			}
+			return reply;
 		}
+
 	}
 }

@@ -1452,14 +1452,27 @@ namespace GameServer
 		}
 
 		/// <summary>A loop bound: a number, a const int, the length of a literal array, an enum's LENGTH/MAX.</summary>
+		static readonly Dictionary<string, int> made_ = new Dictionary<string, int>();
+		/// <summary>The largest size an array of this name is made with anywhere (name = new T[N]), or -1.</summary>
+		static int Made(string name)
+		{
+			lock (made_) {
+				if (made_.TryGetValue(name, out int n)) return n;
+				var re = new Regex("\\b" + Regex.Escape(name) + "\\s*=\\s*new\\s+[\\w.<>]+\\s*\\[\\s*(\\d+)\\s*\\]");
+				return made_[name] = code_.Values.SelectMany(c => re.Matches(c)).Select(x => int.Parse(x.Groups[1].Value)).DefaultIfEmpty(-1).Max();
+			}
+		}
+
 		static int Bound(string b, Ctx ctx)
 		{
 			if (int.TryParse(b, out var n)) return n;
 			var m = Regex.Match(b, "^(?:\\(int\\)\\s*)?([\\w.]+?)\\s*\\.\\s*(Length|Count)$");
 			if (m.Success) {
 				var name = m.Groups[1].Value.Substring(m.Groups[1].Value.LastIndexOf('.') + 1);
-				if (arrays_.TryGetValue(name, out var arr)) return arr.Count(a => a.file == ctx.File) is int c && c > 0 ? c : arr.Count;
-				return -1;
+				// the elements of its literal array, or the size it is made with (Arms = new HoldArms[2]), the larger
+				int made = Made(name);
+				if (arrays_.TryGetValue(name, out var arr)) return Math.Max(made, arr.Count(a => a.file == ctx.File) is int c && c > 0 ? c : arr.Count);
+				return made;
 			}
 			m = Regex.Match(b, "^\\(int\\)\\s*(\\w+)\\.(\\w+)$");
 			if (m.Success && enums_.TryGetValue(m.Groups[1].Value, out var en)) {
