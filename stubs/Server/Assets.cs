@@ -276,15 +276,17 @@ namespace GameServer
 			return null;
 		}
 
-		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect; "Lv" + "Balloon";
-		/// keys[i] + "_Rank": Power_Rank for POWER_RANK, the underscore where the constant has one).</summary>
+		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect; "Lv" + "Balloon"),
+		/// the constant's underscore kept where they meet (POWER_RANK: "Power" + "_" + "Rank").</summary>
 		static string Joined(List<string> words, string name, Func<string, string> Key)
 		{
 			string key = Key(name);
 			foreach (var a in words.Where(w => w.Length > 1 && key.StartsWith(Key(w)) && key.Length > Key(w).Length)) {
-				bool under = Regex.IsMatch(name, "^(?:_*[A-Za-z0-9]){" + Key(a).Length + "}_");
-				var b = words.Where(w => Key(w) == key.Substring(Key(a).Length)).OrderBy(w => w.StartsWith("_") != under).FirstOrDefault();
-				if (b != null) return a + b;
+				var b = words.FirstOrDefault(w => Key(w) == key.Substring(Key(a).Length));
+				if (b == null) continue;
+				int at = 0;
+				for (int n = 0; n < Key(a).Length; at++) if (name[at] != '_') n++;
+				return a + (name[at] == '_' && !a.EndsWith("_") && !b.StartsWith("_") ? "_" : "") + b;
 			}
 			return null;
 		}
@@ -1473,14 +1475,27 @@ namespace GameServer
 		}
 
 		/// <summary>A loop bound: a number, a const int, the length of a literal array, an enum's LENGTH/MAX.</summary>
+		static readonly Dictionary<string, int> made_ = new Dictionary<string, int>();
+		/// <summary>The largest size an array of this name is made with anywhere (name = new T[N]), or -1.</summary>
+		static int Made(string name)
+		{
+			lock (made_) {
+				if (made_.TryGetValue(name, out int n)) return n;
+				var re = new Regex("\\b" + Regex.Escape(name) + "\\s*=\\s*new\\s+[\\w.<>]+\\s*\\[\\s*(\\d+)\\s*\\]");
+				return made_[name] = code_.Values.SelectMany(c => re.Matches(c)).Select(x => int.Parse(x.Groups[1].Value)).DefaultIfEmpty(-1).Max();
+			}
+		}
+
 		static int Bound(string b, Ctx ctx)
 		{
 			if (int.TryParse(b, out var n)) return n;
 			var m = Regex.Match(b, "^(?:\\(int\\)\\s*)?([\\w.]+?)\\s*\\.\\s*(Length|Count)$");
 			if (m.Success) {
 				var name = m.Groups[1].Value.Substring(m.Groups[1].Value.LastIndexOf('.') + 1);
-				if (arrays_.TryGetValue(name, out var arr)) return arr.Count(a => a.file == ctx.File) is int c && c > 0 ? c : arr.Count;
-				return -1;
+				// the elements of its literal array, or the size it is made with (Arms = new HoldArms[2]), the larger
+				int made = Made(name);
+				if (arrays_.TryGetValue(name, out var arr)) return Math.Max(made, arr.Count(a => a.file == ctx.File) is int c && c > 0 ? c : arr.Count);
+				return made;
 			}
 			m = Regex.Match(b, "^\\(int\\)\\s*(\\w+)\\.(\\w+)$");
 			if (m.Success && enums_.TryGetValue(m.Groups[1].Value, out var en)) {
