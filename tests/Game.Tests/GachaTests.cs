@@ -139,22 +139,31 @@ namespace Game.Tests
 
 		// J24: with the hangar full (3 of 3), a star-badge draw first asks the server for DOPEN_HANGAR and shows
 		// DIALOG_GG_HOLDER_MAX; Yes offers DIALOG_HANGAR_EXPAND for badges, whose Yes buys it (shop/buy) and the limit rises.
+		// The next draw finds the armory full (6 of 6): DIALOG_ARMS_EXPAND with too few badges offers to buy them, and opens
+		// StarBadgeShop.
 		[Fact]
-		public void AFullHangarIsExpandedForStarBadgesBeforeADraw()
+		public void AFullHangarIsExpandedForStarBadgesAndAFullArmoryWithoutThemLeadsToTheBadgeShop()
 		{
-			using var play = NewPlay("robot_holder_max=3,star=10");
+			using var play = NewPlay("robot_holder_max=3,arms_holder_max=6,star=10");
 			string output = Gacha(play, "tap-layer Ae/GachaTop:StarBadge", "wait-layer Ae/GachaMain_StarBadge:Btn1", "wait 60",
 				"tap-layer Ae/GachaMain_StarBadge:Btn1", "wait-layer Ae/MessageBox_06:MainText", "wait 10", "screen",
 				"tap-layer Ae/MessageBox_06:ButtonYes", "wait-layer Ae/MessageBox_05:MainText", "wait 10", "screen",
-				"tap-layer Ae/MessageBox_05:ButtonYes", "wait 120", "screen");
+				"tap-layer Ae/MessageBox_05:ButtonYes", "wait 120", "screen", "tap-layer Ae/GachaMain_StarBadge:Btn1",
+				"wait-layer Ae/MessageBox_06:MainText", "wait 10", "tap-layer Ae/MessageBox_06:ButtonYes", "wait-layer Ae/MessageBox_05:MainText",
+				"wait 10", "screen", "tap-layer Ae/MessageBox_05:ButtonYes", "wait-scene StarBadgeShop");
 			var screens = Play.Screens(output);
-			Assert.Equal(3, screens.Count);
+			Assert.Equal(4, screens.Count);
 			Assert.Contains("layer GG text \"3/3\"", screens[0]);
 			Assert.Contains("layer MainText text \"DIALOG_GG_HOLDER_MAX\"", screens[0]);
 			Assert.Contains("layer MainText text \"DIALOG_HANGAR_EXPAND\"", screens[1]);
+			Assert.Contains("layer TextYes text \"10DIALOG_LABEL_USE_BADGE\"", screens[1]);
 			Assert.Contains("layer GG text \"3/8\"", screens[2]);
 			Assert.Contains("layer StarBatch text \"0\"", screens[2]);
-			Called(play, "shop/get_dialog_item", "shop/buy");
+			Assert.Contains("layer MainText text \"DIALOG_ARMS_EXPAND\"", screens[3]);
+			Assert.Contains("layer TextYes text \"DIALOG_LABEL_BUY_BADGE\"", screens[3]);
+			Assert.Equal("StarBadgeShop", Play.Scenes(output).Last());
+			Assert.Single(Regex.Matches(play.ServerLog, "POST /api/shop/buy"));
+			Called(play, "shop/get_dialog_item");
 		}
 
 		// J22 with J21 and J23 unpaid: a full warehouse shows DIALOG_MATERIAL_HOLDER_MAX for a material pack; a ticket is bought
@@ -200,6 +209,7 @@ namespace Game.Tests
 			Assert.Contains("layer MainText text \"SBSHOP_SOOMLA_ERROR_0\\nErrorCode:", screens[9]);
 			Assert.Contains("layer StarBatch text \"0\"", screens[9]);
 			Assert.DoesNotContain("purchaselog/purchase_google", play.ServerLog);
+			Assert.Equal(2, Regex.Matches(play.ServerLog, "POST /api/shop/buy").Count);
 			Called(play, "shop/get_shop_list", "shop/buy", "shop/get_pay_list");
 		}
 
