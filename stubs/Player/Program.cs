@@ -420,7 +420,10 @@ namespace Player
 					if (ft == typeof(GameObject)) {
 						var child = new GameObject(f.Name);
 						child.transform.SetParent(parent, false);
-						if (f.Name.EndsWith("Camera")) child.AddComponent<Camera>();	// the scene's camera objects
+						if (f.Name.EndsWith("Camera")) {	// the scene's camera objects, with the image effect the code switches
+							child.AddComponent<Camera>();
+							child.AddComponent<UnityStandardAssets.ImageEffects.BloomAndFlares>();
+						}
 						f.SetValue(obj, child);
 					} else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) {
 						var have = depth > 0 ? owners.FirstOrDefault(o => ft.IsInstanceOfType(o)) : null;
@@ -433,6 +436,8 @@ namespace Player
 							if (ft.Assembly == game && depth < 3) Fields(have, have.transform, made, owners.Append(have).ToList(), depth + 1, ui);
 						}
 						f.SetValue(obj, have);
+					} else if (ft == typeof(AnimationCurve)) {
+						if (f.GetValue(obj) == null) f.SetValue(obj, new AnimationCurve());	// a serialized curve: an empty one
 					} else if (ft.IsClass && ft.Assembly == game && ft.IsDefined(typeof(SerializableAttribute)) && depth < 3 && ft.GetConstructor(Type.EmptyTypes) != null) {
 						var inst = f.GetValue(obj) ?? Activator.CreateInstance(ft);
 						f.SetValue(obj, inst);

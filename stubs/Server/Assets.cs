@@ -44,7 +44,7 @@ using Garrimex;
 
 namespace GameServer
 {
-	static class Assets
+	static partial class Assets
 	{
 		// Asset groups as UserEntry.Init, BgmPlayer, SePlayer and VoicePlayer number them.
 		static readonly Dictionary<string, int> groups_ = new Dictionary<string, int> {
@@ -295,7 +295,8 @@ namespace GameServer
 						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, Key(name), Key) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
-					if (slots[no] != null) clips.Add(slots[no]);
+					// A clip is named by each spelling its files use ("in" and Play("In")).
+					if (slots[no] != null) clips.AddRange(words.Where(l => Key(l) == Key(slots[no])).Prepend(slots[no]).Distinct());
 					slots[no] = spelled ?? (comment.Length > 0 ? comment : name);
 				}
 				result.AddRange(slots.Select(s => s ?? ""));
@@ -575,6 +576,8 @@ namespace GameServer
 			return b.GetArray();
 		}
 
+		static partial void BattleContent(string asset, ref string content);
+
 		/// <summary>What a model holds (GameObject.CreateAsset of the engine stand-in): the universe map's area set, an
 		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
 		/// the area marker and a collider; the gacha cuts (src/GachaCinemaRoom.cs) are cutscenes in the light of their
@@ -582,6 +585,9 @@ namespace GameServer
 		/// its animator; other models hold nothing.</summary>
 		static string Content(string asset)
 		{
+			string battle = null;
+			BattleContent(asset, ref battle);	// the mission map's and the battle's models (ApiBattle.cs)
+			if (battle != null) return battle;
 			if (asset.StartsWith("Model/Camera/Gacha"))
 				return ". CinemaDirector.Cutscene ModelEnvironment" + (asset.StartsWith("Model/Camera/GachaOpenArms") ? " CinemaDirector.SetArms" : "");
 			if (asset.StartsWith("Model/Robot/")) return ". Animator";
