@@ -1,7 +1,8 @@
 // Stand-in for the engine's player: the short host example. It builds each scene the game loads by name (a scene
 // named X holds the BaseScene class X of the Game assembly; "_Start_" holds GameStart, "MissionMap" MissionMapBase,
 // "PlayLog" PlayLogInfo; each [SerializeField] component field gets that component on a child object, a room's own
-// fields wired the same way, a GameObject field a child object), starts the
+// fields wired the same way, a GameObject field a child object, a curve a ramp from 0 to 1; parts_ adds the scene's
+// unlinked parts), starts the
 // frame loop with "_Start_" and runs frames, feeding taps, drags and typed text, and prints each scene it enters (the
 // engine's Debug prints what the program logs).
 // Command line:  --frames N          stop after N frames (default: run until the program quits)
@@ -46,6 +47,11 @@ namespace Player
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 		static readonly Dictionary<string, string> special_ = new Dictionary<string, string> {
 			{ "_Start_", "GameStart" }, { "MissionMap", "MissionMapBase" }, { "PlayLog", "PlayLogInfo" },
+		};
+		/// <summary>The parts a scene holds besides its class that nothing links (their Instance is set in Awake): each on an
+		/// object of its own in the scene, its public fields wired as a room's.</summary>
+		static readonly Dictionary<string, string[]> parts_ = new Dictionary<string, string[]> {
+			{ "MissionMap", new[] { "BattleActionData" } },
 		};
 		static readonly string[] commands_ = { "tap", "tap-layer", "drag", "drag-layer", "text", "webview", "screen", "wait", "wait-scene", "wait-layer", "quit" };
 		const int WaitLimit = 10000;
@@ -377,6 +383,23 @@ namespace Player
 			var root = new GameObject(name);
 			root.SetActive(false);
 			var scene = Wire(root, type);
+			foreach (var part in parts_.TryGetValue(name, out var ps) ? ps : new string[0]) {
+				var obj = new GameObject(part);
+				obj.transform.SetParent(root.transform, false);
+				var comp = obj.AddComponent(game.GetType(part));
+				Fields(comp, obj.transform, new List<Component> { comp }, new List<Component> { comp }, 1, false);
+				if (comp is BattleActionData data) {	// the battle unit's prefab: the object with its foot point
+					data.m_SpaceMap_Unit = EngineLoop.CreatePrefab("SpaceMap_Unit");
+					new GameObject("Foot").transform.SetParent(data.m_SpaceMap_Unit.transform, false);
+				}
+			}
+			// The mission map's battle camera object sits in the battle room, where Battle finds its BattleCamera.
+			if (scene is MissionMapBase) {
+				var camera = (GameObject)type.GetField("mBattleCamera", Any).GetValue(scene);
+				camera.transform.SetParent(((Component)type.GetField("mBattle", Any).GetValue(scene)).transform, false);
+				var battleCamera = camera.AddComponent<BattleCamera>();
+				Fields(battleCamera, camera.transform, new List<Component> { battleCamera }, new List<Component> { battleCamera }, 1, false);
+			}
 			// The rooms' [SerializeField] links to the scene and to each other (GachaTop.mGacha, GachaTopGG.mGachaCinema) are
 			// the scene's own objects, as the scene file links them.
 			var rooms = new List<Component> { scene };
@@ -437,7 +460,7 @@ namespace Player
 						}
 						f.SetValue(obj, have);
 					} else if (ft == typeof(AnimationCurve)) {
-						if (f.GetValue(obj) == null) f.SetValue(obj, new AnimationCurve());	// a serialized curve: an empty one
+						if (f.GetValue(obj) == null) f.SetValue(obj, AnimationCurve.Linear(0f, 0f, 1f, 1f));	// a serialized curve: a ramp from 0 to 1
 					} else if (ft.IsClass && ft.Assembly == game && ft.IsDefined(typeof(SerializableAttribute)) && depth < 3 && ft.GetConstructor(Type.EmptyTypes) != null) {
 						var inst = f.GetValue(obj) ?? Activator.CreateInstance(ft);
 						f.SetValue(obj, inst);

@@ -3,6 +3,7 @@
 // no battle: a battle's result is what the program reports.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using LitJson;
 
@@ -10,14 +11,39 @@ namespace GameServer
 {
 	static partial class Assets
 	{
+		/// <summary>The battle's field models that the mission layouts name (src/DataBattleMap.cs Field: gimmick, background,
+		/// battle object; src/NormalSpaceMap.cs Load): Model/BObject/, Model/BaseBattle/, Model/BAObject/ and the name.
+		/// A girl's voice id (GirlItem.VGID: her own id or her evolution base's) names her cut-in atlases (src/EventCutin.cs,
+		/// src/CinemaCutin.cs).</summary>
+		static partial void BattleNames(ISet<string> names, string paramDir)
+		{
+			if (!Directory.Exists(paramDir)) return;
+			foreach (var line in File.ReadAllLines(Path.Combine(paramDir, "DataGirls.tsv")).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@')) {
+				names.Add("Atlas/GirlsComBL/" + line.Split('\t')[0]);
+				names.Add("Atlas/GirlsCutInLink/" + line.Split('\t')[0]);
+			}
+			foreach (var file in Directory.GetFiles(paramDir, "map*.tsv")) {
+				var lines = File.ReadAllLines(file);
+				int at = Array.FindIndex(lines, l => l.StartsWith("@ s s s s"));
+				for (int i = at + 1; at >= 0 && i < lines.Length && lines[i].Length > 0 && lines[i][0] != '#' && lines[i][0] != '@'; i++) {
+					var f = lines[i].Split('\t');
+					names.Add("Model/BObject/" + f[0]);
+					names.Add("Model/BaseBattle/" + f[1]);
+					names.Add("Model/BAObject/" + f[2]);
+				}
+			}
+		}
+
 		/// <summary>The models of the mission map and the battle: the camera cuts (src/CinemaPlayer.cs) are cutscenes; the
 		/// map's route lines (src/MissionMap.cs CreateLine) are line renderers;
-		/// the common environment lights the models (ModelEnvironment).</summary>
+		/// the common environment lights the models (ModelEnvironment); a robot (src/SpaceMap_UnitNormal.cs CreateRobot) has
+		/// its animator, a skinned body, the icon and shield points and a hit mark.</summary>
 		static partial void BattleContent(string asset, ref string content)
 		{
 			if (asset.StartsWith("Model/Camera/")) content = ". CinemaDirector.Cutscene";
 			else if (asset == "Model/FieldObject/MissionMapLine") content = ". LineRenderer";
 			else if (asset == "Model/Env/CommonEnv") content = ". ModelEnvironment";
+			else if (asset.StartsWith("Model/Robot/")) content = ". Animator\nBody SkinnedMeshRenderer\nIcon\nLeftShield\nHit00";
 		}
 	}
 }

@@ -137,6 +137,7 @@ namespace GameServer
 				if (!filesOf_.TryGetValue(n, out var l)) filesOf_[n] = l = new List<string>();
 				if (!l.Contains(file)) l.Add(file);
 			}
+			BattleNames(names, paramDir);
 			foreach (var (file, layer, _) in Built.Layers)
 				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
 			textIds.AddRange(Built.TextIds);
@@ -577,6 +578,7 @@ namespace GameServer
 		}
 
 		static partial void BattleContent(string asset, ref string content);
+		static partial void BattleNames(ISet<string> names, string paramDir);
 
 		/// <summary>What a model holds (GameObject.CreateAsset of the engine stand-in): the universe map's area set, an
 		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
