@@ -51,7 +51,7 @@ namespace Player
 		/// <summary>The parts a scene holds besides its class that nothing links (their Instance is set in Awake): each on an
 		/// object of its own in the scene, its public fields wired as a room's.</summary>
 		static readonly Dictionary<string, string[]> parts_ = new Dictionary<string, string[]> {
-			{ "MissionMap", new[] { "BattleActionData" } },
+			{ "MissionMap", new[] { "BattleActionData", "ResourceManager" } },
 		};
 		static readonly string[] commands_ = { "tap", "tap-layer", "drag", "drag-layer", "text", "webview", "screen", "wait", "wait-scene", "wait-layer", "quit" };
 		const int WaitLimit = 10000;

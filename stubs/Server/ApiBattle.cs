@@ -22,6 +22,9 @@ namespace GameServer
 				names.Add("Atlas/GirlsComBL/" + line.Split('\t')[0]);
 				names.Add("Atlas/GirlsCutInLink/" + line.Split('\t')[0]);
 			}
+			// The battle cuts of the arms src/BattleCinema.cs falls back to when an arms has none of its own (Get*Cut).
+			foreach (var cut in new[] { "HGb_01_Atk", "HGb_01_AtkS", "HGb_01_Hit", "HGb_01_Avoid", "HGb_01_HitS", "SH_001_Set", "PDa_01_Set", "MSMq_01_Swerve" })
+				names.Add("Model/Camera/" + cut);
 			foreach (var file in Directory.GetFiles(paramDir, "map*.tsv")) {
 				var lines = File.ReadAllLines(file);
 				int at = Array.FindIndex(lines, l => l.StartsWith("@ s s s s"));
@@ -43,6 +46,8 @@ namespace GameServer
 			if (asset.StartsWith("Model/Camera/")) content = ". CinemaDirector.Cutscene";
 			else if (asset == "Model/FieldObject/MissionMapLine") content = ". LineRenderer";
 			else if (asset == "Model/Env/CommonEnv") content = ". ModelEnvironment";
+			else if (asset == "Model/Effect/MissileHead01") content = "smoke01 ParticleSystem";	// src/Bullet_Missile.cs: its smoke trail
+			else if (asset.StartsWith("Motion/Robot/")) content = "ATTACK_* Shoot@0.3";	// an attack motion fires its shot (ModelController.Shoot)
 			else if (asset.StartsWith("Model/Robot/")) content = ". Animator\nBody SkinnedMeshRenderer\nIcon\nLeftShield\nHit00";
 		}
 	}

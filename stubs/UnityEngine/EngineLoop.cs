@@ -60,6 +60,7 @@ namespace UnityEngine
 				if (mb.Call("Start") is IEnumerator e && mb.gameObject.activeInHierarchy) mb.StartCoroutine(e);
 			}
 			Each("Update");
+			Animator.Tick();
 			RunCoroutines(false);
 			Each("LateUpdate");
 			Each("OnGUI");

@@ -104,6 +104,7 @@ namespace UnityEngine
 				so.name = name;
 				return so;
 			}
+			if (type == typeof(RuntimeAnimatorController)) return RuntimeAnimatorController.Make(name, Encoding.UTF8.GetString(data));
 			if (type != typeof(Object) && type != typeof(TextAsset) && IsBlankType(type)) return Blank(type, name);
 			return new TextAsset { name = name, mBytes = data };
 		}
