@@ -39,8 +39,8 @@ namespace GameServer
 
 		/// <summary>The models of the mission map and the battle: the camera cuts (src/CinemaPlayer.cs) are cutscenes; the
 		/// map's route lines (src/MissionMap.cs CreateLine) are line renderers;
-		/// the common environment lights the models (ModelEnvironment); a robot (src/SpaceMap_UnitNormal.cs CreateRobot) has
-		/// its animator, a skinned body, the icon and shield points and a hit mark.</summary>
+		/// the common environment lights the models (ModelEnvironment); an attack motion fires its shot; the missile head has its smoke.
+		/// Asked after Assets.Content's own cases.</summary>
 		static partial void BattleContent(string asset, ref string content)
 		{
 			if (asset.StartsWith("Model/Camera/")) content = ". CinemaDirector.Cutscene";
@@ -48,7 +48,6 @@ namespace GameServer
 			else if (asset == "Model/Env/CommonEnv") content = ". ModelEnvironment";
 			else if (asset == "Model/Effect/MissileHead01") content = "smoke01 ParticleSystem";	// src/Bullet_Missile.cs: its smoke trail
 			else if (asset.StartsWith("Motion/Robot/")) content = "ATTACK_* Shoot@0.3";	// an attack motion fires its shot (ModelController.Shoot)
-			else if (asset.StartsWith("Model/Robot/")) content = ". Animator\nBody SkinnedMeshRenderer\nIcon\nLeftShield\nHit00";
 		}
 	}
 }

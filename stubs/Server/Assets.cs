@@ -172,6 +172,12 @@ namespace GameServer
 				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\.Load\\s*\\(([^;]*)"))
 					foreach (Match a in Regex.Matches(m.Groups[2].Value, "\"((?:Ae|Atlas)/[A-Za-z0-9_/]+)\""))
 						if (byName.TryGetValue(m.Groups[1].Value, out var cls) && filesOf_.TryGetValue(a.Groups[1].Value, out var l) && !l.Contains(cls)) l.Add(cls);
+			// An Ae or atlas handed by name to a class's constructor (new DamageAeList("Ae/Battle/Damage1", "Atlas/BattleMain"))
+			// has the layers and entries that class's file names, spelled as that file spells them (it comes first).
+			foreach (var code in words_.Keys.Select(File.ReadAllText))
+				foreach (Match m in Regex.Matches(code, "\\bnew\\s+(?:\\w+\\.)*(\\w+)\\s*\\(([^;]*)"))
+					foreach (Match a in Regex.Matches(m.Groups[2].Value, "\"((?:Ae|Atlas)/[A-Za-z0-9_/]+)\""))
+						if (classFiles.TryGetValue(m.Groups[1].Value, out var cf) && cf.Count == 1 && filesOf_.TryGetValue(a.Groups[1].Value, out var l) && !l.Contains(cf[0])) l.Insert(0, cf[0]);
 			assetsOf_ = filesOf_.SelectMany(x => x.Value.Select(f => (f, x.Key))).GroupBy(x => x.f).ToDictionary(g => g.Key, g => g.Select(x => x.Key).ToList());
 			// Each layout's layers sit at a sub-slot of their grid cells of its own (the menus and package layouts first),
 			// so that a tap on the layer of one layout hits no layer of another shown with it.
@@ -592,16 +598,16 @@ namespace GameServer
 		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
 		/// the area marker and a collider; the gacha cuts (src/GachaCinemaRoom.cs) are cutscenes in the light of their
 		/// model environment, the arms openings setting the arms; the return-to-Earth cuts last 3 seconds each; a robot model has
-		/// its animator; other models hold nothing.</summary>
+		/// its animator (and the body, icon, shield and hit points src/SpaceMap_UnitNormal.cs reads); other models hold nothing.</summary>
 		static string Content(string asset)
 		{
-			string battle = null;
-			BattleContent(asset, ref battle);	// the mission map's and the battle's models (ApiBattle.cs)
-			if (battle != null) return battle;
 			if (asset.StartsWith("Model/Camera/Gacha"))
 				return ". CinemaDirector.Cutscene ModelEnvironment" + (asset.StartsWith("Model/Camera/GachaOpenArms") ? " CinemaDirector.SetArms" : "");
-			if (asset.StartsWith("Model/Robot/")) return ". Animator";
+			if (asset.StartsWith("Model/Robot/")) return ". Animator\nBody SkinnedMeshRenderer\nIcon\nLeftShield\nHit00";	// + a battle unit's points
 			if (asset.StartsWith("Model/Camera/ReturnEarth_")) return ". CinemaDirector.Cutscene Duration=3";	// src/ReturnEarth.cs
+			string battle = null;
+			BattleContent(asset, ref battle);	// the mission map's and the battle's models and motions (ApiBattle.cs)
+			if (battle != null) return battle;
 			if (asset != "Model/UniverseMap/UniversMapAreaSet") return "";
 			var f = Path.Combine(Program.SrcDir, "Resources", "Param", "DataMissionArea.tsv");
 			return !File.Exists(f) ? "" : string.Concat(File.ReadAllLines(f).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@')
