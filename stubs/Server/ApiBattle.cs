@@ -50,4 +50,120 @@ namespace GameServer
 			else if (asset.StartsWith("Motion/Robot/")) content = "ATTACK_* Shoot@0.3";	// an attack motion fires its shot (ModelController.Shoot)
 		}
 	}
+
+	static partial class Api
+	{
+		static partial void RegisterBattle()
+		{
+			// J30 battle, J31 results
+			handlers_["battle/start"] = BattleStart;
+			handlers_["battle/result"] = BattleResult;
+			handlers_["battle/time_extension"] = TimeExtension;
+		}
+
+		// ---- J30 battle, J31 results ----
+
+		static object BattleStart(JsonData q, User u)
+		{
+			if (u.Stg != null) u.Stg["state"] = Str(q, "state");
+			// The point's drop (layout drop_id "<reward type>:<id>") falls to the first enemy; the others drop nothing.
+			var p = MapPoint(Str(q, "map_no"), Str(q, "map_point"));
+			var drops = new List<JsonData>();
+			for (int i = 0; i < 12; i++) drops.Add(Obj("type", "NONE", "reward", "NONE", "rare", 0));
+			if (p != null && p.Value.drop.Contains(':')) {
+				var d = p.Value.drop.Split(':');
+				drops[0] = Obj("type", d[0], "reward", d[1], "rare", 1);
+			}
+			u.BattleLottery = Arr(drops);
+			return Obj("enemy_drop", u.BattleLottery, "server_at", Now());
+		}
+
+		/// <summary>The level an experience total reaches in a table of per-level thresholds (Param/DataExp*.tsv).</summary>
+		static int LevelOf(string table, int exp, int lv)
+		{
+			var file = Path.Combine(Program.SrcDir, "Resources", "Param", table + ".tsv");
+			if (!File.Exists(file)) return lv;
+			var steps = File.ReadAllLines(file).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@').Select(int.Parse).ToList();
+			int reached = steps.Count(s => exp >= s);
+			return Math.Max(lv, reached);
+		}
+
+		static object BattleResult(JsonData q, User u)
+		{
+			if (u.Stg != null) {
+				u.Stg["state"] = Str(q, "state");
+				u.Stg["sp_gauge"] = Str(q, "sp_gauge");
+				u.Stg["withdraw"] = Str(q, "withdraw") == "1" || Str(q, "withdraw") == "true" ? 1 : 0;
+			}
+			var p = MapPoint(Str(q, "map_no"), Str(q, "map_point"));
+			int rank = Int(q, "score");
+			// A battle the program reports as won (rank S..C) earns the point's EXP and credit.
+			bool won = rank >= 1 && rank <= 4 && p != null;
+			int exp = won ? p.Value.exp : 0, credit = won ? p.Value.credit : 0;
+			int lv = u.Lv;
+			u.Exp += exp;
+			u.Lv = LevelOf("DataExpPlayer", u.Exp, u.Lv);
+			u.Credit += credit;
+
+			// The robots' HP and the girls' fatigue as the program reports them.
+			var robotIds = Ints(q, "robot_ids", 6);
+			var hps = Ints(q, "robot_hps", 6);
+			for (int i = 0; i < 6; i++) if (u.Robot(robotIds[i]) is JsonData r) r["hp"] = hps[i];
+			var fatigueIds = Str(q, "fatigue_pilot_ids").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
+			var fatigues = Ints(q, "fatigues", fatigueIds.Length);
+			var fatigueOut = new List<JsonData>();
+			for (int i = 0; i < fatigueIds.Length; i++) {
+				if (!(u.Girl(fatigueIds[i]) is JsonData g)) continue;
+				g["fatigue"] = Math.Max(0, Int(g, "fatigue") - fatigues[i]);
+				fatigueOut.Add(Obj("id", fatigueIds[i], "fatigue", Int(g, "fatigue")));
+			}
+			var pilots = new List<JsonData>();
+			foreach (var s in Str(q, "pilot_ids").Split(',', StringSplitOptions.RemoveEmptyEntries)) {
+				if (!(u.Girl(int.Parse(s)) is JsonData g)) continue;
+				g["exp"] = Int(g, "exp") + exp;
+				g["lv"] = LevelOf("DataExpStar", Int(g, "exp"), Math.Max(1, Int(g, "lv")));
+				pilots.Add(Obj("id", Int(g, "id"), "lv", Int(g, "lv"), "exp", Int(g, "exp")));
+			}
+
+			// Drops of the enemies the program reports destroyed.
+			var robotNew = new List<JsonData>();
+			var otherNew = new List<JsonData>();
+			var enemy = Str(q, "enemy").Split(',');
+			if (won && u.BattleLottery != null) {
+				for (int i = 0; i < u.BattleLottery.Count && i / 2 < enemy.Length; i++) {
+					var d = u.BattleLottery[i];
+					if (enemy[i / 2] == "NONE" || enemy[i / 2] == "") continue;
+					string type = d["type"].ToString(), id = d["reward"].ToString();
+					if (type == "REWARD_GGEAR") {
+						var r = Obj("id", u.NewId(), "type", id, "lv", 1, "exp", 0, "rank", 1, "hp", 1000, "repair_state", 0, "rare", 1, "drop_bonus", 0);
+						u.Robots.Add(r);
+						robotNew.Add(r);
+					} else if (type == "REWARD_MATERIAL") {
+						var m = Obj("id", u.NewId(), "type", id);
+						u.Materials.Add(m);
+						otherNew.Add(Obj("reward_type", type, "reward", m));
+					}
+				}
+			}
+			u.BattleLottery = null;
+
+			JsonData planet = null;
+			if (u.Planet != null) planet = Obj("fatigue", Int(u.Planet["pilot"], "fatigue"), "hp", Int(q, "planet_robot_hp"));
+			return Obj("lv", u.Lv, "exp", u.Exp, "credit", u.Credit, "friend_holder_max", u.HolderMax["friend_holder_max"],
+				"pilot", pilots.ToArray(), "robot_new", robotNew.ToArray(), "other_new", otherNew.ToArray(),
+				"fatigues", fatigueOut.ToArray(), "planet", planet, "user_rankup", u.Lv > lv ? 1 : 0);
+		}
+
+		static object TimeExtension(JsonData q, User u)
+		{
+			u.BattleExt = Str(q, "battle_ext_data");
+			if (Str(q, "use_item") == "1") {
+				u.Items.TryGetValue("BATTLE_TIME_EXTENSION", out int n);
+				u.Items["BATTLE_TIME_EXTENSION"] = Math.Max(0, n - 1);
+			} else if (u.Star > 0) u.Star--;
+			else u.StarBuy--;
+			return Obj("item", Obj("type", "BATTLE_TIME_EXTENSION", "quantity", u.Items.TryGetValue("BATTLE_TIME_EXTENSION", out int c) ? c : 0),
+				"star", Obj("distribute", u.Star, "buy", u.StarBuy));
+		}
+	}
 }
