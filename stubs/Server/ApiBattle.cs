@@ -13,6 +13,7 @@ namespace GameServer
 	{
 		/// <summary>The battle's field models that the mission layouts name (src/DataBattleMap.cs Field: gimmick, background,
 		/// battle object; src/NormalSpaceMap.cs Load): Model/BObject/, Model/BaseBattle/, Model/BAObject/ and the name.
+		/// The voice lines of the girls' voice tables (the run-time builder stops at 400 values).
 		/// A girl's voice id (GirlItem.VGID: her own id or her evolution base's) names her cut-in atlases (src/EventCutin.cs,
 		/// src/CinemaCutin.cs).</summary>
 		static partial void BattleNames(ISet<string> names, string paramDir)
@@ -22,6 +23,10 @@ namespace GameServer
 				names.Add("Atlas/GirlsComBL/" + line.Split('\t')[0]);
 				names.Add("Atlas/GirlsCutInLink/" + line.Split('\t')[0]);
 			}
+			// Each girl's voice lines (OriginData.GetVoicePath(v.Voice, gid), src/SoundUtil.cs): her voice table's Voice column.
+			foreach (var file in Directory.GetFiles(paramDir, "DataV_*.tsv"))
+				foreach (var line in File.ReadAllLines(file).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@'))
+					names.Add("Voice/" + Path.GetFileNameWithoutExtension(file).Substring(6) + "/" + line.Split('\t')[2]);
 			// The battle cuts of the arms src/BattleCinema.cs falls back to when an arms has none of its own (Get*Cut).
 			foreach (var cut in new[] { "HGb_01_Atk", "HGb_01_AtkS", "HGb_01_Hit", "HGb_01_Avoid", "HGb_01_HitS", "SH_001_Set", "PDa_01_Set", "MSMq_01_Swerve" })
 				names.Add("Model/Camera/" + cut);
@@ -59,6 +64,10 @@ namespace GameServer
 			handlers_["battle/start"] = BattleStart;
 			handlers_["battle/result"] = BattleResult;
 			handlers_["battle/time_extension"] = TimeExtension;
+			// J29 the battle shop
+			handlers_["shop/get_battle_shop_list"] = (q, u) => new[] { ResourcePack() };
+			var buy = handlers_.TryGetValue("shop/buy", out var b) ? b : null;	// the shop's (ApiGacha.cs registers before)
+			handlers_["shop/buy"] = (q, u) => Str(q, "type") == RESOURCE_PACK ? BuyResourcePack(q, u) : buy(q, u);
 		}
 
 		// ---- J30 battle, J31 results ----
@@ -128,6 +137,7 @@ namespace GameServer
 			// Drops of the enemies the program reports destroyed.
 			var robotNew = new List<JsonData>();
 			var otherNew = new List<JsonData>();
+			var girlNew = new List<JsonData>();
 			var enemy = Str(q, "enemy").Split(',');
 			if (won && u.BattleLottery != null) {
 				for (int i = 0; i < u.BattleLottery.Count && i / 2 < enemy.Length; i++) {
@@ -138,6 +148,10 @@ namespace GameServer
 						var r = Obj("id", u.NewId(), "type", id, "lv", 1, "exp", 0, "rank", 1, "hp", 1000, "repair_state", 0, "rare", 1, "drop_bonus", 0);
 						u.Robots.Add(r);
 						robotNew.Add(r);
+					} else if (type == "REWARD_GIRL") {
+						var g = Obj("id", u.NewId(), "type", id, "lv", 1, "exp", 0, "fatigue", 100, "dead", 0, "rank", 1, "find", 0);
+						u.Girls.Add(g);
+						girlNew.Add(g);
 					} else if (type == "REWARD_MATERIAL") {
 						var m = Obj("id", u.NewId(), "type", id);
 						u.Materials.Add(m);
@@ -151,19 +165,49 @@ namespace GameServer
 			if (u.Planet != null) planet = Obj("fatigue", Int(u.Planet["pilot"], "fatigue"), "hp", Int(q, "planet_robot_hp"));
 			return Obj("lv", u.Lv, "exp", u.Exp, "credit", u.Credit, "friend_holder_max", u.HolderMax["friend_holder_max"],
 				"pilot", pilots.ToArray(), "robot_new", robotNew.ToArray(), "other_new", otherNew.ToArray(),
-				"fatigues", fatigueOut.ToArray(), "planet", planet, "user_rankup", u.Lv > lv ? 1 : 0);
+				"fatigues", fatigueOut.ToArray(), "planet", planet, "user_rankup", u.Lv > lv ? 1 : 0,
+				"pilot_new", girlNew.Count > 0 ? ToJson(girlNew.ToArray()) : null);
 		}
+
+		/// <summary>What a time extension costs in star badges: the price of the product shop/get_dialog_item offers for the
+		/// EXTENSION item (ApiGacha.cs SP_EXTENSION).</summary>
+		const int EXTENSION_PRICE = 5;
 
 		static object TimeExtension(JsonData q, User u)
 		{
 			u.BattleExt = Str(q, "battle_ext_data");
 			if (Str(q, "use_item") == "1") {
-				u.Items.TryGetValue("BATTLE_TIME_EXTENSION", out int n);
-				u.Items["BATTLE_TIME_EXTENSION"] = Math.Max(0, n - 1);
-			} else if (u.Star > 0) u.Star--;
-			else u.StarBuy--;
-			return Obj("item", Obj("type", "BATTLE_TIME_EXTENSION", "quantity", u.Items.TryGetValue("BATTLE_TIME_EXTENSION", out int c) ? c : 0),
+				u.Items.TryGetValue("EXTENSION", out int n);
+				u.Items["EXTENSION"] = Math.Max(0, n - 1);
+			} else {
+				int free = Math.Min(u.Star, EXTENSION_PRICE);
+				u.Star -= free;
+				u.StarBuy -= EXTENSION_PRICE - free;
+			}
+			return Obj("item", Obj("type", "EXTENSION", "quantity", u.Items.TryGetValue("EXTENSION", out int c) ? c : 0),
 				"star", Obj("distribute", u.Star, "buy", u.StarBuy));
+		}
+
+		// ---- J29 the battle shop a short march cost offers (MissionMap State_CostNg) ----
+
+		/// <summary>The resource pack: star badges for resources of each kind.</summary>
+		const string RESOURCE_PACK = "SP_RESOURCE_PACK";
+		const int RESOURCE_PACK_PRICE = 10, RESOURCE_PACK_AMOUNT = 1000;
+
+		static JsonData ResourcePack() => Obj("id", RESOURCE_PACK, "name", "Resource Pack", "pay_type", 0, "pay_id", "",
+			"pay_price", RESOURCE_PACK_PRICE, "count_limit", 0, "count_rem", 0, "time_limit", "", "text", "Resource Pack",
+			"icon", "Atlas/ItemIcon/RESOURCE", "disp_count", RESOURCE_PACK_AMOUNT, "receive_num", 1,
+			"receive", new[] { Obj("type", 7, "id", "RESOURCE", "num", RESOURCE_PACK_AMOUNT) });
+
+		/// <summary>shop/buy of the resource pack (other products go to the shop's own handler).</summary>
+		static object BuyResourcePack(JsonData q, User u)
+		{
+			int free = Math.Min(u.Star, RESOURCE_PACK_PRICE);
+			u.Star -= free;
+			u.StarBuy -= RESOURCE_PACK_PRICE - free;
+			foreach (var k in ResourceNames) u.Resources[k] += RESOURCE_PACK_AMOUNT;
+			return Obj("pay_type", 0, "use", Obj("distribute", u.Star, "buy", u.StarBuy), "receive_num", 1,
+				"receive", new[] { Obj("type", 7, "id", "RESOURCE", "get", ResourceJson(u), "add_amount", RESOURCE_PACK_AMOUNT) }, "count_rem", 0);
 		}
 	}
 }

@@ -699,7 +699,7 @@ namespace GameServer
 		static readonly Dictionary<string, List<(Regex re, string[] parts)>> patterns_ = new Dictionary<string, List<(Regex, string[])>>();
 
 		const string PREFIX = "(?:PkgAe|PkgAtlas|Ae|Atlas|Param|Bgm|Audio|Se|Voice|Script|Model|Motion)/";
-		const int MAX = 1000;	// values per builder
+		const int MAX = 400;	// values per builder
 		static readonly Regex prefixRe_ = new Regex("^" + PREFIX);
 		static readonly Regex startRe_ = new Regex("(\"" + PREFIX + "[^\"]*\"|\\b[A-Z_][A-Z0-9_]*\\b)\\s*\\+(?!\\+)", RegexOptions.Compiled);
 		static readonly Regex formatRe_ = new Regex("\\bstring\\s*\\.\\s*Format\\s*\\(\\s*\"(" + PREFIX + "[^\"]*)\"", RegexOptions.Compiled);
