@@ -169,7 +169,7 @@ public class VRBattleStart : IVRBattle
 		}
 
 		// The tap box 0,0,1920,1080 covers the whole reference screen, so a tap anywhere counts.
-		if(Garrimex.Touch.CheckTap(0, 0, 1920, 1080))
+		if(Garrimex.Touch.CheckTap(0, 0, 1920, 1080, 0))
 		{
 			mAeMissionStart.Stop();
 			End();
@@ -193,7 +193,7 @@ public class VRBattleStart : IVRBattle
 			return;
 		}
 		
-		if(Garrimex.Touch.CheckTap(0, 0, 1920, 1080))
+		if(Garrimex.Touch.CheckTap(0, 0, 1920, 1080, 0))
 		{
 			mThrusterCinema.Stop();
 			// Stop may not end playback at once, so the cinema is deleted only after IsPlay turns

@@ -206,7 +206,9 @@ namespace GameServer
 				long hash = SecretCode.Convert(data);
 				files_[n + ".unity3d"] = data;
 				body.Add((n + ".unity3d", (short)grp, grpSize[grp]++, pos, data.Length, hash));
-				pos += data.Length;
+				// each 4 KiB apart in the installed data file, as real assets (larger than a file buffer) are: a reader's buffer
+				// then never holds a neighbour's bytes from before that one was installed (src/AssetManager.cs Reader)
+				pos += (data.Length + 4095) / 4096 * 4096;
 			}
 			list.Add(GROUPS);
 			foreach (var s in grpSize) list.Add(s);
