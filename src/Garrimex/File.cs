@@ -309,8 +309,9 @@ namespace Garrimex
 			/// <param name="filename">ファイルパス</param>
 			public Reader(string filename)
 			{
-				// FileMode.Open throws if the file does not exist.
-				stm_ = new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
+				// FileMode.Open throws if the file does not exist. No read buffer: the installer writes the same file through
+				// its own stream, and a buffer kept across Seek would hand back the bytes from before that write.
+				stm_ = new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite, 1);
 				
 				func_ = new System.AsyncCallback(CallBack);
 

@@ -46,9 +46,15 @@ namespace Game.Tests
 		static string[] OpenAndBack(string button, string scene) => new[] { "wait 300", "tap-layer " + button, "wait-scene " + scene,
 			"wait-layer Ae/Menu_Top:CccButton", "wait 400", "tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC", "wait-layer Ae/CCC/InfoBase:InfoArea" };
 
+		/// <summary>From the fleet, CccButton keeps the sortie draft; at CCC, SortieButton asks SORTIE_READY_CONFIRM.</summary>
+		static readonly string[] SortieDraft = { "tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 300",
+			"tap-layer Ae/Menu_CCC:SortieButton", "wait-layer Ae/MessageBox_06:ButtonNo", "wait 10" };
+
 		// J11: the top bar shows the user's state from the server (the day's login bonus, 100 credits, taken), and the
-		// welcome mail waiting (notice_check_apis) lights MenuMessage. Each top-bar and side-bar button opens its scene, and
-		// CccButton comes back (the other screens' notice check is Connection_bind/notice_check_apis).
+		// welcome mail waiting (notice_check_apis) lights MenuMessage. With a sortie draft kept (the fleet left by the top
+		// bar), SortieButton asks SORTIE_READY_CONFIRM: YES opens Sortie at that fleet, NO drops the draft. Then each top-bar
+		// and side-bar button opens its scene (SortieButton without the question), and CccButton comes back (the other
+		// screens' notice check is Connection_bind/notice_check_apis).
 		// J14: MenuButton opens SubMenu, and each of its links opens its scene.
 		[Fact]
 		public void TheMenuBarAndTheSubMenuOpenTheirScenes()
@@ -56,20 +62,25 @@ namespace Game.Tests
 			using var play = new Play();
 			var buttons = new[] { ("Ae/Menu_Top:MenuMessage", "Mail"), ("Ae/Menu_Top:ResourceButton", "Shop"),
 				("Ae/Menu_Top:StarBadgeButton", "StarBadgeShop"), ("Ae/Menu_CCC:ShopButton", "Shop"), ("Ae/Menu_CCC:SortieButton", "Sortie"),
-				("Ae/Menu_CCC:FactoryButton", "Factory"), ("Ae/Menu_CCC:GachaButton", "Gacha") };
+				("Ae/Menu_CCC:TeamButton", "Team"), ("Ae/Menu_CCC:FactoryButton", "Factory"), ("Ae/Menu_CCC:StarLobbyButton", "StarLobby"),
+				("Ae/Menu_CCC:GachaButton", "Gacha"), ("Ae/Menu_CCC:QuestButton", "Quest") };
 			var links = new[] { ("ItemShopBtn", "Shop"), ("StarBadgeShopBtn", "StarBadgeShop"), ("DictionaryBtn", "Dictionary"),
 				("OptionBtn", "Option"), ("FriendBtn", "Friend"), ("OtherBtn", "Other"), ("PlayLogBtn", "PlayLog"), ("DateBackUpBtn", "Backup") };
 			play.Run(Play.NewUserToCCC);
-			var cmds = new List<string>(Cmds(Play.ReturningUserToCCC, LoginCard, AtTop, new[] { "screen", "wait-layer Ae/Menu_Top:MenuMessage_Push 100" }));
+			// To the fleet of mission 101 (Play.CCCToStrategyMap without its sortie), then back by the top bar.
+			var cmds = new List<string>(Cmds(Play.ReturningUserToCCC, LoginCard, AtTop, new[] { "screen", "wait-layer Ae/Menu_Top:MenuMessage_Push 100",
+				"wait 300" }, Play.CCCToStrategyMap.SkipLast(2), SortieDraft, new[] { "screen", "tap-layer Ae/MessageBox_06:ButtonYes",
+				"wait-scene Sortie", "wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60" }, SortieDraft,
+				new[] { "tap-layer Ae/MessageBox_06:ButtonNo", "wait 30" }));
 			foreach (var (button, scene) in buttons) cmds.AddRange(OpenAndBack(button, scene));
-			cmds.AddRange(new[] { "wait 300", "tap-layer Ae/Menu_CCC:QuestButton", "wait-scene Quest" });
 			var output = play.Run(cmds.ToArray());
 			Assert.True(play.ExitCode == 0, string.Join("\n", output.Split('\n').Where(l => l.StartsWith("scene:") || l.StartsWith("wait timeout"))));
 			var screen = Play.Screens(output).First();
 			foreach (var shown in new[] { "layer Name text \"Alice\"", "layer LV text \"1\"", "layer StarBatch text \"50\"",
 				"layer Credits text \"10100\"", "layer Graviton text \"3000\"", "layer SG text \"3/50\"", "layer GG text \"3/50\"" })
 				Assert.Contains(shown, screen);
-			Assert.Equal(buttons.SelectMany(b => new[] { b.Item2, "CCC" }).Append("Quest"),
+			Assert.Contains("layer MainText text \"SORTIE_READY_CONFIRM\"", Play.Screens(output)[1]);
+			Assert.Equal(new[] { "Sortie", "CCC", "Sortie", "CCC" }.Concat(buttons.SelectMany(b => new[] { b.Item2, "CCC" })),
 				Play.Scenes(output).SkipWhile(s => s != "CCC").Skip(1));
 
 			cmds = new List<string>(Cmds(Play.ReturningUserToCCC, AtTop));
