@@ -124,10 +124,11 @@ namespace Game.Tests
 		}
 
 		// J6 returning user: a broken save.dat shows TITLE_SAVEDATA_BREAK, then the login goes on (check_user_exist, login,
-		// drop-list calls, title_sortie_check) to CCC. J3: Title's Contact logs in and opens the CONTACT page with device,
-		// os, user name and friend id; Backup opens the Backup scene.
+		// drop-list calls, title_sortie_check) to CCC. With a sortie left running (Play.CCCToStrategyMap, sortie/start2), the
+		// next start's login sends unit/getunit and opens MissionMap. J3: Title's Contact logs in and opens the CONTACT page
+		// with device, os, user name and friend id; Backup opens the Backup scene.
 		[Fact]
-		public void AReturningUserLogsInFromTitleAndTitlesContactAndBackupWork()
+		public void AReturningUserLogsInToCCCOrBackIntoARunningSortieAndTitlesButtonsWork()
 		{
 			using var play = new Play();
 			play.Run(Play.NewUserToCCC);
@@ -137,15 +138,26 @@ namespace Game.Tests
 			File.WriteAllBytes(Path.Combine(play.DataDir, "save.dat"), save);
 			File.Delete(Path.Combine(play.DataDir, "save_backup.dat"));
 			int from = play.ServerLog.Length;
-			string output = play.Run("wait-scene Title", "wait 300", "tap 640 360", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10",
-				"screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait-scene CCC", "wait-layer Ae/Menu_Top:Name", "wait 10", "screen");
+			string output = play.Run(new[] { "wait-scene Title", "wait 300", "tap 640 360", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10",
+				"screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait-scene CCC", "wait-layer Ae/Menu_Top:Name", "wait 10", "screen",
+				// the day's login card, then the top room
+				"wait-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 10", "tap-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 60", "tap 640 360",
+				"wait 80", "tap 640 360", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 300" }.Concat(Play.CCCToStrategyMap).ToArray());
 			Assert.Contains("layer MainText text \"TITLE_SAVEDATA_BREAK\"", Play.Screens(output)[0]);
 			Assert.Contains("layer Name text \"Alice\"", Play.Screens(output)[1]);
 			string log = play.ServerLog.Substring(from);
 			foreach (var call in new[] { "user/check_user_exist", "user/login", "user/login_all", "drop_list/get_drop_list", "sortie/title_sortie_check" })
 				Assert.Contains("POST /api/" + call, log);
-			output = play.Run("wait-scene Title", "wait 300", "tap-layer ContactButton", "wait 200", "tap-layer BackUpButton", "wait-scene Backup");
+			Assert.Contains("MissionMap", Play.Scenes(output));
+
+			from = play.ServerLog.Length;
+			output = play.Run("wait-scene Title", "wait 300", "tap-layer ContactButton", "wait 200", "tap 640 360", "wait-scene MissionMap");
 			Assert.Matches("Application.OpenURL: https://[^ ]*/contact\\?device=[^&]+&os=[^&]+&user_name=Alice&friend_id=[0-9]+", output);
+			Assert.Equal(new[] { "_Start_", "Title", "MissionMap" }, Play.Scenes(output));
+			log = play.ServerLog.Substring(from);
+			Assert.Contains("POST /api/unit/getunit", log);
+			Assert.True(log.IndexOf("POST /api/sortie/title_sortie_check") < log.IndexOf("POST /api/unit/getunit"));
+			output = play.Run("wait-scene Title", "wait 300", "tap-layer BackUpButton", "wait-scene Backup");
 			Assert.Equal(new[] { "_Start_", "Title", "Backup" }, Play.Scenes(output));
 		}
 
