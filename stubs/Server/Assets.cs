@@ -83,7 +83,7 @@ namespace GameServer
 			var assetRe = new Regex("\"((?:PkgAe|PkgAtlas|Ae|Atlas|Param|Bgm|Audio|Se|Voice|Script|Model|Motion)/[A-Za-z0-9_/]*[A-Za-z0-9_])\"");
 			var indexRe = new Regex("\\[\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"\\s*\\]");
 			var pairRe = new Regex("\"(?:Ae|Atlas)/[A-Za-z0-9_/]+\"\\s*,\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"");	// ("Ae/X", "Layer", ..)
-			var wordRe = new Regex("\"([A-Za-z_][A-Za-z0-9_]*)\"");
+			var wordRe = new Regex("\"([A-Za-z_][A-Za-z0-9_]*)(?:\\{0\\})?\"");	// a format's "DR_number{0}": DR_number
 			var constRe = new Regex("public\\s+const\\s+(?:int|Int32)\\s+(\\w+)\\s*=\\s*\\(?(\\d+)\\)?\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
 			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
 			var classRe = new Regex("^[ \\t]*(?:public\\s+)?(?:static\\s+)?class\\s+(\\w+)", RegexOptions.Multiline);	// the declaration, not "class" in a comment
@@ -213,7 +213,9 @@ namespace GameServer
 				long hash = SecretCode.Convert(data);
 				files_[n + ".unity3d"] = data;
 				body.Add((n + ".unity3d", (short)grp, grpSize[grp]++, pos, data.Length, hash));
-				pos += data.Length;
+				// each 4 KiB apart in the installed data file, as real assets (larger than a file buffer) are: a reader's buffer
+				// then never holds a neighbour's bytes from before that one was installed (src/AssetManager.cs Reader)
+				pos += (data.Length + 4095) / 4096 * 4096;
 			}
 			list.Add(GROUPS);
 			foreach (var s in grpSize) list.Add(s);
@@ -283,12 +285,17 @@ namespace GameServer
 			return null;
 		}
 
-		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect; "Lv" + "Balloon").</summary>
-		static string Joined(List<string> words, string key, Func<string, string> Key)
+		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect; "Lv" + "Balloon"),
+		/// the constant's underscore kept where they meet (POWER_RANK: "Power" + "_" + "Rank").</summary>
+		static string Joined(List<string> words, string name, Func<string, string> Key)
 		{
+			string key = Key(name);
 			foreach (var a in words.Where(w => w.Length > 1 && key.StartsWith(Key(w)) && key.Length > Key(w).Length)) {
 				var b = words.FirstOrDefault(w => Key(w) == key.Substring(Key(a).Length));
-				if (b != null) return a + b;
+				if (b == null) continue;
+				int at = 0;
+				for (int n = 0; n < Key(a).Length; at++) if (name[at] != '_') n++;
+				return a + (name[at] == '_' && !a.EndsWith("_") && !b.StartsWith("_") ? "_" : "") + b;
 			}
 			return null;
 		}
@@ -315,8 +322,9 @@ namespace GameServer
 				var slots = new string[consts.Max(c => c.no) + 1];
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
+					// two words joined come before a builder's pattern, which spells the part it matches in capitals (RaremetalBtn)
 					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, Key(name), Key) ?? Numbered(name, false);
+						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? Joined(words, name, Key) ?? (files == null ? null : Built.Spell(files, name)) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
 					// A clip is named by each spelling its files use ("in" and Play("In")).
@@ -1485,14 +1493,27 @@ namespace GameServer
 		}
 
 		/// <summary>A loop bound: a number, a const int, the length of a literal array, an enum's LENGTH/MAX.</summary>
+		static readonly Dictionary<string, int> made_ = new Dictionary<string, int>();
+		/// <summary>The largest size an array of this name is made with anywhere (name = new T[N]), or -1.</summary>
+		static int Made(string name)
+		{
+			lock (made_) {
+				if (made_.TryGetValue(name, out int n)) return n;
+				var re = new Regex("\\b" + Regex.Escape(name) + "\\s*=\\s*new\\s+[\\w.<>]+\\s*\\[\\s*(\\d+)\\s*\\]");
+				return made_[name] = code_.Values.SelectMany(c => re.Matches(c)).Select(x => int.Parse(x.Groups[1].Value)).DefaultIfEmpty(-1).Max();
+			}
+		}
+
 		static int Bound(string b, Ctx ctx)
 		{
 			if (int.TryParse(b, out var n)) return n;
 			var m = Regex.Match(b, "^(?:\\(int\\)\\s*)?([\\w.]+?)\\s*\\.\\s*(Length|Count)$");
 			if (m.Success) {
 				var name = m.Groups[1].Value.Substring(m.Groups[1].Value.LastIndexOf('.') + 1);
-				if (arrays_.TryGetValue(name, out var arr)) return arr.Count(a => a.file == ctx.File) is int c && c > 0 ? c : arr.Count;
-				return -1;
+				// the elements of its literal array, or the size it is made with (Arms = new HoldArms[2]), the larger
+				int made = Made(name);
+				if (arrays_.TryGetValue(name, out var arr)) return Math.Max(made, arr.Count(a => a.file == ctx.File) is int c && c > 0 ? c : arr.Count);
+				return made;
 			}
 			m = Regex.Match(b, "^\\(int\\)\\s*(\\w+)\\.(\\w+)$");
 			if (m.Success && enums_.TryGetValue(m.Groups[1].Value, out var en)) {

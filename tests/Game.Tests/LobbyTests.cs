@@ -64,7 +64,8 @@ namespace Game.Tests
 			Assert.Matches("layer MessageText text \"CCC_SG_TOUCH[123]\"", s[0]);
 			Assert.Matches("play: CCC_SG_TOUCH[123]", output);
 			// J45
-			Assert.Contains("POST /api/cook/start_cook", play.ServerLog);
+			foreach (var call in new[] { "recipe/get_list", "food/get_data", "cook/start_cook" })
+				Assert.Contains("POST /api/" + call, play.ServerLog);
 			Assert.Contains("layer CookCompleteName text \"Rice Ball\"", s[1]);
 			Assert.Contains("layer CookIconNum text \"COOK_FOOD_NUM_RED\"", s[1]);	// 3 rice less 2: too few for another
 			Assert.Matches("layer CookingEffectTime text \"0:59:\\d\\d\"", s[2]);
@@ -97,12 +98,12 @@ namespace Game.Tests
 			Assert.DoesNotContain("Atlas/GirlsHex/SARGAS", s[11]);
 		}
 
-		// J43: the list and Sirius's card; her stamina (fatigue 40) comes back for the recovery item, after which her stamina
+		// J43: the list and Sirius's card; her stamina (the girls' fatigue 40) comes back for the recovery item, after which her stamina
 		// button says DIALOG_STAMINA_MAX. J45: with one rice, auto-cooking finds nothing to cook: COOK_CANTSTART_TEXT.
 		[Fact]
 		public void AGirlsStaminaComesBackForAnItemAndAutoCookingNeedsFood()
 		{
-			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "fatigue:SIRIUS=40,item:RECOVER=1,food:FOOD_RICE01=1" } });
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "fatigue=40,item:RECOVER=1,food:FOOD_RICE01=1" } });
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToLounge, new[] {
 				"tap-layer Ae/StarLobbyButton:GirlsListTapArea", "wait-layer Ae/CommonListCell_Girls:GirlsIcon", "wait 30", "screen",
 				"tap-layer Ae/CommonListLine_Girls:TapArea", "wait-layer Ae/Status/GirlsStatus:Name", "wait 30",
@@ -119,6 +120,7 @@ namespace Game.Tests
 			foreach (var shown in new[] { "layer GirlsName text \"Sirius\"", "layer Class text \"A ROBOT_TYPE_ATTACKER\"", "layer MainText text \"GIRLS_STATUS_FATIGUE_RECOVER\"",
 				"layer ItemText1 text \"Recovery Drink×1\"", "layer ItemText2 text \"Star Badge×5\"" })
 				Assert.Contains(shown, s[1]);
+			Assert.Contains("POST /api/shop/get_dialog_item", play.ServerLog);
 			Assert.Single(play.ServerLog.Split('\n'), l => l.Contains("POST /api/pilot/recovery"));
 			Assert.Contains("layer MainText text \"DIALOG_STAMINA_MAX\"", s[2]);
 			Assert.Contains("layer MainText text \"COOK_CANTSTART_TEXT\"", s[3]);
