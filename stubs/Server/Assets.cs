@@ -44,7 +44,7 @@ using Garrimex;
 
 namespace GameServer
 {
-	static class Assets
+	static partial class Assets
 	{
 		// Asset groups as UserEntry.Init, BgmPlayer, SePlayer and VoicePlayer number them.
 		static readonly Dictionary<string, int> groups_ = new Dictionary<string, int> {
@@ -145,6 +145,7 @@ namespace GameServer
 				if (!filesOf_.TryGetValue(n, out var l)) filesOf_[n] = l = new List<string>();
 				if (!l.Contains(file)) l.Add(file);
 			}
+			BattleNames(names, paramDir);
 			// A loader handed a parameter plus a suffix (QuestDialog: aeName + "2", its subclasses' callers handing
 			// "Ae/QuestsConfirm"): each Ae name with that suffix whose constant table exists (AeQuestsConfirm2).
 			foreach (var file in words_.Keys)
@@ -179,6 +180,12 @@ namespace GameServer
 				foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\.Load\\s*\\(([^;]*)"))
 					foreach (Match a in Regex.Matches(m.Groups[2].Value, "\"((?:Ae|Atlas)/[A-Za-z0-9_/]+)\""))
 						if (byName.TryGetValue(m.Groups[1].Value, out var cls) && filesOf_.TryGetValue(a.Groups[1].Value, out var l) && !l.Contains(cls)) l.Add(cls);
+			// An Ae or atlas handed by name to a class's constructor (new DamageAeList("Ae/Battle/Damage1", "Atlas/BattleMain"))
+			// has the layers and entries that class's file names, spelled as that file spells them (it comes first).
+			foreach (var code in words_.Keys.Select(File.ReadAllText))
+				foreach (Match m in Regex.Matches(code, "\\bnew\\s+(?:\\w+\\.)*(\\w+)\\s*\\(([^;]*)"))
+					foreach (Match a in Regex.Matches(m.Groups[2].Value, "\"((?:Ae|Atlas)/[A-Za-z0-9_/]+)\""))
+						if (classFiles.TryGetValue(m.Groups[1].Value, out var cf) && cf.Count == 1 && filesOf_.TryGetValue(a.Groups[1].Value, out var l) && !l.Contains(cf[0])) l.Insert(0, cf[0]);
 			assetsOf_ = filesOf_.SelectMany(x => x.Value.Select(f => (f, x.Key))).GroupBy(x => x.f).ToDictionary(g => g.Key, g => g.Select(x => x.Key).ToList());
 			// Each layout's layers sit at a sub-slot of their grid cells of its own (the menus and package layouts first),
 			// so that a tap on the layer of one layout hits no layer of another shown with it.
@@ -206,7 +213,9 @@ namespace GameServer
 				long hash = SecretCode.Convert(data);
 				files_[n + ".unity3d"] = data;
 				body.Add((n + ".unity3d", (short)grp, grpSize[grp]++, pos, data.Length, hash));
-				pos += data.Length;
+				// each 4 KiB apart in the installed data file, as real assets (larger than a file buffer) are: a reader's buffer
+				// then never holds a neighbour's bytes from before that one was installed (src/AssetManager.cs Reader)
+				pos += (data.Length + 4095) / 4096 * 4096;
 			}
 			list.Add(GROUPS);
 			foreach (var s in grpSize) list.Add(s);
@@ -318,7 +327,8 @@ namespace GameServer
 						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? Joined(words, name, Key) ?? (files == null ? null : Built.Spell(files, name)) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
-					if (slots[no] != null) clips.Add(slots[no]);
+					// A clip is named by each spelling its files use ("in" and Play("In")).
+					if (slots[no] != null) clips.AddRange(words.Where(l => Key(l) == Key(slots[no])).Prepend(slots[no]).Distinct());
 					slots[no] = spelled ?? (comment.Length > 0 ? comment : name);
 				}
 				result.AddRange(slots.Select(s => s ?? ""));
@@ -608,18 +618,25 @@ namespace GameServer
 			return b.GetArray();
 		}
 
+		static partial void BattleContent(string asset, ref string content);
+		static partial void BattleNames(ISet<string> names, string paramDir);
+
 		/// <summary>What a model holds (GameObject.CreateAsset of the engine stand-in): the universe map's area set, an
 		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
 		/// the area marker and a collider; the gacha cuts (src/GachaCinemaRoom.cs) are cutscenes in the light of their
 		/// model environment, the arms openings setting the arms; the return-to-Earth cuts last 3 seconds each; a robot model has
-		/// its animator; the star lobby's environment its light; other models hold nothing.</summary>
+		/// its animator (and the body, icon, shield and hit points src/SpaceMap_UnitNormal.cs reads); the star lobby's environment
+		/// its light; other models hold nothing.</summary>
 		static string Content(string asset)
 		{
 			if (asset.StartsWith("Model/Camera/Gacha"))
 				return ". CinemaDirector.Cutscene ModelEnvironment" + (asset.StartsWith("Model/Camera/GachaOpenArms") ? " CinemaDirector.SetArms" : "");
-			if (asset.StartsWith("Model/Robot/")) return ". Animator";
+			if (asset.StartsWith("Model/Robot/")) return ". Animator\nBody SkinnedMeshRenderer\nIcon\nLeftShield\nHit00";	// + a battle unit's points
 			if (asset.StartsWith("Model/Env/StarLobby")) return "Light Light";	// src/StarLobby.cs lights its layer with it
 			if (asset.StartsWith("Model/Camera/ReturnEarth_")) return ". CinemaDirector.Cutscene Duration=3";	// src/ReturnEarth.cs
+			string battle = null;
+			BattleContent(asset, ref battle);	// the mission map's and the battle's models and motions (ApiBattle.cs)
+			if (battle != null) return battle;
 			if (asset != "Model/UniverseMap/UniversMapAreaSet") return "";
 			var f = Path.Combine(Program.SrcDir, "Resources", "Param", "DataMissionArea.tsv");
 			return !File.Exists(f) ? "" : string.Concat(File.ReadAllLines(f).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@')
