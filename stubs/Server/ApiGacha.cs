@@ -128,12 +128,6 @@ namespace GameServer
 					"count", Box(u)[p.id], "max", p.count, "lv", 1)).ToArray();
 				handlers_["Event_gatcha_box/play"] = BoxPlay;
 				handlers_["Event_gatcha_box/reset"] = (q, u) => { u.Boxes.Remove(BOX); return NONE; };
-				// The event the box belongs to (owned by the event jobs; kept here until their handler lands).
-				handlers_["System_event/check_now_event"] = (q, u) => {
-					var ev = Master("DataEVList").First(r => r[0] == BOX_EVENT);
-					return Obj("success", 1, "event_prefix", ev[0], "girls", "NONE", "item_id", ev[15], "big_banner", ev[5],
-						"mini_banner", ev[4], "text", ev[16], "difficulty_max", 1);
-				};
 			}
 
 			static void Start(User u, string start)

@@ -78,6 +78,8 @@ namespace Game.Tests
 			Assert.Contains("layer Graviton text \"400\"", screens[2]);
 			Assert.Contains("layer Hour_1 atlas", screens[2]);
 			Assert.Matches("layer AdvPos text \"I am [A-Za-z]+\\. Glad to join your fleet!\"", screens[3]);
+			Assert.Matches("layer TypePos text \"ROBOT_TYPE_[A-Z]+\"", screens[3]);
+			Assert.Matches("layer PhysicalMax text \"[0-9]+\"", screens[3]);
 			Assert.Contains("layer SG text \"4/50\"", screens[3]);
 			Called(play, "pilot/observe", "shop/get_dialog_item", "pilot/observe_rapid", "pilot/observe_check", "pilot/observe_complete");
 		}
