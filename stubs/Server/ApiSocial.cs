@@ -251,7 +251,8 @@ namespace GameServer
 				return Obj("id", id, "sort_id", int.Parse(r[1]), "name", r[2], "type", int.Parse(r[3]), "jump", int.Parse(r[4]),
 					"jump_param", r[5], "gravity", int.Parse(r[7]), "raremetal", int.Parse(r[8]), "nanomachine", int.Parse(r[9]),
 					"photon", int.Parse(r[10]), "reward_num", rewards.Count, "reward_name", r[11],
-					"reward", rewards.Select(x => Obj("type", x.type, "id", x.id, "num", x.num, "icon", "")).ToArray(),
+					"reward", rewards.Select(x => Obj("type", x.type, "id", x.id, "num", x.num,
+						"icon", "Atlas/ItemIcon/" + (x.type == 7 ? "Credits" : x.id))).ToArray(),
 					"received", u.QuestsReceived.Contains(id) ? 1 : 0, "clear", clear ? 1 : 0, "num", clear ? 1 : 0, "max", 1);
 			}).ToArray();
 

@@ -137,14 +137,6 @@ namespace GameServer
 				if (!filesOf_.TryGetValue(n, out var l)) filesOf_[n] = l = new List<string>();
 				if (!l.Contains(file)) l.Add(file);
 			}
-			// A loader handed a parameter plus a suffix (QuestDialog: aeName + "2", its subclasses' callers handing
-			// "Ae/QuestsConfirm"): each Ae name with that suffix whose constant table exists (AeQuestsConfirm2).
-			foreach (var file in words_.Keys)
-				foreach (Match m in Regex.Matches(File.ReadAllText(file), "CreateAsync\\s*\\(\\s*[a-z_]\\w*\\s*\\+\\s*\"(\\w+)\""))
-					foreach (var n in names.Where(n => n.StartsWith("Ae/") && tables_.ContainsKey("Ae" + n.Substring(3).Replace("/", "") + m.Groups[1].Value)).ToList()) {
-						names.Add(n + m.Groups[1].Value);
-						filesOf_[n + m.Groups[1].Value] = filesOf_[n].Append(file).Distinct().ToList();
-					}
 			foreach (var (file, layer, _) in Built.Layers)
 				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
 			textIds.AddRange(Built.TextIds);
@@ -163,6 +155,26 @@ namespace GameServer
 					foreach (Match a in Regex.Matches(m.Groups[2].Value, "\"((?:Pkg)?(?:Ae|Atlas)/[^\"]+)\""))
 						if (filesOf_.TryGetValue(a.Groups[1].Value, out var l) && !l.Contains(cf[0])) l.Add(cf[0]);
 				}
+			// Handed to a constructor (new QuestFilter("Ae/QuestsSortFilter", ..), new QuestDialogConfirm(this, "Ae/QuestsConfirm", ..)):
+			// the files of that class and of the class it derives from.
+			foreach (var (file, code) in filesOf_.SelectMany(x => x.Value).Distinct().Select(f => (f, File.ReadAllText(f))).ToList())
+				foreach (Match m in Regex.Matches(code, "\\bnew\\s+(\\w+)\\s*\\(([^;]*?)\\)\\s*;")) {
+					if (!classFiles.TryGetValue(m.Groups[1].Value, out var cf) || cf.Count != 1 || cf[0] == file) continue;
+					var own = new List<string> { cf[0] };
+					var b = Regex.Match(File.ReadAllText(cf[0]), "class\\s+" + m.Groups[1].Value + "\\s*:\\s*(\\w+)");
+					if (b.Success && classFiles.TryGetValue(b.Groups[1].Value, out var bf) && bf.Count == 1) own.Add(bf[0]);
+					foreach (Match a in Regex.Matches(m.Groups[2].Value, "\"(Ae/[^\"]+)\""))
+						if (filesOf_.TryGetValue(a.Groups[1].Value, out var l))
+							foreach (var f in own) if (!l.Contains(f)) l.Add(f);
+				}
+			// A loader handed a parameter plus a suffix (QuestDialog: aeName + "2", its subclasses' callers handing
+			// "Ae/QuestsConfirm"): each Ae name with that suffix whose constant table exists (AeQuestsConfirm2).
+			foreach (var file in words_.Keys)
+				foreach (Match m in Regex.Matches(File.ReadAllText(file), "CreateAsync\\s*\\(\\s*[a-z_]\\w*\\s*\\+\\s*\"(\\w+)\""))
+					foreach (var n in names.Where(n => n.StartsWith("Ae/") && tables_.ContainsKey("Ae" + n.Substring(3).Replace("/", "") + m.Groups[1].Value)).ToList()) {
+						names.Add(n + m.Groups[1].Value);
+						filesOf_[n + m.Groups[1].Value] = filesOf_[n].Append(file).Distinct().ToList();
+					}
 
 			// An Ae or atlas handed by name to a class's Load (MainMenu.Load(TYPE.TOP, "Ae/Menu_Top", "Atlas/Menu_Top")) has the
 			// layers and entries that class's file names.

@@ -118,5 +118,32 @@ namespace Game.Tests
 			Assert.Contains("i\tBgmVolume\t" + bgm, System.IO.File.ReadAllText(System.IO.Path.Combine(play.DataDir, "playerprefs.txt")));
 			Assert.Contains("POST /api/User_setting/set", play.ServerLog);
 		}
+
+		// J51: the quest list (check_challenge_list) shows the server's quests; a cleared one is claimed (receive_reward), its
+		// rewards reach the holdings and the list is read again; a filter with no quests of its kind shows QUEST_NONE; an
+		// uncleared quest's Yes jumps to its target (Clear 2-1: Sortie).
+		[Fact]
+		public void AClearedQuestIsClaimedAndAnOpenOneJumpsToItsTarget()
+		{
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_QUEST_CLEAR", "1" } });
+			var output = play.Run(Cmds(Play.NewUserToCCC, new[] { "tap-layer QuestButton", "wait-scene Quest", "wait-layer Ae/QuestsCell:InfoBtn",
+				"wait 60", "screen", "tap-layer Ae/QuestsCell{Clear 1-1}:InfoBtn", "wait 60", "screen", "tap-layer OkBtn", "wait 60",
+				"tap-layer SortTapArea", "wait 30", "tap-layer WeeklyBtn", "wait 10", "tap-layer UpdateBtn", "wait 60", "screen",
+				"tap-layer SortTapArea", "wait 30", "tap-layer AllBtn", "wait 10", "tap-layer UpdateBtn", "wait 60",
+				"tap-layer Ae/QuestsCell{Clear 2-1}:InfoBtn", "wait 30", "screen", "tap-layer YesBtn", "wait-scene Sortie" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(4, screens.Count);
+			foreach (var name in new[] { "Clear 1-1", "Clear 2-1", "Draw a gacha", "Enter Cosmic Draft" })
+				Assert.Contains("layer QuestsName text \"" + name + "\"", screens[0]);
+			Assert.Contains("layer Raremetal text \"3000\"", screens[0]);
+			Assert.Contains("layer Confirm text \"QUEST_REPORT_CONFIRM\"", screens[1]);
+			Assert.Contains("layer ItemIcon1 atlas Atlas/ItemIcon/Credits", screens[1]);
+			Assert.Contains("layer Raremetal text \"3100\"", screens[1]);
+			Assert.Contains("layer Nothing text \"QUEST_NONE\"", screens[2]);
+			Assert.Contains("layer Confirm text \"QUEST_CONFIRM\"", screens[3]);
+			Assert.Equal("Sortie", Play.Scenes(output).Last());
+			Assert.Equal(2, Regex.Matches(play.ServerLog, "POST /api/Challenge/check_challenge_list").Count);
+			Assert.Contains("POST /api/Challenge/receive_reward", play.ServerLog);
+		}
 	}
 }
