@@ -311,7 +311,11 @@ namespace GameServer
 				var slots = new string[consts.Max(c => c.no) + 1];
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
-					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
+					// a constant without underscores that only an underscored literal spells (the atlas entry "RangeIcon_" + n) takes
+					// the numbered name of the same head without one (the layer "RangeIcon" + (i + 1): RangeIcon1, so RangeIcon2)
+					var keyed = literals.Where(l => Key(l) == Key(name)).ToList();
+					var spelled = (!name.Contains('_') && keyed.Count > 0 && keyed.All(l => l.Contains('_')) ? Like(literals.Where(l => !l.Contains('_')), name) : null)
+						?? keyed.FirstOrDefault() ?? words.FirstOrDefault(l => Key(l) == Key(name))
 						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, Key(name), Key) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.

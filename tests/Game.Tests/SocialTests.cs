@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using LitJson;
 using Xunit;
 
 namespace Game.Tests
@@ -144,6 +145,47 @@ namespace Game.Tests
 			Assert.Equal("Sortie", Play.Scenes(output).Last());
 			Assert.Equal(2, Regex.Matches(play.ServerLog, "POST /api/Challenge/check_challenge_list").Count);
 			Assert.Contains("POST /api/Challenge/receive_reward", play.ServerLog);
+		}
+
+		// J49: a search for an id nobody holds shows FRIEND_MENU_ERR_USER_NONE; a search by a second user's friend id finds
+		// them and requests (search, request). That user agrees (Friend/agree) and a third requests; back at CCC the approval
+		// list shows the request and accepts it (agree), the friend list shows both friends, and releasing one (reject)
+		// leaves the other.
+		[Fact]
+		public void FriendsAreFoundRequestedAgreedAndReleased()
+		{
+			using var play = new Play();
+			JsonData Call(string path, string hash, string more = "") => JsonMapper.ToObject(play.Api(path, "{\"hash\":\"" + hash + "\"" + more + "}"));
+			string bob = (string)Call("user/create", "", ",\"nickname\":\"Bob\",\"set_type\":\"TERRA\"")["hash"];
+			string carol = (string)Call("user/create", "", ",\"nickname\":\"Carol\",\"set_type\":\"VEGA\"")["hash"];
+			string[] Search(string id) => new[] { "tap-layer IDBtn", "wait 10", "text " + id, "wait 10", "tap-layer Ae/SubMenu/FriendSearch:SearchBtn", "wait 90", "screen" };
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("FriendBtn", "Friend"), new[] { "wait-layer Ae/SubMenu/FriendTop:SearchBtn", "wait 60",
+				"tap-layer Ae/SubMenu/FriendTop:SearchBtn", "wait 60" }, Search("999999"),
+				new[] { "tap-layer ButtonOk", "wait 30" }, Search((string)Call("user/login", bob)["friend_search_id"]),
+				new[] { "tap-layer RequestBtn", "wait 30", "tap-layer ButtonYes", "wait 60" }));
+			var screens = Play.Screens(output);
+			Assert.Contains("layer MainText text \"FRIEND_MENU_ERR_USER_NONE\"", screens[0]);
+			Assert.Contains("layer NameText text \"Bob\"", screens[1]);
+
+			Call("Friend/agree", bob, ",\"id\":\"" + (int)Call("Friend/get_request_list", bob)[0]["request_id"] + "\"");
+			Call("Friend/request", carol, ",\"friend_search_id\":\"" + (string)Call("user/login", play.UserHash)["friend_search_id"] + "\"");
+			output = play.Run(Cmds(Play.ReturningUserToCCC, new[] { "wait-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 10",
+				"tap-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 60", "tap 640 360", "wait 80", "tap 640 360", "wait 60" }, ToSubMenu("FriendBtn", "Friend"),
+				new[] { "wait-layer Ae/SubMenu/FriendTop:ApprovalBtn", "wait 60", "tap-layer Ae/SubMenu/FriendTop:ApprovalBtn", "wait-layer NameText",
+				"wait 30", "screen", "tap-layer ApprovalBtn", "wait 30", "tap-layer ButtonYes", "wait 90", "screen", "tap-layer ReturnButton",
+				"wait-layer Ae/SubMenu/FriendTop:FriendListBtn", "wait 30", "tap-layer Ae/SubMenu/FriendTop:FriendListBtn", "wait-layer NameText", "wait 30",
+				"screen", "tap-layer Ae/SubMenu/FriendCell{Bob}:FriendReleaseBtn", "wait 30", "tap-layer ButtonYes", "wait 90", "screen" }));
+			screens = Play.Screens(output);
+			Assert.Equal(4, screens.Count);
+			Assert.Contains("layer NameText text \"Carol\"", screens[0]);
+			Assert.Contains("layer Nothing text \"FRIEND_MENU_REQUEST_NONE\"", screens[1]);
+			Assert.Contains("layer NameText text \"Bob\"", screens[2]);
+			Assert.Contains("layer NameText text \"Carol\"", screens[2]);
+			Assert.Contains("layer FriendCount text \"2/10\"", screens[2]);
+			Assert.DoesNotContain("layer NameText text \"Bob\"", screens[3]);
+			Assert.Contains("layer FriendCount text \"1/10\"", screens[3]);
+			foreach (var call in new[] { "search", "request", "agree", "reject" })
+				Assert.Contains("POST /api/Friend/" + call, play.ServerLog);
 		}
 	}
 }
