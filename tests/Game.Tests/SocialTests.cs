@@ -12,6 +12,14 @@ namespace Game.Tests
 	{
 		static string[] Cmds(params IEnumerable<string>[] parts) => parts.SelectMany(p => p).ToArray();
 
+		/// <summary>The same user's next start, the day's login stamp taken beforehand (board/check), so that no login card
+		/// covers CCC: the Title tap, then CCC's top room.</summary>
+		static string[] NextStart(Play play)
+		{
+			play.Api("board/check", "{\"hash\":\"" + play.UserHash + "\"}");
+			return Cmds(Play.ReturningUserToCCC, new[] { "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 60" });
+		}
+
 		/// <summary>From CCC to a SubMenu button's scene.</summary>
 		static string[] ToSubMenu(string button, string scene) => new[] {
 			"wait-layer Ae/Menu_Top:MenuButton", "tap-layer MenuButton", "wait-scene SubMenu", "wait-layer Ae/SubMenu/SubMenuTop:" + button,
@@ -96,7 +104,8 @@ namespace Game.Tests
 
 		// J54 and J53: each of Other's links opens through the browser stand-in with its DataSysLink URL; in Options a slider
 		// changes the BGM volume at once, Quality asks RESTART_RESOLUTION_CHANGE (No keeps the old quality), and leaving through a
-		// menu button keeps the volume in the PlayerPrefs keys and sends the push toggles (User_setting/set).
+		// menu button keeps the volume and the old quality in the PlayerPrefs keys and sends the push toggles (User_setting/set);
+		// the next start shows the kept volume.
 		[Fact]
 		public void OtherOpensItsLinksAndOptionsKeepTheirSettings()
 		{
@@ -116,8 +125,15 @@ namespace Game.Tests
 			Assert.NotEqual("50", bgm);
 			Assert.Contains("layer MainText text \"RESTART_RESOLUTION_CHANGE\"", screens[2]);
 			Assert.Equal("CCC", Play.Scenes(output).Last());
-			Assert.Contains("i\tBgmVolume\t" + bgm, System.IO.File.ReadAllText(System.IO.Path.Combine(play.DataDir, "playerprefs.txt")));
+			var prefs = System.IO.File.ReadAllText(System.IO.Path.Combine(play.DataDir, "playerprefs.txt"));
+			Assert.Contains("i\tBgmVolume\t" + bgm, prefs);
+			Assert.Contains("i\tResolutionLevel\t1", prefs);
 			Assert.Contains("POST /api/User_setting/set", play.ServerLog);
+
+			// the next start shows the kept volume
+			output = play.Run(Cmds(NextStart(play), ToSubMenu("OptionBtn", "Option"), new[] {
+				"wait-layer Ae/SubMenu/OptionBase:SoundTab", "wait 60", "tap-layer SoundTab", "wait 30", "screen" }));
+			Assert.Contains("layer BGM_Num text \"" + bgm + "\"", Play.Screens(output)[0]);
 		}
 
 		// J51: the quest list (check_challenge_list) shows the server's quests; a cleared one is claimed (receive_reward), its
@@ -158,10 +174,11 @@ namespace Game.Tests
 			JsonData Call(string path, string hash, string more = "") => JsonMapper.ToObject(play.Api(path, "{\"hash\":\"" + hash + "\"" + more + "}"));
 			string bob = (string)Call("user/create", "", ",\"nickname\":\"Bob\",\"set_type\":\"TERRA\"")["hash"];
 			string carol = (string)Call("user/create", "", ",\"nickname\":\"Carol\",\"set_type\":\"VEGA\"")["hash"];
-			string[] Search(string id) => new[] { "tap-layer IDBtn", "wait 10", "text " + id, "wait 10", "tap-layer Ae/SubMenu/FriendSearch:SearchBtn", "wait 90", "screen" };
+			string[] Search(string id, string shown) => new[] { "tap-layer IDBtn", "wait 10", "text " + id, "wait 10",
+				"tap-layer Ae/SubMenu/FriendSearch:SearchBtn", "wait-layer " + shown, "wait 30", "screen" };
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("FriendBtn", "Friend"), new[] { "wait-layer Ae/SubMenu/FriendTop:SearchBtn", "wait 60",
-				"tap-layer Ae/SubMenu/FriendTop:SearchBtn", "wait 60" }, Search("999999"),
-				new[] { "tap-layer ButtonOk", "wait 30" }, Search((string)Call("user/login", bob)["friend_search_id"]),
+				"tap-layer Ae/SubMenu/FriendTop:SearchBtn", "wait 60" }, Search("999999", "Ae/MessageBox_02:MainText"),
+				new[] { "tap-layer ButtonOk", "wait 30" }, Search((string)Call("user/login", bob)["friend_search_id"], "NameText"),
 				new[] { "tap-layer RequestBtn", "wait 30", "tap-layer ButtonYes", "wait 60" }));
 			var screens = Play.Screens(output);
 			Assert.Contains("layer MainText text \"FRIEND_MENU_ERR_USER_NONE\"", screens[0]);
@@ -169,8 +186,7 @@ namespace Game.Tests
 
 			Call("Friend/agree", bob, ",\"id\":\"" + (int)Call("Friend/get_request_list", bob)[0]["request_id"] + "\"");
 			Call("Friend/request", carol, ",\"friend_search_id\":\"" + (string)Call("user/login", play.UserHash)["friend_search_id"] + "\"");
-			output = play.Run(Cmds(Play.ReturningUserToCCC, new[] { "wait-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 10",
-				"tap-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 60", "tap 640 360", "wait 80", "tap 640 360", "wait 60" }, ToSubMenu("FriendBtn", "Friend"),
+			output = play.Run(Cmds(NextStart(play), ToSubMenu("FriendBtn", "Friend"),
 				new[] { "wait-layer Ae/SubMenu/FriendTop:ApprovalBtn", "wait 60", "tap-layer Ae/SubMenu/FriendTop:ApprovalBtn", "wait-layer NameText",
 				"wait 30", "screen", "tap-layer ApprovalBtn", "wait 30", "tap-layer ButtonYes", "wait 90", "screen", "tap-layer ReturnButton",
 				"wait-layer Ae/SubMenu/FriendTop:FriendListBtn", "wait 30", "tap-layer Ae/SubMenu/FriendTop:FriendListBtn", "wait-layer NameText", "wait 30",
@@ -186,6 +202,31 @@ namespace Game.Tests
 			Assert.Contains("layer FriendCount text \"1/10\"", screens[3]);
 			foreach (var call in new[] { "search", "request", "agree", "reject" })
 				Assert.Contains("POST /api/Friend/" + call, play.ServerLog);
+		}
+
+		// J52: the dictionary lists the GG robots, arms, dishes and girls of the master records; those not yet obtained show as
+		// unknown ("????", the UNKNOWN icon) and tapping one opens nothing; an obtained girl opens her detail.
+		[Fact]
+		public void TheDictionaryListsEverythingAndOpensAnObtainedGirl()
+		{
+			using var play = new Play();
+			string[] List(string button) => new[] { "wait-layer Ae/SubMenu/DictionaryTop:" + button, "wait 30", "tap-layer " + button,
+				"wait-layer Ae/CommonList:ListArea", "wait 90", "screen" };
+			string[] back = { "tap-layer ReturnButton", "wait 30" };
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("DictionaryBtn", "Dictionary"), List("GGBtn"), back, List("ArmsBtn"), back,
+				List("CookBtn"), back, List("SGBtn"), new[] { "tap-layer Ae/CommonListCell_Girls{4}:TapArea", "wait 60", "screen",
+				"tap-layer Ae/CommonListLine_Girls:TapArea", "wait-layer Ae/SubMenu/DictionarySG:Name", "wait 30", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(6, screens.Count);
+			Assert.Contains("layer Name text \"Sirius Gear\"", screens[0]);
+			Assert.Contains("layer Name text \"????\"", screens[0]);
+			Assert.Contains("layer Name text \"Handgun\"", screens[1]);
+			Assert.Contains("ae Ae/CommonListLine_Cook", screens[2]);
+			Assert.Contains("layer GirlsIcon atlas Atlas/GirlsHex/SIRIUS", screens[3]);
+			Assert.Contains("layer GirlsIcon atlas Atlas/GirlsHex/UNKNOWN", screens[3]);
+			Assert.DoesNotContain("Ae/SubMenu/DictionarySG", screens[4]);
+			Assert.Contains("layer Name text \"Sirius\"", screens[5]);
+			Assert.Contains("layer Special text \"Star Blade\"", screens[5]);
 		}
 	}
 }
