@@ -84,7 +84,7 @@ namespace GameServer
 			var indexRe = new Regex("\\[\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"\\s*\\]");
 			var pairRe = new Regex("\"(?:Ae|Atlas)/[A-Za-z0-9_/]+\"\\s*,\\s*\"([A-Za-z_][A-Za-z0-9_]*)\"");	// ("Ae/X", "Layer", ..)
 			var wordRe = new Regex("\"([A-Za-z_][A-Za-z0-9_]*)\"");
-			var constRe = new Regex("public\\s+const\\s+(?:int|Int32)\\s+(\\w+)\\s*=\\s*(\\d+)\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
+			var constRe = new Regex("public\\s+const\\s+(?:int|Int32)\\s+(\\w+)\\s*=\\s*\\(?(\\d+)\\)?\\s*;[ \\t]*(?://[ \\t]*([A-Za-z_][A-Za-z0-9_]*)[ \\t]*$)?", RegexOptions.Multiline);
 			var textRe = new Regex("SysTexts\\s*\\[\\s*\"([^\"]+)\"\\s*\\]");
 			var classRe = new Regex("^[ \\t]*(?:public\\s+)?(?:static\\s+)?class\\s+(\\w+)", RegexOptions.Multiline);	// the declaration, not "class" in a comment
 
@@ -114,10 +114,18 @@ namespace GameServer
 				// and the area a slide page starts in (its .Edge before the SlidePage's Start), where the pages are shown
 				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*\\.\\s*Edge\\s*\\)\\s*\\{[^{}]*?\\bm?SlidePage\\.Start\\s*\\(")) scrollAreas_.Add(m.Groups[1].Value);
 				var fn = Path.GetFileNameWithoutExtension(file);
-				if (fn.StartsWith("Ae") || fn.StartsWith("Atlas")) {
-					var cm = classRe.Match(code);
-					var consts = constRe.Matches(code).Select(m => (m.Groups[1].Value, int.Parse(m.Groups[2].Value), m.Groups[3].Value)).ToList();
-					if (cm.Success && consts.Count > 0) tables_[cm.Groups[1].Value] = consts;
+				bool own = fn.StartsWith("Ae", StringComparison.OrdinalIgnoreCase) || fn.StartsWith("Atlas");
+				if (own || fn == "mCommon") {
+					// each class of the file (src/ae.cs holds several) with the constants up to the next one; src/mCommon/mCommon.cs
+					// holds the girl evolution layouts' tables (its faces are copies of the Ae<Name> files' own)
+					var cms = classRe.Matches(code);
+					for (int c = 0; c < cms.Count; c++) {
+						int end = c + 1 < cms.Count ? cms[c + 1].Index : code.Length;
+						var consts = constRe.Matches(code.Substring(cms[c].Index, end - cms[c].Index))
+							.Select(m => (m.Groups[1].Value, int.Parse(m.Groups[2].Value), m.Groups[3].Value)).ToList();
+						if (consts.Count > 0 && own) tables_[cms[c].Groups[1].Value] = consts;
+						else if (consts.Count > 0) tables_.TryAdd(cms[c].Groups[1].Value, consts);
+					}
 				}
 			}
 			ScanHelperKinds();
@@ -280,12 +288,17 @@ namespace GameServer
 			return null;
 		}
 
-		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect; "Lv" + "Balloon").</summary>
-		static string Joined(List<string> words, string key, Func<string, string> Key)
+		/// <summary>A constant-table name two of the files' words make when joined (TouchLayer + "Effect": ShopButtonEffect; "Lv" + "Balloon"),
+		/// the constant's underscore kept where they meet (POWER_RANK: "Power" + "_" + "Rank").</summary>
+		static string Joined(List<string> words, string name, Func<string, string> Key)
 		{
+			string key = Key(name);
 			foreach (var a in words.Where(w => w.Length > 1 && key.StartsWith(Key(w)) && key.Length > Key(w).Length)) {
 				var b = words.FirstOrDefault(w => Key(w) == key.Substring(Key(a).Length));
-				if (b != null) return a + b;
+				if (b == null) continue;
+				int at = 0;
+				for (int n = 0; n < Key(a).Length; at++) if (name[at] != '_') n++;
+				return a + (name[at] == '_' && !a.EndsWith("_") && !b.StartsWith("_") ? "_" : "") + b;
 			}
 			return null;
 		}
@@ -317,7 +330,7 @@ namespace GameServer
 					var keyed = literals.Where(l => Key(l) == Key(name)).ToList();
 					var spelled = (!name.Contains('_') && keyed.Count > 0 && keyed.All(l => l.Contains('_')) ? Like(literals.Where(l => !l.Contains('_')), name) : null)
 						?? keyed.FirstOrDefault() ?? words.FirstOrDefault(l => Key(l) == Key(name))
-						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, Key(name), Key) ?? Numbered(name, false);
+						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? (files == null ? null : Built.Spell(files, name)) ?? Joined(words, name, Key) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
 					if (slots[no] != null) clips.Add(slots[no]);
@@ -384,6 +397,11 @@ namespace GameServer
 			foreach (Match m in setRe_.Matches(code)) vars[m.Groups[1].Value] = m.Groups[2].Value;
 			foreach (Match m in varUseRe_.Matches(code))
 				if (vars.TryGetValue(m.Groups[1].Value, out var v)) AddKind(file, v, m.Groups[2].Value == "AePlayer" ? CHILD : TEXT);
+			// an element of a string array the file spells (ae[mParamName[i]].String, mParamName = { "Physical", .. }): each name
+			foreach (Match m in Regex.Matches(code, "\\[\\s*(\\w+)\\s*\\[[^\\[\\]]*\\]\\s*\\]\\s*\\.\\s*(String|Environment)\\b")) {
+				var arr = Regex.Match(code, "\\b" + m.Groups[1].Value + "\\s*=\\s*(?:new\\s+string\\s*\\[\\s*\\]\\s*)?\\{((?:\\s*\"\\w+\"\\s*,?)+)\\s*\\}");
+				foreach (Match e in Regex.Matches(arr.Groups[1].Value, "\"\\w+\"")) AddKind(file, e.Value, TEXT);
+			}
 			foreach (Match m in useRe_.Matches(code)) {
 				byte type = m.Groups[2].Value == "AePlayer" || m.Groups[3].Value == "AeLayerAe" ? CHILD : TEXT;
 				var expr = m.Groups[1].Value;
@@ -467,8 +485,12 @@ namespace GameServer
 				b.Add(LAST_FRAME);
 			}
 			b.Add(layers.Count);
+			// a layout with a constant table holds a child animation only in a layer of its table (another literal of its files is
+			// a layer of another layout: ScrollContent.DeleteAe walks a list cell's children, so a blank child there breaks it)
+			var table = Consts(asset, "Ae")?.Select(c => c.name.Replace("_", "").ToUpperInvariant()).ToHashSet();
 			for (int i = 0; i < layers.Count; i++) {
 				byte type = Kind(layers[i], files);
+				if (type == CHILD && table != null && !table.Contains(layers[i].Replace("_", "").ToUpperInvariant())) type = PICTURE;
 				int slot = slots_.TryGetValue(asset, out int sl) ? sl : 0;
 				float w = 120f / SLOTS, h = 60f / SLOTS;
 				float x = -960f + 120f * (i % 16) + w * (slot % SLOTS), y = -540f + 60f * (i / 16 % 18) + h * (slot / SLOTS);
@@ -605,12 +627,13 @@ namespace GameServer
 		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
 		/// the area marker and a collider; the gacha cuts (src/GachaCinemaRoom.cs) are cutscenes in the light of their
 		/// model environment, the arms openings setting the arms; the return-to-Earth cuts last 3 seconds each; a robot model has
-		/// its animator; other models hold nothing.</summary>
+		/// its animator; the star lobby's environment its light; other models hold nothing.</summary>
 		static string Content(string asset)
 		{
 			if (asset.StartsWith("Model/Camera/Gacha"))
 				return ". CinemaDirector.Cutscene ModelEnvironment" + (asset.StartsWith("Model/Camera/GachaOpenArms") ? " CinemaDirector.SetArms" : "");
 			if (asset.StartsWith("Model/Robot/")) return ". Animator";
+			if (asset.StartsWith("Model/Env/StarLobby")) return "Light Light";	// src/StarLobby.cs lights its layer with it
 			if (asset.StartsWith("Model/Camera/ReturnEarth_")) return ". CinemaDirector.Cutscene Duration=3";	// src/ReturnEarth.cs
 			if (asset != "Model/UniverseMap/UniversMapAreaSet") return "";
 			var f = Path.Combine(Program.SrcDir, "Resources", "Param", "DataMissionArea.tsv");
@@ -1468,14 +1491,27 @@ namespace GameServer
 		}
 
 		/// <summary>A loop bound: a number, a const int, the length of a literal array, an enum's LENGTH/MAX.</summary>
+		static readonly Dictionary<string, int> made_ = new Dictionary<string, int>();
+		/// <summary>The largest size an array of this name is made with anywhere (name = new T[N]), or -1.</summary>
+		static int Made(string name)
+		{
+			lock (made_) {
+				if (made_.TryGetValue(name, out int n)) return n;
+				var re = new Regex("\\b" + Regex.Escape(name) + "\\s*=\\s*new\\s+[\\w.<>]+\\s*\\[\\s*(\\d+)\\s*\\]");
+				return made_[name] = code_.Values.SelectMany(c => re.Matches(c)).Select(x => int.Parse(x.Groups[1].Value)).DefaultIfEmpty(-1).Max();
+			}
+		}
+
 		static int Bound(string b, Ctx ctx)
 		{
 			if (int.TryParse(b, out var n)) return n;
 			var m = Regex.Match(b, "^(?:\\(int\\)\\s*)?([\\w.]+?)\\s*\\.\\s*(Length|Count)$");
 			if (m.Success) {
 				var name = m.Groups[1].Value.Substring(m.Groups[1].Value.LastIndexOf('.') + 1);
-				if (arrays_.TryGetValue(name, out var arr)) return arr.Count(a => a.file == ctx.File) is int c && c > 0 ? c : arr.Count;
-				return -1;
+				// the elements of its literal array, or the size it is made with (Arms = new HoldArms[2]), the larger
+				int made = Made(name);
+				if (arrays_.TryGetValue(name, out var arr)) return Math.Max(made, arr.Count(a => a.file == ctx.File) is int c && c > 0 ? c : arr.Count);
+				return made;
 			}
 			m = Regex.Match(b, "^\\(int\\)\\s*(\\w+)\\.(\\w+)$");
 			if (m.Success && enums_.TryGetValue(m.Groups[1].Value, out var en)) {
