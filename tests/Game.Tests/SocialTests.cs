@@ -55,14 +55,14 @@ namespace Game.Tests
 		public void BackupIssuesATransferCodeThatTheTakeoverAccepts()
 		{
 			using var play = new Play();
-			string[] Password(string a, string b) => new[] { "tap-layer Ae/SubMenu/DateBackupPassword:TextBox", "wait 5", "text " + a, "wait 5",
-				"tap-layer Ae/SubMenu/DateBackupPassword:TextBox2", "wait 5", "text " + b, "wait 5", "tap-layer OutputBtn", "wait 40", "screen" };
+			string[] Password(string a, string b, string shown) => new[] { "tap-layer Ae/SubMenu/DateBackupPassword:TextBox", "wait 5", "text " + a, "wait 5",
+				"tap-layer Ae/SubMenu/DateBackupPassword:TextBox2", "wait 5", "text " + b, "wait 5", "tap-layer OutputBtn", "wait-layer " + shown, "wait 20", "screen" };
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("DateBackUpBtn", "Backup"), new[] {
 				"wait-layer Ae/SubMenu/DateBackupSelect:GooglePlayBtn", "wait 30", "tap-layer GooglePlayBtn", "wait 30", "screen",
 				"tap-layer Ae/MessageBox_02:ButtonOk", "wait 30", "tap-layer InheritanceBtn", "wait 60" },
-				Password("abcd", "abce"), new[] { "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30" },
-				Password("abc", "abc"), new[] { "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30" },
-				Password("pass1234", "pass1234"), new[] { "tap-layer AgainBtn", "wait 60", "screen" }));
+				Password("abcd", "abce", "Ae/MessageBox_02:MainText"), new[] { "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30" },
+				Password("abc", "abc", "Ae/MessageBox_02:MainText"), new[] { "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30" },
+				Password("pass1234", "pass1234", "Ae/SubMenu/DateBackupOutput:Id"), new[] { "tap-layer AgainBtn", "wait 120", "screen" }));
 			var screens = Play.Screens(output);
 			Assert.Equal(5, screens.Count);
 			Assert.Contains("GooglePlayGameService", screens[0]);
@@ -90,8 +90,8 @@ namespace Game.Tests
 			using var play = new Play();
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("PlayLogBtn", "PlayLog"), new[] {
 				"wait-layer Ae/SubMenu/PlaylogInfo:ChangeBtn", "wait 60", "screen", "tap-layer ChangeBtn", "wait 10", "text", "wait 30", "screen",
-				"tap-layer ButtonOk", "wait 10", "text Bob", "wait 20", "tap-layer ButtonYes", "wait 60", "screen",
-				"tap-layer ChangeBtn", "wait 10", "text badword", "wait 20", "tap-layer ButtonYes", "wait 60", "screen" }));
+				"tap-layer ButtonOk", "wait 10", "text Bob", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes", "wait-layer Ae/SubMenu/PlaylogInfo{Bob}:UserName", "wait 10", "screen",
+				"tap-layer ChangeBtn", "wait 10", "text badword", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes", "wait-layer Ae/MessageBox_02:MainText", "wait 10", "screen" }));
 			var screens = Play.Screens(output);
 			Assert.Equal(4, screens.Count);
 			Assert.Contains("layer TotalLogin text \"1\"", screens[0]);
@@ -144,10 +144,10 @@ namespace Game.Tests
 		{
 			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_QUEST_CLEAR", "1" } });
 			var output = play.Run(Cmds(Play.NewUserToCCC, new[] { "tap-layer QuestButton", "wait-scene Quest", "wait-layer Ae/QuestsCell:InfoBtn",
-				"wait 60", "screen", "tap-layer Ae/QuestsCell{Clear 1-1}:InfoBtn", "wait 60", "screen", "tap-layer OkBtn", "wait 60",
-				"tap-layer SortTapArea", "wait 30", "tap-layer WeeklyBtn", "wait 10", "tap-layer UpdateBtn", "wait 60", "screen",
+				"wait 60", "screen", "tap-layer Ae/QuestsCell{Clear 1-1}:InfoBtn", "wait-layer Ae/QuestsReport:QuestsName", "wait 30", "screen", "tap-layer OkBtn", "wait 60",
+				"tap-layer SortTapArea", "wait 30", "tap-layer WeeklyBtn", "wait 10", "tap-layer UpdateBtn", "wait-layer Ae/QuestsTop{QUEST_NONE}:Nothing", "wait 10", "screen",
 				"tap-layer SortTapArea", "wait 30", "tap-layer AllBtn", "wait 10", "tap-layer UpdateBtn", "wait 60",
-				"tap-layer Ae/QuestsCell{Clear 2-1}:InfoBtn", "wait 30", "screen", "tap-layer YesBtn", "wait-scene Sortie" }));
+				"tap-layer Ae/QuestsCell{Clear 2-1}:InfoBtn", "wait-layer Ae/QuestsConfirm:Confirm", "wait 20", "screen", "tap-layer YesBtn", "wait-scene Sortie" }));
 			var screens = Play.Screens(output);
 			Assert.Equal(4, screens.Count);
 			foreach (var name in new[] { "Clear 1-1", "Clear 2-1", "Draw a gacha", "Enter Cosmic Draft" })
@@ -179,7 +179,7 @@ namespace Game.Tests
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("FriendBtn", "Friend"), new[] { "wait-layer Ae/SubMenu/FriendTop:SearchBtn", "wait 60",
 				"tap-layer Ae/SubMenu/FriendTop:SearchBtn", "wait 60" }, Search("999999", "Ae/MessageBox_02:MainText"),
 				new[] { "tap-layer ButtonOk", "wait 30" }, Search((string)Call("user/login", bob)["friend_search_id"], "NameText"),
-				new[] { "tap-layer RequestBtn", "wait 30", "tap-layer ButtonYes", "wait 60" }));
+				new[] { "tap-layer RequestBtn", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes", "wait-layer Ae/SubMenu/FriendSearch:IDBtn", "wait 30" }));
 			var screens = Play.Screens(output);
 			Assert.Contains("layer MainText text \"FRIEND_MENU_ERR_USER_NONE\"", screens[0]);
 			Assert.Contains("layer NameText text \"Bob\"", screens[1]);
@@ -188,9 +188,12 @@ namespace Game.Tests
 			Call("Friend/request", carol, ",\"friend_search_id\":\"" + (string)Call("user/login", play.UserHash)["friend_search_id"] + "\"");
 			output = play.Run(Cmds(NextStart(play), ToSubMenu("FriendBtn", "Friend"),
 				new[] { "wait-layer Ae/SubMenu/FriendTop:ApprovalBtn", "wait 60", "tap-layer Ae/SubMenu/FriendTop:ApprovalBtn", "wait-layer NameText",
-				"wait 30", "screen", "tap-layer ApprovalBtn", "wait 30", "tap-layer ButtonYes", "wait 90", "screen", "tap-layer ReturnButton",
-				"wait-layer Ae/SubMenu/FriendTop:FriendListBtn", "wait 30", "tap-layer Ae/SubMenu/FriendTop:FriendListBtn", "wait-layer NameText", "wait 30",
-				"screen", "tap-layer Ae/SubMenu/FriendCell{Bob}:FriendReleaseBtn", "wait 30", "tap-layer ButtonYes", "wait 90", "screen" }));
+				"wait 30", "screen", "tap-layer ApprovalBtn", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes",
+				"wait-layer Ae/SubMenu/FriendList{FRIEND_MENU_REQUEST_NONE}:Nothing", "wait 30", "screen", "tap-layer ReturnButton",
+				"wait-layer Ae/SubMenu/FriendTop:FriendListBtn", "wait 30", "tap-layer Ae/SubMenu/FriendTop:FriendListBtn",
+				"wait-layer Ae/SubMenu/FriendList{2/10}:FriendCount", "wait-layer NameText", "wait 30",
+				"screen", "tap-layer Ae/SubMenu/FriendCell{Bob}:FriendReleaseBtn", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes",
+				"wait-layer Ae/SubMenu/FriendList{1/10}:FriendCount", "wait 30", "screen" }));
 			screens = Play.Screens(output);
 			Assert.Equal(4, screens.Count);
 			Assert.Contains("layer NameText text \"Carol\"", screens[0]);
