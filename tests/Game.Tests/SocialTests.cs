@@ -188,10 +188,10 @@ namespace Game.Tests
 			Call("Friend/request", carol, ",\"friend_search_id\":\"" + (string)Call("user/login", play.UserHash)["friend_search_id"] + "\"");
 			output = play.Run(Cmds(NextStart(play), ToSubMenu("FriendBtn", "Friend"),
 				new[] { "wait-layer Ae/SubMenu/FriendTop:ApprovalBtn", "wait 60", "tap-layer Ae/SubMenu/FriendTop:ApprovalBtn", "wait-layer NameText",
-				"wait 30", "screen", "tap-layer ApprovalBtn", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes",
+				"wait 90", "screen", "tap-layer ApprovalBtn", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes",
 				"wait-layer Ae/SubMenu/FriendList{FRIEND_MENU_REQUEST_NONE}:Nothing", "wait 30", "screen", "tap-layer ReturnButton",
 				"wait-layer Ae/SubMenu/FriendTop:FriendListBtn", "wait 30", "tap-layer Ae/SubMenu/FriendTop:FriendListBtn",
-				"wait-layer Ae/SubMenu/FriendList{2/10}:FriendCount", "wait-layer NameText", "wait 30",
+				"wait-layer Ae/SubMenu/FriendList{2/10}:FriendCount", "wait-layer NameText", "wait 90",
 				"screen", "tap-layer Ae/SubMenu/FriendCell{Bob}:FriendReleaseBtn", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes",
 				"wait-layer Ae/SubMenu/FriendList{1/10}:FriendCount", "wait 30", "screen" }));
 			screens = Play.Screens(output);
