@@ -148,17 +148,21 @@ namespace GameServer
 			};
 			// J32 probes
 			handlers_["unit/probe"] = ProbeStart;
+			// A called-back probe is on its way home (state 3, RETURN as the star map numbers it), at once: CCC's probe_check tells of its return (cancel 1).
 			handlers_["unit/probe_cancel"] = (q, u) => {
-				u.Probes.Remove(Int(q, "no"));
+				if (u.Probes.TryGetValue(Int(q, "no"), out var p)) { p.State = 3; p.End = DateTime.Now; }
 				return Obj("server_at", Now(), "probe_at", Now());
 			};
 			handlers_["unit/get_probe_state"] = (q, u) => ProbeStates(u);
 			handlers_["unit/probe_check"] = (q, u) => ProbesDone(u);
-			// CCC's ccc_all (the home group's) reads the probes whose time is past from its probe_check section.
+			// CCC's ccc_all (the home group's) reads the probes whose time is past from its probe_check section; a
+			// called-back one is told once, then the team is free.
 			if (handlers_.TryGetValue("Connection_bind/ccc_all", out var ccc))
 				handlers_["Connection_bind/ccc_all"] = (q, u) => {
 					var reply = ccc(q, u);
-					if (reply is JsonData o && ProbesDone(u).Length > 0) o["probe_check"] = ToJson(ProbesDone(u));
+					var done = ProbesDone(u);
+					if (reply is JsonData o && done.Length > 0) o["probe_check"] = ToJson(done);
+					foreach (var back in u.Probes.Where(p => p.Value.State == 3 && p.Value.End <= DateTime.Now).Select(p => p.Key).ToList()) u.Probes.Remove(back);
 					return reply;
 				};
 			handlers_["unit/probe_complete"] = ProbeComplete;
@@ -438,10 +442,11 @@ namespace GameServer
 		// ---- J32 probes ----
 
 		static JsonData[] ProbeStates(User u) => u.Probes.Select(p => Obj("no", p.Key, "probe_area_id", p.Value.AreaId,
-			"server_at", Now(), "probe_at", Time(p.Value.End), "probe_state", p.Value.End <= DateTime.Now ? 2 : 1)).ToArray();
+			"server_at", Now(), "probe_at", Time(p.Value.End), "probe_state", p.Value.State == 3 ? 3 : p.Value.End <= DateTime.Now ? 2 : 1)).ToArray();
 
 		/// <summary>The probes whose time is past, as probe_check answers them.</summary>
-		static JsonData[] ProbesDone(User u) => u.Probes.Where(p => p.Value.End <= DateTime.Now).Select(p => Obj("no", p.Key, "cancel", 0)).ToArray();
+		static JsonData[] ProbesDone(User u) => u.Probes.Where(p => p.Value.End <= DateTime.Now)
+			.Select(p => Obj("no", p.Key, "cancel", p.Value.State == 3 ? 1 : 0)).ToArray();
 
 		static object ProbeStart(JsonData q, User u)
 		{
@@ -460,7 +465,7 @@ namespace GameServer
 		static object ProbeComplete(JsonData q, User u)
 		{
 			int no = Int(q, "no");
-			if (!u.Probes.TryGetValue(no, out var p) || p.End > DateTime.Now) return Obj("success", 0);
+			if (!u.Probes.TryGetValue(no, out var p) || p.End > DateTime.Now || p.State == 3) return Obj("success", 0);
 			u.Probes.Remove(no);
 			var file = Path.Combine(Program.SrcDir, "Resources", "Param", "DataProveMission.tsv");
 			var m = File.ReadAllLines(file).Select(l => l.Split('\t')).FirstOrDefault(f => f[0] == p.AreaId);

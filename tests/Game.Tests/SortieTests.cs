@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace Game.Tests
@@ -65,6 +68,48 @@ namespace Game.Tests
 			foreach (var call in new[] { "battle/battle_all", "Friend/get_planet" })
 				Assert.Contains("POST /api/" + call, play.ServerLog);
 			Assert.DoesNotContain("POST /api/sortie/start2", play.ServerLog);
+		}
+
+		/// <summary>From CCC to the star map of the probe area (AREA_P001) through the universe map's probe-area list.</summary>
+		static readonly string[] ToProbeArea = { "tap-layer Ae/Menu_CCC:SortieButton", "wait-scene Sortie", "wait 300" };
+		static readonly string[] ProbeList = {
+			"tap-layer Ae/UniverseMapListButton:ProbeBtn", "wait 30", "tap-layer Ae/UniverseMapListButton:ProbeBtn",
+			"wait-layer Ae/UniverseMapListCell_Area:TapArea", "wait 30", "tap-layer Ae/UniverseMapListCell_Area#0:TapArea",
+			"wait-layer Ae/AreaMap/AreaMapArea_Probe:StageID", "wait 60",
+		};
+		/// <summary>Probe P-1's fleet select, then its probe button.</summary>
+		static readonly string[] ProbeP1 = {
+			"tap-layer Ae/AreaMap/AreaMapArea_Probe{PROVE001}:AreaMapMiniWindow", "wait-layer Ae/SortieProbeMemberBase:TeamName", "wait 60",
+			"tap-layer Ae/SortieProbeMemberBase:ProbeButtonArea",
+		};
+
+		// J32: team 1 sent on probe P-1 (unit/probe takes its 120 graviton) is called back (PROBE_CANCEL, probe_cancel);
+		// sent again, once the server's probe time is past CCC's probe_check opens the report (probe_complete) with
+		// P-1's EXP and resources; the 110 graviton left are too few for the next probe (SORTIE_COST_NG).
+		[Fact]
+		public void AProbeIsCalledBackThenReportsAndTooFewResourcesRefuseTheNext()
+		{
+			const int seconds = 20;
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_PROBE_SECONDS", seconds.ToString() }, { "GAME_SERVER_NEW_USER", "gravity=250" } });
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToProbeArea, ProbeList, ProbeP1, new[] { "wait-layer Ae/UniverseMapListButton:BattleBtn", "wait 60" },
+				ProbeList, new[] { "tap-layer Ae/AreaMap/AreaMapArea_Probe{PROVE001}:ProbeReturnButton", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10",
+				"screen", "tap-layer Ae/MessageBox_01:ButtonYes", "wait 100" }));
+			Assert.Contains("layer MainText text \"PROBE_CANCEL\"", Play.Screens(output)[0]);
+			play.Run(Cmds(BackAtCCC, ToProbeArea, ProbeList, ProbeP1, new[] { "wait-layer Ae/UniverseMapListButton:BattleBtn", "wait 60" }));
+			var sent = Stopwatch.StartNew();
+			Thread.Sleep(TimeSpan.FromSeconds(seconds + 1) - sent.Elapsed);
+			output = play.Run(Cmds(new[] { "wait-scene Title", "wait 300", "tap 640 360", "wait-scene CCC", "wait-layer Ae/CCC/ProbeResultDetail:Result",
+				"wait 60", "screen", "tap 640 360", "wait 60", "tap 640 360", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 60" }, ToProbeArea, ProbeList, ProbeP1,
+				new[] { "wait-layer Ae/MessageBox_01:ButtonNo", "wait 10", "screen" }));
+			var screens = Play.Screens(output);
+			foreach (var shown in new[] { "layer Result text \"PROBE_REPORT_SUCCESS\"", "layer QuestTitle text \"Survey\"", "layer GetEXp text \"+50\"",
+				"layer Resource1 text \"+100\"", "layer Resource2 text \"+50\"" })
+				Assert.Contains(shown, screens[0]);
+			Assert.Contains("layer MainText text \"SORTIE_COST_NG\"", screens[1]);
+			Assert.Contains("layer Graviton text \"110\"", screens[1]);
+			foreach (var call in new[] { "unit/probe_cancel", "unit/probe_complete" })
+				Assert.Contains("POST /api/" + call, play.ServerLog);
+			Assert.Equal(2, play.ServerLog.Split("POST /api/unit/probe\n").Length - 1);
 		}
 	}
 }
