@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using Xunit;
@@ -68,6 +69,45 @@ namespace Game.Tests
 			foreach (var call in new[] { "battle/battle_all", "Friend/get_planet" })
 				Assert.Contains("POST /api/" + call, play.ServerLog);
 			Assert.DoesNotContain("POST /api/sortie/start2", play.ServerLog);
+		}
+
+		static readonly string[] ToReserve = {
+			"tap-layer Ae/Menu_Top:MenuButton", "wait-scene SubMenu", "wait-layer Ae/SubMenu/SubMenuTop:FriendBtn", "wait 60",
+			"tap-layer Ae/SubMenu/SubMenuTop:FriendBtn", "wait-scene Friend", "wait 200", "tap-layer Ae/SubMenu/FriendTop:ReserveBtn",
+			"wait-layer Ae/SubMenu/FriendDetail:GirlsLv", "wait 60",
+		};
+
+		// J26, J28: Alice's support unit (her starting unit until she sets one) broken up cannot be decided
+		// (FRIEND_RESERVE_ERR); Terra, her GG and two arms picked from the lists are (Friend/set_reserve_unit), and at her
+		// next login (login_all reserve) the unit is Terra's. Bob, a new user on the same server, finds Alice's unit among
+		// the helpers (Friend/get_planet), picks it and sorties (sortie/start2): MissionMap loads mission 101's layout.
+		[Fact]
+		public void ASupportUnitIsSetAndHelpsAnotherUsersSortie()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToReserve, new[] {
+				"tap-layer Ae/SubMenu/FriendDetail:PartnerFrame1", "wait-layer Ae/TeamUnit:UnitNo", "wait 60", "tap-layer Ae/TeamUnit:BreakUpButton", "wait 60",
+				"tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 60",
+				"tap-layer Ae/TeamUnitGirls:TapAreaGirls", "wait-layer Ae/CommonListCell_Girls:LvText", "wait 60", "tap-layer Ae/CommonListCell_Girls#0:TapArea", "wait 100",
+				"tap-layer Ae/TeamUnitGG:TapAreaGG", "wait-layer Ae/CommonListLine_GGHP:Lv", "wait 60", "tap-layer Ae/CommonListLine_GGHP:TapArea", "wait 100",
+				"tap-layer Ae/TeamUnitArms#0:TapAreaArms", "wait-layer Ae/CommonListLine_Arms:Name", "wait 60", "tap-layer Ae/CommonListLine_Arms:TapArea", "wait 100",
+				"tap-layer Ae/TeamUnitArms#1:TapAreaArms", "wait-layer Ae/CommonListCell_Arms:Name", "wait 60", "tap-layer Ae/CommonListCell_Arms#1:TapArea", "wait 100",
+				"tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/SubMenu/FriendDetail:GirlsLv", "wait 60" }));
+			Assert.Contains("layer MainText text \"FRIEND_RESERVE_ERR\"", Play.Screens(output)[0]);
+			Assert.Contains("POST /api/Friend/set_reserve_unit", play.ServerLog);
+			output = play.Run(Cmds(BackAtCCC, ToReserve, new[] { "wait-layer Ae/SubMenu/FriendDetail:GirlsTeam", "wait 10", "screen" }));
+			Assert.Contains("layer GirlsTeam atlas Atlas/GirlsTeam/TERRA:GirlsTeam", Play.Screens(output)[0]);
+			Assert.Contains("layer ArmsName2 text \"Chaff Pod", Play.Screens(output)[0]);
+
+			Directory.Delete(play.DataDir, true);	// another device: Bob
+			output = play.Run(Cmds(Play.NewUserToCCC.Select(c => c == "text Alice" ? "text Bob" : c), Play.CCCToStarMap, new[] {
+				"tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapMiniWindow", "wait-layer Ae/SortieBattlePartner{Alice}:PartnerFrame1", "wait 60", "screen",
+				"tap-layer Ae/SortieBattlePartner#0{Alice}:PartnerFrame1", "wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60",
+				"tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait-scene MissionMap" }));
+			Assert.Contains("layer PartnerName1 text \"Alice\"", Play.Screens(output)[0]);
+			Assert.Equal("MissionMap", Play.Scenes(output).Last());
+			foreach (var call in new[] { "Friend/get_planet", "sortie/start2" })
+				Assert.Contains("POST /api/" + call, play.ServerLog);
 		}
 
 		/// <summary>From CCC to the star map of the probe area (AREA_P001) through the universe map's probe-area list.</summary>
