@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace Game.Tests
@@ -65,6 +69,87 @@ namespace Game.Tests
 			foreach (var call in new[] { "battle/battle_all", "Friend/get_planet" })
 				Assert.Contains("POST /api/" + call, play.ServerLog);
 			Assert.DoesNotContain("POST /api/sortie/start2", play.ServerLog);
+		}
+
+		static readonly string[] ToReserve = {
+			"tap-layer Ae/Menu_Top:MenuButton", "wait-scene SubMenu", "wait-layer Ae/SubMenu/SubMenuTop:FriendBtn", "wait 60",
+			"tap-layer Ae/SubMenu/SubMenuTop:FriendBtn", "wait-scene Friend", "wait 200", "tap-layer Ae/SubMenu/FriendTop:ReserveBtn",
+			"wait-layer Ae/SubMenu/FriendDetail:GirlsLv", "wait 60",
+		};
+
+		// J26, J28: Alice's support unit (her starting unit until she sets one) broken up cannot be decided
+		// (FRIEND_RESERVE_ERR); Terra, her GG and two arms picked from the lists are (Friend/set_reserve_unit), and at her
+		// next login (login_all reserve) the unit is Terra's. Bob, a new user on the same server, finds Alice's unit among
+		// the helpers (Friend/get_planet), picks it and sorties (sortie/start2): MissionMap loads mission 101's layout.
+		[Fact]
+		public void ASupportUnitIsSetAndHelpsAnotherUsersSortie()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToReserve, new[] {
+				"tap-layer Ae/SubMenu/FriendDetail:PartnerFrame1", "wait-layer Ae/TeamUnit:UnitNo", "wait 60", "tap-layer Ae/TeamUnit:BreakUpButton", "wait 60",
+				"tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 60",
+				"tap-layer Ae/TeamUnitGirls:TapAreaGirls", "wait-layer Ae/CommonListCell_Girls:LvText", "wait 60", "tap-layer Ae/CommonListCell_Girls#0:TapArea", "wait 100",
+				"tap-layer Ae/TeamUnitGG:TapAreaGG", "wait-layer Ae/CommonListLine_GGHP:Lv", "wait 60", "tap-layer Ae/CommonListLine_GGHP:TapArea", "wait 100",
+				"tap-layer Ae/TeamUnitArms#0:TapAreaArms", "wait-layer Ae/CommonListLine_Arms:Name", "wait 60", "tap-layer Ae/CommonListLine_Arms:TapArea", "wait 100",
+				"tap-layer Ae/TeamUnitArms#1:TapAreaArms", "wait-layer Ae/CommonListCell_Arms:Name", "wait 60", "tap-layer Ae/CommonListCell_Arms#1:TapArea", "wait 100",
+				"tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/SubMenu/FriendDetail:GirlsLv", "wait 60" }));
+			Assert.Contains("layer MainText text \"FRIEND_RESERVE_ERR\"", Play.Screens(output)[0]);
+			Assert.Contains("POST /api/Friend/set_reserve_unit", play.ServerLog);
+			output = play.Run(Cmds(BackAtCCC, ToReserve, new[] { "wait-layer Ae/SubMenu/FriendDetail:GirlsTeam", "wait 10", "screen" }));
+			Assert.Contains("layer GirlsTeam atlas Atlas/GirlsTeam/TERRA:GirlsTeam", Play.Screens(output)[0]);
+			Assert.Contains("layer ArmsName2 text \"Chaff Pod", Play.Screens(output)[0]);
+
+			Directory.Delete(play.DataDir, true);	// another device: Bob
+			output = play.Run(Cmds(Play.NewUserToCCC.Select(c => c == "text Alice" ? "text Bob" : c), Play.CCCToStarMap, new[] {
+				"tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapMiniWindow", "wait-layer Ae/SortieBattlePartner{Alice}:PartnerFrame1", "wait 60", "screen",
+				"tap-layer Ae/SortieBattlePartner#0{Alice}:PartnerFrame1", "wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60",
+				"tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait-scene MissionMap" }));
+			Assert.Contains("layer PartnerName1 text \"Alice\"", Play.Screens(output)[0]);
+			Assert.Equal("MissionMap", Play.Scenes(output).Last());
+			foreach (var call in new[] { "Friend/get_planet", "sortie/start2" })
+				Assert.Contains("POST /api/" + call, play.ServerLog);
+		}
+
+		/// <summary>From CCC to the star map of the probe area (AREA_P001) through the universe map's probe-area list.</summary>
+		static readonly string[] ToProbeArea = { "tap-layer Ae/Menu_CCC:SortieButton", "wait-scene Sortie", "wait 300" };
+		static readonly string[] ProbeList = {
+			"tap-layer Ae/UniverseMapListButton:ProbeBtn", "wait 30", "tap-layer Ae/UniverseMapListButton:ProbeBtn",
+			"wait-layer Ae/UniverseMapListCell_Area:TapArea", "wait 30", "tap-layer Ae/UniverseMapListCell_Area#0:TapArea",
+			"wait-layer Ae/AreaMap/AreaMapArea_Probe:StageID", "wait 60",
+		};
+		/// <summary>Probe P-1's fleet select, then its probe button.</summary>
+		static readonly string[] ProbeP1 = {
+			"tap-layer Ae/AreaMap/AreaMapArea_Probe{PROVE001}:AreaMapMiniWindow", "wait-layer Ae/SortieProbeMemberBase:TeamName", "wait 60",
+			"tap-layer Ae/SortieProbeMemberBase:ProbeButtonArea",
+		};
+
+		// J32: team 1 sent on probe P-1 (unit/probe takes its 120 graviton) is called back (PROBE_CANCEL, probe_cancel);
+		// sent again, once the server's probe time is past CCC's probe_check opens the report (probe_complete) with
+		// P-1's EXP and resources; the 110 graviton left are too few for the next probe (SORTIE_COST_NG).
+		[Fact]
+		public void AProbeIsCalledBackThenReportsAndTooFewResourcesRefuseTheNext()
+		{
+			const int seconds = 20;
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_PROBE_SECONDS", seconds.ToString() }, { "GAME_SERVER_NEW_USER", "gravity=250" } });
+			var output = play.Run(Cmds(Play.NewUserToCCC, ToProbeArea, ProbeList, ProbeP1, new[] { "wait-layer Ae/UniverseMapListButton:BattleBtn", "wait 60" },
+				ProbeList, new[] { "tap-layer Ae/AreaMap/AreaMapArea_Probe{PROVE001}:ProbeReturnButton", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10",
+				"screen", "tap-layer Ae/MessageBox_01:ButtonYes", "wait 100" }));
+			Assert.Contains("layer MainText text \"PROBE_CANCEL\"", Play.Screens(output)[0]);
+			play.Run(Cmds(BackAtCCC, ToProbeArea, ProbeList, ProbeP1, new[] { "wait-layer Ae/UniverseMapListButton:BattleBtn", "wait 60" }));
+			var sent = Stopwatch.StartNew();
+			Thread.Sleep(TimeSpan.FromSeconds(seconds + 1) - sent.Elapsed);
+			output = play.Run(Cmds(new[] { "wait-scene Title", "wait 300", "tap 640 360", "wait-scene CCC", "wait-layer Ae/CCC/ProbeResultDetail:Result",
+				"wait 60", "screen", "tap 640 360", "wait 60", "tap 640 360", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 60" }, ToProbeArea, ProbeList, ProbeP1,
+				new[] { "wait-layer Ae/MessageBox_01:ButtonNo", "wait 10", "screen" }));
+			var screens = Play.Screens(output);
+			foreach (var shown in new[] { "layer Result text \"PROBE_REPORT_SUCCESS\"", "layer QuestTitle text \"Survey\"", "layer GetEXp text \"+50\"",
+				"layer Resource1 text \"+100\"", "layer Resource2 text \"+50\"" })
+				Assert.Contains(shown, screens[0]);
+			Assert.Contains("layer MainText text \"SORTIE_COST_NG\"", screens[1]);
+			Assert.Contains("layer Graviton text \"110\"", screens[1]);
+			foreach (var call in new[] { "unit/probe_cancel", "unit/probe_complete" })
+				Assert.Contains("POST /api/" + call, play.ServerLog);
+			Assert.Equal(2, play.ServerLog.Split("POST /api/unit/probe\n").Length - 1);
 		}
 	}
 }
