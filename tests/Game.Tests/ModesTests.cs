@@ -24,22 +24,30 @@ namespace Game.Tests
 		// J57: the lobby shows the user's rank, RP and battle points from the server (battle_point/timeover); with none the
 		// opponents show VRMISSION_BP_ERROR; a BP_RECOVER brings one back (recover_one), a BP_RECOVER_FULL the rest
 		// (recover_all); at full points the recovery shows VRMISSION_BPREPAIR_NG; the total-RP reward list's reward is claimed
-		// (complete_total_rp_reward) and shown.
+		// (complete_total_rp_reward) and shown. J58: the opponents list the second user (made first); choosing yourself shows
+		// VRMISSION_ERROR_MYSELF; the second user's VRMISSION_BATTLE_CONFIRM leads through arena/battle_start to the battle.
 		[Fact]
-		public void TheArenaLobbyRecoversBattlePointsForItemsAndClaimsATotalRpReward()
+		public void TheArenaLobbyRecoversBattlePointsClaimsARewardAndStartsABattleWithTheSecondUser()
 		{
 			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_ARENA_BP", "0" },
 				{ "GAME_SERVER_NEW_USER", "item:BP_RECOVER=1,item:BP_RECOVER_FULL=1" } });
+			play.Run(NewUser("Bob"));
+			Directory.Delete(play.DataDir, true);
 			var output = play.Run(Cmds(NewUser("Alice"), ToLobby, new[] { "screen",
 				"tap-layer Ae/Arena/ArenaTop:OpponentButton", "wait 30", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30",
 				"tap-layer Ae/Arena/ArenaTop:BpRepairButton", "wait 30", "tap-layer Ae/MessageBox_05:ButtonYes", "wait 60",
 				"tap-layer Ae/Arena/ArenaTop:BpRepairAllButton", "wait 30", "tap-layer Ae/MessageBox_05:ButtonYes", "wait 60",
 				"tap-layer Ae/Arena/ArenaTop:BpRepairButton", "wait 30", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30",
 				"tap-layer Ae/Arena/ArenaTop:RewardListButton", "wait-layer Ae/Arena/ArenaRewardCell:GetBtn", "wait 60",
-				"tap-layer Ae/Arena/ArenaRewardCell#0:GetBtn", "wait 60", "screen" }));
+				"tap-layer Ae/Arena/ArenaRewardCell#0:GetBtn", "wait 60", "screen", "tap-layer Ae/Arena/ArenaRewardDialog:OkBtn", "wait 30",
+				"tap-layer Ae/Menu_Top:ReturnButton", "wait-layer Ae/Arena/ArenaTop:OpponentButton", "wait 60",
+				"tap-layer Ae/Arena/ArenaTop:OpponentButton", "wait-layer Ae/Arena/OpponentCell{Bob}:ListCell1", "wait 60",
+				"tap-layer Ae/Arena/OpponentCell{Alice}:ListCell1", "wait 30", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30",
+				"tap-layer Ae/Arena/OpponentCell{Bob}:ListCell1", "wait 30", "screen", "tap-layer Ae/MessageBox_01:ButtonYes",
+				"wait-scene VRBattleBase" }));
 			var screens = Play.Screens(output);
-			Assert.Equal(4, screens.Count);
-			Assert.Contains("layer RankText text \"1\"", screens[0]);
+			Assert.Equal(6, screens.Count);
+			Assert.Contains("layer RankText text \"2\"", screens[0]);
 			Assert.Contains("layer RatingPointText text \"10.00\"", screens[0]);
 			Assert.Contains("layer BpNumberR text \"0\"", screens[0]);
 			Assert.Contains("layer MainText text \"VRMISSION_BP_ERROR\"", screens[1]);
@@ -47,8 +55,11 @@ namespace Game.Tests
 			Assert.Contains("layer BpNumberW text \"5\"", screens[2]);
 			Assert.Contains("ae Ae/Arena/ArenaRewardDialog", screens[3]);
 			Assert.Contains("layer ItemIcon1 atlas Atlas/ItemIcon/VRBADGE", screens[3]);
+			Assert.Contains("layer MainText text \"VRMISSION_ERROR_MYSELF\"", screens[4]);
+			Assert.Contains("layer MainText text \"Battle Bob?\"", screens[5]);
+			Assert.Equal("VRBattleBase", Play.Scenes(output).Last());
 			foreach (var call in new[] { "battle_point/timeover", "arena/get_arena_common_data", "battle_point/recover_one",
-				"battle_point/recover_all", "arena/complete_total_rp_reward" })
+				"battle_point/recover_all", "arena/complete_total_rp_reward", "arena/battle_start" })
 				Assert.Contains("POST /api/" + call, play.ServerLog);
 		}
 
