@@ -52,6 +52,7 @@ namespace Player
 		/// object of its own in the scene, its public fields wired as a room's.</summary>
 		static readonly Dictionary<string, string[]> parts_ = new Dictionary<string, string[]> {
 			{ "MissionMap", new[] { "BattleActionData", "ResourceManager" } },
+			{ "VRBattleBase", new[] { "BattleActionData", "ResourceManager" } },
 		};
 		static readonly string[] commands_ = { "tap", "tap-layer", "drag", "drag-layer", "text", "webview", "screen", "wait", "wait-scene", "wait-layer", "quit" };
 		const int WaitLimit = 10000;

@@ -2,7 +2,8 @@
 // girl selection; Cosmic Draft calls none). The server keeps each user's arena standing (RP, total RP, battle log, the
 // total-RP rewards taken), battle points and event entry in memory and changes them as each call asks. It decides no
 // battle: arena/battle_end moves RP by the grade the program reports, by the table below. Every user is in the arena;
-// the opponents are the other users (a second user made through user/create).
+// the opponents are the other users (a second user made through user/create). It also names the arena battle's models for
+// the CDN stand-in (Assets.ModesNames).
 // Server settings (environment): GAME_SERVER_ARENA_BP (a new user's battle points, default 5, the full count).
 // The event the server runs is the DataEVList record EV101 (the event of the gacha group's box) while its Enable is 1;
 // the home group's event list (Event_list/get_event_list) lists its banner while that list is not empty.
@@ -32,6 +33,20 @@ namespace GameServer
 		public bool EventJoin;
 		public string EventGirl = "NONE";
 		public int EventDifficulty = 1;
+	}
+
+	static partial class Assets
+	{
+		/// <summary>The arena battle's models: the battle object src/VRBattleMain.cs names ("NORMAL"), and the star weapons'
+		/// cuts (src/BattleCinema.cs: OriginData.SpArmsCinemaToPath of a girl's SpArmsCinema, DataArmsStarWeapon).</summary>
+		static partial void ModesNames(ISet<string> names, string paramDir)
+		{
+			names.Add("Model/BObject/NORMAL");
+			var f = System.IO.Path.Combine(paramDir, "DataArmsStarWeapon.tsv");
+			if (System.IO.File.Exists(f))
+				foreach (var l in System.IO.File.ReadAllLines(f).Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@'))
+					names.Add("Model/Camera/" + l.Split('\t')[8]);
+		}
 	}
 
 	static partial class Api

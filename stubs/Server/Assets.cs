@@ -146,6 +146,7 @@ namespace GameServer
 				if (!l.Contains(file)) l.Add(file);
 			}
 			BattleNames(names, paramDir);
+			ModesNames(names, paramDir);	// the arena battle's (ApiModes.cs)
 			// A loader handed a parameter plus a suffix (QuestDialog: aeName + "2", its subclasses' callers handing
 			// "Ae/QuestsConfirm"): each Ae name with that suffix whose constant table exists (AeQuestsConfirm2).
 			foreach (var file in words_.Keys)
@@ -620,6 +621,7 @@ namespace GameServer
 
 		static partial void BattleContent(string asset, ref string content);
 		static partial void BattleNames(ISet<string> names, string paramDir);
+		static partial void ModesNames(ISet<string> names, string paramDir);
 
 		/// <summary>What a model holds (GameObject.CreateAsset of the engine stand-in): the universe map's area set, an
 		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with

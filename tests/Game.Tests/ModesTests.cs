@@ -25,9 +25,10 @@ namespace Game.Tests
 		// opponents show VRMISSION_BP_ERROR; a BP_RECOVER brings one back (recover_one), a BP_RECOVER_FULL the rest
 		// (recover_all); at full points the recovery shows VRMISSION_BPREPAIR_NG; the total-RP reward list's reward is claimed
 		// (complete_total_rp_reward) and shown. J58: the opponents list the second user (made first); choosing yourself shows
-		// VRMISSION_ERROR_MYSELF; the second user's VRMISSION_BATTLE_CONFIRM leads through arena/battle_start to the battle.
+		// VRMISSION_ERROR_MYSELF; the second user's VRMISSION_BATTLE_CONFIRM leads through arena/battle_start to the battle, which
+		// runs to its end; arena/battle_end's RP change shows against the opponent's name, then unit/getunit and CCC.
 		[Fact]
-		public void TheArenaLobbyRecoversBattlePointsClaimsARewardAndStartsABattleWithTheSecondUser()
+		public void TheArenaLobbyRecoversBattlePointsClaimsARewardAndBattlesTheSecondUser()
 		{
 			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_ARENA_BP", "0" },
 				{ "GAME_SERVER_NEW_USER", "item:BP_RECOVER=1,item:BP_RECOVER_FULL=1" } });
@@ -44,9 +45,11 @@ namespace Game.Tests
 				"tap-layer Ae/Arena/ArenaTop:OpponentButton", "wait-layer Ae/Arena/OpponentCell{Bob}:ListCell1", "wait 60",
 				"tap-layer Ae/Arena/OpponentCell{Alice}:ListCell1", "wait 30", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30",
 				"tap-layer Ae/Arena/OpponentCell{Bob}:ListCell1", "wait 30", "screen", "tap-layer Ae/MessageBox_01:ButtonYes",
-				"wait-scene VRBattleBase" }));
+				"wait-scene VRBattleBase", "wait-layer Ae/Arena/ArenaResultStatusFlow:EnemyName 9000", "wait 300", "screen",
+				"tap 640 360", "wait 150", "tap 640 360", "wait 150", "tap 640 360", "wait 150", "tap 640 360", "wait 150", "tap 640 360",
+				"wait-scene CCC" }));
 			var screens = Play.Screens(output);
-			Assert.Equal(6, screens.Count);
+			Assert.Equal(7, screens.Count);
 			Assert.Contains("layer RankText text \"2\"", screens[0]);
 			Assert.Contains("layer RatingPointText text \"10.00\"", screens[0]);
 			Assert.Contains("layer BpNumberR text \"0\"", screens[0]);
@@ -57,10 +60,13 @@ namespace Game.Tests
 			Assert.Contains("layer ItemIcon1 atlas Atlas/ItemIcon/VRBADGE", screens[3]);
 			Assert.Contains("layer MainText text \"VRMISSION_ERROR_MYSELF\"", screens[4]);
 			Assert.Contains("layer MainText text \"Battle Bob?\"", screens[5]);
-			Assert.Equal("VRBattleBase", Play.Scenes(output).Last());
+			Assert.Contains("layer EnemyName text \"Bob\"", screens[6]);
+			Assert.Matches("layer UserRatingPoint(Up|Down) text \"[+-]0\\.\\d\\d\"", screens[6]);
+			Assert.Equal(new[] { "VRBattleBase", "CCC" }, Play.Scenes(output).TakeLast(2));
 			foreach (var call in new[] { "battle_point/timeover", "arena/get_arena_common_data", "battle_point/recover_one",
-				"battle_point/recover_all", "arena/complete_total_rp_reward", "arena/battle_start" })
+				"battle_point/recover_all", "arena/complete_total_rp_reward", "arena/battle_start", "arena/battle_end" })
 				Assert.Contains("POST /api/" + call, play.ServerLog);
+			Assert.Contains("POST /api/unit/getunit", play.ServerLog.Substring(play.ServerLog.IndexOf("arena/battle_end")));
 		}
 
 		// J59: with an event the server runs, CCC's event list leads to the event page (check_now_event, check_entry); its
