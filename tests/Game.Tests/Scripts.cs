@@ -15,7 +15,9 @@ namespace Game.Tests
 			"wait 30", "tap-layer Ae/TermConfirm:Button2", "wait 30", "tap-layer Ae/UserDateInput:TextBox", "wait 5", "text Alice",
 			"wait 5", "tap-layer Ae/UserDateInput:Button", "wait 30", "tap-layer Ae/UserDateConfirm:Button1",
 			"wait-scene StartGirls", "wait-layer GirlsName", "wait 60", "tap-layer Ae/GirlsSelectTop:ButtonPos",
-			"wait 30", "tap-layer Ae/GirlsSelectCheck:ButtonLeftPos",
+			// Again, should the first tap come before StartGirls takes taps (its loads run on threads); once taken, the card is gone.
+			"wait 30", "tap-layer Ae/GirlsSelectTop:ButtonPos", "wait-layer Ae/GirlsSelectCheck:Comment", "wait 10",
+			"tap-layer Ae/GirlsSelectCheck:ButtonLeftPos",
 			"wait-scene CCC", "wait-layer Name", "wait 10", "tap-layer Ae/EventSkip:SkipBtn", "wait 300",
 		};
 
