@@ -146,6 +146,7 @@ namespace GameServer
 				if (!l.Contains(file)) l.Add(file);
 			}
 			BattleNames(names, paramDir);
+			ModesNames(names, paramDir);	// the arena battle's (ApiModes.cs)
 			foreach (var (file, layer, _) in Built.Layers)
 				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
 			textIds.AddRange(Built.TextIds);
@@ -636,6 +637,7 @@ namespace GameServer
 
 		static partial void BattleContent(string asset, ref string content);
 		static partial void BattleNames(ISet<string> names, string paramDir);
+		static partial void ModesNames(ISet<string> names, string paramDir);
 
 		/// <summary>What a model holds (GameObject.CreateAsset of the engine stand-in): the universe map's area set, an
 		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
