@@ -10,7 +10,7 @@ namespace Game.Tests
 		/// (user/exit_tutorial) and releases the menus. Use: play.Run(Play.NewUserToCCC.Concat(new[] { ... }).ToArray());
 		/// a later play.Run(Play.ReturningUserToCCC...) is the same user coming back.</summary>
 		public static readonly string[] NewUserToCCC = {
-			"wait-scene Title", "wait 300", "tap 640 360",
+			"wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap 640 360",
 			"wait-scene CreateUser", "wait-layer Button2", "wait 30", "tap-layer Ae/StartSelect:Button2",
 			"wait 30", "tap-layer Ae/TermConfirm:Button2", "wait 30", "tap-layer Ae/UserDateInput:TextBox", "wait 5", "text Alice",
 			"wait 5", "tap-layer Ae/UserDateInput:Button", "wait 30", "tap-layer Ae/UserDateConfirm:Button1",
@@ -39,6 +39,6 @@ namespace Game.Tests
 		}).ToArray();
 
 		/// <summary>The same user (same data folder, a later Run) from the start to CCC: a tap on Title logs in.</summary>
-		public static readonly string[] ReturningUserToCCC = { "wait-scene Title", "wait 300", "tap 640 360", "wait-scene CCC", "wait 300" };
+		public static readonly string[] ReturningUserToCCC = { "wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap 640 360", "wait-scene CCC", "wait 300" };
 	}
 }

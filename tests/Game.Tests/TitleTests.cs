@@ -17,7 +17,7 @@ namespace Game.Tests
 		{
 			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_RES_VERSION", "3" } });
 			play.Frames = 120000;
-			string output = play.Run("wait-scene Title", "wait 300", "screen", "tap-layer DownloadButton", "wait-layer MainText",
+			string output = play.Run("wait-scene Title", "wait-layer ChangeButton", "wait 60", "screen", "tap-layer DownloadButton", "wait-layer MainText",
 				"screen", "tap-layer Ae/MessageBox_01:ButtonYes", "wait-scene FullInstall", "wait-layer LoadText", "wait 60", "screen",
 				"wait-scene Title 100000", "wait 300", "screen");
 			var screens = Play.Screens(output);
@@ -36,7 +36,7 @@ namespace Game.Tests
 		public void AQualityChangeRestartsTheWholeStart()
 		{
 			using var play = new Play();
-			string output = play.Run("wait-scene Title", "wait 300", "tap-layer ChangeButton", "wait-layer MainText", "screen",
+			string output = play.Run("wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap-layer ChangeButton", "wait-layer MainText", "screen",
 				"tap-layer Ae/MessageBox_01:ButtonYes", "wait-scene Restart", "wait-scene Title");
 			Assert.Contains("layer MainText text \"TITLE_RESOLUTION_CHANGE_NORMAL\"", Play.Screens(output)[0]);
 			Assert.Equal(new[] { "_Start_", "Title", "Restart", "_Start_", "Title" }, Play.Scenes(output));
@@ -54,7 +54,7 @@ namespace Game.Tests
 		public void ANewUserNamesHerselfPicksAGirlAndThePrologueEndsTheTutorial()
 		{
 			using var play = new Play();
-			string output = play.Run("wait-scene Title", "wait 300", "tap 640 360",
+			string output = play.Run("wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap 640 360",
 				"wait-scene CreateUser", "wait-layer Button2", "wait 30", "tap-layer Ae/StartSelect:Button2", "wait 30",
 				"tap-layer Ae/TermConfirm:Button3", "wait 40", "screen", "tap-layer Button", "wait 30", "tap-layer Ae/TermConfirm:Button2",
 				"wait 30", "tap-layer Ae/UserDateInput:Button", "wait 30", "screen",
@@ -67,7 +67,7 @@ namespace Game.Tests
 				"tap-layer Ae/GirlsSelectTop:ButtonPos", "wait 30", "tap-layer Ae/GirlsSelectCheck:ButtonLeftPos",
 				"wait-scene CCC", "wait-layer Ae/MessageWindow:NextIcon", "wait 5", "screen", "tap 640 360",
 				"wait-layer Ae/Choices:Choices", "wait 20", "screen", "tap-layer Ae/Choices{Later}:Choices",
-				"wait-layer Ae/MessageWindow{Very well. The report can wait.}:NextIcon", "wait 5", "screen", "tap 640 360", "wait 100",
+				"wait-layer Ae/MessageWindow{Very well. The report can wait.}:NextIcon", "wait 5", "screen", "tap 640 360", "wait-layer Ae/Menu_Top:Name", "wait 30",
 				"tap-layer Ae/Menu_Top:MenuButton", "wait-scene SubMenu");
 			var screens = Play.Screens(output);
 			Assert.Contains("layer Font text \"LOGIN_TERM_CHECK_NG\"", screens[0]);
@@ -107,11 +107,11 @@ namespace Game.Tests
 			string[] Entry(string id, string pass) => new[] { "tap-layer IdTextBox", "wait 5", "text " + id, "wait 5",
 				"tap-layer PassTextBox", "wait 5", "text " + pass, "wait 5", "tap-layer Button1" };
 			string[] Error = { "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30" };
-			string output = play.Run(new[] { "wait-scene Title", "wait 300", "tap 640 360", "wait-scene CreateUser", "wait-layer Button1", "wait 30",
+			string output = play.Run(new[] { "wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap 640 360", "wait-scene CreateUser", "wait-layer Button1", "wait 30",
 				"tap-layer Ae/StartSelect:Button1", "wait 30", "tap-layer GooglePlayBtn" }.Concat(Error)
 				.Concat(new[] { "tap-layer InheritanceBtn", "wait 30" }).Concat(Entry(code, "wrong1")).Concat(Error)
 				.Concat(Entry("ZZZZ9999", "secret12")).Concat(Error).Concat(Entry(code, "secret12"))
-				.Concat(new[] { "wait 60", "screen", "tap-layer Button3", "wait-scene CCC", "wait-layer Ae/Menu_Top:Name", "wait 30", "screen" }).ToArray());
+				.Concat(new[] { "wait-layer Ae/TakeoverConfirm:UserNameInput", "wait 30", "screen", "tap-layer Button3", "wait-scene CCC", "wait-layer Ae/Menu_Top:Name", "wait 30", "screen" }).ToArray());
 			var screens = Play.Screens(output);
 			Assert.Contains("GooglePlayService", screens[0]);
 			Assert.Contains("layer MainText text \"BACKUP_PASS_NOT_MATCH\"", screens[1]);
@@ -138,7 +138,7 @@ namespace Game.Tests
 			File.WriteAllBytes(Path.Combine(play.DataDir, "save.dat"), save);
 			File.Delete(Path.Combine(play.DataDir, "save_backup.dat"));
 			int from = play.ServerLog.Length;
-			string output = play.Run(new[] { "wait-scene Title", "wait 300", "tap 640 360", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10",
+			string output = play.Run(new[] { "wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap 640 360", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10",
 				"screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait-scene CCC", "wait-layer Ae/Menu_Top:Name", "wait 10", "screen",
 				// the day's login card, then the top room
 				"wait-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 10", "tap-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 60", "tap 640 360",
@@ -151,13 +151,13 @@ namespace Game.Tests
 			Assert.Contains("MissionMap", Play.Scenes(output));
 
 			from = play.ServerLog.Length;
-			output = play.Run("wait-scene Title", "wait 300", "tap-layer ContactButton", "wait 200", "tap 640 360", "wait-scene MissionMap");
+			output = play.Run("wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap-layer ContactButton", "wait 1000", "tap 640 360", "wait-scene MissionMap");
 			Assert.Matches("Application.OpenURL: https://[^ ]*/contact\\?device=[^&]+&os=[^&]+&user_name=Alice&friend_id=[0-9]+", output);
 			Assert.Equal(new[] { "_Start_", "Title", "MissionMap" }, Play.Scenes(output));
 			log = play.ServerLog.Substring(from);
 			Assert.Contains("POST /api/unit/getunit", log);
 			Assert.True(log.IndexOf("POST /api/sortie/title_sortie_check") < log.IndexOf("POST /api/unit/getunit"));
-			output = play.Run("wait-scene Title", "wait 300", "tap-layer BackUpButton", "wait-scene Backup");
+			output = play.Run("wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap-layer BackUpButton", "wait-scene Backup");
 			Assert.Equal(new[] { "_Start_", "Title", "Backup" }, Play.Scenes(output));
 		}
 
