@@ -52,6 +52,7 @@ namespace GameServer
 			else if (asset == "Model/FieldObject/MissionMapLine") content = ". LineRenderer";
 			else if (asset == "Model/Env/CommonEnv") content = ". ModelEnvironment";
 			else if (asset == "Model/Effect/MissileHead01") content = "smoke01 ParticleSystem";	// src/Bullet_Missile.cs: its smoke trail
+			else if (asset.StartsWith("Model/Effect/ItemBox")) content = ". Animator";	// src/ItemBox.cs: a drop's box plays out
 			else if (asset.StartsWith("Motion/Robot/")) content = "ATTACK_* Shoot@0.3";	// an attack motion fires its shot (ModelController.Shoot)
 		}
 	}
@@ -107,7 +108,7 @@ namespace GameServer
 			var p = MapPoint(Str(q, "map_no"), Str(q, "map_point"));
 			int rank = Int(q, "score");
 			// A battle the program reports as won (rank S..C) earns the point's EXP and credit.
-			bool won = rank >= 1 && rank <= 4 && p != null;
+			bool won = rank >= 0 && rank <= 3 && p != null;	// RESULT: S = 0 .. C = 3
 			int exp = won ? p.Value.exp : 0, credit = won ? p.Value.credit : 0;
 			int lv = u.Lv;
 			u.Exp += exp;

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The strategy map, the battle and its results (jobs J29-J31), played as a user through the Player and the server stand-in.
+	public class BattleTests
+	{
+		static string[] Cmds(params IEnumerable<string>[] parts) => parts.SelectMany(p => p).ToArray();
+
+		/// <summary>The strategy map's advance-or-withdraw choice at an enemy point.</summary>
+		static readonly string[] AtEnemy = { "wait-layer Ae/GoOrBack:BattleButton", "wait 30" };
+
+		/// <summary>A tap on the result screen, as many as it takes to leave it.</summary>
+		static readonly string[] ThroughResult = Enumerable.Repeat(new[] { "tap 640 360", "wait 60" }, 10).SelectMany(c => c).ToArray();
+
+		// J29-J31: mission 101 from CCC. At the enemy point the user advances; in the battle a tap holds and releases the main
+		// arms, an upward flick reserves the special attack, pause opens and is cancelled; the units fight on by the code's AI
+		// until the enemy is wiped out (battle/start, resource/reduce, battle/result), and the result screen shows the mission,
+		// the win and the GG dropped. The map goes on to the resource point (sortie/resource: 50 graviton), then at the boss
+		// the user withdraws, which ends the sortie (sortie/result, flag/get_list).
+		[Fact]
+		public void AMissionsBattleIsFoughtItsResultShownAndAWithdrawalEndsTheSortie()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStrategyMap, AtEnemy, new[] {
+				"screen", "tap-layer Ae/GoOrBack:BattleButton", "wait-layer Ae/Battle/Main:Time", "wait 100",
+				"tap-layer Ae/CommonBattleTeamWin:GirlsHex", "wait 5", "tap-layer Ae/CommonBattleTeamWin:GirlsHex", "wait 5",
+				"drag-layer Ae/CommonBattleTeamWin:GirlsHex 0 200", "wait 5", "screen",
+				"tap-layer Ae/Battle/MainButton:PauseBtn", "wait-layer Ae/PauseInfo:CancelBtnArea", "wait 30", "screen",
+				"tap-layer Ae/PauseInfo:CancelBtnArea", "wait-layer Ae/Battle/ResultNextBtn:NextBtn 6000", "wait 30", "screen" },
+				ThroughResult, new[] { "wait-layer ButtonOk 3000", "wait 10", "screen", "tap-layer ButtonOk" }, AtEnemy,
+				new[] { "tap-layer Ae/GoOrBack:ButtonL", "wait 600" }));
+			var screens = Play.Screens(output);
+			Assert.Contains("layer ForwardText text \"MISSION_MAP_FORWARD\"", screens[0]);
+			Assert.Contains("layer ReturnText text \"MISSION_MAP_RETURN\"", screens[0]);
+			Assert.Contains("layer GirlsWinPos1 ae Ae/CommonBattleTeamWin", screens[1]);
+			Assert.Contains("layer EnemyWinPos1 ae Ae/CommonBattleEnemyWin", screens[1]);
+			Assert.Contains("layer PauseText text \"BATTLE_PAUSE_WITHDRAW_MESSAGE\"", screens[2]);
+			Assert.Contains("ae Ae/Battle/ResultBg", screens[3]);
+			Assert.Contains("layer QuestTitle text \"First Sortie\"", screens[3]);
+			Assert.Contains("play: RES_WIN", output);
+			Assert.Contains("layer ItemText text \"Graviton\"", screens[4]);
+			Assert.Contains("layer CountText text \"×50\"", screens[4]);
+			Assert.Contains("play: MSN_ESCAPE1", output);
+			foreach (var call in new[] { "sortie/update_stg", "resource/reduce", "battle/start", "battle/result", "sortie/resource",
+				"sortie/result", "flag/get_list" })
+				Assert.Contains("POST /api/" + call, play.ServerLog);
+			// The GG the enemy dropped (map101 P1: RB_TERRA) is the user's: the starting three and it.
+			Assert.Equal(4, LitJson.JsonMapper.ToObject(play.Api("robot/get_ids", "{\"hash\":\"" + play.UserHash + "\"}")).Count);
+		}
+	}
+}
