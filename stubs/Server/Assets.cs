@@ -642,13 +642,14 @@ namespace GameServer
 		/// <summary>What a model holds (GameObject.CreateAsset of the engine stand-in): the universe map's area set, an
 		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
 		/// the area marker and a collider; the gacha cuts (src/GachaCinemaRoom.cs) are cutscenes in the light of their
-		/// model environment, the arms openings setting the arms; the return-to-Earth cuts last 3 seconds each; a robot model has
+		/// model environment, the arms openings setting the arms (the arms turns also their trail); the return-to-Earth cuts last 3 seconds each; a robot model has
 		/// its animator (and the body, icon, shield and hit points src/SpaceMap_UnitNormal.cs reads); the star lobby's environment
 		/// its light; other models hold nothing.</summary>
 		static string Content(string asset)
 		{
 			if (asset.StartsWith("Model/Camera/Gacha"))
-				return ". CinemaDirector.Cutscene ModelEnvironment" + (asset.StartsWith("Model/Camera/GachaOpenArms") ? " CinemaDirector.SetArms" : "");
+				return ". CinemaDirector.Cutscene ModelEnvironment" + (asset.StartsWith("Model/Camera/GachaOpenArms") ? " CinemaDirector.SetArms"
+					: asset.StartsWith("Model/Camera/GachaTurnArms") ? " CinemaDirector.XTrailOff CinemaDirector.SetArms" : "");
 			if (asset.StartsWith("Model/Robot/")) return ". Animator\nBody SkinnedMeshRenderer\nIcon\nLeftShield\nHit00";	// + a battle unit's points
 			if (asset.StartsWith("Model/Env/StarLobby")) return "Light Light";	// src/StarLobby.cs lights its layer with it
 			if (asset.StartsWith("Model/Camera/ReturnEarth_")) return ". CinemaDirector.Cutscene Duration=3";	// src/ReturnEarth.cs
