@@ -542,7 +542,7 @@ namespace GameServer
 		/// <summary>A 1x1 blank atlas with the named entries.</summary>
 		static byte[] AtlasFile(string asset)
 		{
-			var entries = Names(asset, "Atlas").Distinct().ToList();
+			var entries = Names(asset, "Atlas").Concat(Built.Entries.Where(e => e.atlas == asset).Select(e => e.name)).Distinct().ToList();
 			if (entries.Count == 0) entries.Add("");	// the loaders read entry 0 of every atlas
 			var b = new BinaryBuilder();
 			Ascii(b, "ATLAS");
@@ -720,6 +720,7 @@ namespace GameServer
 	{
 		public static readonly List<(string name, string file)> Assets = new List<(string, string)>();
 		public static readonly List<(string file, string name, int at)> Layers = new List<(string, string, int)>();
+		public static readonly List<(string atlas, string name)> Entries = new List<(string, string)>();	// of one atlas only
 		static readonly List<(string file, string method, int from, int to)> handed_ = new List<(string, string, int, int)>();
 		public static readonly List<string> TextIds = new List<string>();
 		static readonly Dictionary<string, List<(Regex re, string[] parts)>> patterns_ = new Dictionary<string, List<(Regex, string[])>>();
@@ -798,6 +799,7 @@ namespace GameServer
 			for (int i = 0; i < files.Count; i++) {
 				Assets.AddRange(found[i].Assets);
 				Layers.AddRange(found[i].Layers);
+				Entries.AddRange(found[i].Entries);
 				TextIds.AddRange(found[i].TextIds);
 				if (found[i].Patterns.Count > 0) patterns_[files[i]] = found[i].Patterns;
 				foreach (var l in found[i].Log) Console.WriteLine(l);
@@ -1111,11 +1113,13 @@ namespace GameServer
 		{
 			public readonly List<(string name, string file)> Assets = new List<(string, string)>();
 			public readonly List<(string file, string name, int at)> Layers = new List<(string, string, int)>();
+			public readonly List<(string atlas, string name)> Entries = new List<(string, string)>();
 			public readonly List<string> TextIds = new List<string>();
 			public readonly List<(Regex re, string[] parts)> Patterns = new List<(Regex, string[])>();
 			public readonly List<string> Log = new List<string>();
 		}
 		[ThreadStatic] static Found found_;
+		[ThreadStatic] static bool own_;	// a member of this file's own classes counts too (ScanLayers' kept atlas)
 
 		static void ScanHelperCalls(string file, List<(string name, int at)> sites)
 		{
@@ -1137,6 +1141,17 @@ namespace GameServer
 				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*(?:\\s*\\+\\s*(?:[A-Za-z_][\\w.]*|\\([^()]*\\)))?)\\s*\\]");
 				foreach (Match m in re.Matches(code)) {
 					var vals = Safe(() => Concat(m.Groups[1].Value, new Ctx(file)));
+					// an atlas the file keeps from its loader (CreateAsync("Atlas/UniverseMap", (Atlas atlas) => { mAtlas = atlas; }))
+					// indexed by a member of a record of a class of this file (mAtlas[mAreaTypeData[..].mListFrameFont]): the
+					// values its constructor is handed, entries of that atlas only
+					var kept = Regex.Match(code, "\"(Atlas/[\\w/]+)\"\\s*,\\s*\\(\\s*(?:Atlas\\s+)?(\\w+)\\s*\\)\\s*=>\\s*\\{?\\s*" + Regex.Escape(m.Value.Substring(0, m.Value.IndexOf('[')).Trim()) + "\\s*=\\s*\\2\\b");
+					if (vals == null && kept.Success) {
+						own_ = true;
+						try { vals = Safe(() => Concat(m.Groups[1].Value, new Ctx(file))); } finally { own_ = false; }
+						Log("entry " + kept.Groups[1].Value, file, m.Value, vals);
+						if (vals != null) found_.Entries.AddRange(vals.Where(v => Regex.IsMatch(v, "^[A-Za-z_]\\w*$")).Select(v => (kept.Groups[1].Value, v)));
+						continue;
+					}
 					Log("index", file, m.Value, vals);
 					if (vals != null)
 						foreach (var v in vals)
@@ -1346,7 +1361,7 @@ namespace GameServer
 		static List<string> Chain(string t, Ctx ctx, bool intCast)
 		{
 			if (ctx.Env.Count > 0) return ChainOf(t, ctx, intCast);
-			var key = ctx.File + "\0" + t + "\0" + intCast;
+			var key = ctx.File + "\0" + t + "\0" + intCast + own_;
 			if (memo_.TryGetValue(key, out var r)) return r;
 			r = ChainOf(t, ctx, intCast);
 			if (r != null || ctx.Depth == 0 && ctx.Busy.Count == 0) memo_[key] = r;	// an unknown met deeper may be the depth's
@@ -1439,7 +1454,7 @@ namespace GameServer
 				// a member of another object: the values its own class assigns to it
 				if (found.All(f => f == null) && segs.Count > 1 && assigns_.TryGetValue(k, out var sites) && sites.Count <= 20)
 					foreach (var (file, at) in sites)
-						if (classesOf_[file].Count > 0 && !(file == ctx.File)) found.Add(Concat(Rhs(code_[file], at), ctx.In(file)));
+						if (classesOf_[file].Count > 0 && (file != ctx.File || own_)) found.Add(Concat(Rhs(code_[file], at), ctx.In(file)));
 				return Union(found);
 			} finally {
 				ctx.Busy.Remove(key);

@@ -54,18 +54,19 @@ namespace Game.Tests
 		public void TheUniverseMapLeadsToAMissionWhoseTiredTeamCannotSortie()
 		{
 			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "fatigue=0" } });
-			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStarMap, new[] {
+			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStarMap.Take(8), new[] { "screen" }, Play.CCCToStarMap.Skip(8), new[] {
 				"screen", "tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapDropLogButton", "wait 100", "screen",
 				"tap-layer Ae/AreaMap/AREA_M001:AreaMap", "wait 100", "tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapMiniWindow",
 				"wait-layer Ae/SortieBattlePartner:PartnerFrame1", "wait 60", "tap-layer Ae/SortieBattlePartner#0:PartnerFrame1",
 				"wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60", "tap-layer Ae/SortieBattleMemberBase:SortieButton",
 				"wait-layer Ae/MessageBox_01:ButtonNo", "wait 10", "screen" }));
 			var screens = Play.Screens(output);
-			Assert.Equal(3, screens.Count);
-			Assert.Contains("layer AreaName text \"Area 1\"", screens[0]);
-			Assert.Contains("layer StageName text \"1-1\"", screens[0]);
-			Assert.Contains("layer ItemNameEmpty text \"STARMAP_DROPLIST_NODATA\"", screens[1]);
-			Assert.Contains("layer MainText text \"SORTIE_NG\"", screens[2]);
+			Assert.Equal(4, screens.Count);
+			Assert.Contains("layer ListFrameFont1 atlas Atlas/UniverseMap:UniversemapListFrameFont1", screens[0]);
+			Assert.Contains("layer AreaName text \"Area 1\"", screens[1]);
+			Assert.Contains("layer StageName text \"1-1\"", screens[1]);
+			Assert.Contains("layer ItemNameEmpty text \"STARMAP_DROPLIST_NODATA\"", screens[2]);
+			Assert.Contains("layer MainText text \"SORTIE_NG\"", screens[3]);
 			foreach (var call in new[] { "battle/battle_all", "Friend/get_planet" })
 				Assert.Contains("POST /api/" + call, play.ServerLog);
 			Assert.DoesNotContain("POST /api/sortie/start2", play.ServerLog);
