@@ -125,7 +125,7 @@ namespace Game.Tests
 
 		// J6 returning user: a broken save.dat shows TITLE_SAVEDATA_BREAK, then the login goes on (check_user_exist, login,
 		// drop-list calls, title_sortie_check) to CCC. With a sortie left running (Play.CCCToStrategyMap, sortie/start2), the
-		// next start's login sends unit/getunit and opens MissionMap. J3: Title's Contact logs in and opens the CONTACT page
+		// next start's login sends unit/getunit and opens MissionMap at its strategy map (state MAP: forward or back). J3: Title's Contact logs in and opens the CONTACT page
 		// with device, os, user name and friend id; Backup opens the Backup scene.
 		[Fact]
 		public void AReturningUserLogsInToCCCOrBackIntoARunningSortieAndTitlesButtonsWork()
@@ -151,9 +151,11 @@ namespace Game.Tests
 			Assert.Contains("MissionMap", Play.Scenes(output));
 
 			from = play.ServerLog.Length;
-			output = play.Run("wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap-layer ContactButton", "wait 1000", "tap 640 360", "wait-scene MissionMap");
+			output = play.Run("wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap-layer ContactButton", "wait 1000", "tap 640 360", "wait-scene MissionMap",
+				"wait-layer Ae/GoOrBack:ForwardText", "wait 10", "screen");
 			Assert.Matches("Application.OpenURL: https://[^ ]*/contact\\?device=[^&]+&os=[^&]+&user_name=Alice&friend_id=[0-9]+", output);
 			Assert.Equal(new[] { "_Start_", "Title", "MissionMap" }, Play.Scenes(output));
+			Assert.Contains("layer ForwardText text \"MISSION_MAP_FORWARD\"", Play.Screens(output)[0]);
 			log = play.ServerLog.Substring(from);
 			Assert.Contains("POST /api/unit/getunit", log);
 			Assert.True(log.IndexOf("POST /api/sortie/title_sortie_check") < log.IndexOf("POST /api/unit/getunit"));
