@@ -335,11 +335,11 @@ namespace GameServer
 				var slots = new string[consts.Max(c => c.no) + 1];
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
-					// a constant without underscores that only an underscored literal spells (the atlas entry "RangeIcon_" + n) takes
+					// a constant without underscores that only an atlas entry's underscored name spells (mAtlas["RangeIcon_" + n]) takes
 					// the numbered name of the same head without one (the layer "RangeIcon" + (i + 1): RangeIcon1, so RangeIcon2);
 					// two words joined come before a builder's pattern, which spells the part it matches in capitals (RaremetalBtn)
 					var keyed = literals.Where(l => Key(l) == Key(name)).ToList();
-					var spelled = (!name.Contains('_') && keyed.Count > 0 && keyed.All(l => l.Contains('_')) ? Like(literals.Where(l => !l.Contains('_')), name) : null)
+					var spelled = (!name.Contains('_') && keyed.Count > 0 && keyed.All(l => AtlasOnly(l, files)) ? Like(literals.Where(l => !l.Contains('_')), name) : null)
 						?? keyed.FirstOrDefault() ?? words.FirstOrDefault(l => Key(l) == Key(name))
 						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? Joined(words, name, Key) ?? (files == null ? null : Built.Spell(files, name)) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
@@ -354,6 +354,18 @@ namespace GameServer
 			foreach (var l in literals)
 				if (!result.Contains(l)) result.Add(l);
 			return result;
+		}
+
+		/// <summary>An underscored numbered name ("RangeIcon_2") that the files build only as an atlas entry (mAtlas["RangeIcon_" + ..])
+		/// while they build a layer of the same head without the underscore (ae["RangeIcon" + (i + 1)]).</summary>
+		static bool AtlasOnly(string literal, List<string> files)
+		{
+			var m = Regex.Match(literal, "^([A-Za-z]\\w*_)\\d+$");
+			if (!m.Success || files == null) return false;
+			var uses = files.SelectMany(f => Regex.Matches(File.ReadAllText(f), "(\\w*)\\s*\\[\\s*\"" + m.Groups[1].Value + "\"").Select(u => u.Groups[1].Value)).ToList();
+			string head = m.Groups[1].Value.TrimEnd('_');
+			return uses.Count > 0 && uses.All(u => u.EndsWith("tlas"))
+				&& files.Any(f => Regex.IsMatch(File.ReadAllText(f), "\\[\\s*\"" + head + "\"\\s*\\+"));	// and as a layer, without it
 		}
 
 		/// <summary>A constant spelled like a literal of its files but for the digits it ends in (MEMBERHPBN1_1 and
