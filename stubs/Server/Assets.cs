@@ -335,11 +335,11 @@ namespace GameServer
 				var slots = new string[consts.Max(c => c.no) + 1];
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
-					// a constant without underscores that only an underscored literal spells (the atlas entry "RangeIcon_" + n) takes
+					// a constant without underscores that only an atlas entry's underscored name spells (mAtlas["RangeIcon_" + n]) takes
 					// the numbered name of the same head without one (the layer "RangeIcon" + (i + 1): RangeIcon1, so RangeIcon2);
 					// two words joined come before a builder's pattern, which spells the part it matches in capitals (RaremetalBtn)
 					var keyed = literals.Where(l => Key(l) == Key(name)).ToList();
-					var spelled = (!name.Contains('_') && keyed.Count > 0 && keyed.All(l => l.Contains('_')) ? Like(literals.Where(l => !l.Contains('_')), name) : null)
+					var spelled = (!name.Contains('_') && keyed.Count > 0 && keyed.All(l => AtlasOnly(l, files)) ? Like(literals.Where(l => !l.Contains('_')), name) : null)
 						?? keyed.FirstOrDefault() ?? words.FirstOrDefault(l => Key(l) == Key(name))
 						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? Joined(words, name, Key) ?? (files == null ? null : Built.Spell(files, name)) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
@@ -354,6 +354,18 @@ namespace GameServer
 			foreach (var l in literals)
 				if (!result.Contains(l)) result.Add(l);
 			return result;
+		}
+
+		/// <summary>An underscored numbered name ("RangeIcon_2") that the files build only as an atlas entry (mAtlas["RangeIcon_" + ..])
+		/// while they build a layer of the same head without the underscore (ae["RangeIcon" + (i + 1)]).</summary>
+		static bool AtlasOnly(string literal, List<string> files)
+		{
+			var m = Regex.Match(literal, "^([A-Za-z]\\w*_)\\d+$");
+			if (!m.Success || files == null) return false;
+			var uses = files.SelectMany(f => Regex.Matches(File.ReadAllText(f), "(\\w*)\\s*\\[\\s*\"" + m.Groups[1].Value + "\"").Select(u => u.Groups[1].Value)).ToList();
+			string head = m.Groups[1].Value.TrimEnd('_');
+			return uses.Count > 0 && uses.All(u => u.EndsWith("tlas"))
+				&& files.Any(f => Regex.IsMatch(File.ReadAllText(f), "\\[\\s*\"" + head + "\"\\s*\\+"));	// and as a layer, without it
 		}
 
 		/// <summary>A constant spelled like a literal of its files but for the digits it ends in (MEMBERHPBN1_1 and
@@ -542,7 +554,7 @@ namespace GameServer
 		/// <summary>A 1x1 blank atlas with the named entries.</summary>
 		static byte[] AtlasFile(string asset)
 		{
-			var entries = Names(asset, "Atlas").Distinct().ToList();
+			var entries = Names(asset, "Atlas").Concat(Built.Entries.Where(e => e.atlas == asset).Select(e => e.name)).Distinct().ToList();
 			if (entries.Count == 0) entries.Add("");	// the loaders read entry 0 of every atlas
 			var b = new BinaryBuilder();
 			Ascii(b, "ATLAS");
@@ -721,6 +733,7 @@ namespace GameServer
 	{
 		public static readonly List<(string name, string file)> Assets = new List<(string, string)>();
 		public static readonly List<(string file, string name, int at)> Layers = new List<(string, string, int)>();
+		public static readonly List<(string atlas, string name)> Entries = new List<(string, string)>();	// of one atlas only
 		static readonly List<(string file, string method, int from, int to)> handed_ = new List<(string, string, int, int)>();
 		public static readonly List<string> TextIds = new List<string>();
 		static readonly Dictionary<string, List<(Regex re, string[] parts)>> patterns_ = new Dictionary<string, List<(Regex, string[])>>();
@@ -799,6 +812,7 @@ namespace GameServer
 			for (int i = 0; i < files.Count; i++) {
 				Assets.AddRange(found[i].Assets);
 				Layers.AddRange(found[i].Layers);
+				Entries.AddRange(found[i].Entries);
 				TextIds.AddRange(found[i].TextIds);
 				if (found[i].Patterns.Count > 0) patterns_[files[i]] = found[i].Patterns;
 				foreach (var l in found[i].Log) Console.WriteLine(l);
@@ -1112,11 +1126,13 @@ namespace GameServer
 		{
 			public readonly List<(string name, string file)> Assets = new List<(string, string)>();
 			public readonly List<(string file, string name, int at)> Layers = new List<(string, string, int)>();
+			public readonly List<(string atlas, string name)> Entries = new List<(string, string)>();
 			public readonly List<string> TextIds = new List<string>();
 			public readonly List<(Regex re, string[] parts)> Patterns = new List<(Regex, string[])>();
 			public readonly List<string> Log = new List<string>();
 		}
 		[ThreadStatic] static Found found_;
+		[ThreadStatic] static bool own_;	// a member of this file's own classes counts too (ScanLayers' kept atlas)
 
 		static void ScanHelperCalls(string file, List<(string name, int at)> sites)
 		{
@@ -1138,6 +1154,17 @@ namespace GameServer
 				var re = new Regex("\\b(?:" + string.Join("|", aes) + ")(?:\\s*\\[[^\\[\\]]*\\])?\\s*\\[\\s*(?!\\d)([A-Za-z_][\\w.]*(?:\\[[^\\[\\]]*\\])?(?:\\.\\w+)*(?:\\s*\\+\\s*(?:[A-Za-z_][\\w.]*|\\([^()]*\\)))?)\\s*\\]");
 				foreach (Match m in re.Matches(code)) {
 					var vals = Safe(() => Concat(m.Groups[1].Value, new Ctx(file)));
+					// an atlas the file keeps from its loader (CreateAsync("Atlas/UniverseMap", (Atlas atlas) => { mAtlas = atlas; }))
+					// indexed by a member of a record of a class of this file (mAtlas[mAreaTypeData[..].mListFrameFont]): the
+					// values its constructor is handed, entries of that atlas only
+					var kept = Regex.Match(code, "\"(Atlas/[\\w/]+)\"\\s*,\\s*\\(\\s*(?:Atlas\\s+)?(\\w+)\\s*\\)\\s*=>\\s*\\{?\\s*" + Regex.Escape(m.Value.Substring(0, m.Value.IndexOf('[')).Trim()) + "\\s*=\\s*\\2\\b");
+					if (vals == null && kept.Success) {
+						own_ = true;
+						try { vals = Safe(() => Concat(m.Groups[1].Value, new Ctx(file))); } finally { own_ = false; }
+						Log("entry " + kept.Groups[1].Value, file, m.Value, vals);
+						if (vals != null) found_.Entries.AddRange(vals.Where(v => Regex.IsMatch(v, "^[A-Za-z_]\\w*$")).Select(v => (kept.Groups[1].Value, v)));
+						continue;
+					}
 					Log("index", file, m.Value, vals);
 					if (vals != null)
 						foreach (var v in vals)
@@ -1347,7 +1374,7 @@ namespace GameServer
 		static List<string> Chain(string t, Ctx ctx, bool intCast)
 		{
 			if (ctx.Env.Count > 0) return ChainOf(t, ctx, intCast);
-			var key = ctx.File + "\0" + t + "\0" + intCast;
+			var key = ctx.File + "\0" + t + "\0" + intCast + own_;
 			if (memo_.TryGetValue(key, out var r)) return r;
 			r = ChainOf(t, ctx, intCast);
 			if (r != null || ctx.Depth == 0 && ctx.Busy.Count == 0) memo_[key] = r;	// an unknown met deeper may be the depth's
@@ -1440,7 +1467,7 @@ namespace GameServer
 				// a member of another object: the values its own class assigns to it
 				if (found.All(f => f == null) && segs.Count > 1 && assigns_.TryGetValue(k, out var sites) && sites.Count <= 20)
 					foreach (var (file, at) in sites)
-						if (classesOf_[file].Count > 0 && !(file == ctx.File)) found.Add(Concat(Rhs(code_[file], at), ctx.In(file)));
+						if (classesOf_[file].Count > 0 && (file != ctx.File || own_)) found.Add(Concat(Rhs(code_[file], at), ctx.In(file)));
 				return Union(found);
 			} finally {
 				ctx.Busy.Remove(key);
