@@ -29,7 +29,7 @@ namespace Game.Tests
 
 		// J25: the lead unit broken up (girl kept, GG and arms off) cannot be decided (TEAM_ERROR_TEXT); filled again by its
 		// auto button it is decided (update_all), and so is unit 2 with another girl; on the next visit (team_all) unit 2
-		// is still hers, and the team's auto-form (its filter confirmed) sends update.
+		// is still hers; a drag moves her to unit 3 (update), and the team's auto-form (its filter confirmed) sends update.
 		[Fact]
 		public void ATeamIsSetUpAndKeptAndAnIncompleteLeadIsRefused()
 		{
@@ -41,11 +41,13 @@ namespace Game.Tests
 				AutoFillUnit(2)));
 			Assert.Contains("layer MainText text \"TEAM_ERROR_TEXT\"", Play.Screens(output)[0]);
 			Assert.Equal(2, play.ServerLog.Split("POST /api/unit/update_all").Length - 1);
-			output = play.Run(Cmds(BackAtCCC, ToTeam, new[] { "screen", "tap-layer Ae/TeamTop:TeamAutoTapArea", "wait 60",
-				"tap-layer Ae/TeamAutoFilterAE_TEAMAUTOFILTER:TapArea", "wait 120" }));
+			output = play.Run(Cmds(BackAtCCC, ToTeam, new[] { "screen", "drag-layer Ae/TeamFrame{Unit2}:TapArea2 -80 0", "wait 100", "screen",
+				"tap-layer Ae/TeamTop:TeamAutoTapArea", "wait 60", "tap-layer Ae/TeamAutoFilterAE_TEAMAUTOFILTER:TapArea", "wait 120" }));
 			var unit2 = Play.Screens(output)[0].Split("layer TeamFrame2 ae Ae/TeamFrame")[1].Split("layer TeamFrame1")[0];
 			Assert.Contains("layer GirlsTeam atlas Atlas/GirlsTeam/TERRA:GirlsTeam", unit2);
-			Assert.Contains("POST /api/unit/update\n", play.ServerLog.Replace("\r", ""));
+			// the drag from unit 2 onto unit 3 (80 px to its left) moves her there
+			Assert.Contains("layer GirlsTeam atlas Atlas/GirlsTeam/TERRA:GirlsTeam", Play.Screens(output)[1].Split("layer TeamFrame3 ae Ae/TeamFrame")[1].Split("layer TeamFrame2")[0]);
+			Assert.Equal(2, play.ServerLog.Replace("\r", "").Split("POST /api/unit/update\n").Length - 1);
 		}
 
 		// J27, J28: battle_all fills the areas; area 1's mission 101 has no drop log yet (STARMAP_DROPLIST_NODATA); its fleet
