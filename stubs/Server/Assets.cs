@@ -146,14 +146,7 @@ namespace GameServer
 				if (!l.Contains(file)) l.Add(file);
 			}
 			BattleNames(names, paramDir);
-			// A loader handed a parameter plus a suffix (QuestDialog: aeName + "2", its subclasses' callers handing
-			// "Ae/QuestsConfirm"): each Ae name with that suffix whose constant table exists (AeQuestsConfirm2).
-			foreach (var file in words_.Keys)
-				foreach (Match m in Regex.Matches(File.ReadAllText(file), "CreateAsync\\s*\\(\\s*[a-z_]\\w*\\s*\\+\\s*\"(\\w+)\""))
-					foreach (var n in names.Where(n => n.StartsWith("Ae/") && tables_.ContainsKey("Ae" + n.Substring(3).Replace("/", "") + m.Groups[1].Value)).ToList()) {
-						names.Add(n + m.Groups[1].Value);
-						filesOf_[n + m.Groups[1].Value] = filesOf_[n].Append(file).Distinct().ToList();
-					}
+			ModesNames(names, paramDir);	// the arena battle's (ApiModes.cs)
 			foreach (var (file, layer, _) in Built.Layers)
 				if (indexers_.TryGetValue(file, out var l) && !l.Contains(layer)) l.Add(layer);
 			textIds.AddRange(Built.TextIds);
@@ -172,6 +165,26 @@ namespace GameServer
 					foreach (Match a in Regex.Matches(m.Groups[2].Value, "\"((?:Pkg)?(?:Ae|Atlas)/[^\"]+)\""))
 						if (filesOf_.TryGetValue(a.Groups[1].Value, out var l) && !l.Contains(cf[0])) l.Add(cf[0]);
 				}
+			// Handed to a constructor (new QuestFilter("Ae/QuestsSortFilter", ..), new QuestDialogConfirm(this, "Ae/QuestsConfirm", ..)):
+			// the files of that class and of the class it derives from.
+			foreach (var (file, code) in filesOf_.SelectMany(x => x.Value).Distinct().Select(f => (f, File.ReadAllText(f))).ToList())
+				foreach (Match m in Regex.Matches(code, "\\bnew\\s+(\\w+)\\s*\\(([^;]*?)\\)\\s*;")) {
+					if (!classFiles.TryGetValue(m.Groups[1].Value, out var cf) || cf.Count != 1 || cf[0] == file) continue;
+					var own = new List<string> { cf[0] };
+					var b = Regex.Match(File.ReadAllText(cf[0]), "class\\s+" + m.Groups[1].Value + "\\s*:\\s*(\\w+)");
+					if (b.Success && classFiles.TryGetValue(b.Groups[1].Value, out var bf) && bf.Count == 1) own.Add(bf[0]);
+					foreach (Match a in Regex.Matches(m.Groups[2].Value, "\"(Ae/[^\"]+)\""))
+						if (filesOf_.TryGetValue(a.Groups[1].Value, out var l))
+							foreach (var f in own) if (!l.Contains(f)) l.Add(f);
+				}
+			// A loader handed a parameter plus a suffix (QuestDialog: aeName + "2", its subclasses' callers handing
+			// "Ae/QuestsConfirm"): each Ae name with that suffix whose constant table exists (AeQuestsConfirm2).
+			foreach (var file in words_.Keys)
+				foreach (Match m in Regex.Matches(File.ReadAllText(file), "CreateAsync\\s*\\(\\s*[a-z_]\\w*\\s*\\+\\s*\"(\\w+)\""))
+					foreach (var n in names.Where(n => n.StartsWith("Ae/") && tables_.ContainsKey("Ae" + n.Substring(3).Replace("/", "") + m.Groups[1].Value)).ToList()) {
+						names.Add(n + m.Groups[1].Value);
+						filesOf_[n + m.Groups[1].Value] = filesOf_[n].Append(file).Distinct().ToList();
+					}
 
 			// An Ae or atlas handed by name to a class's Load (MainMenu.Load(TYPE.TOP, "Ae/Menu_Top", "Atlas/Menu_Top")) has the
 			// layers and entries that class's file names.
@@ -322,8 +335,12 @@ namespace GameServer
 				var slots = new string[consts.Max(c => c.no) + 1];
 				var clips = new List<string>();
 				foreach (var (name, no, comment) in consts) {
+					// a constant without underscores that only an underscored literal spells (the atlas entry "RangeIcon_" + n) takes
+					// the numbered name of the same head without one (the layer "RangeIcon" + (i + 1): RangeIcon1, so RangeIcon2);
 					// two words joined come before a builder's pattern, which spells the part it matches in capitals (RaremetalBtn)
-					var spelled = literals.FirstOrDefault(l => Key(l) == Key(name)) ?? words.FirstOrDefault(l => Key(l) == Key(name))
+					var keyed = literals.Where(l => Key(l) == Key(name)).ToList();
+					var spelled = (!name.Contains('_') && keyed.Count > 0 && keyed.All(l => l.Contains('_')) ? Like(literals.Where(l => !l.Contains('_')), name) : null)
+						?? keyed.FirstOrDefault() ?? words.FirstOrDefault(l => Key(l) == Key(name))
 						?? Numbered(name, true) ?? Like(literals.Concat(words), name) ?? Joined(words, name, Key) ?? (files == null ? null : Built.Spell(files, name)) ?? Numbered(name, false);
 					// A table whose clip indexes come first and whose layer indexes restart at 0 (AeObservationDock, AeBuff,
 					// ..): the later constant names the layer, the earlier stays a name (marker) of its own.
@@ -620,6 +637,7 @@ namespace GameServer
 
 		static partial void BattleContent(string asset, ref string content);
 		static partial void BattleNames(ISet<string> names, string paramDir);
+		static partial void ModesNames(ISet<string> names, string paramDir);
 
 		/// <summary>What a model holds (GameObject.CreateAsset of the engine stand-in): the universe map's area set, an
 		/// object per area (src/StarMapObj.cs takes its area from the object's name, UniverseMap its stars from them) with
