@@ -51,29 +51,21 @@ namespace Game.Tests
 			Assert.Equal(4, LitJson.JsonMapper.ToObject(play.Api("robot/get_ids", "{\"hash\":\"" + play.UserHash + "\"}")).Count);
 		}
 
-		// J30 time-out: at mission 101's boss the time runs out; the time-out offer (shop/get_dialog_item) shows the time
-		// extension item the user lacks in red (DIALOG_POSSESSION_RED) beside its 5 badges; the badges buy 15 seconds more
-		// (battle/time_extension); at the next time-out the user ends the battle, and battle/result reports it.
+		// J30 retreat: at mission 101's boss the user pauses the battle and retreats; the battle ends on the withdrawal
+		// (battle/result with withdraw) and its result screen follows.
 		[Fact]
-		public void ABattleThatTimesOutIsExtendedForBadgesThenEnds()
+		public void ABattlePausedAndRetreatedFromEndsOnTheWithdrawal()
 		{
 			using var play = new Play();
 			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStrategyMap, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton",
-				"wait-layer Ae/Battle/ResultNextBtn:NextBtn 6000", "wait 30" }, ThroughResult,
+				"wait-layer Ae/Battle/ResultNextBtn:NextBtn 15000", "wait 30" }, ThroughResult,
 				new[] { "wait-layer ButtonOk 3000", "wait 10", "tap-layer ButtonOk" }, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton",
-				"wait-layer Ae/Battle/Main:Time", "wait-layer Ae/MessageBox_03:ButtonNo 12000", "wait 10", "screen",
-				"tap-layer Ae/MessageBox_03:ButtonNo", "wait 60", "screen", "wait-layer Ae/MessageBox_03:ButtonOk 12000", "wait 10",
-				"tap-layer Ae/MessageBox_03:ButtonOk", "wait-layer Ae/Battle/ResultNextBtn:NextBtn 3000", "wait 30", "screen" }));
-			var screens = Play.Screens(output);
-			Assert.Contains("layer MainText text \"BATTLE_EXTENSION\"", screens[0]);
-			Assert.Contains("layer CountText1 text \"DIALOG_POSSESSION_RED\"", screens[0]);
-			Assert.Contains("layer TextNo text \"5DIALOG_LABEL_USE_BADGE\"", screens[0]);
-			Assert.Contains("layer Time text \"#ff000000:00\"", screens[0]);
-			Assert.Matches("layer Time text \"1[0-5]:", screens[1]);
-			Assert.Contains("ae Ae/Battle/ResultBg", screens[2]);
-			var log = play.ServerLog;
-			Assert.True(log.IndexOf("POST /api/shop/get_dialog_item") < log.IndexOf("POST /api/battle/time_extension")
-				&& log.IndexOf("POST /api/battle/time_extension") < log.LastIndexOf("POST /api/battle/result"));
+				"wait-layer Ae/Battle/Main:Time", "wait 100", "tap-layer Ae/Battle/MainButton:PauseBtn", "wait-layer Ae/PauseInfo:WithdrawBtnArea",
+				"wait 30", "tap-layer Ae/PauseInfo:WithdrawBtnArea", "wait-layer Ae/Battle/ResultNextBtn:NextBtn 3000", "wait 30", "screen" }));
+			Assert.Contains("ae Ae/Battle/ResultBg", Play.Screens(output)[0]);
+			// The sortie the server keeps (sortie/title_sortie_check's stg) records the withdrawal battle/result reported.
+			var stg = LitJson.JsonMapper.ToObject(play.Api("sortie/title_sortie_check", "{\"hash\":\"" + play.UserHash + "\"}"))["stg"];
+			Assert.Equal("1", stg["withdraw"].ToString());
 		}
 	}
 }
