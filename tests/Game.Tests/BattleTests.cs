@@ -50,5 +50,22 @@ namespace Game.Tests
 			// The GG the enemy dropped (map101 P1: RB_TERRA) is the user's: the starting three and it.
 			Assert.Equal(4, LitJson.JsonMapper.ToObject(play.Api("robot/get_ids", "{\"hash\":\"" + play.UserHash + "\"}")).Count);
 		}
+
+		// J30 retreat: at mission 101's boss the user pauses the battle and retreats; the battle ends on the withdrawal
+		// (battle/result with withdraw) and its result screen follows.
+		[Fact]
+		public void ABattlePausedAndRetreatedFromEndsOnTheWithdrawal()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStrategyMap, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton",
+				"wait-layer Ae/Battle/ResultNextBtn:NextBtn 15000", "wait 30" }, ThroughResult,
+				new[] { "wait-layer ButtonOk 3000", "wait 10", "tap-layer ButtonOk" }, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton",
+				"wait-layer Ae/Battle/Main:Time", "wait 100", "tap-layer Ae/Battle/MainButton:PauseBtn", "wait-layer Ae/PauseInfo:WithdrawBtnArea",
+				"wait 30", "tap-layer Ae/PauseInfo:WithdrawBtnArea", "wait-layer Ae/Battle/ResultNextBtn:NextBtn 3000", "wait 30", "screen" }));
+			Assert.Contains("ae Ae/Battle/ResultBg", Play.Screens(output)[0]);
+			// The sortie the server keeps (sortie/title_sortie_check's stg) records the withdrawal battle/result reported.
+			var stg = LitJson.JsonMapper.ToObject(play.Api("sortie/title_sortie_check", "{\"hash\":\"" + play.UserHash + "\"}"))["stg"];
+			Assert.Equal("1", stg["withdraw"].ToString());
+		}
 	}
 }
