@@ -302,11 +302,11 @@ public partial class UserLog
 			if(a.UseTimes < b.UseTimes){ timeFB += 1 << 8;}
 			return (timeFB-timeFA);
 		});
-		// The array is always num long, also when the book holds fewer girls. Slots after the last
-		// used crew member stay null, so callers must expect trailing nulls.
+		// The array is always num long. Slots after the last used crew member stay null, so
+		// callers must expect trailing nulls.
 		BookGirl[] ans = new BookGirl[num];
 		int ansSet = 0;
-		for(int i = 0; i < num && i < book.Count; i++){
+		for(int i = 0; i < num; i++){
 			// Because of the sort, zero-use entries come after all used ones, so skipping them
 			// still leaves the filled slots packed at the front.
 			if (book [i].UseTimes > 0) {
@@ -337,7 +337,7 @@ public partial class UserLog
 		// The array is always num long. Slots after the last voted crew member stay null.
 		BookGirl[] ans = new BookGirl[num];
 		int ansSet = 0;
-		for(int i = 0; i < num && i < book.Count; i++){
+		for(int i = 0; i < num; i++){
 			// Because of the sort, zero-vote entries come after all voted ones, so the filled
 			// slots stay packed at the front.
 			if (book [i].VoteTimes > 0) {
