@@ -86,7 +86,7 @@ namespace GameServer
 			internal static void Register()
 			{
 				// A new user starts with what user/create gives, then the holdings of the setting GAME_SERVER_NEW_USER
-				// (for tests): a comma-separated list of name=count: credit, star, star_buy, a resource (gravity, photon,
+				// (for tests): a comma-separated list of name=count: credit, star (free badges), a resource (gravity, photon,
 				// raremetal, nanomachine), a holder limit (robot_holder_max, ...), item:ID or material:ID (added).
 				var create = handlers_["user/create"];
 				handlers_["user/create"] = (q, u) => {
@@ -138,7 +138,6 @@ namespace GameServer
 					string k = p[0].Trim();
 					if (k == "credit") u.Credit = n;
 					else if (k == "star") u.Star = n;
-					else if (k == "star_buy") u.StarBuy = n;
 					else if (u.Resources.ContainsKey(k)) u.Resources[k] = n;
 					else if (u.HolderMax.ContainsKey(k)) u.HolderMax[k] = n;
 					else if (k.StartsWith("item:")) u.Items[k.Substring(5)] = n;
