@@ -75,7 +75,7 @@ namespace Game.Tests
 			Assert.NotEqual(Code(screens[3]), code);
 
 			System.IO.Directory.Delete(play.DataDir, true);
-			output = play.Run("wait-scene Title", "wait 300", "tap 640 360", "wait-scene CreateUser", "wait-layer Button2", "wait 30",
+			output = play.Run("wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap 640 360", "wait-scene CreateUser", "wait-layer Button2", "wait 30",
 				"tap-layer Ae/StartSelect:Button1", "wait 30", "tap-layer Ae/TakeoverSelect:InheritanceBtn", "wait 30", "tap-layer IdTextBox", "wait 5",
 				"text " + code, "wait 5", "tap-layer PassTextBox", "wait 5", "text pass1234", "wait 5", "tap-layer Ae/TakeoverInput:Button1", "wait 60",
 				"tap-layer Ae/TakeoverConfirm:Button3", "wait-scene CCC", "wait-layer Name", "screen");

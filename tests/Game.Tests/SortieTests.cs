@@ -141,7 +141,7 @@ namespace Game.Tests
 			play.Run(Cmds(BackAtCCC, ToProbeArea, ProbeList, ProbeP1, new[] { "wait-layer Ae/UniverseMapListButton:BattleBtn", "wait 60" }));
 			var sent = Stopwatch.StartNew();
 			Thread.Sleep(TimeSpan.FromSeconds(seconds + 1) - sent.Elapsed);
-			output = play.Run(Cmds(new[] { "wait-scene Title", "wait 300", "tap 640 360", "wait-scene CCC", "wait-layer Ae/CCC/ProbeResultDetail:Result",
+			output = play.Run(Cmds(new[] { "wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap 640 360", "wait-scene CCC", "wait-layer Ae/CCC/ProbeResultDetail:Result",
 				"wait 60", "screen", "tap 640 360", "wait 60", "tap 640 360", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 60" }, ToProbeArea, ProbeList, ProbeP1,
 				new[] { "wait-layer Ae/MessageBox_01:ButtonNo", "wait 10", "screen" }));
 			var screens = Play.Screens(output);
