@@ -1676,7 +1676,7 @@ namespace GameServer
 			for (int i = 0; i < s.Length; i++) {
 				char c = s[i];
 				if (c == '"' || c == '\'') { i = SkipString(s, i); continue; }
-				if (c == '(' || c == '[' || c == '{' || c == '<' && sep == ',' && false) depth++;
+				if (c == '(' || c == '[' || c == '{') depth++;
 				else if (c == ')' || c == ']' || c == '}') depth--;
 				else if (c == sep && depth == 0) {
 					if (sep == '+' && (i + 1 < s.Length && s[i + 1] == '+' || i > 0 && s[i - 1] == '+')) continue;
