@@ -1640,8 +1640,8 @@ public class MissionMap : BaseRoom {
                 ids.Add( mDeadGirl[i].GID );
             }
 
-            // Any remaining dead character routes to the return room instead of the results
-            // screen.
+            // Any remaining dead character routes to the return room instead of the mission-end
+            // script.
             if( ( mDeadGirl.Count ) > 0 ) {
                 ReturnEarth.GirlsGID = ids;
                 ReturnEarth.FlagShipGID = mMainTeam.Unit[0].Girl.GID;
@@ -1655,7 +1655,7 @@ public class MissionMap : BaseRoom {
                         ChangeScene = "CCC";
                     }
                     else {
-                        ChangeRoom = ( int )MissionMapBase.ROOM.BATTLE_RESULT;
+                        ChangeRoom = ( int )MissionMapBase.ROOM.SCRIPT_EVENT;
                         ChangeState( STATE.NONE );
                     }
                 } );

@@ -19,7 +19,7 @@ namespace Game.Tests
 		// arms, an upward flick reserves the special attack, pause opens and is cancelled; the units fight on by the code's AI
 		// until the enemy is wiped out (battle/start, resource/reduce, battle/result), and the result screen shows the mission,
 		// the win and the GG dropped. The map goes on to the resource point (sortie/resource: 50 graviton), then at the boss
-		// the user withdraws, which ends the sortie (sortie/result, flag/get_list).
+		// the user withdraws, which ends the sortie (sortie/result, flag/get_list, the mission-end script) and leads back to CCC.
 		[Fact]
 		public void AMissionsBattleIsFoughtItsResultShownAndAWithdrawalEndsTheSortie()
 		{
@@ -31,7 +31,7 @@ namespace Game.Tests
 				"tap-layer Ae/Battle/MainButton:PauseBtn", "wait-layer Ae/PauseInfo:CancelBtnArea", "wait 30", "screen",
 				"tap-layer Ae/PauseInfo:CancelBtnArea", "wait-layer Ae/Battle/ResultNextBtn:NextBtn 6000", "wait 30", "screen" },
 				ThroughResult, new[] { "wait-layer ButtonOk 3000", "wait 10", "screen", "tap-layer ButtonOk" }, AtEnemy,
-				new[] { "tap-layer Ae/GoOrBack:ButtonL", "wait 600" }));
+				new[] { "tap-layer Ae/GoOrBack:ButtonL", "wait-scene CCC 6000", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 30", "screen" }));
 			var screens = Play.Screens(output);
 			Assert.Contains("layer ForwardText text \"MISSION_MAP_FORWARD\"", screens[0]);
 			Assert.Contains("layer ReturnText text \"MISSION_MAP_RETURN\"", screens[0]);
@@ -44,6 +44,9 @@ namespace Game.Tests
 			Assert.Contains("layer ItemText text \"Graviton\"", screens[4]);
 			Assert.Contains("layer CountText text \"×50\"", screens[4]);
 			Assert.Contains("play: MSN_ESCAPE1", output);
+			Assert.Contains("Script/MissionEnd", output);
+			Assert.Contains("screen: CCC", screens[5]);
+			Assert.Contains("layer GG text \"4/50\"", screens[5]);
 			foreach (var call in new[] { "sortie/update_stg", "resource/reduce", "battle/start", "battle/result", "sortie/resource",
 				"sortie/result", "flag/get_list" })
 				Assert.Contains("POST /api/" + call, play.ServerLog);
