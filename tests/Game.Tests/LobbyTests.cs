@@ -99,11 +99,14 @@ namespace Game.Tests
 		}
 
 		// J43: the list and Sirius's card; her stamina (the girls' fatigue 40) comes back for the recovery item, after which her stamina
-		// button says DIALOG_STAMINA_MAX. J45: with one rice, auto-cooking finds nothing to cook: COOK_CANTSTART_TEXT.
+		// button says DIALOG_STAMINA_MAX. J45: with one rice, auto-cooking finds nothing to cook: COOK_CANTSTART_TEXT. J42: Terra and
+		// Sargas dismissed, and Sirius's team sent on probe P-1, no girl is left to cook: the lounge shows COOK_NO_GIRL_TEXT.
 		[Fact]
-		public void AGirlsStaminaComesBackForAnItemAndAutoCookingNeedsFood()
+		public void AGirlsStaminaComesBackForAnItemAndCookingNeedsFoodAndAGirl()
 		{
-			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "fatigue=40,item:RECOVER=1,food:FOOD_RICE01=1" } });
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "fatigue=40,item:RECOVER=1,food:FOOD_RICE01=1,gravity=120" } });
+			var dismiss = new[] { "tap-layer Ae/CommonListLine_Girls:TapArea", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer Ae/MessageBox_01:ButtonYes",
+				"wait-layer Ae/StarLobbyDismiss:MessageText", "wait 200", "tap 640 360", "wait 30", "tap 640 360", "wait 120" };
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToLounge, new[] {
 				"tap-layer Ae/StarLobbyButton:GirlsListTapArea", "wait-layer Ae/CommonListCell_Girls:GirlsIcon", "wait 30", "screen",
 				"tap-layer Ae/CommonListLine_Girls:TapArea", "wait-layer Ae/Status/GirlsStatus:Name", "wait 30",
@@ -112,9 +115,16 @@ namespace Game.Tests
 				"wait 10", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 30",
 				"tap-layer Ae/Menu_Side:StarLobbyButton", "wait-layer Ae/StarLobbyButton:GirlsListTapArea", "wait 60",
 				"tap-layer Ae/StarLobbyButton:CookBtnTapArea", "wait-layer Ae/CookCell:CookingName", "wait 60",
-				"tap-layer Ae/CookListBase:CookPickBtn", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10", "screen" }));
+				"tap-layer Ae/CookListBase:CookPickBtn", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10", "screen",
+				"tap-layer Ae/MessageBox_02:ButtonOk", "wait 30" }, BackToLounge, new[] { "tap-layer Ae/StarLobbyButton:GirlsDismissTapArea",
+				"wait-layer Ae/CommonListLine_Girls:GirlsIcon", "wait 30" }, dismiss, dismiss, new[] { "tap-layer Ae/Menu_Side:SortieButton",
+				"wait-scene Sortie", "wait 300", "tap-layer Ae/UniverseMapListButton:ProbeBtn", "wait 30", "tap-layer Ae/UniverseMapListButton:ProbeBtn",
+				"wait-layer Ae/UniverseMapListCell_Area:TapArea", "wait 30", "tap-layer Ae/UniverseMapListCell_Area#0:TapArea",
+				"wait-layer Ae/AreaMap/AreaMapArea_Probe:StageID", "wait 60", "tap-layer Ae/AreaMap/AreaMapArea_Probe{PROVE001}:AreaMapMiniWindow",
+				"wait-layer Ae/SortieProbeMemberBase:TeamName", "wait 60", "tap-layer Ae/SortieProbeMemberBase:ProbeButtonArea",
+				"wait-layer Ae/UniverseMapListButton:BattleBtn", "wait 60" }, ToLounge, new[] { "screen" }));
 			var s = Play.Screens(output);
-			Assert.Equal(4, s.Count);
+			Assert.Equal(5, s.Count);
 			Assert.Contains("layer Count text \"3/50\"", s[0]);
 			foreach (var girl in new[] { "SIRIUS", "TERRA", "SARGAS" }) Assert.Contains("Atlas/GirlsHex/" + girl + ":BuildSelectFont", s[0]);
 			foreach (var shown in new[] { "layer GirlsName text \"Sirius\"", "layer Class text \"A ROBOT_TYPE_ATTACKER\"", "layer MainText text \"GIRLS_STATUS_FATIGUE_RECOVER\"",
@@ -125,6 +135,10 @@ namespace Game.Tests
 			Assert.Contains("layer MainText text \"DIALOG_STAMINA_MAX\"", s[2]);
 			Assert.Contains("layer MainText text \"COOK_CANTSTART_TEXT\"", s[3]);
 			Assert.DoesNotContain("cook/start_cook", play.ServerLog);
+			Assert.Equal(2, play.ServerLog.Split("POST /api/pilot/dismissal\n").Length - 1);
+			Assert.Contains("POST /api/unit/probe\n", play.ServerLog);
+			Assert.Contains("layer GirlsPos ae Ae/GirlsFullBL/SUBCAPTAIN_FACE01", s[4]);
+			Assert.Contains("layer NoGirlsText text \"COOK_NO_GIRL_TEXT\"", s[4]);
 		}
 	}
 }
