@@ -580,7 +580,7 @@ namespace GameServer
 		/// are the enum SCRIPT_LABEL of the namespace named as the script (src/MissionEnd/Prologue.cs ...), up to MAX_LABEL,
 		/// or one label. Each label prints its name and ends, but the Prologue's: at label 0 it waits for CCC, then the
 		/// sub-captain talks, a choice takes its branch, TutorialEnd (user/exit_tutorial) and MainMenuEnable 1; and
-		/// BattleEventEnd's, which ends the battle (BattleEnd).</summary>
+		/// BattleEventEnd's, which prints its name and ends the battle (BattleEnd).</summary>
 		static byte[] Script(string asset, string src)
 		{
 			string name = asset.Substring(asset.IndexOf('/') + 1);
@@ -614,7 +614,7 @@ namespace GameServer
 			// The universe map's event check: no area event, so StarMapScriptEvent opens the star map while the script runs.
 			if (name == "UniverseEvent") body[0] = new[] { C("UniverseMapEventCheck", 1), C("Wait", 0.5f), C("End") };
 			// The battle's end after a cleared map: the battle goes on to its end (its result room).
-			if (name == "BattleEventEnd") body[0] = new[] { C("BattleEnd"), C("End") };
+			if (name == "BattleEventEnd") body[0] = new[] { body[0][0], C("BattleEnd"), C("End") };
 			var code = new BinaryBuilder();
 			var at = new List<int>();
 			int head = name.Length + 1 + 4 + 4 * labels.Count;

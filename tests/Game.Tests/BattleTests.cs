@@ -15,6 +15,36 @@ namespace Game.Tests
 		/// <summary>A tap on the result screen, as many as it takes to leave it.</summary>
 		static readonly string[] ThroughResult = Enumerable.Repeat(new[] { "tap 640 360", "wait 60" }, 10).SelectMany(c => c).ToArray();
 
+		// J30-J31 map clear: mission 101 from CCC, the first battle won, the resource point, then the boss (map101 P3: one
+		// scout at 20% HP, the drop REWARD_GIRL:VEGA) won by the code's AI with rank S. The cleared map plays
+		// Script/BattleEventEnd, which ends the battle; the result screen shows the rank, the EXP (+200) and the user's
+		// rank-up (LV 3); the girl obtained goes to the GetStarGirlRoom room; the map's end (RES_MISSION_END, sortie/result),
+		// Script/MissionEnd, then CCC, where the user holds Vega beside her three girls.
+		[Fact]
+		public void AClearedMapsBossBattleShowsItsResultTheGirlObtainedAndTheRankUp()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStrategyMap, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton",
+				"wait-layer Ae/Battle/ResultNextBtn:NextBtn 15000", "wait 30" }, ThroughResult, new[] { "wait-layer ButtonOk 3000", "wait 10",
+				"tap-layer ButtonOk" }, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton", "wait-layer Ae/Battle/StrategyTitle:QuestTitle 15000",
+				// The rank stays until a tap; two taps lead to the EXP count, where the rank-up shows; two more leave the screen.
+				"wait 300", "screen", "tap 640 360", "wait 30", "tap 640 360", "wait-layer Ae/Battle/ResultUserRankUp:UserRankUpFont2 600", "screen",
+				"wait 120", "tap 640 360", "wait 60", "tap 640 360", "wait-layer Ae/GetStarGirls:NamePos 3000", "wait 300", "screen",
+				"tap 640 360", "wait-scene CCC 6000", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 30", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Contains("Script/BattleEventEnd", output);
+			Assert.Contains("ae Ae/Battle/ResultS", screens[0]);
+			Assert.Contains("layer GetEXp text \"+200\"", screens[1]);
+			Assert.Contains("layer UserRankUpFont2 text \"BATTLE_RESULT_USER_RESUP\"", screens[1]);
+			Assert.Contains("layer NamePos text \"Vega\"", screens[2]);
+			Assert.Contains("play: RES_MISSION_END", output);
+			Assert.Contains("Script/MissionEnd", output);
+			Assert.Contains("layer SG text \"4/50\"", screens[3]);
+			Assert.Contains("layer LV text \"3\"", screens[3]);
+			Assert.Contains("POST /api/sortie/result", play.ServerLog);
+			Assert.Contains("\"VEGA\"", play.Api("pilot/get_ids", "{\"hash\":\"" + play.UserHash + "\"}"));
+		}
+
 		// J29-J31: mission 101 from CCC. At the enemy point the user advances; in the battle a tap holds and releases the main
 		// arms, an upward flick reserves the special attack, pause opens and is cancelled; the units fight on by the code's AI
 		// until the enemy is wiped out (battle/start, resource/reduce, battle/result), and the result screen shows the mission,
