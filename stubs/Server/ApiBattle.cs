@@ -197,8 +197,8 @@ namespace GameServer
 
 		static JsonData ResourcePack() => Obj("id", RESOURCE_PACK, "name", "Resource Pack", "pay_type", 0, "pay_id", "",
 			"pay_price", RESOURCE_PACK_PRICE, "count_limit", 0, "count_rem", 0, "time_limit", "", "text", "Resource Pack",
-			"icon", "Atlas/ItemIcon/RESOURCE", "disp_count", RESOURCE_PACK_AMOUNT, "receive_num", 1,
-			"receive", new[] { Obj("type", 7, "id", "RESOURCE", "num", RESOURCE_PACK_AMOUNT) });
+			"icon", "Atlas/ItemIcon/GRAVITON", "disp_count", RESOURCE_PACK_AMOUNT, "receive_num", 4,	// the four resources' item records (Param/DataItem)
+			"receive", new[] { "GRAVITON", "PHOTON", "RAREMETAL", "NANOMACHINE" }.Select(id => Obj("type", 7, "id", id, "num", RESOURCE_PACK_AMOUNT)).ToArray());
 
 		/// <summary>shop/buy of the resource pack (other products go to the shop's own handler).</summary>
 		static object BuyResourcePack(JsonData q, User u)

@@ -51,8 +51,6 @@ namespace GameServer
 		public readonly List<string> Areas = new List<string> { "AREA_M001", "AREA_P001" };
 		/// <summary>Probes by team number.</summary>
 		public readonly Dictionary<int, Probe> Probes = new Dictionary<int, Probe>();
-		/// <summary>Search ids of the users this user sent a friend request to from a sortie.</summary>
-		public readonly List<string> SortieRequests = new List<string>();
 
 		public int TeamMax => HolderMax["team_list_max"];
 
@@ -130,7 +128,11 @@ namespace GameServer
 			handlers_["sortie/update_stg"] = (q, u) => { SetStg(u, q); return NONE; };
 			handlers_["sortie/resource"] = SortieResource;
 			handlers_["resource/reduce"] = (q, u) => { Pay(u, q); return ResourceJson(u); };
-			handlers_["Friend/request_check"] = (q, u) => Obj("success", u.SortieRequests.Contains(Str(q, "friend_search_id")) ? 0 : 1);
+			// Whether the helper can be asked (Friend/request's answers: 1, -1 none, -7 a friend, -2 already asked).
+			handlers_["Friend/request_check"] = (q, u) => {
+				var o = users_.Values.FirstOrDefault(x => x != u && x.FriendId.ToString() == Str(q, "friend_search_id"));
+				return Obj("success", o == null ? -1 : u.Friends.Contains(o) ? -7 : o.FriendRequests.Any(r => r.from == u) ? -2 : 1);
+			};
 			handlers_["sortie/result"] = (q, u) => { u.Stg = null; u.Planet = null; u.BattleLottery = null; u.BattleExt = null; return NONE; };
 			// Minimal until the home group's lands (it registers first): the main menu's notice poll, nothing to notice.
 			if (!handlers_.ContainsKey("Connection_bind/notice_check_apis")) handlers_["Connection_bind/notice_check_apis"] = (q, u) => Notices();
@@ -267,7 +269,7 @@ namespace GameServer
 		static JsonData Helper(User u, User o)
 		{
 			var h = Obj("user", Obj("id", o.FriendId, "nickname", o.Nickname, "lv", o.Lv, "elapsed_at", "0 00:00:00", "class",
-					u.SortieRequests.Contains(o.FriendId.ToString()) ? "REQUEST" : "OTHER", "cp", 0, "friend_search_id", o.FriendId.ToString()),
+					u.Friends.Contains(o) ? "FRIEND" : o.FriendRequests.Any(r => r.from == u) ? "REQUEST" : "OTHER", "cp", 0, "friend_search_id", o.FriendId.ToString()),
 				"pilot", o.Girl(o.ReserveUnit[0]));
 			if (o.Robot(o.ReserveUnit[1]) != null) h["robot"] = o.Robot(o.ReserveUnit[1]);
 			if (o.Arm(o.ReserveUnit[2]) != null) h["arms1"] = o.Arm(o.ReserveUnit[2]);

@@ -14,6 +14,42 @@ namespace Game.Tests
 	{
 		static string[] Cmds(params IEnumerable<string>[] parts) => parts.SelectMany(p => p).ToArray();
 
+		// J29: Alice (2 rare metal, 20 free star badges) sorties on mission 101 with Bob, a new user who is not her friend, as
+		// her helper. The first battle's cost (resource/reduce) leaves her no rare metal, so at the boss the march cost is
+		// short: the battle shop's resource pack (get_battle_shop_list) is offered by MISSION_COST_NG_DIALOG for 10 badges,
+		// bought (shop/buy) and the march goes on. She withdraws; the route's end offers Bob a friend request (request_check),
+		// sent (Friend/request: Bob's request list holds Alice), then the mission ends at CCC.
+		[Fact]
+		public void AShortMarchCostIsBoughtAndANonFriendHelperIsAskedToBeAFriend()
+		{
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "raremetal=2,star=20" } });
+			string bob = (string)LitJson.JsonMapper.ToObject(play.Api("user/create", "{\"hash\":\"\",\"nickname\":\"Bob\",\"set_type\":\"TERRA\"}"))["hash"];
+			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStarMap, new[] {
+				"tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapMiniWindow", "wait-layer Ae/SortieBattlePartner{Bob}:PartnerFrame1", "wait 60",
+				"tap-layer Ae/SortieBattlePartner#0{Bob}:PartnerFrame1", "wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60",
+				"tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait-layer Ae/GoOrBack:BattleButton", "wait 30",
+				"tap-layer Ae/GoOrBack:BattleButton", "wait-layer Ae/Battle/ResultNextBtn:NextBtn 15000", "wait 30" },
+				Enumerable.Repeat(new[] { "tap 640 360", "wait 60" }, 10).SelectMany(c => c), new[] {
+				"wait-layer ButtonOk 3000", "wait 10", "tap-layer ButtonOk", "wait-layer Ae/MessageBox_05:ButtonYes 3000", "wait 10", "screen",
+				"tap-layer Ae/MessageBox_05:ButtonYes", "wait-layer Ae/GoOrBack:BattleButton", "wait 30", "screen",
+				"tap-layer Ae/GoOrBack:ButtonL", "wait-layer Ae/FriendApplication:ButtonL 3000", "wait 30", "screen",
+				"tap-layer Ae/FriendApplication:ButtonL", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10", "screen", "tap-layer Ae/MessageBox_02:ButtonOk",
+				"wait-scene CCC 6000", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 30", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(5, screens.Count);
+			Assert.Contains("layer MainText text \"MISSION_COST_NG_DIALOG\"", screens[0]);
+			Assert.Contains("layer ItemText text \"Star Badge×10\"", screens[0]);
+			Assert.Contains("layer Resource3 text \"01000\"", screens[1]);
+			Assert.Contains("layer PartnerName1 text \"Bob\"", screens[2]);
+			Assert.Contains("layer MainText text \"MISSION_MAP_FRIEND_REQUEST\"", screens[3]);
+			Assert.Contains("screen: CCC", screens[4]);
+			Assert.Contains("layer StarBatch text \"10\"", screens[4]);
+			foreach (var call in new[] { "shop/get_battle_shop_list", "shop/buy", "Friend/request_check", "Friend/request", "sortie/result" })
+				Assert.Contains("POST /api/" + call, play.ServerLog);
+			var requests = LitJson.JsonMapper.ToObject(play.Api("Friend/get_request_list", "{\"hash\":\"" + bob + "\"}"));
+			Assert.Equal("Alice", (string)requests[0]["user"]["nickname"]);
+		}
+
 		/// <summary>A returning user's CCC: the day's login card taken, CCC's top room up.</summary>
 		static readonly string[] BackAtCCC = Play.ReturningUserToCCC.Concat(new[] {
 			"wait-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 10", "tap-layer Ae/LoginBonusGetWindow:ButtonOk",
