@@ -497,6 +497,7 @@ namespace GameServer
 		static byte[] Ae(string asset)
 		{
 			var layers = Names(asset, "Ae");
+			layers.AddRange(Built.Entries.Where(e => e.atlas == asset && !layers.Contains(e.name)).Select(e => e.name).Distinct());
 			var files = filesOf_.TryGetValue(asset, out var fl) ? fl : new List<string>();
 			var b = new BinaryBuilder();
 			Ascii(b, "AE");
@@ -733,7 +734,7 @@ namespace GameServer
 	{
 		public static readonly List<(string name, string file)> Assets = new List<(string, string)>();
 		public static readonly List<(string file, string name, int at)> Layers = new List<(string, string, int)>();
-		public static readonly List<(string atlas, string name)> Entries = new List<(string, string)>();	// of one atlas only
+		public static readonly List<(string atlas, string name)> Entries = new List<(string, string)>();	// of one atlas (or Ae) only
 		static readonly List<(string file, string method, int from, int to)> handed_ = new List<(string, string, int, int)>();
 		public static readonly List<string> TextIds = new List<string>();
 		static readonly Dictionary<string, List<(Regex re, string[] parts)>> patterns_ = new Dictionary<string, List<(Regex, string[])>>();
@@ -745,6 +746,7 @@ namespace GameServer
 		static readonly Regex formatRe_ = new Regex("\\bstring\\s*\\.\\s*Format\\s*\\(\\s*\"(" + PREFIX + "[^\"]*)\"", RegexOptions.Compiled);
 		static readonly Regex layerRe_ = new Regex("\\[(?=[^\\];\\n]*\"[^\\];\\n]*\\+|[^\\];\\n]*\\+\\s*\")", RegexOptions.Compiled);
 		static readonly List<(string file, int from, int to)> helperBodies_ = new List<(string, int, int)>();
+		static HashSet<string> aeArrays_;	// AePlayer array fields (BaseRoom's mAe)
 
 		class Table
 		{
@@ -788,6 +790,7 @@ namespace GameServer
 			code_ = new Dictionary<string, string>();
 			foreach (var file in Directory.EnumerateFiles(src, "*.cs", SearchOption.AllDirectories))
 				code_[file] = StripComments(File.ReadAllText(file));
+			aeArrays_ = code_.Values.SelectMany(c => Regex.Matches(c, "\\bAePlayer\\s*\\[\\s*\\]\\s+(\\w+)\\s*[;=]").Select(m => m.Groups[1].Value)).ToHashSet();
 			ScanDeclarations();
 			ScanTables(tables);
 			// The files in 8 fixed runs side by side, each run with its own memory of values found, so that the outcome
@@ -1170,6 +1173,19 @@ namespace GameServer
 						foreach (var v in vals)
 							if (Regex.IsMatch(v, "^[A-Za-z_]\\w*$")) found_.Layers.Add((file, v, m.Index));
 				}
+			}
+			// An Ae of the AePlayer array a base class declares (BaseRoom's mAe) indexed by an element of a string array this file
+			// fills with literals (mAe[(int)AEDATA.ARROW][mArrowLStr[i]]): that array's names, layers of the one Ae the file loads
+			// into that element (CreateAsync("Ae/TeamPageArrow", .., ap => { mAe[(int)AEDATA.ARROW] = ap; }))
+			foreach (Match m in Regex.Matches(code, "\\b(\\w+)\\s*\\[([^\\[\\]]*)\\]\\s*\\[\\s*(\\w+)\\s*\\[[^\\[\\]]*\\]\\s*\\]")) {
+				if (aes.Contains(m.Groups[1].Value) || !aeArrays_.Contains(m.Groups[1].Value)) continue;
+				var init = Regex.Match(code, "\\bstring\\s*\\[\\s*\\]\\s+" + m.Groups[3].Value + "\\s*=\\s*(?:new\\s+string\\s*\\[\\s*\\]\\s*)?\\{((?:\\s*\"\\w+\"\\s*,?)*)\\s*\\}");
+				var ae = Regex.Matches(code, "\"(Ae/[\\w/]+)\"[^;]*?=>\\s*\\{?\\s*(\\w+)\\s*\\[([^\\[\\]]*)\\]\\s*=")
+					.FirstOrDefault(a => a.Groups[2].Value == m.Groups[1].Value && Regex.Replace(a.Groups[3].Value, "\\s", "") == Regex.Replace(m.Groups[2].Value, "\\s", ""));
+				if (!init.Success || ae == null) continue;
+				var vals = Regex.Matches(init.Groups[1].Value, "\"(\\w+)\"").Select(v => v.Groups[1].Value).ToList();
+				Log("layer " + ae.Groups[1].Value, file, m.Value, vals);
+				found_.Entries.AddRange(vals.Select(v => (ae.Groups[1].Value, v)));
 			}
 			// Layer and atlas entry names: ["Name" + ..], [name + "Bar"]; text IDs: SysTexts["ID" + ..].
 			foreach (Match m in layerRe_.Matches(code)) {
