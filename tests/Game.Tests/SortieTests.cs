@@ -28,8 +28,11 @@ namespace Game.Tests
 		};
 
 		// J25: the lead unit broken up (girl kept, GG and arms off) cannot be decided (TEAM_ERROR_TEXT); filled again by its
-		// auto button it is decided (update_all), and so is unit 2 with another girl; on the next visit (team_all) unit 2
-		// is still hers; a drag moves her to unit 3 (update), and the team's auto-form (its filter confirmed) sends update.
+		// auto button it is decided (update_all) and the team, that full lead unit alone, is saved as preset 1 (on the device);
+		// unit 2 is decided with another girl. On the next visit (team_all) unit 2 is still hers; a drag moves her to unit 3
+		// (update; the drag's page arrows are in Ae/TeamPageArrow); loading preset 1 leaves the lead unit alone (update_all),
+		// and the team's auto-form (its filter confirmed) sends update. (A preset unit short of a GG or an arm, as unit 2 with
+		// its one arm here, loads with TEAM_LOAD_ERROR: the code's own rule, LoadEquip's flag 4.)
 		[Fact]
 		public void ATeamIsSetUpAndKeptAndAnIncompleteLeadIsRefused()
 		{
@@ -37,16 +40,25 @@ namespace Game.Tests
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToTeam, new[] {
 				"tap-layer Ae/TeamFrame{Unit1}:TapArea2", "wait-layer Ae/TeamUnit:UnitNo", "wait 60", "tap-layer Ae/TeamUnit:BreakUpButton", "wait 60",
 				"tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 60",
-				"tap-layer Ae/TeamUnit:UnitAutoButton", "wait 60", "tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/TeamFrame{Unit1}:GirlsTeam", "wait 60" },
+				"tap-layer Ae/TeamUnit:UnitAutoButton", "wait 60", "tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/TeamFrame{Unit1}:GirlsTeam", "wait 60",
+				"tap-layer Ae/TeamTop:TeamSaveButton", "wait 60", "tap-layer Ae/TeamSetSelect:ApplicationBtn", "wait 60" },
 				AutoFillUnit(2)));
 			Assert.Contains("layer MainText text \"TEAM_ERROR_TEXT\"", Play.Screens(output)[0]);
 			Assert.Equal(2, play.ServerLog.Split("POST /api/unit/update_all").Length - 1);
 			output = play.Run(Cmds(BackAtCCC, ToTeam, new[] { "screen", "drag-layer Ae/TeamFrame{Unit2}:TapArea2 -80 0", "wait 100", "screen",
+				"tap-layer Ae/TeamTop:TeamLoadButton", "wait 60", "tap-layer Ae/TeamSetSelect:ApplicationBtn", "wait 60", "screen",
 				"tap-layer Ae/TeamTop:TeamAutoTapArea", "wait 60", "tap-layer Ae/TeamAutoFilterAE_TEAMAUTOFILTER:TapArea", "wait 120" }));
 			var unit2 = Play.Screens(output)[0].Split("layer TeamFrame2 ae Ae/TeamFrame")[1].Split("layer TeamFrame1")[0];
 			Assert.Contains("layer GirlsTeam atlas Atlas/GirlsTeam/TERRA:GirlsTeam", unit2);
 			// the drag from unit 2 onto unit 3 (80 px to its left) moves her there
 			Assert.Contains("layer GirlsTeam atlas Atlas/GirlsTeam/TERRA:GirlsTeam", Play.Screens(output)[1].Split("layer TeamFrame3 ae Ae/TeamFrame")[1].Split("layer TeamFrame2")[0]);
+			Assert.DoesNotContain("KeyNotFoundException", output);
+			// preset 1 loaded (update_all): the lead unit with its GG, no one else
+			var loaded = Play.Screens(output)[2];
+			Assert.DoesNotContain("TEAM_LOAD_ERROR", loaded);
+			Assert.Contains("layer GGTeam atlas Atlas/GGTeam/RB_SIRIUS", loaded.Split("layer TeamFrame1 ae Ae/TeamFrame")[1]);
+			Assert.Single(loaded.Split("layer GirlsTeam atlas").Skip(1));
+			Assert.Equal(3, play.ServerLog.Split("POST /api/unit/update_all").Length - 1);
 			Assert.Equal(2, play.ServerLog.Replace("\r", "").Split("POST /api/unit/update\n").Length - 1);
 		}
 
