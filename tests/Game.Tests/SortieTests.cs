@@ -14,6 +14,42 @@ namespace Game.Tests
 	{
 		static string[] Cmds(params IEnumerable<string>[] parts) => parts.SelectMany(p => p).ToArray();
 
+		// J29: Alice (2 rare metal, 20 free star badges) sorties on mission 101 with Bob, a new user who is not her friend, as
+		// her helper. The first battle's cost (resource/reduce) leaves her no rare metal, so at the boss the march cost is
+		// short: the battle shop's resource pack (get_battle_shop_list) is offered by MISSION_COST_NG_DIALOG for 10 badges,
+		// bought (shop/buy) and the march goes on. She withdraws; the route's end offers Bob a friend request (request_check),
+		// sent (Friend/request: Bob's request list holds Alice), then the mission ends at CCC.
+		[Fact]
+		public void AShortMarchCostIsBoughtAndANonFriendHelperIsAskedToBeAFriend()
+		{
+			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "raremetal=2,star=20" } });
+			string bob = (string)LitJson.JsonMapper.ToObject(play.Api("user/create", "{\"hash\":\"\",\"nickname\":\"Bob\",\"set_type\":\"TERRA\"}"))["hash"];
+			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStarMap, new[] {
+				"tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapMiniWindow", "wait-layer Ae/SortieBattlePartner{Bob}:PartnerFrame1", "wait 60",
+				"tap-layer Ae/SortieBattlePartner#0{Bob}:PartnerFrame1", "wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60",
+				"tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait-layer Ae/GoOrBack:BattleButton", "wait 30",
+				"tap-layer Ae/GoOrBack:BattleButton", "wait-layer Ae/Battle/ResultNextBtn:NextBtn 15000", "wait 30" },
+				Enumerable.Repeat(new[] { "tap 640 360", "wait 60" }, 10).SelectMany(c => c), new[] {
+				"wait-layer ButtonOk 3000", "wait 10", "tap-layer ButtonOk", "wait-layer Ae/MessageBox_05:ButtonYes 3000", "wait 10", "screen",
+				"tap-layer Ae/MessageBox_05:ButtonYes", "wait-layer Ae/GoOrBack:BattleButton", "wait 30", "screen",
+				"tap-layer Ae/GoOrBack:ButtonL", "wait-layer Ae/FriendApplication:ButtonL 3000", "wait 30", "screen",
+				"tap-layer Ae/FriendApplication:ButtonL", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10", "screen", "tap-layer Ae/MessageBox_02:ButtonOk",
+				"wait-scene CCC 6000", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 30", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(5, screens.Count);
+			Assert.Contains("layer MainText text \"MISSION_COST_NG_DIALOG\"", screens[0]);
+			Assert.Contains("layer ItemText text \"Star Badge×10\"", screens[0]);
+			Assert.Contains("layer Resource3 text \"01000\"", screens[1]);
+			Assert.Contains("layer PartnerName1 text \"Bob\"", screens[2]);
+			Assert.Contains("layer MainText text \"MISSION_MAP_FRIEND_REQUEST\"", screens[3]);
+			Assert.Contains("screen: CCC", screens[4]);
+			Assert.Contains("layer StarBatch text \"10\"", screens[4]);
+			foreach (var call in new[] { "shop/get_battle_shop_list", "shop/buy", "Friend/request_check", "Friend/request", "sortie/result" })
+				Assert.Contains("POST /api/" + call, play.ServerLog);
+			var requests = LitJson.JsonMapper.ToObject(play.Api("Friend/get_request_list", "{\"hash\":\"" + bob + "\"}"));
+			Assert.Equal("Alice", (string)requests[0]["user"]["nickname"]);
+		}
+
 		/// <summary>A returning user's CCC: the day's login card taken, CCC's top room up.</summary>
 		static readonly string[] BackAtCCC = Play.ReturningUserToCCC.Concat(new[] {
 			"wait-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 10", "tap-layer Ae/LoginBonusGetWindow:ButtonOk",
@@ -28,8 +64,11 @@ namespace Game.Tests
 		};
 
 		// J25: the lead unit broken up (girl kept, GG and arms off) cannot be decided (TEAM_ERROR_TEXT); filled again by its
-		// auto button it is decided (update_all), and so is unit 2 with another girl; on the next visit (team_all) unit 2
-		// is still hers; a drag moves her to unit 3 (update), and the team's auto-form (its filter confirmed) sends update.
+		// auto button it is decided (update_all) and the team, that full lead unit alone, is saved as preset 1 (on the device);
+		// unit 2 is decided with another girl. On the next visit (team_all) unit 2 is still hers; a drag moves her to unit 3
+		// (update; the drag's page arrows are in Ae/TeamPageArrow); loading preset 1 leaves the lead unit alone (update_all),
+		// and the team's auto-form (its filter confirmed) sends update. (A preset unit short of a GG or an arm, as unit 2 with
+		// its one arm here, loads with TEAM_LOAD_ERROR: the code's own rule, LoadEquip's flag 4.)
 		[Fact]
 		public void ATeamIsSetUpAndKeptAndAnIncompleteLeadIsRefused()
 		{
@@ -37,16 +76,25 @@ namespace Game.Tests
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToTeam, new[] {
 				"tap-layer Ae/TeamFrame{Unit1}:TapArea2", "wait-layer Ae/TeamUnit:UnitNo", "wait 60", "tap-layer Ae/TeamUnit:BreakUpButton", "wait 60",
 				"tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 60",
-				"tap-layer Ae/TeamUnit:UnitAutoButton", "wait 60", "tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/TeamFrame{Unit1}:GirlsTeam", "wait 60" },
+				"tap-layer Ae/TeamUnit:UnitAutoButton", "wait 60", "tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/TeamFrame{Unit1}:GirlsTeam", "wait 60",
+				"tap-layer Ae/TeamTop:TeamSaveButton", "wait 60", "tap-layer Ae/TeamSetSelect:ApplicationBtn", "wait 60" },
 				AutoFillUnit(2)));
 			Assert.Contains("layer MainText text \"TEAM_ERROR_TEXT\"", Play.Screens(output)[0]);
 			Assert.Equal(2, play.ServerLog.Split("POST /api/unit/update_all").Length - 1);
 			output = play.Run(Cmds(BackAtCCC, ToTeam, new[] { "screen", "drag-layer Ae/TeamFrame{Unit2}:TapArea2 -80 0", "wait 100", "screen",
+				"tap-layer Ae/TeamTop:TeamLoadButton", "wait 60", "tap-layer Ae/TeamSetSelect:ApplicationBtn", "wait 60", "screen",
 				"tap-layer Ae/TeamTop:TeamAutoTapArea", "wait 60", "tap-layer Ae/TeamAutoFilterAE_TEAMAUTOFILTER:TapArea", "wait 120" }));
 			var unit2 = Play.Screens(output)[0].Split("layer TeamFrame2 ae Ae/TeamFrame")[1].Split("layer TeamFrame1")[0];
 			Assert.Contains("layer GirlsTeam atlas Atlas/GirlsTeam/TERRA:GirlsTeam", unit2);
 			// the drag from unit 2 onto unit 3 (80 px to its left) moves her there
 			Assert.Contains("layer GirlsTeam atlas Atlas/GirlsTeam/TERRA:GirlsTeam", Play.Screens(output)[1].Split("layer TeamFrame3 ae Ae/TeamFrame")[1].Split("layer TeamFrame2")[0]);
+			Assert.DoesNotContain("KeyNotFoundException", output);
+			// preset 1 loaded (update_all): the lead unit with its GG, no one else
+			var loaded = Play.Screens(output)[2];
+			Assert.DoesNotContain("TEAM_LOAD_ERROR", loaded);
+			Assert.Contains("layer GGTeam atlas Atlas/GGTeam/RB_SIRIUS", loaded.Split("layer TeamFrame1 ae Ae/TeamFrame")[1]);
+			Assert.Single(loaded.Split("layer GirlsTeam atlas").Skip(1));
+			Assert.Equal(3, play.ServerLog.Split("POST /api/unit/update_all").Length - 1);
 			Assert.Equal(2, play.ServerLog.Replace("\r", "").Split("POST /api/unit/update\n").Length - 1);
 		}
 
