@@ -17,30 +17,35 @@ namespace Game.Tests
 
 		// J30-J31 map clear: mission 101 from CCC, the first battle won, the resource point, then the boss (map101 P3: one
 		// scout at 20% HP, the drop REWARD_GIRL:VEGA) won by the code's AI with rank S. The cleared map plays
-		// Script/BattleEventEnd, which ends the battle; the result screen shows the rank, the EXP (+200) and the user's
-		// rank-up (LV 3); the girl obtained goes to the GetStarGirlRoom room; the map's end (RES_MISSION_END, sortie/result),
-		// Script/MissionEnd, then CCC, where the user holds Vega beside her three girls.
+		// Script/BattleEventEnd, which ends the battle. Each result screen shows the rank, the EXP and the user's rank-up
+		// (LV 2, then 3), the GG and credits obtained; the girl obtained goes to the GetStarGirlRoom room; the map's end
+		// (RES_MISSION_END, sortie/result), Script/MissionEnd, then CCC, where the user holds Vega beside her three girls.
 		[Fact]
 		public void AClearedMapsBossBattleShowsItsResultTheGirlObtainedAndTheRankUp()
 		{
+			// The rank stays until a tap; two taps lead to the EXP count, where the rank-up shows; a tap to the items, one to leave.
+			string[] result = { "wait-layer Ae/Battle/StrategyTitle:QuestTitle 15000", "wait 300", "screen", "tap 640 360", "wait 30",
+				"tap 640 360", "wait-layer Ae/Battle/ResultUserRankUp:UserRankUpFont2 600", "screen", "wait 120", "tap 640 360",
+				"wait-layer Ae/Battle/ResultGetItem:GetCredit 600", "wait 60", "screen", "tap 640 360" };
 			using var play = new Play();
-			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStrategyMap, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton",
-				"wait-layer Ae/Battle/ResultNextBtn:NextBtn 15000", "wait 30" }, ThroughResult, new[] { "wait-layer ButtonOk 3000", "wait 10",
-				"tap-layer ButtonOk" }, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton", "wait-layer Ae/Battle/StrategyTitle:QuestTitle 15000",
-				// The rank stays until a tap; two taps lead to the EXP count, where the rank-up shows; two more leave the screen.
-				"wait 300", "screen", "tap 640 360", "wait 30", "tap 640 360", "wait-layer Ae/Battle/ResultUserRankUp:UserRankUpFont2 600", "screen",
-				"wait 120", "tap 640 360", "wait 60", "tap 640 360", "wait-layer Ae/GetStarGirls:NamePos 3000", "wait 300", "screen",
-				"tap 640 360", "wait-scene CCC 6000", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 30", "screen" }));
+			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStrategyMap, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton" }, result,
+				new[] { "wait-layer ButtonOk 3000", "wait 10", "tap-layer ButtonOk" }, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton" }, result,
+				new[] { "wait-layer Ae/GetStarGirls:NamePos 3000", "wait 300", "screen", "tap 640 360", "wait-scene CCC 6000",
+				"wait-layer Ae/CCC/InfoBase:InfoArea", "wait 30", "screen" }));
+			Assert.True(play.ExitCode == 0, string.Join("\n", output.Split('\n').Where(l => l.StartsWith("scene:") || l.StartsWith("wait timeout"))));
 			var screens = Play.Screens(output);
-			Assert.Contains("Script/BattleEventEnd", output);
-			Assert.Contains("ae Ae/Battle/ResultS", screens[0]);
-			Assert.Contains("layer GetEXp text \"+200\"", screens[1]);
 			Assert.Contains("layer UserRankUpFont2 text \"BATTLE_RESULT_USER_RESUP\"", screens[1]);
-			Assert.Contains("layer NamePos text \"Vega\"", screens[2]);
+			Assert.Contains("layer Name text \"Terra Gear\"", screens[2]);
+			Assert.Contains("Script/BattleEventEnd", output);
+			Assert.Contains("ae Ae/Battle/ResultS", screens[3]);
+			Assert.Contains("layer GetEXp text \"+200\"", screens[4]);
+			Assert.Contains("layer UserRankUpFont2 text \"BATTLE_RESULT_USER_RESUP\"", screens[4]);
+			Assert.Contains("layer GetCredit text \"300\"", screens[5]);
+			Assert.Contains("layer NamePos text \"Vega\"", screens[6]);
 			Assert.Contains("play: RES_MISSION_END", output);
 			Assert.Contains("Script/MissionEnd", output);
-			Assert.Contains("layer SG text \"4/50\"", screens[3]);
-			Assert.Contains("layer LV text \"3\"", screens[3]);
+			Assert.Contains("layer SG text \"4/50\"", screens[7]);
+			Assert.Contains("layer LV text \"3\"", screens[7]);
 			Assert.Contains("POST /api/sortie/result", play.ServerLog);
 			Assert.Contains("\"VEGA\"", play.Api("pilot/get_ids", "{\"hash\":\"" + play.UserHash + "\"}"));
 		}
