@@ -15,6 +15,34 @@ namespace Game.Tests
 		/// <summary>A tap on the result screen, as many as it takes to leave it.</summary>
 		static readonly string[] ThroughResult = Enumerable.Repeat(new[] { "tap 640 360", "wait 60" }, 10).SelectMany(c => c).ToArray();
 
+		// J30 time-out: the lead unit's sub arms set to the chaff pod (power 0) at the team set-up, so that untapped (main arms
+		// fire only on a tap; auto is off) she does no damage and mission 101's first enemy lives to the 90 s time-out. Its
+		// dialog (shop/get_dialog_item) shows the missing item in red (DIALOG_POSSESSION_RED) and refuses its button; the star
+		// badges (a new user's 50) buy the extension (battle/time_extension) and the battle goes on for 15 s more.
+		[Fact]
+		public void AtTheTimeOutTheMissingItemShowsRedAndBadgesExtendTheBattle()
+		{
+			using var play = new Play();
+			var output = play.Run(Cmds(Play.NewUserToCCC, new[] { "tap-layer Ae/Menu_CCC:TeamButton", "wait-scene Team",
+				"wait-layer Ae/TeamFrame:UnitNo", "wait 60", "tap-layer Ae/TeamFrame{Unit1}:TapArea2", "wait-layer Ae/TeamUnit:UnitNo", "wait 60",
+				"tap-layer Ae/TeamUnitArms#0:ChangeBtn", "wait-layer Ae/CommonListLine_Arms:TapArea", "wait 60", "tap-layer Ae/CommonListLine_Arms:TapArea",
+				"wait 60", "tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/TeamFrame{Unit1}:GirlsTeam", "wait 60", "tap-layer Ae/Menu_Side:SortieButton" },
+				Play.CCCToStrategyMap.Skip(1), AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton", "wait-layer Ae/MessageBox_03:ButtonNo", "wait 30",
+				"screen", "tap-layer Ae/MessageBox_03:ButtonYes", "wait 30", "screen", "tap-layer Ae/MessageBox_03:ButtonNo", "wait 200", "screen" }));
+			var screens = Play.Screens(output);
+			Assert.Equal(3, screens.Count);
+			Assert.Contains("layer MainText text \"BATTLE_EXTENSION\"", screens[0]);
+			Assert.Contains("layer CountText1 text \"DIALOG_POSSESSION_RED\"", screens[0]);
+			Assert.Contains("layer CountText2 text \"DIALOG_POSSESSION_WHITE\"", screens[0]);
+			Assert.Contains("ae Ae/MessageBox_03", screens[1]);
+			Assert.DoesNotContain("ae Ae/MessageBox_03", screens[2]);
+			Assert.Matches("layer Time text \"1[0-4]:", screens[2]);
+			Assert.Contains("POST /api/shop/get_dialog_item", play.ServerLog);
+			Assert.Single(play.ServerLog.Split('\n'), l => l.Contains("POST /api/battle/time_extension"));
+			Assert.DoesNotContain("POST /api/battle/result", play.ServerLog);
+			Assert.Contains("\"distribute\":45", play.Api("star/get_data", "{\"hash\":\"" + play.UserHash + "\"}"));
+		}
+
 		// J29-J31: mission 101 from CCC. At the enemy point the user advances; in the battle a tap holds and releases the main
 		// arms, an upward flick reserves the special attack, pause opens and is cancelled; the units fight on by the code's AI
 		// until the enemy is wiped out (battle/start, resource/reduce, battle/result), and the result screen shows the mission,
