@@ -31,11 +31,12 @@ namespace Game.Tests
 		};
 
 		/// <summary>From CCC into the strategy map of mission 101 (CCCToStarMap, the mission, no helper, team 1, sortie:
-		/// sortie/start2), up to the MissionMap scene.</summary>
+		/// sortie/start2), up to the MissionMap scene. The Sortie button is tapped again a little later, as a user does when
+		/// the first tap came while the screen was still loading (Game_Top ignores taps then, and once it has taken one).</summary>
 		public static readonly string[] CCCToStrategyMap = CCCToStarMap.Concat(new[] {
 			"tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapMiniWindow", "wait-layer Ae/SortieBattlePartner:PartnerFrame1", "wait 60",
 			"tap-layer Ae/SortieBattlePartner#0:PartnerFrame1", "wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60",
-			"tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait-scene MissionMap",
+			"tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait 300", "tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait-scene MissionMap",
 		}).ToArray();
 
 		/// <summary>The same user (same data folder, a later Run) from the start to CCC: a tap on Title logs in.</summary>

@@ -27,7 +27,7 @@ namespace Game.Tests
 			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStarMap, new[] {
 				"tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapMiniWindow", "wait-layer Ae/SortieBattlePartner{Bob}:PartnerFrame1", "wait 60",
 				"tap-layer Ae/SortieBattlePartner#0{Bob}:PartnerFrame1", "wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60",
-				"tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait-layer Ae/GoOrBack:BattleButton", "wait 30",
+				"tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait 300", "tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait-layer Ae/GoOrBack:BattleButton", "wait 30",
 				"tap-layer Ae/GoOrBack:BattleButton", "wait-layer Ae/Battle/ResultNextBtn:NextBtn 15000", "wait 30" },
 				Enumerable.Repeat(new[] { "tap 640 360", "wait 60" }, 10).SelectMany(c => c), new[] {
 				"wait-layer ButtonOk 3000", "wait 10", "tap-layer ButtonOk", "wait-layer Ae/MessageBox_05:ButtonYes 3000", "wait 10", "screen",
@@ -108,7 +108,7 @@ namespace Game.Tests
 				"screen", "tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapDropLogButton", "wait 100", "screen",
 				"tap-layer Ae/AreaMap/AREA_M001:AreaMap", "wait 100", "tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapMiniWindow",
 				"wait-layer Ae/SortieBattlePartner:PartnerFrame1", "wait 60", "tap-layer Ae/SortieBattlePartner#0:PartnerFrame1",
-				"wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60", "tap-layer Ae/SortieBattleMemberBase:SortieButton",
+				"wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60", "tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait 300", "tap-layer Ae/SortieBattleMemberBase:SortieButton",
 				"wait-layer Ae/MessageBox_01:ButtonNo", "wait 10", "screen" }));
 			var screens = Play.Screens(output);
 			Assert.Equal(4, screens.Count);
@@ -154,7 +154,7 @@ namespace Game.Tests
 			output = play.Run(Cmds(Play.NewUserToCCC.Select(c => c == "text Alice" ? "text Bob" : c), Play.CCCToStarMap, new[] {
 				"tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapMiniWindow", "wait-layer Ae/SortieBattlePartner{Alice}:PartnerFrame1", "wait 60", "screen",
 				"tap-layer Ae/SortieBattlePartner#0{Alice}:PartnerFrame1", "wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60",
-				"tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait-scene MissionMap" }));
+				"tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait 300", "tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait-scene MissionMap" }));
 			Assert.Contains("layer PartnerName1 text \"Alice\"", Play.Screens(output)[0]);
 			Assert.Equal("MissionMap", Play.Scenes(output).Last());
 			foreach (var call in new[] { "Friend/get_planet", "sortie/start2" })
