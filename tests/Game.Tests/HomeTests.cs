@@ -69,7 +69,7 @@ namespace Game.Tests
 			play.Run(Play.NewUserToCCC);
 			// To the fleet of mission 101 (Play.CCCToStrategyMap without its sortie), then back by the top bar.
 			var cmds = new List<string>(Cmds(Play.ReturningUserToCCC, LoginCard, AtTop, new[] { "screen", "wait-layer Ae/Menu_Top:MenuMessage_Push 100",
-				"wait 300" }, Play.CCCToStrategyMap.SkipLast(2), SortieDraft, new[] { "screen", "tap-layer Ae/MessageBox_06:ButtonYes",
+				"wait 300" }, Play.CCCToStrategyMap.SkipLast(4), SortieDraft, new[] { "screen", "tap-layer Ae/MessageBox_06:ButtonYes",
 				"wait-scene Sortie", "wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60" }, SortieDraft,
 				new[] { "tap-layer Ae/MessageBox_06:ButtonNo", "wait 30" }));
 			foreach (var (button, scene) in buttons) cmds.AddRange(OpenAndBack(button, scene));
