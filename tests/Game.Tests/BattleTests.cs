@@ -58,7 +58,7 @@ namespace Game.Tests
 			using var play = new Play();
 			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStrategyMap, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton" }, result,
 				new[] { "wait-layer ButtonOk 3000", "wait 10", "tap-layer ButtonOk" }, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton" }, result,
-				new[] { "wait-layer Ae/GetStarGirls:NamePos 3000", "wait 300", "screen", "tap 640 360", "wait-scene CCC 6000",
+				new[] { "wait-layer Ae/GetStarGirls{I am Vega. Glad to join your fleet!}:AdvPos 3000", "wait 10", "screen", "tap 640 360", "wait-scene CCC 6000",
 				"wait-layer Ae/CCC/InfoBase:InfoArea", "wait 30", "screen" }));
 			Assert.True(play.ExitCode == 0, string.Join("\n", output.Split('\n').Where(l => l.StartsWith("scene:") || l.StartsWith("wait timeout"))));
 			var screens = Play.Screens(output);

@@ -177,7 +177,6 @@ namespace Game.Tests
 		public void TheShopSellsAnItemAndALuckyBagWhoseGirlsAreRevealedAndAnUnpaidBadgePackAddsNothing()
 		{
 			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "star=30,material_holder_max=2" } });
-			string[] bagOk = { "tap 640 360", "wait 30", "tap 640 360", "wait 30", "tap 640 360" };
 			string output = play.Run(Play.NewUserToCCC.Concat(new[] { "tap-layer Ae/Menu_CCC:ShopButton", "wait-scene Shop",
 				"wait-layer Ae/ShopIcon:IconBase", "wait 60", "screen", "tap-layer Ae/ShopTab01:TabButton2", "wait-layer Ae/ShopTab02:TabFontOn", "wait 60",
 				"tap-layer Ae/ShopIconLine:IconBase", "wait 30", "screen", "tap-layer Ae/ShopPopupWin04:OkBtn", "wait 30",
@@ -186,8 +185,9 @@ namespace Game.Tests
 				"tap-layer Ae/ShopPopupWin03:OkBtn", "wait 30", "tap-layer Ae/ShopTab01:TabButton3", "wait 60", "tap-layer Ae/ShopIconLine:IconBase",
 				"wait 30", "tap-layer Ae/ShopPopupWin01:BuyBtn", "wait 60", "screen", "tap-layer Ae/ShopPopupWin03:OkBtn",
 				"wait-layer Ae/MessageBoxCell:ItemText", "wait 60", "screen", "tap-layer Ae/MessageBox_07:ButtonOk",
-				"wait-scene GetStarGirl", "wait-layer Ae/GetStarGirls:AdvPos", "wait 200", "screen" }).Concat(bagOk).Concat(new[] { "wait 300", "screen" })
-				.Concat(bagOk).Concat(new[] { "wait-scene Shop", "wait-layer Ae/ShopIconLine:IconBase", "wait 100",
+				"wait-scene GetStarGirl", "wait-layer Ae/GetStarGirls{I am Terra. Glad to join your fleet!}:AdvPos", "wait 10", "screen",
+				"tap 640 360", "wait-layer Ae/GetStarGirls{I am Vega. Glad to join your fleet!}:AdvPos", "wait 10", "screen",
+				"tap 640 360", "wait-scene Shop", "wait-layer Ae/ShopIconLine:IconBase", "wait 100",
 				"tap-layer Ae/ShopTab03:TabButton1", "wait-layer Ae/ShopIcon:IconBase", "wait 60", "tap-layer Ae/ShopIconLine:IconBase", "wait 30", "screen",
 				"tap-layer Ae/ShopPopupWin02:BuyBtn", "wait-layer Ae/PayCell:PayBtn", "wait 60", "screen", "tap-layer Ae/PayCell#0:PayBtn", "wait 60",
 				"screen" }).ToArray());
