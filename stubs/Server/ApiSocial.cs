@@ -89,8 +89,8 @@ namespace GameServer
 				};
 				handlers_["Friend/request"] = (q, u) => {
 					var o = BySearchId(u, Str(q, "friend_search_id"));
-					int success = o == null ? -1 : u.Friends.Contains(o) ? -7 : o.FriendRequests.Any(r => r.from == u) ? -2
-						: u.Friends.Count >= u.HolderMax["friend_holder_max"] ? -4 : 1;
+					int success = CanAsk(u, o);
+					if (success == 1 && u.Friends.Count >= u.HolderMax["friend_holder_max"]) success = -4;
 					if (success == 1) o.FriendRequests.Add((nextId_++, u));
 					return Obj("success", success);
 				};
@@ -213,7 +213,10 @@ namespace GameServer
 				return code;
 			}
 
-			static User BySearchId(User u, string id) => users_.Values.FirstOrDefault(o => o != u && o.FriendId.ToString() == id);
+			public static User BySearchId(User u, string id) => users_.Values.FirstOrDefault(o => o != u && o.FriendId.ToString() == id);
+
+			/// <summary>Whether u may ask o to be a friend: 1, or -1 no such user, -7 a friend already, -2 asked already.</summary>
+			public static int CanAsk(User u, User o) => o == null ? -1 : u.Friends.Contains(o) ? -7 : o.FriendRequests.Any(r => r.from == u) ? -2 : 1;
 
 			/// <summary>One user as the friend lists show them: the user, their support unit (the starting unit until one
 			/// is set), and the relation's id under `key`.</summary>

@@ -128,11 +128,8 @@ namespace GameServer
 			handlers_["sortie/update_stg"] = (q, u) => { SetStg(u, q); return NONE; };
 			handlers_["sortie/resource"] = SortieResource;
 			handlers_["resource/reduce"] = (q, u) => { Pay(u, q); return ResourceJson(u); };
-			// Whether the helper can be asked (Friend/request's answers: 1, -1 none, -7 a friend, -2 already asked).
-			handlers_["Friend/request_check"] = (q, u) => {
-				var o = users_.Values.FirstOrDefault(x => x != u && x.FriendId.ToString() == Str(q, "friend_search_id"));
-				return Obj("success", o == null ? -1 : u.Friends.Contains(o) ? -7 : o.FriendRequests.Any(r => r.from == u) ? -2 : 1);
-			};
+			// Whether the helper can be asked, as Friend/request answers.
+			handlers_["Friend/request_check"] = (q, u) => Obj("success", Social.CanAsk(u, Social.BySearchId(u, Str(q, "friend_search_id"))));
 			handlers_["sortie/result"] = (q, u) => { u.Stg = null; u.Planet = null; u.BattleLottery = null; u.BattleExt = null; return NONE; };
 			// Minimal until the home group's lands (it registers first): the main menu's notice poll, nothing to notice.
 			if (!handlers_.ContainsKey("Connection_bind/notice_check_apis")) handlers_["Connection_bind/notice_check_apis"] = (q, u) => Notices();
