@@ -16,16 +16,16 @@ public class AeObservationDock {
 	/// <summary>
 	/// The countdown layers run from seconds to hours, with the ones digit before the tens digit.
 	/// </summary>
-	public const int OBSERVATIONENDEF = 0; // ObservationEndEF
-	public const int OBSERVATIONEND = 1; // ObservationEnd
-	public const int SECOND_1 = 2; // Second_1
-	public const int SECOND_10 = 3; // Second_10
+	public const int OBSERVATIONENDEF = 0;
+	public const int OBSERVATIONEND = 1;
+	public const int SECOND_1 = 2;
+	public const int SECOND_10 = 3;
 	public const int COLON2 = 4;
-	public const int MINUTE_1 = 5; // Minute_1
-	public const int MINUTE_10 = 6; // Minute_10
+	public const int MINUTE_1 = 5;
+	public const int MINUTE_10 = 6;
 	public const int COLON1 = 7;
-	public const int HOUR_1 = 8; // Hour_1
-	public const int HOUR_10 = 9; // Hour_10
+	public const int HOUR_1 = 8;
+	public const int HOUR_10 = 9;
 	public const int OBSERVATIONFONT = 10;
 
 	public const int EMPTYBG4 = 11;
@@ -61,5 +61,5 @@ public class AeObservationDock {
 	public const int CIRCLEWHITE4 = 35;
 	public const int LOCKFONTR = 36;
 	public const int LOCKFONTL = 37;
-	public const int TAPAREA = 38; // TapArea
+	public const int TAPAREA = 38;
 }
