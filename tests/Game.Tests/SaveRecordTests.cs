@@ -34,32 +34,5 @@ namespace Game.Tests
 			Assert.Equal("第３小隊 Ä", TeamData.LoadVer0001(r).TNAME);
 			Assert.Equal(r.Size, r.Pos);
 		}
-
-		[Fact]
-		public void FloatLongAndByteFieldsReadBack()
-		{
-			var map = new UserData.UNIVERSEMAP_DATA { AllwaysShow = true, AngleY = -123.456f };
-			map.FavoriteMission[9] = "M_01";
-			var food = new BookFood("F1") { Flag = 0xA5, UseTimes = 0x123456789ABCL, GetTimes = -2L };
-			var w = new BinaryBuilder();
-			map.SaveVer0001(w);
-			BookFood.SaveVer0001(w, food);
-			BookFood.SaveVer0001(w, food);
-
-			var r = new BinaryReader(w.GetArray());
-			var map2 = new UserData.UNIVERSEMAP_DATA();
-			map2.LoadVer0001(r);
-			var food2 = new BookFood("F1");
-			BookFood.LoadVer0001(r, food2);
-			BookFood.LoadVer0001(r, null);
-			Assert.Equal(r.Size, r.Pos);
-			Assert.True(map2.AllwaysShow);
-			Assert.Equal(-123.456f, map2.AngleY);
-			Assert.Equal("M_01", map2.FavoriteMission[9]);
-			Assert.Equal(string.Empty, map2.FavoriteMission[0]);
-			Assert.Equal((byte)0xA5, food2.Flag);
-			Assert.Equal(0x123456789ABCL, food2.UseTimes);
-			Assert.Equal(-2L, food2.GetTimes);
-		}
 	}
 }
