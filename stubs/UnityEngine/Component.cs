@@ -15,7 +15,6 @@ namespace UnityEngine
 			set { if (mGameObject != null) mGameObject.name = value; else base.name = value; }
 		}
 		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
-		public bool CompareTag(string tag) { return mGameObject.CompareTag(tag); }
 
 		public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }

@@ -23,12 +23,6 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> sDestroys = new List<KeyValuePair<Object, float>>();
 		static string sPendingScene;
 
-		/// <summary>All live root objects.</summary>
-		public static IEnumerable<GameObject> Objects
-		{
-			get { foreach (GameObject go in all.ToArray()) if (!go.mDestroyed && go.transform.mParent == null) yield return go; }
-		}
-
 		public static void Start(string firstScene) { LoadSceneNow(firstScene); }
 
 		/// <summary>A GameObject outside the scene (for Resources.Provider): its scripts never run; Instantiate makes live copies.</summary>

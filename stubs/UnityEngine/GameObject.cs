@@ -129,8 +129,7 @@ namespace UnityEngine
 		public Component AddComponent(Type componentType)
 		{
 			foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (t != null && GetComponent(t) == null) AddComponent(t);
+				if (GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
 			Component c = AttachNew(componentType);
 			if (c is MonoBehaviour mb && activeInHierarchy) mb.Activate();
 			return c;
@@ -187,7 +186,6 @@ namespace UnityEngine
 			if (deep) foreach (Transform t in go.mTransform.mChildren) Collect(t.gameObject, type, includeInactive, true, list);
 		}
 
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		/// <summary>Finds a live active object by name, or by path "a/b" from a root.</summary>
 		public static GameObject Find(string name)

@@ -11,9 +11,7 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public enum KeyCode { None = 0, Escape = 27 }
@@ -22,39 +20,29 @@ namespace UnityEngine
 	{
 		internal static readonly Queue<Vector2[]> sStrokes = new Queue<Vector2[]>();
 		static Touch[] sTouches = new Touch[0];
-		static bool sDown, sUp, sHeld;
 		static Vector3 sMouse;
 		static Vector2[] sStroke;
 		static int sStep;
 
 		public static Touch[] touches { get { return (Touch[])sTouches.Clone(); } }
-		public static int touchCount { get { return sTouches.Length; } }
-		public static Touch GetTouch(int index) { return sTouches[index]; }
 		public static Vector3 mousePosition { get { return sMouse; } }
-		public static bool GetMouseButton(int button) { return button == 0 && sHeld; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && sDown; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && sUp; }
 		/// <summary>No keys on the device stand-in.</summary>
 		public static bool GetKeyDown(KeyCode key) { return false; }
 
 		// Called at the start of each frame: moves or releases the held stroke, else presses the next queued one.
 		internal static void NextFrame()
 		{
-			sDown = sUp = false;
 			if (sStroke == null && sStrokes.Count > 0) { sStroke = sStrokes.Dequeue(); sStep = -1; }
 			if (sStroke == null) { sTouches = new Touch[0]; return; }
 			sStep++;
 			Vector2 p = sStroke[sStep], last = sStep == 0 ? p : new Vector2(sMouse.x, sMouse.y);
 			TouchPhase phase = sStep == 0 ? TouchPhase.Began : sStep == sStroke.Length - 1 ? TouchPhase.Ended : p == last ? TouchPhase.Stationary : TouchPhase.Moved;
 			sMouse = new Vector3(p.x, p.y, 0f);
-			sDown = phase == TouchPhase.Began;
-			sUp = phase == TouchPhase.Ended;
-			sHeld = !sUp;
-			sTouches = new[] { new Touch { fingerId = 0, position = p, deltaPosition = p - last, phase = phase, tapCount = 1 } };
-			if (sUp) sStroke = null;
+			sTouches = new[] { new Touch { fingerId = 0, position = p, phase = phase } };
+			if (phase == TouchPhase.Ended) sStroke = null;
 		}
 
-		internal static void ResetState() { sStrokes.Clear(); sStroke = null; sTouches = new Touch[0]; sDown = sUp = sHeld = false; sMouse = Vector3.zero; }
+		internal static void ResetState() { sStrokes.Clear(); sStroke = null; sTouches = new Touch[0]; sMouse = Vector3.zero; }
 	}
 
 	public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }

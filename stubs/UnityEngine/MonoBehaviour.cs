@@ -74,11 +74,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.mDone = true; }
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine co in EngineLoop.coroutines) if (co.mOwner == this && co.mStack.Count > 0 && co.mStack.ToArray()[co.mStack.Count - 1] == routine) co.mDone = true;
-		}
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine co in EngineLoop.coroutines) if (co.mOwner == this) co.mDone = true;

@@ -109,12 +109,6 @@ namespace UnityEngine
 		public void SetWidth(float start, float end) { }
 	}
 
-	public class MeshFilter : Component
-	{
-		public Mesh mesh;
-		public Mesh sharedMesh;
-	}
-
 	public class Mesh : Object
 	{
 		public Vector3[] vertices = new Vector3[0];

@@ -6,8 +6,7 @@ namespace UnityEngine
 		static float sTimeScale = 1f;
 
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
+		public static float realtimeSinceStartup { get; private set; }
 		public static float deltaTime { get { return EngineLoop.FrameTime * sTimeScale; } }
 		public static float unscaledDeltaTime { get { return EngineLoop.FrameTime; } }
 		public static float timeScale { get { return sTimeScale; } set { sTimeScale = value; } }
@@ -16,10 +15,10 @@ namespace UnityEngine
 		internal static void Advance(float step)
 		{
 			time += step * sTimeScale;
-			unscaledTime += step;
+			realtimeSinceStartup += step;
 			frameCount++;
 		}
 
-		internal static void ResetClock() { time = 0f; unscaledTime = 0f; frameCount = 0; sTimeScale = 1f; }
+		internal static void ResetClock() { time = 0f; realtimeSinceStartup = 0f; frameCount = 0; sTimeScale = 1f; }
 	}
 }

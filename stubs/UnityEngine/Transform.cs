@@ -55,7 +55,6 @@ namespace UnityEngine
 			float m = (float)System.Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
 			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -67,8 +66,6 @@ namespace UnityEngine
 			Vector3 q = mParent == null ? p : mParent.InverseTransformPoint(p);
 			return Div(Inverse(mLocalRotation) * (q - mLocalPosition), mLocalScale);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Inverse(rotation) * d; }
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
@@ -103,10 +100,6 @@ namespace UnityEngine
 			gameObject.ActiveChanged(was);
 		}
 
-		public void SetAsLastSibling() { if (mParent != null) { mParent.mChildren.Remove(this); mParent.mChildren.Add(this); } }
-		public void SetAsFirstSibling() { if (mParent != null) { mParent.mChildren.Remove(this); mParent.mChildren.Insert(0, this); } }
-		public int GetSiblingIndex() { return mParent == null ? 0 : mParent.mChildren.IndexOf(this); }
-
 		/// <summary>Finds a child by name, or a descendant by path "a/b/c".</summary>
 		public Transform Find(string name)
 		{
@@ -121,8 +114,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string name) { return Find(name); }
-
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.mParent) if (t == p) return true; return false; }
 
 		public IEnumerator GetEnumerator() { return mChildren.ToArray().GetEnumerator(); }
 	}

@@ -91,6 +91,5 @@ namespace UnityEngine
 		public void Dispose() { mCancel.Cancel(); }
 
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
-		public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
 	}
 }
