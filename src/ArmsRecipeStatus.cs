@@ -505,7 +505,7 @@ public class ArmsRecipeStatus
     // 属性アイコンの設定 //
     if (_dArms.Element == ELEMENT_TYPE.PHYSICAL)
     {
-      // 爆発属性
+      // 物理属性
       _ae["AttributeIcon"] = (AeLayer)mAtlas["AttributeIcon_1"];
     }
     else if (_dArms.Element == ELEMENT_TYPE.ENERGY)

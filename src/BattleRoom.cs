@@ -63,8 +63,7 @@ public class BattleRoom : BaseRoom
         // A big boss also counts as a boss, so bBoss is true whenever bBigBoss is.
         bool bBoss = (event_type == EVENT_OBJECT.BOSS || event_type == EVENT_OBJECT.BIGBOSS);
              
-		// The stored FirstDistance is the start distance; MOVE_TYPE has no separate tutorial or
-		// big boss value.
+		// The stored FirstDistance is the start distance.
 		m_Battle.SetParam(bBigBoss,
             bBoss,
             UserData.Strategy.SpGauge,

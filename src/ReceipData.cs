@@ -202,7 +202,7 @@ public class ReceipData
 						{
 							if (!this.Data.ContainsKey(r[i])) continue;
 							this.Data[r[i]].Enable = ss[i] == 1 ? true : false;
-							// Every unlocked recipe except type CAIN also gets the recipe bit in
+							// Every unlocked recipe except type CT_FAILED also gets the FOK bit in
 							// the cooking book log.
 							if (OriginData.Cookings[r[i]].Type != COOKING_TYPE.CT_FAILED && ss[i] == 1) UserData.ULog.CookingsBook[r[i]].Flag |= (int)UserLog.FOK;
 						}
