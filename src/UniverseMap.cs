@@ -1532,9 +1532,9 @@ public class UniverseMap : ISortie
         }
 
         int lvDisp = mAreaTypeData[mission.AreaType].GetMissionDifficulty(missionData.ID);
-        int girlLv = mSortie.mGirlLevel[missionData.ID];
+        int girlLv = mission.AreaType == AREA_TYPE.PROVE_AREA ? 0 : mSortie.mGirlLevel[missionData.ID];
         // The level shown is the mission's base level plus an offset stored in mGirlLevel for that
-        // mission.
+        // mission (battle missions only; a probe mission has none).
         lvDisp += girlLv;
 
         ae["AreaLv"].String = string.Format( OriginData.SysTexts["UNIVERSEMAP_MISSION_LEVEL"], lvDisp );
