@@ -1,8 +1,10 @@
 // Stand-in for the game server: team, sortie and probe answers (jobs J25-J32: Team, FriendReserve,
 // Sortie/UniverseMap/StarMap, FleetSelect, MissionMap, probes; battle/start, battle/result and battle/time_extension are
 // in ApiBattle.cs). The server keeps the teams, the
-// reserve (support) unit, the running sortie and the probes in memory and changes them as each call asks; it decides
-// no battle: a battle's result is what the program reports (rank, robot HP, fatigue, the enemies it destroyed).
+// reserve (support) unit, the running sortie, the probes, the flags and the missions cleared in memory and changes them as
+// each call asks; it decides no battle: a battle's result is what the program reports (rank, robot HP, fatigue, the
+// enemies it destroyed). A clear moves the flags as their master records say (DataMission, DataProveMission ControlFlag;
+// DataFlag).
 // What a mission point gives (EXP, credit, drop, resources) is read from the mission layout the server also serves
 // (src/Resources/Param/map<mission id>.tsv).
 using System;
@@ -130,7 +132,12 @@ namespace GameServer
 			handlers_["resource/reduce"] = (q, u) => { Pay(u, q); return ResourceJson(u); };
 			// Whether the helper can be asked, as Friend/request answers.
 			handlers_["Friend/request_check"] = (q, u) => Obj("success", Social.CanAsk(u, Social.BySearchId(u, Str(q, "friend_search_id"))));
-			handlers_["sortie/result"] = (q, u) => { u.Stg = null; u.Planet = null; u.BattleLottery = null; u.BattleExt = null; return NONE; };
+			handlers_["sortie/result"] = (q, u) => {
+				if (u.Stg != null && u.Stg.ContainsKey("clear_rank")) MissionCleared(u, Str(u.Stg, "map_no"), Int(u.Stg, "clear_rank"));
+				u.Stg = null; u.Planet = null; u.BattleLottery = null; u.BattleExt = null; return NONE;
+			};
+			// J27, J32 the flags the clears changed
+			handlers_["flag/get_list"] = (q, u) => FlagList(u);
 			// Minimal until the home group's lands (it registers first): the main menu's notice poll, nothing to notice.
 			if (!handlers_.ContainsKey("Connection_bind/notice_check_apis")) handlers_["Connection_bind/notice_check_apis"] = (q, u) => Notices();
 			// A new user's girls start with the fatigue `fatigue=N` of the setting GAME_SERVER_NEW_USER gives (for tests), if any.
@@ -253,10 +260,12 @@ namespace GameServer
 
 		static object BattleAll(JsonData q, User u)
 		{
+			KeepBossRank();
 			return Obj("timeover", new JsonData[0], "getunits", u.GetUnits(),
-				"complete_mission", Obj("flag", "", "status", ""),
+				"complete_mission", FlagList(u),
 				"release_area", Obj("server_at", Now(), "areas", AreaList(u)),
-				"get_probe_state", ProbeStates(u), "check_s_rank", new JsonData[0], "difficulty", new JsonData[0],
+				"get_probe_state", ProbeStates(u), "check_s_rank", u.Cleared.Select(c => Obj("enum_id", c.Key, "rank", c.Value == 0 ? 1 : 0)).ToArray(),
+				"difficulty", new JsonData[0],
 				"check_now_boost", Obj("exp_boost_num", 0, "server_at", Now(), "exp_boost", new JsonData[0]));
 		}
 
@@ -360,6 +369,7 @@ namespace GameServer
 			u.Probes.Remove(no);
 			var file = Path.Combine(Program.SrcDir, "Resources", "Param", "DataProveMission.tsv");
 			var m = File.ReadAllLines(file).Select(l => l.Split('\t')).FirstOrDefault(f => f[0] == p.AreaId);
+			if (m != null) FlagCleared(u, m[5], 4);	// its ControlFlag counts a PROBE_SUCCESS
 			int n(int i) => m != null && i < m.Length && int.TryParse(m[i], out int v) ? v : 0;
 			int lv = u.Lv;
 			u.Exp += n(8);
@@ -382,5 +392,51 @@ namespace GameServer
 			return reply;
 		}
 
+		// ---- J27, J32 progress: the flags and the missions cleared ----
+
+		static IEnumerable<string[]> Param(string table) => File.ReadAllLines(Path.Combine(Program.SrcDir, "Resources", "Param", table + ".tsv"))
+			.Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@').Select(l => l.Split('\t'));
+
+		/// <summary>The flags the calls changed, as flag/get_list (and battle_all's complete_mission) answer them.</summary>
+		static JsonData FlagList(User u) => Obj("flag", string.Join(",", u.FlagStates.Keys), "status", Join(u.FlagStates.Values),
+			"count", Join(u.FlagStates.Keys.Select(k => u.FlagCounts.GetValueOrDefault(k))));
+
+		// battle/result (the battle group's) reports each battle's mission, point and rank; a boss point (BOSS, BIGBOSS) won
+		// with rank A or better is the map's clear as the client counts it (NormalBattle IsMapClear), kept in the running
+		// sortie for sortie/result. Wrapped once every group has registered (at the first battle_all, before any sortie).
+		static bool bossRank_;
+		static void KeepBossRank()
+		{
+			if (bossRank_ || !handlers_.TryGetValue("battle/result", out var result)) return;
+			bossRank_ = true;
+			handlers_["battle/result"] = (q, u) => {
+				var p = MapPoint(Str(q, "map_no"), Str(q, "map_point"));
+				if (u.Stg != null && p != null && (p.Value.type == 5 || p.Value.type == 6) && Int(q, "score") <= 1) u.Stg["clear_rank"] = Int(q, "score");
+				return result(q, u);
+			};
+		}
+
+		/// <summary>A mission cleared with a rank: kept with its best rank; its ControlFlag (DataMission) counts a MISSION_CLEAR.</summary>
+		static void MissionCleared(User u, string id, int rank)
+		{
+			u.Cleared[id] = u.Cleared.TryGetValue(id, out int best) ? Math.Min(best, rank) : rank;
+			var m = Param("DataMission").FirstOrDefault(f => f[0] == id);
+			if (m != null) FlagCleared(u, m[5], 2);
+		}
+
+		/// <summary>Flag `id` counts an event (COUNT_FACTOR `factor`) as its DataFlag record says: CountParam more, cleared
+		/// (state 2) once the count reaches SuccessParam (CHECK_COUNT); then each flag it enables (EnableFlag), still hidden
+		/// (0), shows (1).</summary>
+		static void FlagCleared(User u, string id, int factor)
+		{
+			var flags = Param("DataFlag").ToList();
+			int state(string[] f) => u.FlagStates.TryGetValue(f[0], out int s) ? s : int.Parse(f[2]);
+			var flag = flags.FirstOrDefault(f => f[0] == id);
+			if (flag == null || int.Parse(flag[4]) != factor) return;
+			u.FlagCounts[id] = u.FlagCounts.GetValueOrDefault(id) + int.Parse(flag[5]);
+			u.FlagStates[id] = flag[6] == "0" && u.FlagCounts[id] >= int.Parse(flag[7]) ? Math.Max(state(flag), 2) : state(flag);
+			if (u.FlagStates[id] < 2) return;
+			foreach (var next in flags.Where(f => f[3] == id && state(f) == 0)) u.FlagStates[next[0]] = 1;
+		}
 	}
 }

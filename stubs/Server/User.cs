@@ -27,6 +27,10 @@ namespace GameServer
 		public readonly List<JsonData> Materials = new List<JsonData>();
 		/// <summary>Item and food counts by type.</summary>
 		public readonly Dictionary<string, int> Items = new Dictionary<string, int>(), Foods = new Dictionary<string, int>();
+		/// <summary>The flags (DataFlag IDs) the calls changed: their state (UserFlagData.STATE) and count; the missions
+		/// cleared, by ID, with their best rank (RESULT: S = 0).</summary>
+		public readonly Dictionary<string, int> FlagStates = new Dictionary<string, int>(), FlagCounts = new Dictionary<string, int>(),
+			Cleared = new Dictionary<string, int>();
 
 		/// <summary>The starting unit user/create gives: girl, robot, arms1, arms2 ids (team 0 until the teams are set).</summary>
 		public int[] StartUnit = { 0, 0, 0, 0 };
