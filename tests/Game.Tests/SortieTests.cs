@@ -57,15 +57,17 @@ namespace Game.Tests
 
 		static readonly string[] ToTeam = { "tap-layer Ae/Menu_CCC:TeamButton", "wait-scene Team", "wait-layer Ae/TeamFrame:UnitNo", "wait 60" };
 
-		/// <summary>Unit `no`'s set-up from the team list, filled by its auto button, then Decide.</summary>
+		/// <summary>Unit `no`'s set-up from the team list, its girl the list's first free one, filled by its auto button, then Decide.</summary>
 		static string[] AutoFillUnit(int no) => new[] {
 			"tap-layer Ae/TeamFrame{Unit" + no + "}:TapArea2", "wait-layer Ae/TeamUnit{Unit" + no + "}:UnitNo", "wait 60",
+			"tap-layer Ae/TeamUnitGirls:TapAreaGirls", "wait-layer Ae/CommonListCell_Girls:TapArea", "wait 60", "tap-layer Ae/CommonListCell_Girls#0:TapArea", "wait 100",
 			"tap-layer Ae/TeamUnit:UnitAutoButton", "wait 60", "tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/TeamFrame{Unit1}:GirlsTeam", "wait 60",
 		};
 
-		// J25: the lead unit broken up (girl kept, GG and arms off) cannot be decided (TEAM_ERROR_TEXT); filled again by its
-		// auto button it is decided (update_all) and the team, that full lead unit alone, is saved as preset 1 (on the device);
-		// unit 2 is decided with another girl. On the next visit (team_all) unit 2 is still hers; a drag moves her to unit 3
+		// J25: the lead unit broken up (girl kept, GG and arms off) cannot be decided (TEAM_ERROR_TEXT); its girl changed to
+		// Sargas and back (the flagship's line ORG_FLAG), filled again by its auto button it is decided (update_all) and the
+		// team, that full lead unit alone, is saved as preset 1 (on the device); unit 2 is decided with another girl (her line
+		// ORG_SET). On the next visit (team_all) unit 2 is still hers; a drag moves her to unit 3
 		// (update; the drag's page arrows are in Ae/TeamPageArrow); loading preset 1 leaves the lead unit alone (update_all),
 		// and the team's auto-form (its filter confirmed) sends update. (A preset unit short of a GG or an arm, as unit 2 with
 		// its one arm here, loads with TEAM_LOAD_ERROR: the code's own rule, LoadEquip's flag 4.)
@@ -76,10 +78,15 @@ namespace Game.Tests
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToTeam, new[] {
 				"tap-layer Ae/TeamFrame{Unit1}:TapArea2", "wait-layer Ae/TeamUnit:UnitNo", "wait 60", "tap-layer Ae/TeamUnit:BreakUpButton", "wait 60",
 				"tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 10", "screen", "tap-layer Ae/MessageBox_02:ButtonOk", "wait 60",
+				"tap-layer Ae/TeamUnitGirls:ChangeBtn", "wait-layer Ae/CommonListCell_Girls:TapArea", "wait 60", "tap-layer Ae/CommonListCell_Girls#0:TapArea", "wait 100",
+				"tap-layer Ae/TeamUnitGirls:ChangeBtn", "wait-layer Ae/CommonListLine_Girls:TapArea", "wait 60", "tap-layer Ae/CommonListLine_Girls:TapArea", "wait 100",
 				"tap-layer Ae/TeamUnit:UnitAutoButton", "wait 60", "tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/TeamFrame{Unit1}:GirlsTeam", "wait 60",
 				"tap-layer Ae/TeamTop:TeamSaveButton", "wait 60", "tap-layer Ae/TeamSetSelect:ApplicationBtn", "wait 60" },
 				AutoFillUnit(2)));
 			Assert.Contains("layer MainText text \"TEAM_ERROR_TEXT\"", Play.Screens(output)[0]);
+			Assert.Equal(2, output.Split("play: ORG_FLAG").Length - 1);
+			Assert.Contains("play: ORG_SET", output);
+			Assert.DoesNotContain("KeyNotFoundException", output);
 			Assert.Equal(2, play.ServerLog.Split("POST /api/unit/update_all").Length - 1);
 			output = play.Run(Cmds(BackAtCCC, ToTeam, new[] { "screen", "drag-layer Ae/TeamFrame{Unit2}:TapArea2 -80 0", "wait 100", "screen",
 				"tap-layer Ae/TeamTop:TeamLoadButton", "wait 60", "tap-layer Ae/TeamSetSelect:ApplicationBtn", "wait 60", "screen",
@@ -98,28 +105,45 @@ namespace Game.Tests
 			Assert.Equal(2, play.ServerLog.Replace("\r", "").Split("POST /api/unit/update\n").Length - 1);
 		}
 
-		// J27, J28: battle_all fills the areas; area 1's mission 101 has no drop log yet (STARMAP_DROPLIST_NODATA); its fleet
-		// select lists the helpers (get_planet); a tired girl leads the team, so the sortie shows SORTIE_NG.
+		// J27, J28: battle_all fills the areas; the all-missions list shows every open mission, probe P-1 too; area 1's mission 101
+		// has no drop log yet (STARMAP_DROPLIST_NODATA); its fleet select lists the helpers (get_planet); a tired girl leads
+		// the team, so the sortie shows SORTIE_NG. A rested user (another server) clears 1-1 (its boss won with rank S, as in
+		// BattleTests): the server keeps it (sortie/result), and at her next login 1-2 (FLAG_M102, shown once FLAG_M101 is
+		// cleared) is entered (SORTIE_HP_WARNING: her GG is hurt) and fought.
 		[Fact]
 		public void TheUniverseMapLeadsToAMissionWhoseTiredTeamCannotSortie()
 		{
 			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", "fatigue=0" } });
-			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStarMap.Take(8), new[] { "screen" }, Play.CCCToStarMap.Skip(8), new[] {
+			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStarMap.Take(3), new[] { "tap-layer Ae/UniverseMapListButton:AllMissionBtn", "wait 30",
+				"tap-layer Ae/UniverseMapListButton:AllMissionBtn", "wait-layer Ae/UniverseMapListCell_Mission{P-1}:AreaName", "wait 100", "screen" },
+				Play.CCCToStarMap.Skip(3).Take(5), new[] { "screen" }, Play.CCCToStarMap.Skip(8), new[] {
 				"screen", "tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapDropLogButton", "wait 100", "screen",
 				"tap-layer Ae/AreaMap/AREA_M001:AreaMap", "wait 100", "tap-layer Ae/AreaMap/AreaMapArea{101}:AreaMapMiniWindow",
 				"wait-layer Ae/SortieBattlePartner:PartnerFrame1", "wait 60", "tap-layer Ae/SortieBattlePartner#0:PartnerFrame1",
 				"wait-layer Ae/SortieBattleMemberBase:SortieButton", "wait 60", "tap-layer Ae/SortieBattleMemberBase:SortieButton", "wait 300", "tap-layer Ae/SortieBattleMemberBase:SortieButton",
 				"wait-layer Ae/MessageBox_01:ButtonNo", "wait 10", "screen" }));
 			var screens = Play.Screens(output);
-			Assert.Equal(4, screens.Count);
-			Assert.Contains("layer ListFrameFont1 atlas Atlas/UniverseMap:UniversemapListFrameFont1", screens[0]);
-			Assert.Contains("layer AreaName text \"Area 1\"", screens[1]);
-			Assert.Contains("layer StageName text \"1-1\"", screens[1]);
-			Assert.Contains("layer ItemNameEmpty text \"STARMAP_DROPLIST_NODATA\"", screens[2]);
-			Assert.Contains("layer MainText text \"SORTIE_NG\"", screens[3]);
+			Assert.Equal(5, screens.Count);
+			foreach (var row in new[] { "1-1", "P-1" }) Assert.Contains("layer AreaName text \"" + row + "\"", screens[0]);
+			Assert.DoesNotContain("KeyNotFoundException", output);
+			Assert.Contains("layer ListFrameFont1 atlas Atlas/UniverseMap:UniversemapListFrameFont1", screens[1]);
+			Assert.Contains("layer AreaName text \"Area 1\"", screens[2]);
+			Assert.Contains("layer StageName text \"1-1\"", screens[2]);
+			Assert.Contains("layer ItemNameEmpty text \"STARMAP_DROPLIST_NODATA\"", screens[3]);
+			Assert.Contains("layer MainText text \"SORTIE_NG\"", screens[4]);
 			foreach (var call in new[] { "battle/battle_all", "Friend/get_planet" })
 				Assert.Contains("POST /api/" + call, play.ServerLog);
 			Assert.DoesNotContain("POST /api/sortie/start2", play.ServerLog);
+
+			using var rested = new Play();
+			var battle = new[] { "wait-layer Ae/GoOrBack:BattleButton", "wait 30", "tap-layer Ae/GoOrBack:BattleButton", "wait-layer Ae/Battle/StrategyTitle:QuestTitle 15000", "wait 300" };
+			var result = Enumerable.Repeat(new[] { "tap 640 360", "wait 60" }, 5).SelectMany(c => c);
+			rested.Run(Cmds(Play.NewUserToCCC, Play.CCCToStrategyMap, battle, result, new[] { "wait-layer ButtonOk 3000", "wait 10", "tap-layer ButtonOk" }, battle, result,
+				new[] { "wait-layer Ae/GetStarGirls{I am Vega. Glad to join your fleet!}:AdvPos 3000", "wait 10", "tap 640 360", "wait-scene CCC 6000" }));
+			output = rested.Run(Cmds(Play.ReturningUserToCCC, Play.CCCToStrategyMap.SkipLast(1).Select(c => c.Replace("{101}", "{102}")), new[] {
+				"wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer Ae/MessageBox_01:ButtonYes", "wait-scene MissionMap" }, battle, new[] { "screen" }));
+			Assert.Contains("layer QuestCategory text \"1-2\"", Play.Screens(output)[0]);
+			Assert.Contains("\"flag\":\"FLAG_M101,FLAG_M102\",\"status\":\"2,1\"", rested.Api("flag/get_list", "{\"hash\":\"" + rested.UserHash + "\"}"));
 		}
 
 		static readonly string[] ToReserve = {
@@ -176,7 +200,8 @@ namespace Game.Tests
 
 		// J32: team 1 sent on probe P-1 (unit/probe takes its 120 graviton) is called back (PROBE_CANCEL, probe_cancel);
 		// sent again, once the server's probe time is past CCC's probe_check opens the report (probe_complete) with
-		// P-1's EXP and resources; the 110 graviton left are too few for the next probe (SORTIE_COST_NG).
+		// P-1's EXP and resources; P-1 done opens P-2 (FLAG_PROVE002, shown once FLAG_PROVE001 is cleared), but the 110
+		// graviton left are too few for it (SORTIE_COST_NG).
 		[Fact]
 		public void AProbeIsCalledBackThenReportsAndTooFewResourcesRefuseTheNext()
 		{
@@ -190,7 +215,8 @@ namespace Game.Tests
 			var sent = Stopwatch.StartNew();
 			Thread.Sleep(TimeSpan.FromSeconds(seconds + 1) - sent.Elapsed);
 			output = play.Run(Cmds(new[] { "wait-scene Title", "wait-layer ChangeButton", "wait 60", "tap 640 360", "wait-scene CCC", "wait-layer Ae/CCC/ProbeResultDetail:Result",
-				"wait 60", "screen", "tap 640 360", "wait 60", "tap 640 360", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 60" }, ToProbeArea, ProbeList, ProbeP1,
+				"wait 60", "screen", "tap 640 360", "wait 60", "tap 640 360", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 60" }, ToProbeArea, ProbeList,
+				ProbeP1.Select(c => c.Replace("PROVE001", "PROVE002")),
 				new[] { "wait-layer Ae/MessageBox_01:ButtonNo", "wait 10", "screen" }));
 			var screens = Play.Screens(output);
 			foreach (var shown in new[] { "layer Result text \"PROBE_REPORT_SUCCESS\"", "layer QuestTitle text \"Survey\"", "layer GetEXp text \"+50\"",
