@@ -806,12 +806,14 @@ public class Mail : BaseScene
 
         MessageBox.TapAction = (MessageBox.TAP tap) =>
         {
-            if (tap == MessageBox.TAP.YES)
+            if (tap == MessageBox.TAP.OK)
             {
                 SePlayer.Play("Se/sysse0002", 128, 1f, false);
                 MessageBox.Delete(false);
+                // onYes runs once the dialog has closed, so a dialog it opens (the read's rewards)
+                // does not come while this one is still closing.
                 if (onYes != null)
-                    onYes();
+                    MainFunc = () => { if (!MessageBox.DispOn) { MainFunc = null; onYes(); } };
             }
         };
     }

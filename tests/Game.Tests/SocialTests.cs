@@ -27,7 +27,8 @@ namespace Game.Tests
 		};
 
 		// J50: the mail the server holds lists; "All" reads each unread mail (mail/read) and shows the rewards together; they
-		// reach the holdings, and with every mail read the unread tab is empty (MAIL_BOX_NONE_TEXT1).
+		// reach the holdings, and with every mail read the unread tab is empty (MAIL_BOX_NONE_TEXT1). Another user opens one
+		// mail: its OK reads it and shows its reward, the mail moves to the read tab, where OK only closes it; the menu answers.
 		[Fact]
 		public void AllMailIsReadAndItsRewardsReachTheHoldings()
 		{
@@ -46,6 +47,20 @@ namespace Game.Tests
 			Assert.Contains("layer StarBatch text \"55\"", screens[2]);
 			Assert.Contains("layer Nothing text \"MAIL_BOX_NONE_TEXT1\"", screens[2]);
 			Assert.Equal(2, Regex.Matches(play.ServerLog, "POST /api/mail/read").Count);
+
+			System.IO.Directory.Delete(play.DataDir, true);
+			output = play.Run(Cmds(Play.NewUserToCCC, new[] { "tap-layer MenuMessage", "wait-scene Mail", "wait-layer Ae/MailboxCell:Title", "wait 30",
+				"tap-layer Ae/MailboxCell{Star Badges}:TapArea", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 20", "tap-layer ButtonOk",
+				"wait-layer Ae/MessageBox_07:ButtonOk", "wait 20", "screen", "tap-layer ButtonOk", "wait 60", "tap-layer ReadBtn", "wait 30",
+				"tap-layer Ae/MailboxCell{Star Badges}:TapArea", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 20", "screen", "tap-layer ButtonOk",
+				"wait 30", "tap-layer CccButton", "wait-scene CCC" }));
+			screens = Play.Screens(output);
+			Assert.Contains("layer ItemText text \"STAR_BADGE×5\"", screens[0]);
+			Assert.Contains("layer StarBatch text \"55\"", screens[0]);
+			Assert.Contains("layer TextOk text \"MAIL_DIALOG_TEXT_CLOSE\"", screens[1]);
+			Assert.DoesNotContain("layer Title text \"Welcome\"", screens[1]);
+			Assert.Equal("CCC", Play.Scenes(output).Last());
+			Assert.Equal(3, Regex.Matches(play.ServerLog, "POST /api/mail/read").Count);
 		}
 
 		// J55: the password goes to pass_regist only when both entries match (BACKUP_PASSWORD_INVALID) and hold 4-12 characters
