@@ -300,7 +300,7 @@ public class PlayLogInfo : BaseScene
 						MessageBox.PlayDialogOK(OriginData.SysTexts["INPUT_TEXT_ERROR"], () => {
 							mInputText.Clear();
 							mScrollBar.m_ScrollRect.enabled = true;
-							Step_ = STEP.NAME_INPUT_WAIT;
+							Step_ = STEP.UPDATE;
 						});
 					}
 				}

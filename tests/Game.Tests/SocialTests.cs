@@ -98,7 +98,8 @@ namespace Game.Tests
 		}
 
 		// J56: the play log shows the userct/get_data counters; an empty name shows PLAY_LOG_NAME_EMPTY, a new name renames the
-		// user (user/change_name) on the play log and the menu bar, and a name the server refuses shows INPUT_TEXT_ERROR.
+		// user (user/change_name) on the play log and the menu bar, and a name the server refuses shows INPUT_TEXT_ERROR; after
+		// it another name is accepted, and the menu leaves.
 		[Fact]
 		public void ThePlayLogShowsTheCountersAndRenamesTheUser()
 		{
@@ -106,15 +107,18 @@ namespace Game.Tests
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("PlayLogBtn", "PlayLog"), new[] {
 				"wait-layer Ae/SubMenu/PlaylogInfo:ChangeBtn", "wait 60", "screen", "tap-layer ChangeBtn", "wait 10", "text", "wait 30", "screen",
 				"tap-layer ButtonOk", "wait 10", "text Bob", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes", "wait-layer Ae/SubMenu/PlaylogInfo{Bob}:UserName", "wait 10", "screen",
-				"tap-layer ChangeBtn", "wait 10", "text badword", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes", "wait-layer Ae/MessageBox_02:MainText", "wait 10", "screen" }));
+				"tap-layer ChangeBtn", "wait 10", "text badword", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes", "wait-layer Ae/MessageBox_02:MainText", "wait 10", "screen",
+				"tap-layer ButtonOk", "wait 30", "tap-layer ChangeBtn", "wait 10", "text Carol", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes",
+				"wait-layer Ae/SubMenu/PlaylogInfo{Carol}:UserName", "wait 10", "tap-layer CccButton", "wait-scene CCC", "wait-layer Ae/Menu_Top:Name", "wait 10", "screen" }));
 			var screens = Play.Screens(output);
-			Assert.Equal(4, screens.Count);
+			Assert.Equal(5, screens.Count);
 			Assert.Contains("layer TotalLogin text \"1\"", screens[0]);
 			Assert.Contains("layer MainText text \"PLAY_LOG_NAME_EMPTY\"", screens[1]);
 			Assert.Contains("layer UserName text \"Bob\"", screens[2]);
 			Assert.Contains("layer Name text \"Bob\"", screens[2]);
 			Assert.Contains("layer MainText text \"INPUT_TEXT_ERROR\"", screens[3]);
 			Assert.Contains("layer Name text \"Bob\"", screens[3]);
+			Assert.Contains("layer Name text \"Carol\"", screens[4]);
 		}
 
 		// J54 and J53: each of Other's links opens through the browser stand-in with its DataSysLink URL; in Options a slider
