@@ -1016,7 +1016,7 @@ public class Option : Garrimex.BaseScene
                 UserData.Option.ProbePush = BaseAPI.strToBool(BaseAPI.getString(BaseAPI.DATA.NOTIFICATION_EXPLORATION_COMPLETE));
                 UserData.Option.RepairPush = BaseAPI.strToBool(BaseAPI.getString(BaseAPI.DATA.NOTIFICATION_GGEAR_REPAIR_END));
                 UserData.Option.ObservationPush = BaseAPI.strToBool(BaseAPI.getString(BaseAPI.DATA.NOTIFICATION_OBSERV_END));
-                UserData.Option.ObservationPush = BaseAPI.strToBool(BaseAPI.getString(BaseAPI.DATA.NOTIFICATION_OBSERV_END));
+                UserData.Option.BattlePointPush = BaseAPI.strToBool(BaseAPI.getString(BaseAPI.DATA.NOTIFICATION_BATTLE_POINT_RECOVER));
 
                 cb?.Invoke();
             });

@@ -77,6 +77,8 @@ namespace GameServer
 		static readonly Dictionary<string, byte> kindOf_ = new Dictionary<string, byte>();	// ["Name"] literal -> its kind in any file
 		static readonly HashSet<string> scrollAreas_ = new HashSet<string>();	// layers the code draws a scroll view or slide page in
 		static readonly Dictionary<string, int> slots_ = new Dictionary<string, int>();	// Ae asset -> its sub-slot in each grid cell
+		static readonly Dictionary<string, int> lastFrames_ = new Dictionary<string, int>();	// Ae asset -> its last frame where the code seeks past LAST_FRAME
+		static readonly Dictionary<(string, string), int> copies_ = new Dictionary<(string, string), int>();	// (Ae asset, layer) -> the grids it lies off
 
 		public static void Build(string src)
 		{
@@ -113,6 +115,17 @@ namespace GameServer
 				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*=\\s*new\\s+ScrollView\\.AeLayer\\b")) scrollAreas_.Add(m.Groups[1].Value);
 				// and the area a slide page starts in (its .Edge before the SlidePage's Start), where the pages are shown
 				foreach (Match m in Regex.Matches(code, "\\[\\s*\"(\\w+)\"\\s*\\]\\s*\\.\\s*Edge\\s*\\)\\s*\\{[^{}]*?\\bm?SlidePage\\.Start\\s*\\(")) scrollAreas_.Add(m.Groups[1].Value);
+				// Option's sliders: a layout whose frame the code sets (mAe[..].Frame = volume) lasts the file's MAX_ANIM_FRAME, and
+				// the layers one layout is shown in (mAe[..]["BGM"] = new AeLayerAe(mAe[..]), by the slots the loads fill) lie a
+				// whole grid apart, so that the copies' layers do not overlap
+				var loads = Regex.Matches(code, "CreateAsync\\(\\s*\"(Ae/[\\w/]+)\"[^{;]*\\{\\s*([^=;{}]+?)\\s*=\\s*\\w+\\s*;")
+					.GroupBy(m => m.Groups[2].Value).ToDictionary(g => g.Key, g => g.First().Groups[1].Value);
+				var maxFrame = Regex.Match(code, "const\\s+int\\s+MAX_ANIM_FRAME\\s*=\\s*(\\d+)\\s*;");
+				foreach (var (slot, ae) in loads) if (maxFrame.Success && code.Contains(slot + ".Frame =")) lastFrames_[ae] = int.Parse(maxFrame.Groups[1].Value);
+				foreach (var g in Regex.Matches(code, "([^\\s=;{}]+)\\s*\\[\\s*\"(\\w+)\"\\s*\\]\\s*=\\s*new\\s+(?:Garrimex\\.)?AeLayerAe\\(\\s*([^;]+?)\\s*\\)\\s*;")
+					.Where(m => loads.ContainsKey(m.Groups[1].Value) && loads.ContainsKey(m.Groups[3].Value))
+					.GroupBy(m => (loads[m.Groups[1].Value], loads[m.Groups[3].Value]), m => m.Groups[2].Value))
+					foreach (var (layer, k) in g.Distinct().Select((l, k) => (l, k))) if (k > 0) copies_[(g.Key.Item1, layer)] = k;
 				var fn = Path.GetFileNameWithoutExtension(file);
 				bool own = fn.StartsWith("Ae", StringComparison.OrdinalIgnoreCase) || fn.StartsWith("Atlas");
 				if (own || fn == "mCommon") {
@@ -501,13 +514,14 @@ namespace GameServer
 			var files = filesOf_.TryGetValue(asset, out var fl) ? fl : new List<string>();
 			var b = new BinaryBuilder();
 			Ascii(b, "AE");
-			b.Add(LAST_FRAME);
+			int last = lastFrames_.TryGetValue(asset, out int lf) ? lf : LAST_FRAME;
+			b.Add(last);
 			var markers = layers.Where(l => l.Length > 0).Distinct().ToList();
 			b.Add(markers.Count);
 			foreach (var m in markers) {
 				Ascii(b, m);
 				b.Add(0);
-				b.Add(LAST_FRAME);
+				b.Add(last);
 			}
 			b.Add(layers.Count);
 			// a layout with a constant table holds a child animation only in a layer of its table (another literal of its files is
@@ -519,10 +533,11 @@ namespace GameServer
 				int slot = slots_.TryGetValue(asset, out int sl) ? sl : 0;
 				float w = 120f / SLOTS, h = 60f / SLOTS;
 				float x = -960f + 120f * (i % 16) + w * (slot % SLOTS), y = -540f + 60f * (i / 16 % 18) + h * (slot / SLOTS);
+				if (copies_.TryGetValue((asset, layers[i]), out int k)) x += 1920f * k;	// a further copy of a layout shown in several layers
 				if (scrollAreas_.Contains(layers[i])) { x = -10000f; y = -10000f; w = 20000f; h = 20000f; }	// a scroll view's or slide page's area: the screen and around it (nested layouts draw off it)
 				Ascii(b, layers[i]);
 				b.Add(0);				// in frame
-				b.Add(LAST_FRAME);		// out frame
+				b.Add(last);			// out frame
 				Ascii(b, "");			// no atlas texture
 				b.Add(w);				// W
 				b.Add(type == TEXT ? 32f : h);	// H (a text layer's font size)

@@ -122,9 +122,10 @@ namespace Game.Tests
 		}
 
 		// J54 and J53: each of Other's links opens through the browser stand-in with its DataSysLink URL; in Options a slider
-		// changes the BGM volume at once, Quality asks RESTART_RESOLUTION_CHANGE (No keeps the old quality), and leaving through a
-		// menu button keeps the volume and the old quality in the PlayerPrefs keys and sends the push toggles (User_setting/set);
-		// the next start shows the kept volume.
+		// changes the BGM volume at once, Quality asks RESTART_RESOLUTION_CHANGE (No keeps the old quality), the arrows step
+		// each volume by 10, and leaving through a menu button keeps the volume and the old quality in the PlayerPrefs keys and
+		// sends the push toggles (User_setting/set); the next start shows the kept volume and reads back the battle point
+		// recovery push another device turned off.
 		[Fact]
 		public void OtherOpensItsLinksAndOptionsKeepTheirSettings()
 		{
@@ -134,6 +135,8 @@ namespace Game.Tests
 				"tap-layer CopyrightBtn", "wait 20", "tap-layer ContactBtn", "wait 20" }, ToSubMenu("OptionBtn", "Option"), new[] {
 				"wait-layer Ae/SubMenu/OptionBase:SoundTab", "wait 60", "tap-layer SoundTab", "wait 30", "screen", "tap-layer ArrowDown", "wait 10", "screen",
 				"tap-layer StagingTab", "wait 30", "tap-layer QualityOnBtn", "wait 30", "screen", "tap-layer ButtonNo", "wait 30",
+				"tap-layer Ae/SubMenu/OptionBase:SoundTab", "wait 30", "tap-layer ArrowUp", "wait 10", "tap-layer Ae/SubMenu/OptionSoundSlider#1:ArrowDown", "wait 10",
+				"tap-layer Ae/SubMenu/OptionSoundSlider#0:ArrowDown", "wait 10", "screen", "tap-layer ArrowDown", "wait 10",
 				"tap-layer PushTab", "wait 30", "tap-layer AnnounceOffBtn", "wait 10", "tap-layer CccButton", "wait-scene CCC", "wait 30" }));
 			foreach (var url in new[] { "web/faq", "/", "web/privacy", "web/copyright", "web/contact?device=" })
 				Assert.Contains("Application.OpenURL: https://www.game-site.example/" + url.TrimStart('/'), output);
@@ -142,6 +145,9 @@ namespace Game.Tests
 			Assert.Contains("layer BGM_Num text \"50\"", screens[0]);
 			string bgm = Regex.Match(screens[1], "layer BGM_Num text \"(\\d+)\"").Groups[1].Value;
 			Assert.NotEqual("50", bgm);
+			Assert.Equal("40", bgm);
+			foreach (var num in new[] { "BGM_Num text \"50\"", "SE_Num text \"90\"", "Voice_Num text \"90\"" })
+				Assert.Contains("layer " + num, screens[3]);
 			Assert.Contains("layer MainText text \"RESTART_RESOLUTION_CHANGE\"", screens[2]);
 			Assert.Equal("CCC", Play.Scenes(output).Last());
 			var prefs = System.IO.File.ReadAllText(System.IO.Path.Combine(play.DataDir, "playerprefs.txt"));
@@ -150,9 +156,11 @@ namespace Game.Tests
 			Assert.Contains("POST /api/User_setting/set", play.ServerLog);
 
 			// the next start shows the kept volume
+			play.Api("User_setting/set", "{\"hash\":\"" + play.UserHash + "\",\"notification_battle_point_recover\":\"0\"}");
 			output = play.Run(Cmds(NextStart(play), ToSubMenu("OptionBtn", "Option"), new[] {
-				"wait-layer Ae/SubMenu/OptionBase:SoundTab", "wait 60", "tap-layer SoundTab", "wait 30", "screen" }));
+				"wait-layer Ae/SubMenu/OptionBase:SoundTab", "wait 60", "tap-layer SoundTab", "wait 30", "screen", "tap-layer CccButton", "wait-scene CCC" }));
 			Assert.Contains("layer BGM_Num text \"" + bgm + "\"", Play.Screens(output)[0]);
+			Assert.Contains("i\tBattlePointPush\t0", System.IO.File.ReadAllText(System.IO.Path.Combine(play.DataDir, "playerprefs.txt")));
 		}
 
 		// J51: the quest list (check_challenge_list) shows the server's quests; a cleared one is claimed (receive_reward), its
