@@ -27,7 +27,8 @@ namespace Game.Tests
 		};
 
 		// J50: the mail the server holds lists; "All" reads each unread mail (mail/read) and shows the rewards together; they
-		// reach the holdings, and with every mail read the unread tab is empty (MAIL_BOX_NONE_TEXT1).
+		// reach the holdings, and with every mail read the unread tab is empty (MAIL_BOX_NONE_TEXT1). Another user opens one
+		// mail: its OK reads it and shows its reward, the mail moves to the read tab, where OK only closes it; the menu answers.
 		[Fact]
 		public void AllMailIsReadAndItsRewardsReachTheHoldings()
 		{
@@ -46,6 +47,20 @@ namespace Game.Tests
 			Assert.Contains("layer StarBatch text \"55\"", screens[2]);
 			Assert.Contains("layer Nothing text \"MAIL_BOX_NONE_TEXT1\"", screens[2]);
 			Assert.Equal(2, Regex.Matches(play.ServerLog, "POST /api/mail/read").Count);
+
+			System.IO.Directory.Delete(play.DataDir, true);
+			output = play.Run(Cmds(Play.NewUserToCCC, new[] { "tap-layer MenuMessage", "wait-scene Mail", "wait-layer Ae/MailboxCell:Title", "wait 30",
+				"tap-layer Ae/MailboxCell{Star Badges}:TapArea", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 20", "tap-layer ButtonOk",
+				"wait-layer Ae/MessageBox_07:ButtonOk", "wait 20", "screen", "tap-layer ButtonOk", "wait 60", "tap-layer ReadBtn", "wait 30",
+				"tap-layer Ae/MailboxCell{Star Badges}:TapArea", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 20", "screen", "tap-layer ButtonOk",
+				"wait 30", "tap-layer CccButton", "wait-scene CCC" }));
+			screens = Play.Screens(output);
+			Assert.Contains("layer ItemText text \"STAR_BADGE×5\"", screens[0]);
+			Assert.Contains("layer StarBatch text \"55\"", screens[0]);
+			Assert.Contains("layer TextOk text \"MAIL_DIALOG_TEXT_CLOSE\"", screens[1]);
+			Assert.DoesNotContain("layer Title text \"Welcome\"", screens[1]);
+			Assert.Equal("CCC", Play.Scenes(output).Last());
+			Assert.Equal(3, Regex.Matches(play.ServerLog, "POST /api/mail/read").Count);
 		}
 
 		// J55: the password goes to pass_regist only when both entries match (BACKUP_PASSWORD_INVALID) and hold 4-12 characters
@@ -83,7 +98,8 @@ namespace Game.Tests
 		}
 
 		// J56: the play log shows the userct/get_data counters; an empty name shows PLAY_LOG_NAME_EMPTY, a new name renames the
-		// user (user/change_name) on the play log and the menu bar, and a name the server refuses shows INPUT_TEXT_ERROR.
+		// user (user/change_name) on the play log and the menu bar, and a name the server refuses shows INPUT_TEXT_ERROR; after
+		// it another name is accepted, and the menu leaves.
 		[Fact]
 		public void ThePlayLogShowsTheCountersAndRenamesTheUser()
 		{
@@ -91,21 +107,25 @@ namespace Game.Tests
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToSubMenu("PlayLogBtn", "PlayLog"), new[] {
 				"wait-layer Ae/SubMenu/PlaylogInfo:ChangeBtn", "wait 60", "screen", "tap-layer ChangeBtn", "wait 10", "text", "wait 30", "screen",
 				"tap-layer ButtonOk", "wait 10", "text Bob", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes", "wait-layer Ae/SubMenu/PlaylogInfo{Bob}:UserName", "wait 10", "screen",
-				"tap-layer ChangeBtn", "wait 10", "text badword", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes", "wait-layer Ae/MessageBox_02:MainText", "wait 10", "screen" }));
+				"tap-layer ChangeBtn", "wait 10", "text badword", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes", "wait-layer Ae/MessageBox_02:MainText", "wait 10", "screen",
+				"tap-layer ButtonOk", "wait 30", "tap-layer ChangeBtn", "wait 10", "text Carol", "wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer ButtonYes",
+				"wait-layer Ae/SubMenu/PlaylogInfo{Carol}:UserName", "wait 10", "tap-layer CccButton", "wait-scene CCC", "wait-layer Ae/Menu_Top:Name", "wait 10", "screen" }));
 			var screens = Play.Screens(output);
-			Assert.Equal(4, screens.Count);
+			Assert.Equal(5, screens.Count);
 			Assert.Contains("layer TotalLogin text \"1\"", screens[0]);
 			Assert.Contains("layer MainText text \"PLAY_LOG_NAME_EMPTY\"", screens[1]);
 			Assert.Contains("layer UserName text \"Bob\"", screens[2]);
 			Assert.Contains("layer Name text \"Bob\"", screens[2]);
 			Assert.Contains("layer MainText text \"INPUT_TEXT_ERROR\"", screens[3]);
 			Assert.Contains("layer Name text \"Bob\"", screens[3]);
+			Assert.Contains("layer Name text \"Carol\"", screens[4]);
 		}
 
 		// J54 and J53: each of Other's links opens through the browser stand-in with its DataSysLink URL; in Options a slider
-		// changes the BGM volume at once, Quality asks RESTART_RESOLUTION_CHANGE (No keeps the old quality), and leaving through a
-		// menu button keeps the volume and the old quality in the PlayerPrefs keys and sends the push toggles (User_setting/set);
-		// the next start shows the kept volume.
+		// changes the BGM volume at once, Quality asks RESTART_RESOLUTION_CHANGE (No keeps the old quality), the arrows step
+		// each volume by 10, and leaving through a menu button keeps the volume and the old quality in the PlayerPrefs keys and
+		// sends the push toggles (User_setting/set); the next start shows the kept volume and reads back the battle point
+		// recovery push another device turned off.
 		[Fact]
 		public void OtherOpensItsLinksAndOptionsKeepTheirSettings()
 		{
@@ -115,6 +135,8 @@ namespace Game.Tests
 				"tap-layer CopyrightBtn", "wait 20", "tap-layer ContactBtn", "wait 20" }, ToSubMenu("OptionBtn", "Option"), new[] {
 				"wait-layer Ae/SubMenu/OptionBase:SoundTab", "wait 60", "tap-layer SoundTab", "wait 30", "screen", "tap-layer ArrowDown", "wait 10", "screen",
 				"tap-layer StagingTab", "wait 30", "tap-layer QualityOnBtn", "wait 30", "screen", "tap-layer ButtonNo", "wait 30",
+				"tap-layer Ae/SubMenu/OptionBase:SoundTab", "wait 30", "tap-layer ArrowUp", "wait 10", "tap-layer Ae/SubMenu/OptionSoundSlider#1:ArrowDown", "wait 10",
+				"tap-layer Ae/SubMenu/OptionSoundSlider#0:ArrowDown", "wait 10", "screen", "tap-layer ArrowDown", "wait 10",
 				"tap-layer PushTab", "wait 30", "tap-layer AnnounceOffBtn", "wait 10", "tap-layer CccButton", "wait-scene CCC", "wait 30" }));
 			foreach (var url in new[] { "web/faq", "/", "web/privacy", "web/copyright", "web/contact?device=" })
 				Assert.Contains("Application.OpenURL: https://www.game-site.example/" + url.TrimStart('/'), output);
@@ -123,6 +145,9 @@ namespace Game.Tests
 			Assert.Contains("layer BGM_Num text \"50\"", screens[0]);
 			string bgm = Regex.Match(screens[1], "layer BGM_Num text \"(\\d+)\"").Groups[1].Value;
 			Assert.NotEqual("50", bgm);
+			Assert.Equal("40", bgm);
+			foreach (var num in new[] { "BGM_Num text \"50\"", "SE_Num text \"90\"", "Voice_Num text \"90\"" })
+				Assert.Contains("layer " + num, screens[3]);
 			Assert.Contains("layer MainText text \"RESTART_RESOLUTION_CHANGE\"", screens[2]);
 			Assert.Equal("CCC", Play.Scenes(output).Last());
 			var prefs = System.IO.File.ReadAllText(System.IO.Path.Combine(play.DataDir, "playerprefs.txt"));
@@ -131,9 +156,11 @@ namespace Game.Tests
 			Assert.Contains("POST /api/User_setting/set", play.ServerLog);
 
 			// the next start shows the kept volume
+			play.Api("User_setting/set", "{\"hash\":\"" + play.UserHash + "\",\"notification_battle_point_recover\":\"0\"}");
 			output = play.Run(Cmds(NextStart(play), ToSubMenu("OptionBtn", "Option"), new[] {
-				"wait-layer Ae/SubMenu/OptionBase:SoundTab", "wait 60", "tap-layer SoundTab", "wait 30", "screen" }));
+				"wait-layer Ae/SubMenu/OptionBase:SoundTab", "wait 60", "tap-layer SoundTab", "wait 30", "screen", "tap-layer CccButton", "wait-scene CCC" }));
 			Assert.Contains("layer BGM_Num text \"" + bgm + "\"", Play.Screens(output)[0]);
+			Assert.Contains("i\tBattlePointPush\t0", System.IO.File.ReadAllText(System.IO.Path.Combine(play.DataDir, "playerprefs.txt")));
 		}
 
 		// J51: the quest list (check_challenge_list) shows the server's quests; a cleared one is claimed (receive_reward), its
