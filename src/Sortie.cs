@@ -427,6 +427,8 @@ public class Sortie : BaseScene
                     Loader.AeBinary.Clear();
                     Loader.AePlayer.Clear();
                     mSubScene.Init();
+                    // An Init that already changed the sub-screen (UniverseMap's jump to ChallengeID) keeps that change.
+                    if (mStep == STEP.SCENECHANGE) break;
                     // If the full loader screen is still up, it is dismissed in place of a
                     // fade-in.
                     if (Loader.Screen.IsBusy)

@@ -6,7 +6,8 @@
 // the CDN stand-in (Assets.ModesNames).
 // Server settings (environment): GAME_SERVER_ARENA_BP (a new user's battle points, default 5, the full count).
 // The event the server runs is the DataEVList record EV101 (the event of the gacha group's box) while its Enable is 1;
-// the home group's event list (Event_list/get_event_list) lists its banner while that list is not empty.
+// the home group's event list (Event_list/get_event_list) lists its banner while that list is not empty, and the sortie
+// group's open areas (release_area, mission/area) hold its areas (EventAreas).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -115,6 +116,14 @@ namespace GameServer
 
 			/// <summary>The event's DataEVList record while it is enabled, else null.</summary>
 			static string[] Event() => Master("DataEVList").FirstOrDefault(r => r[0] == EVENT && r[6] == "1");
+
+			/// <summary>The areas the running event opens (the sortie group's release_area and mission/area list them too): the
+			/// DataMissionArea records of its AreaTag, one a level ("_L1", "_L2", ...); none without the event.</summary>
+			internal static IEnumerable<string> EventAreas()
+			{
+				var ev = Event();
+				return ev == null ? new string[0] : Master("DataMissionArea").Where(r => r[0].StartsWith(ev[2] + "_L")).Select(r => r[0]);
+			}
 
 			static int Item(User u, string id) => u.Items.TryGetValue(id, out var n) ? n : 0;
 

@@ -249,7 +249,7 @@ namespace GameServer
 
 		// ---- J27 universe map ----
 
-		static JsonData[] AreaList(User u) => u.Areas.Select(a => Obj("area", a, "end_at", "")).ToArray();
+		static JsonData[] AreaList(User u) => u.Areas.Concat(Modes.EventAreas()).Select(a => Obj("area", a, "end_at", "")).ToArray();
 
 		static object BattleAll(JsonData q, User u)
 		{

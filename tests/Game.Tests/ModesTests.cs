@@ -71,8 +71,10 @@ namespace Game.Tests
 
 		// J59: with an event the server runs, CCC's event list leads to the event page (check_now_event, check_entry); its
 		// start plays the event script and opens SelectGirls, where cancel returns to the choice; the chosen girl enters
-		// (entry), and a changed difficulty goes to the server (change_difficulty) on the way to Sortie.
-		// Back at CCC (the day's login cards), the event page's box button opens the event's box gacha (get_valid_id).
+		// (entry), and a changed difficulty goes to the server (change_difficulty) on the way to Sortie, which lands on that
+		// difficulty's event area (AREA_E101_L2, opened by the server while the event runs); its mission 502 is fought as
+		// mission 101 is (the first battle won, a withdrawal at the boss) and ends at CCC (sortie/result, Script/MissionEnd).
+		// There (the day's login cards), the event page's box button opens the event's box gacha (get_valid_id).
 		[Fact]
 		public void AnEventIsEnteredWithAChosenGirlItsDifficultyChangedOnTheWayToSortieAndItsBoxOpens()
 		{
@@ -83,8 +85,13 @@ namespace Game.Tests
 				"wait-scene SelectGirls", "wait-layer GirlsName", "wait 60", "tap-layer Ae/GirlsSelectTop:ButtonPos", "wait 60",
 				"tap-layer Ae/GirlsSelectCheck:ButtonRightPos", "wait 60", "screen", "tap-layer Ae/GirlsSelectTop:ButtonPos", "wait 60",
 				"tap-layer Ae/GirlsSelectCheck:ButtonLeftPos", "wait-scene SystemEvent", "wait-layer Ae/StargazerTop:Event", "wait 60", "screen",
-				"tap-layer Ae/StargazerTop:ChangeBtn", "wait 10", "tap-layer Ae/StargazerTop:EventSortieBtn", "wait-scene Sortie", "wait 200",
-				"tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC", "wait-layer Ae/EventLoginBonusGetWindow:ButtonOk", "wait 10",
+				"tap-layer Ae/StargazerTop:ChangeBtn", "wait 10", "tap-layer Ae/StargazerTop:EventSortieBtn", "wait-scene Sortie",
+				"wait-layer Ae/AreaMap/AreaMapArea:StageID", "wait 100", "screen" },
+				Play.CCCToStrategyMap.Skip(Play.CCCToStarMap.Length).Select(c => c.Replace("{101}", "{502}")), new[] {
+				"wait-layer Ae/GoOrBack:BattleButton", "wait 30", "tap-layer Ae/GoOrBack:BattleButton", "wait-layer Ae/Battle/ResultNextBtn:NextBtn 15000",
+				"wait 30", "screen" }, Enumerable.Repeat(new[] { "tap 640 360", "wait 60" }, 10).SelectMany(c => c), new[] {
+				"wait-layer ButtonOk 3000", "wait 10", "tap-layer ButtonOk", "wait-layer Ae/GoOrBack:BattleButton", "wait 30",
+				"tap-layer Ae/GoOrBack:ButtonL", "wait-scene CCC 6000", "wait-layer Ae/EventLoginBonusGetWindow:ButtonOk", "wait 10",
 				"tap-layer Ae/EventLoginBonusGetWindow:ButtonOk", "wait 60", "tap 640 360", "wait 60", "tap 640 360", "wait 30", "tap 640 360",
 				"wait-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 10", "tap-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 60", "tap 640 360",
 				"wait 80", "tap 640 360", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 60", "tap-layer Ae/Menu_Right:EventButton",
@@ -99,9 +106,14 @@ namespace Game.Tests
 			Assert.Contains("layer ChangeBtnFont atlas Atlas/StargazerTop:ChangeBtn2", screens[2]);
 			Assert.Contains("Script/SystemEventStart", output);
 			Assert.Contains("Sortie", Play.Scenes(output));
-			Assert.Contains("layer GachaName1 text \"Event Box\"", screens[3]);
-			foreach (var call in new[] { "check_now_event", "check_entry", "entry", "change_difficulty" })
-				Assert.Contains("POST /api/System_event/" + call, play.ServerLog);
+			Assert.Contains("ae Ae/AreaMap/AREA_E101_L2", screens[3]);
+			Assert.Contains("layer StageID text \"502\"", screens[3]);
+			Assert.Contains("layer QuestTitle text \"Event Mission (Hard)\"", screens[4]);
+			Assert.Contains("Script/MissionEnd", output);
+			Assert.Contains("layer GachaName1 text \"Event Box\"", screens[5]);
+			foreach (var call in new[] { "System_event/check_now_event", "System_event/check_entry", "System_event/entry",
+				"System_event/change_difficulty", "battle/result", "sortie/result" })
+				Assert.Contains("POST /api/" + call, play.ServerLog);
 			Assert.Contains("POST /api/Event_gatcha_box/get_valid_id", play.ServerLog);
 		}
 
