@@ -32,7 +32,8 @@ namespace GameServer
 			static readonly Random random_ = new Random();
 			const int OBSERVE_SECONDS = 3600, MATERIAL_GACHA_PRICE = 1000;
 
-			// Shop products: id, name, pay type (Shop.PAY_TYPE; star badges are the item STARBADGE), price, what it gives (Shop.RECEIVE_TYPE, id, count; a
+			// Shop products: id, name, pay type (Shop.PAY_TYPE; star badges are the item STARBADGE, an item price is in VR badges,
+			// the item VRBADGE the arena's rewards give), price, what it gives (Shop.RECEIVE_TYPE, id, count; a
 			// lucky bag gives several), tab (1-5; 0 = offered only by shop/get_dialog_item), purchase limit (0 = none).
 			class Prod
 			{
@@ -41,7 +42,7 @@ namespace GameServer
 				public (int type, string id, int num)[] Recv;
 			}
 			static Prod P(string id, string name, int pay, int price, int tab, int limit, params (int, string, int)[] recv) =>
-				new Prod { Id = id, Name = name, Pay = pay, PayId = pay <= 1 ? "STARBADGE" : "", Price = price, Tab = tab, Limit = limit, Recv = recv };
+				new Prod { Id = id, Name = name, Pay = pay, PayId = pay <= 1 ? "STARBADGE" : pay == 2 ? "VRBADGE" : "", Price = price, Tab = tab, Limit = limit, Recv = recv };
 			static readonly Prod[] products_ = {
 				P("SP_OBSERVE", "Rapid Observation", 0, 5, 1, 0, (2, "OBSERVE", 1)),
 				P("SP_REPAIR", "Rapid Repair", 0, 5, 1, 0, (2, "REPAIR", 1)),
@@ -56,8 +57,11 @@ namespace GameServer
 				P("SP_DOPEN_ARMS", "Armory +5", 0, 10, 0, 0, (8, "DOPEN_ARMS", 5)),
 				P("SP_DOPEN_ROBBY", "Star Lobby +5", 0, 10, 0, 0, (8, "DOPEN_ROBBY", 5)),
 				P("SP_DOPEN_MATERIAL", "Warehouse +10", 0, 10, 0, 0, (8, "DOPEN_MATERIAL", 10)),
+				P("SP_VR_BP_RECOVER", "BP Recovery", 2, 3, 5, 0, (2, "BP_RECOVER", 1)),
+				P("SP_VR_TICKET", "Gacha Ticket", 2, 10, 5, 0, (2, "GACHA_TICKET01", 1)),
 			};
-			static readonly string[] shopTabs_ = { "Items", "Materials", "Lucky Bags", "Specials", "Events" };
+			// The tabs; the fifth is the arena's exchange, which the VR lobby's exchange button opens by its name (J57).
+			static readonly string[] shopTabs_ = { "Items", "Materials", "Lucky Bags", "Specials", "演習" };
 			static readonly Dictionary<string, string> holderOf_ = new Dictionary<string, string> {
 				{ "DOPEN_OBSERVE", "observe_holder_max" }, { "DOPEN_REPAIR", "repair_holder_max" }, { "DOPEN_HANGAR", "robot_holder_max" },
 				{ "DOPEN_ARMS", "arms_holder_max" }, { "DOPEN_ROBBY", "pilot_holder_max" }, { "DOPEN_MATERIAL", "material_holder_max" },

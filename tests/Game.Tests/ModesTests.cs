@@ -17,6 +17,10 @@ namespace Game.Tests
 
 		static string[] Cmds(params IEnumerable<string>[] parts) => parts.SelectMany(p => p).ToArray();
 
+		/// <summary>The day's login cards at a later visit of CCC, tapped through until its news shows.</summary>
+		static readonly string[] PastLoginCards = { "wait-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 10", "tap-layer Ae/LoginBonusGetWindow:ButtonOk",
+			"wait 60", "tap 640 360", "wait 80", "tap 640 360", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 60" };
+
 		static readonly string[] ToLobby = {
 			"tap-layer Ae/Menu_Right:VrMission", "wait-scene VRMissionLobby", "wait-layer Ae/Arena/ArenaTop:OpponentButton", "wait 60",
 		};
@@ -26,7 +30,9 @@ namespace Game.Tests
 		// (recover_all); at full points the recovery shows VRMISSION_BPREPAIR_NG; the total-RP reward list's reward is claimed
 		// (complete_total_rp_reward) and shown. J58: the opponents list the second user (made first); choosing yourself shows
 		// VRMISSION_ERROR_MYSELF; the second user's VRMISSION_BATTLE_CONFIRM leads through arena/battle_start to the battle, which
-		// runs to its end; arena/battle_end's RP change shows against the opponent's name, then unit/getunit and CCC.
+		// runs to its end; arena/battle_end's RP change shows against the opponent's name, then unit/getunit and CCC. Back in
+		// the lobby (4 points), the exchange opens the Shop on its "演習" tab: a BP_RECOVER bought for 3 of the 5 VR badges
+		// the reward gave, a 10-badge item shows SHOP_ATTENTION; the lobby's recovery then spends the bought item.
 		[Fact]
 		public void TheArenaLobbyRecoversBattlePointsClaimsARewardAndBattlesTheSecondUser()
 		{
@@ -47,9 +53,14 @@ namespace Game.Tests
 				"tap-layer Ae/Arena/OpponentCell{Bob}:ListCell1", "wait 30", "screen", "tap-layer Ae/MessageBox_01:ButtonYes",
 				"wait-scene VRBattleBase", "wait-layer Ae/Arena/ArenaResultStatusFlow:EnemyName 9000", "wait 300", "screen",
 				"tap 640 360", "wait 150", "tap 640 360", "wait 150", "tap 640 360", "wait 150", "tap 640 360", "wait 150", "tap 640 360",
-				"wait-scene CCC" }));
+				"wait-scene CCC" }, PastLoginCards, ToLobby, new[] { "tap-layer Ae/Arena/ArenaTop:TradeShopButton", "wait-scene Shop",
+				"wait-layer Ae/ShopIcon:IconBase", "wait 60", "tap-layer Ae/ShopIconLine:IconBase", "wait 30", "tap-layer Ae/ShopPopupWin01:BuyBtn",
+				"wait 60", "screen", "tap-layer Ae/ShopPopupWin03:OkBtn", "wait 30", "tap-layer Ae/ShopIcon:IconBase", "wait 30", "screen",
+				"tap-layer Ae/ShopPopupWin02:ReturnBtn", "wait 30", "tap-layer Ae/ShopTop:ArenaButton", "wait-scene VRMissionLobby",
+				"wait-layer Ae/Arena/ArenaTop:BpRepairButton", "wait 60", "tap-layer Ae/Arena/ArenaTop:BpRepairButton", "wait 30",
+				"tap-layer Ae/MessageBox_05:ButtonYes", "wait 60", "screen" }));
 			var screens = Play.Screens(output);
-			Assert.Equal(7, screens.Count);
+			Assert.Equal(10, screens.Count);
 			Assert.Contains("layer RankText text \"2\"", screens[0]);
 			Assert.Contains("layer RatingPointText text \"10.00\"", screens[0]);
 			Assert.Contains("layer BpNumberR text \"0\"", screens[0]);
@@ -62,9 +73,14 @@ namespace Game.Tests
 			Assert.Contains("layer MainText text \"Battle Bob?\"", screens[5]);
 			Assert.Contains("layer EnemyName text \"Bob\"", screens[6]);
 			Assert.Matches("layer UserRatingPoint(Up|Down) text \"[+-]0\\.\\d\\d\"", screens[6]);
-			Assert.Equal(new[] { "VRBattleBase", "CCC" }, Play.Scenes(output).TakeLast(2));
+			Assert.Contains("layer TabFontOn text \"演習\"", screens[7]);
+			Assert.Contains("layer ArenaNum text \"2\"", screens[7]);
+			Assert.Contains("layer StarRresult text \"2\"", screens[7]);
+			Assert.Contains("layer Attention text \"SHOP_ATTENTION\"", screens[8]);
+			Assert.Contains("layer BpNumberW text \"5\"", screens[9]);
+			Assert.Equal(new[] { "VRBattleBase", "CCC" }, Play.Scenes(output).SkipWhile(c => c != "VRBattleBase").Take(2));
 			foreach (var call in new[] { "battle_point/timeover", "arena/get_arena_common_data", "battle_point/recover_one",
-				"battle_point/recover_all", "arena/complete_total_rp_reward", "arena/battle_start", "arena/battle_end" })
+				"battle_point/recover_all", "arena/complete_total_rp_reward", "arena/battle_start", "arena/battle_end", "shop/buy" })
 				Assert.Contains("POST /api/" + call, play.ServerLog);
 			Assert.Contains("POST /api/unit/getunit", play.ServerLog.Substring(play.ServerLog.IndexOf("arena/battle_end")));
 		}
@@ -92,9 +108,8 @@ namespace Game.Tests
 				"wait 30", "screen" }, Enumerable.Repeat(new[] { "tap 640 360", "wait 60" }, 10).SelectMany(c => c), new[] {
 				"wait-layer ButtonOk 3000", "wait 10", "tap-layer ButtonOk", "wait-layer Ae/GoOrBack:BattleButton", "wait 30",
 				"tap-layer Ae/GoOrBack:ButtonL", "wait-scene CCC 6000", "wait-layer Ae/EventLoginBonusGetWindow:ButtonOk", "wait 10",
-				"tap-layer Ae/EventLoginBonusGetWindow:ButtonOk", "wait 60", "tap 640 360", "wait 60", "tap 640 360", "wait 30", "tap 640 360",
-				"wait-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 10", "tap-layer Ae/LoginBonusGetWindow:ButtonOk", "wait 60", "tap 640 360",
-				"wait 80", "tap 640 360", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 60", "tap-layer Ae/Menu_Right:EventButton",
+				"tap-layer Ae/EventLoginBonusGetWindow:ButtonOk", "wait 60", "tap 640 360", "wait 60", "tap 640 360", "wait 30", "tap 640 360" },
+				PastLoginCards, new[] { "tap-layer Ae/Menu_Right:EventButton",
 				"wait-layer Ae/EventListCell:EventBanner", "wait 300", "tap-layer Ae/EventListCell#0:EventBanner", "wait-scene SystemEvent",
 				"wait-layer Ae/StargazerTop:Event", "wait 60", "tap-layer Ae/StargazerTop:EventGachaBtn", "wait-scene Gacha",
 				"wait-layer Ae/GachaMain_Event:GachaName1", "wait 30", "screen" }));
