@@ -109,6 +109,9 @@ namespace GameServer
 			int rank = Int(q, "score");
 			// A battle the program reports as won (rank S..C) earns the point's EXP and credit.
 			bool won = rank >= 0 && rank <= 3 && p != null;	// RESULT: S = 0 .. C = 3
+			// A boss point (BOSS, BIGBOSS) won with rank A or better is the map's clear as the client counts it (NormalBattle),
+			// kept in the running sortie for sortie/result.
+			if (u.Stg != null && won && (p.Value.type == 5 || p.Value.type == 6) && rank <= 1) u.Stg["clear_rank"] = rank;
 			int exp = won ? p.Value.exp : 0, credit = won ? p.Value.credit : 0;
 			int lv = u.Lv;
 			u.Exp += exp;

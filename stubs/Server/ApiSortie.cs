@@ -260,7 +260,6 @@ namespace GameServer
 
 		static object BattleAll(JsonData q, User u)
 		{
-			KeepBossRank();
 			return Obj("timeover", new JsonData[0], "getunits", u.GetUnits(),
 				"complete_mission", FlagList(u),
 				"release_area", Obj("server_at", Now(), "areas", AreaList(u)),
@@ -400,21 +399,6 @@ namespace GameServer
 		/// <summary>The flags the calls changed, as flag/get_list (and battle_all's complete_mission) answer them.</summary>
 		static JsonData FlagList(User u) => Obj("flag", string.Join(",", u.FlagStates.Keys), "status", Join(u.FlagStates.Values),
 			"count", Join(u.FlagStates.Keys.Select(k => u.FlagCounts.GetValueOrDefault(k))));
-
-		// battle/result (the battle group's) reports each battle's mission, point and rank; a boss point (BOSS, BIGBOSS) won
-		// with rank A or better is the map's clear as the client counts it (NormalBattle IsMapClear), kept in the running
-		// sortie for sortie/result. Wrapped once every group has registered (at the first battle_all, before any sortie).
-		static bool bossRank_;
-		static void KeepBossRank()
-		{
-			if (bossRank_ || !handlers_.TryGetValue("battle/result", out var result)) return;
-			bossRank_ = true;
-			handlers_["battle/result"] = (q, u) => {
-				var p = MapPoint(Str(q, "map_no"), Str(q, "map_point"));
-				if (u.Stg != null && p != null && (p.Value.type == 5 || p.Value.type == 6) && Int(q, "score") <= 1) u.Stg["clear_rank"] = Int(q, "score");
-				return result(q, u);
-			};
-		}
 
 		/// <summary>A mission cleared with a rank: kept with its best rank; its ControlFlag (DataMission) counts a MISSION_CLEAR.</summary>
 		static void MissionCleared(User u, string id, int rank)
