@@ -51,7 +51,7 @@ namespace Game.Tests
 			System.IO.Directory.Delete(play.DataDir, true);
 			output = play.Run(Cmds(Play.NewUserToCCC, new[] { "tap-layer MenuMessage", "wait-scene Mail", "wait-layer Ae/MailboxCell:Title", "wait 30",
 				"tap-layer Ae/MailboxCell{Star Badges}:TapArea", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 20", "tap-layer ButtonOk",
-				"wait-layer Ae/MessageBox_07:ButtonOk", "wait 20", "screen", "tap-layer ButtonOk", "wait 60", "tap-layer ReadBtn", "wait 30",
+				"wait-layer Ae/MessageBoxCell:ItemText", "wait 30", "screen", "tap-layer ButtonOk", "wait 60", "tap-layer ReadBtn", "wait 30",
 				"tap-layer Ae/MailboxCell{Star Badges}:TapArea", "wait-layer Ae/MessageBox_02:ButtonOk", "wait 20", "screen", "tap-layer ButtonOk",
 				"wait 30", "tap-layer CccButton", "wait-scene CCC" }));
 			screens = Play.Screens(output);
