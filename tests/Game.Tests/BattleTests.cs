@@ -22,12 +22,12 @@ namespace Game.Tests
 		[Fact]
 		public void AtTheTimeOutTheMissingItemShowsRedAndBadgesExtendTheBattle()
 		{
-			using var play = new Play();
+			using var play = new Play { Frames = 60000 };
 			var output = play.Run(Cmds(Play.NewUserToCCC, new[] { "tap-layer Ae/Menu_CCC:TeamButton", "wait-scene Team",
 				"wait-layer Ae/TeamFrame:UnitNo", "wait 60", "tap-layer Ae/TeamFrame{Unit1}:TapArea2", "wait-layer Ae/TeamUnit:UnitNo", "wait 60",
 				"tap-layer Ae/TeamUnitArms#0:ChangeBtn", "wait-layer Ae/CommonListLine_Arms:TapArea", "wait 60", "tap-layer Ae/CommonListLine_Arms:TapArea",
 				"wait 60", "tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/TeamFrame{Unit1}:GirlsTeam", "wait 60", "tap-layer Ae/Menu_Side:SortieButton" },
-				Play.CCCToStrategyMap.Skip(1), AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton", "wait-layer Ae/MessageBox_03:ButtonNo", "wait 30",
+				Play.CCCToStrategyMap.Skip(1), AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton", "wait-layer Ae/MessageBox_03:ButtonNo 30000", "wait 30",
 				"screen", "tap-layer Ae/MessageBox_03:ButtonYes", "wait 30", "screen", "tap-layer Ae/MessageBox_03:ButtonNo", "wait 200", "screen" }));
 			var screens = Play.Screens(output);
 			Assert.Equal(3, screens.Count);

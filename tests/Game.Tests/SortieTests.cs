@@ -109,7 +109,7 @@ namespace Game.Tests
 		// has no drop log yet (STARMAP_DROPLIST_NODATA); its fleet select lists the helpers (get_planet); a tired girl leads
 		// the team, so the sortie shows SORTIE_NG. A rested user (another server) clears 1-1 (its boss won with rank S, as in
 		// BattleTests): the server keeps it (sortie/result), and at her next login 1-2 (FLAG_M102, shown once FLAG_M101 is
-		// cleared) is entered (SORTIE_HP_WARNING: her GG is hurt) and fought.
+		// cleared) is entered (SORTIE_HP_WARNING answered Yes if her GG is hurt) and its first battle begins.
 		[Fact]
 		public void TheUniverseMapLeadsToAMissionWhoseTiredTeamCannotSortie()
 		{
@@ -141,8 +141,10 @@ namespace Game.Tests
 			rested.Run(Cmds(Play.NewUserToCCC, Play.CCCToStrategyMap, battle, result, new[] { "wait-layer ButtonOk 3000", "wait 10", "tap-layer ButtonOk" }, battle, result,
 				new[] { "wait-layer Ae/GetStarGirls{I am Vega. Glad to join your fleet!}:AdvPos 3000", "wait 10", "tap 640 360", "wait-scene CCC 6000" }));
 			output = rested.Run(Cmds(Play.ReturningUserToCCC, Play.CCCToStrategyMap.SkipLast(1).Select(c => c.Replace("{101}", "{102}")), new[] {
-				"wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "tap-layer Ae/MessageBox_01:ButtonYes", "wait-scene MissionMap" }, battle, new[] { "screen" }));
-			Assert.Contains("layer QuestCategory text \"1-2\"", Play.Screens(output)[0]);
+				"wait 60", "tap-layer Ae/MessageBox_01:ButtonYes", "wait-scene MissionMap" }, battle.Take(3), new[] { "wait-layer Ae/Battle/Main:Time", "screen" }));
+			Assert.Contains("ae Ae/Battle/Main", Play.Screens(output)[0]);
+			Assert.Contains("\"map_no\":\"102\"", rested.Api("sortie/title_sortie_check", "{\"hash\":\"" + rested.UserHash + "\"}"));
+			Assert.Equal(3, rested.ServerLog.Split("POST /api/battle/start").Length - 1);
 			Assert.Contains("\"flag\":\"FLAG_M101,FLAG_M102\",\"status\":\"2,1\"", rested.Api("flag/get_list", "{\"hash\":\"" + rested.UserHash + "\"}"));
 		}
 

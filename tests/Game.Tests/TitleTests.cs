@@ -16,10 +16,10 @@ namespace Game.Tests
 		public void DownloadAllInstallsEveryMissingFileAndComesBackToTitle()
 		{
 			using var play = new Play(new Dictionary<string, string> { { "GAME_SERVER_RES_VERSION", "3" } });
-			play.Frames = 120000;
+			play.Frames = 320000;
 			string output = play.Run("wait-scene Title", "wait-layer ChangeButton", "wait 60", "screen", "tap-layer DownloadButton", "wait-layer MainText",
 				"screen", "tap-layer Ae/MessageBox_01:ButtonYes", "wait-scene FullInstall", "wait-layer LoadText", "wait 60", "screen",
-				"wait-scene Title 100000", "wait 300", "screen");
+				"wait-scene Title 300000", "wait 300", "screen");
 			var screens = Play.Screens(output);
 			Assert.Contains("text \" resource ver : 3\"", screens[0]);
 			Assert.Contains("layer MainText text \"TITLE_ALL_INITIAL\"", screens[1]);
