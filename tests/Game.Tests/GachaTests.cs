@@ -14,9 +14,9 @@ namespace Game.Tests
 	public class GachaTests
 	{
 		/// <summary>A new user (with these start holdings, GAME_SERVER_NEW_USER) from the start to CCC, then the menu's
-		/// Gacha button and these commands; returns the Player output.</summary>
+		/// Gacha button and these commands (after its banners load: the top takes no tap before); returns the Player output.</summary>
 		static string Gacha(Play play, params string[] commands) => play.Run(Play.NewUserToCCC
-			.Concat(new[] { "tap-layer Ae/Menu_CCC:GachaButton", "wait-scene Gacha", "wait-layer Ae/GachaTop:Observation", "wait 60" })
+			.Concat(new[] { "tap-layer Ae/Menu_CCC:GachaButton", "wait-scene Gacha", "wait-layer Ae/GachaTop:Observation", "wait 300" })
 			.Concat(commands).ToArray());
 
 		static Play NewPlay(string start = null) => new Play(start == null ? null : new Dictionary<string, string> { { "GAME_SERVER_NEW_USER", start } });
