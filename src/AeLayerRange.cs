@@ -14,7 +14,7 @@ public class AeLayerRange : AeLayerAtlas
 	public AeLayerRange( params Atlas.Texture[] texs ) : base( texs[0] )
 	{
 		texs_ = texs;
-		RangeNo = 1;
+		RangeNo = 0;
 	}
 	/// <summary>
 	/// Atlas textures are looked up as layerName1..layerNameN, so the index is zero-based while the
