@@ -209,8 +209,11 @@ public class ArmsRecipeData
 							
 							for( int i = 0; i < aData.Length; i++ )
 							{
-								// Each returned id must exist, or Get throws inside the callback.
-								UserData.ArmsRecipe.Get( aData[i] );
+								// Ids missing from the master list are skipped, since Get throws for them.
+								if( UserData.ArmsRecipe.List.ContainsKey( aData[i] ) )
+								{
+									UserData.ArmsRecipe.Get( aData[i] );
+								}
 							}
 						}
 						
