@@ -81,7 +81,7 @@ public class AssetManager
 			if( inst_data_.Installed == false ) return false;
 
 			// ストリーム
-			return StreamList.Installed;
+			return StreamList == null || StreamList.Installed;
 		}
 	}
 
@@ -250,6 +250,7 @@ public class AssetManager
 					}
 
 					hash_ = item.hash;
+					inst_ = false;
 					break;
 
 				case State.READ:
@@ -277,7 +278,8 @@ public class AssetManager
 						}
 						else
 						{
-							state_ = State.INST_WRITE;
+							inst_ = true;
+							state_ = State.THREAD_START;
 						}
 					}
 					else
@@ -288,8 +290,9 @@ public class AssetManager
 				case State.INST_WRITE:
 					if( Install.Active == true ) return null;
 					Install.Write( grp_, no_, bin_ );
-					state_ = State.THREAD_START;
-					break;
+					state_ = State.NONE;
+					ref_--;
+					return out_;
 
 				case State.THREAD_START:
 					out_ = new byte[ bin_.Length ];
@@ -315,6 +318,10 @@ public class AssetManager
 							AssetManager.inst_data_.Reset( item_[ grp_ ][ no_ ].tno );
 							ServerError.Set( "hash error (" + item_[ grp_ ][ no_ ].name + ")" );
 							state_ = State.ERROR;
+						}
+						else if( inst_ == true )
+						{
+							state_ = State.INST_WRITE;
 						}
 						else
 						{
@@ -358,6 +365,7 @@ public class AssetManager
 		byte[] bin_;
 		byte[] out_;
 		long hash_;
+		bool inst_;
 		ServerReader www_;
 		int grp_;
 		int no_;
@@ -575,6 +583,7 @@ public class AssetManager
 					}
 
 					// ストリーミングアセット
+					if( StreamList != null )
 					foreach( var item in StreamList.ItemList )
 					{
 						if( item.install == false ) max_++;
@@ -591,7 +600,7 @@ public class AssetManager
 					if( max_ > 0 )
 					{
 						no_ = 0;
-						if( StreamList.ItemList.Length > 0 )
+						if( StreamList != null && StreamList.ItemList.Length > 0 )
 						{
 							state_ = State.STREAM;
 						}
