@@ -29,7 +29,7 @@ public class BATTLE_POINT
 			{
 				// The refill length passed as the minutes field is only used as the interval for
 				// the next point; Set takes the duration from the two dates.
-				Set( mNow + 1, DateTime.Now, DateTime.Now.AddMinutes( RECOVER_MINUTES ), 60 );
+				Set( mNow + 1, DateTime.Now, DateTime.Now.AddMinutes( RECOVER_MINUTES ), RECOVER_MINUTES );
 			}
 			return mNow;
 		}
