@@ -1918,6 +1918,12 @@ public class BaseAPI
 				                +_data.ToString()+"="+(string)data+"]が不正です。", null );
 				return 0.0f;
 			}
+			else if( data.IsDouble ) {
+				return (float)(double)data;
+			}
+			else if( data.IsInt ) {
+				return (int)data;
+			}
 			else {
 				return (long)data;
 			}
