@@ -53,7 +53,8 @@ public abstract class BaseLoader
             // first or list_ is null.
             if (value)
             {
-                if (list_.Count > 0) Start();
+                if (IsBusy) enable_ = true;
+                else if (list_.Count > 0) Start();
             }
             else
             {
