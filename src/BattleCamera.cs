@@ -125,7 +125,7 @@ public class BattleCamera : MonoBehaviour {
 			var per = m_BezierCurve.Evaluate(m_TimeCount / m_BezierTime);
 			m_TimeCount += Time.deltaTime;
 
-			mTransform.position = m_AllyFlag.mTransform.position + Quaternion.LookRotation(direction, Battle.WorldUp) * (m_Bezier.GetPointAtTime(per) + m_InitCameraPos);
+			mTransform.position = m_AllyFlag.mTransform.position + Quaternion.LookRotation(direction, Battle.WorldUp) * (m_Bezier.GetPointAtTime(per) + m_InitCameraPos * (1f - per));
 			targetPos = Vector3.Lerp(m_EnemyFlag.mTransform.position, targetPos, per);
 		}
 		else {
