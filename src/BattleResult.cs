@@ -1766,8 +1766,8 @@ public class BattleResult : BaseRoom
 		string destroy_boss_parts = string.Empty;
 		if(mBattleMap.GetPointEvent( mMapPoint ).type == EVENT_OBJECT.BIGBOSS)
 		{
-			// DestroyBossParts is indexed here before the null check on the next line.
-			boss_lottery_ids = Battle.DestroyBossParts[0] != "NONE" ? mBattleMap.GetBigBossGirlDropId( mMapPoint ) : "NONE";
+			// A missing DestroyBossParts array gives "NONE" for the lottery id.
+			boss_lottery_ids = Battle.DestroyBossParts != null && Battle.DestroyBossParts[0] != "NONE" ? mBattleMap.GetBigBossGirlDropId( mMapPoint ) : "NONE";
 			if( Battle.DestroyBossParts != null )
 			{
 				destroy_boss_parts = BaseAPI.setStringArray( Battle.DestroyBossParts );
