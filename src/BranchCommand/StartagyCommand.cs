@@ -212,9 +212,9 @@ public class TypeOrg : StartagyCommandBase
 		bool flg = true;
 		for(int i=0; i<robot.Length; ++i)
 		{
-			// Strict greater-than per type: a type needing zero still needs at least one unit in
+			// At least the required count per type: a type needing zero needs no unit in
 			// the team.
-			flg &= (org[i]>robot[i]);
+			flg &= (org[i]>=robot[i]);
 		}
 
 		int rand = StratagyRand();
