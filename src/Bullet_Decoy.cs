@@ -59,7 +59,7 @@ public class Bullet_Decoy : Bullet, IBulletTarget
     protected override void BeforeHit()
     {
         // 味方でレーダーの範囲を超えていたら破棄
-        float distance = GUnit.Distance(GUnit.Force == FORCE.ALLY ? GUnit.m_EnemyFlag : GUnit.FlagShip);
+        float distance = GUnit.Distance(GUnit.Force == FORCE.ALLY ? GUnit.FlagShip : GUnit.m_EnemyFlag);
         // Only in main mode: a decoy 50 or more units from its own side's reference ship is
         // removed.
         if (distance >= MISS_DISTANCE && Battle.IsMainMode)
