@@ -129,9 +129,9 @@ public class CCC : Garrimex.BaseScene {
 			UserData.NewFlagReset();
 		}
 
-		// The script check is queued after GetCCCAll, so it runs only once the fetch queue reaches
-		// it.
-		BaseAPI.AddQueue(GetCCCAll);
+		// GetCCCAll queues the fetch before the script check, so the check runs only once the
+		// fetch has been handled.
+		GetCCCAll();
 
 		//チュートリアル中でなければスクリプトイベント
 		BaseAPI.AddQueue(() => {
