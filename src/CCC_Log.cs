@@ -173,7 +173,8 @@ public class CCC_Log
 				else if ( StackList.Count > 0 )
 				{//まだ次がある
 					// At ten visible lines the oldest must leave before a new one can enter.
-					if ( AeList.Count >= CELL_MAX )
+					if ( AeList.Count >= CELL_MAX
+						|| ( StackList[0].IsTopic && AeList.Contains( mAe[(int)AEDATA.TOPIC_CELL0 + mTopCount] ) ) )
 					{
 						CellOut();
 					}
