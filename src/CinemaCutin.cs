@@ -394,10 +394,10 @@ public class CinemaCutin
     public void CutinLoadReserve(CinemaOrder order)
     {
         // 予備[誰が]行動する
-        if (mOrder.IsReserve)
+        if (order.IsReserve)
         {
             var trigger = "BTL_SG_RESERVE";
-            var gid = mOrder.ReserveUnit.Girl.GID;
+            var gid = order.ReserveUnit.Girl.GID;
             var aePath = OriginData.GetCinemaCutinAe(gid, DataVoices.List[gid][trigger].FaceId);
             var atlasPath = OriginData.GetCinemaCutinAtlas(gid, DataVoices.List[gid][trigger].FaceId);
             Loader.AePlayer.CreateAsync(aePath, atlasPath, (_ap) => { mAe[(int)CinemaDirector.AePlayEvent.EVENT.RESERVE] = _ap; });
@@ -407,7 +407,7 @@ public class CinemaCutin
 
             // The relief base shows the reserve girl's name as text. This requires Init to have
             // run, so that mBaseAe is filled.
-            mBaseAe[(int)BASE_AE.RELIEF]["GirlsName"].String = mOrder.ReserveUnit.Girl.Name;
+            mBaseAe[(int)BASE_AE.RELIEF]["GirlsName"].String = order.ReserveUnit.Girl.Name;
         }
     }
 
