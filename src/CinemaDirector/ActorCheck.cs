@@ -9,6 +9,15 @@ public class ActorCheck : MonoBehaviour {
 
     public ActorTrackGroup ActorTrack;
 
+    void Awake () {
+        // Update stops while this object is inactive, so the check also runs before each render.
+        Application.onBeforeRender += Update;
+    }
+
+    void OnDestroy () {
+        Application.onBeforeRender -= Update;
+    }
+
 	void Update () {
 
         if (ActorTrack != null)

@@ -37,6 +37,9 @@ namespace UnityEngine
 		/// <summary>Logged and flagged for the host (EngineLoop.QuitRequested).</summary>
 		public static void Quit() { Debug.Log("Application.Quit"); EngineLoop.QuitRequested = true; }
 		public static void CaptureScreenshot(string filename) { }
+		/// <summary>Raised by EngineLoop.Frame after LateUpdate, where a device renders.</summary>
+		public static event Action onBeforeRender;
+		internal static void BeforeRender() { onBeforeRender?.Invoke(); }
 	}
 
 	public static class SleepTimeout

@@ -57,6 +57,7 @@ namespace UnityEngine
 			Animator.Tick();
 			RunCoroutines(false);
 			Each("LateUpdate");
+			Application.BeforeRender();
 			Each("OnGUI");
 			RunCoroutines(true);
 			foreach (KeyValuePair<Object, float> d in sDestroys.ToArray())
