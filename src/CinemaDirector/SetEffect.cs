@@ -19,6 +19,8 @@ namespace CinemaDirector
 		/// One instance per event; later triggers move and reuse it instead of creating another.
 		/// </summary>
 		GameObject effect;
+
+		bool reverseEndHooked;
 		
 		// IPrefabSave
 		public GameObject Prefab { get { return this.effectResource; } set { this.effectResource = value; } }
@@ -86,12 +88,13 @@ namespace CinemaDirector
 			effect.transform.localScale = Vector3.one;
 			effect.SetActive( true );
 
-			if( this.NotAttach )
+			if( this.NotAttach && !reverseEndHooked )
 			{
-				// A handler is added on every trigger; at reverse end it moves the effect under
+				// A handler is added once; at reverse end it moves the effect under
 				// the cutscene, keeping its world position.
+				reverseEndHooked = true;
 				this.Cutscene.OnReverseEnd += () =>
-				{ effect.transform.SetParent( this.Cutscene.transform, true ); };
+				{ if( effect != null ) effect.transform.SetParent( this.Cutscene.transform, true ); };
 			}
 			if( !AutoStart )
 			{
