@@ -201,12 +201,12 @@ public class CinemaPlayer
     /// <summary>アクターリセット</summary>
     public void ResetActor()
     {
-        // mActorSave is never cleared here, so the saved entries pile up across plays and every
-        // one is restored again.
+        // Restores every saved entry, then clears the list for the next play.
         foreach (var itr in mActorSave)
         {
             itr.LoadActor();
         }
+        mActorSave.Clear();
         mActors.Clear();
     }
 
