@@ -1293,12 +1293,12 @@ public class CommonCellUtils {
 		{
 			isResources = false;
 		}
-		// Every material slot is looked up and compared with its quantity. Any missing or short
-		// slot fails the recipe.
+		// Every material slot not marked "NONE" is looked up and compared with its quantity. Any
+		// missing or short slot fails the recipe.
 		for(int i=0;i<recipe.Materials.Length;++i)
 		{
 			HoldMaterial holdMaterial = UserData.Materials.FindSameMaterial(recipe.Materials[i]);
-			if(holdMaterial==null || holdMaterial.Count<recipe.Quantitys[i])
+			if(recipe.Materials[i] != "NONE" && (holdMaterial==null || holdMaterial.Count<recipe.Quantitys[i]))
 			{
 				isResources = false;
 				break;
@@ -1306,7 +1306,7 @@ public class CommonCellUtils {
 		}
 		
 		//基盤武器が無い場合は製造不可とする
-		if(UserData.Arms.GetHoldArms(arms=>arms!=null&&arms.AID==dataArms.BaseWeapon).Count == 0)
+		if(dataArms.BaseWeapon!="NONE" && UserData.Arms.GetHoldArms(arms=>arms!=null&&arms.AID==dataArms.BaseWeapon).Count == 0)
 		{
 			isResources = false;
 		}
