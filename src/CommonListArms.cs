@@ -855,13 +855,13 @@ public class CommonListArms
 	private void SetUpNormalCell(AePlayer _ae, Atlas _atlasAms, Atlas _atlasGirl, HoldArms _arms, bool _gray)
 	{
 		// Both async loads call this, in either order. It only builds the cell once the AE and the
-		// arms atlas are both present and the girl atlas is present exactly when the item is in a
-		// team. The call that comes last does the setup, and an item with no team never waits for
-		// a girl atlas.
-		if (_ae != null && _atlasAms != null && _arms.IsTeam == (_atlasGirl != null)) {
+		// arms atlas are both present and the girl atlas is present whenever the item's
+		// team slot has a girl. The call that comes last does the setup, and an item with no girl
+		// in its slot never waits for a girl atlas.
+		if (_ae != null && _atlasAms != null && (_atlasGirl != null || _arms.IsTeam == false || UserData.Teams[_arms.TeamNo].Unit[_arms.TeamPos].Girl == null)) {
 			CommonCellUtils.HoldArmsCell_Setup(_arms, _ae, mAtlasList, mSortInfo.Category, _gray);
 			_ae["ArmsPos"] = _atlasAms[0];
-			if (_arms.IsTeam == true) {
+			if (_atlasGirl != null) {
 				_ae["GirlsIcon"] = _atlasGirl[0];
 			}
 			_ae.Play();
@@ -873,10 +873,10 @@ public class CommonListArms
 	{
 		// Same readiness gate as SetUpNormalCell, so the cell is only set up after all the loads
 		// it needs are in.
-		if (_ae != null && _atlasAms != null && _arms.IsTeam == (_atlasGirl != null)) {
+		if (_ae != null && _atlasAms != null && (_atlasGirl != null || _arms.IsTeam == false || UserData.Teams[_arms.TeamNo].Unit[_arms.TeamPos].Girl == null)) {
 			CommonCellUtils.HoldArmsCheckCell_Setup(_arms, _ae, mAtlasList, mSortInfo.Category);
 			_ae["ArmsPos"] = _atlasAms[0];
-			if (_arms.IsTeam == true) {
+			if (_atlasGirl != null) {
 				_ae["GirlsIcon"] = _atlasGirl[0];
 			}
 			
@@ -1336,11 +1336,11 @@ public class CommonListArms
 			mCanvas.enabled = false;
 
 		} else {
-			// This assumes keys 0..Count-1 all exist. A missing key throws on lookup.
+			// A missing key among 0..Count-1 also counts as an incomplete cell.
 			for (int i = 0; i < mCellList.Count; ++i) {
 				// If any cell is still incomplete, the whole list is rebuilt. The recursive call
 				// always takes the rebuild branch because mIsNew is now true, so it cannot loop.
-				if (mCellList[i] == null || mCellList[i].Ae == null || mCellList[i].Atlas == null || mCellList[i].Arms == null) {
+				if (mCellList.ContainsKey(i) == false || mCellList[i] == null || mCellList[i].Ae == null || mCellList[i].Atlas == null || mCellList[i].Arms == null) {
 					// 何らかの理由で読み込んでいないセルの対策
 					mIsNew = true;
 					StartMakeSC();
