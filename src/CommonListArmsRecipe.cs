@@ -856,7 +856,7 @@ public class CommonListArmsRecipe
 	{
 		if (_base != null)
 		{
-			mBaseList.Clear();
+			if (!ReferenceEquals(mBaseList, _base)) { mBaseList.Clear(); }
 			mBaseList = _base;
 			mIsNew = true;
 		}
