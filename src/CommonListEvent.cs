@@ -280,9 +280,9 @@ public class CommonListEvent
 								if (((mMode == MODE.TOP) && mCellList[i].Ae["CommonListCell"].Tap)
 									|| ((mMode == MODE.RESULT) && mCellList[i].Ae["TapArea"].Tap))
 								{
-									// A tap counts only if the cell's line is on screen; with two
-									// cells per line, cell 5 belongs to line 5 / 2 = 2.
-									if (i / CELL_NUM_PER_LINE < mScrollView.m_ScrollContents.Count && mScrollView.m_ScrollContents[i / CELL_NUM_PER_LINE].IsDisp)
+									// A tap counts only if the cell's line is on screen; each
+									// prize has its own line, so cell 5 belongs to line 5.
+									if (i < mScrollView.m_ScrollContents.Count && mScrollView.m_ScrollContents[i].IsDisp)
 									{
 										mTapGG = mCellList[i];
 									}
@@ -291,7 +291,7 @@ public class CommonListEvent
 						}
 					}
 				}
-				else if (!mScrollView.IsScrolling && mAe[(int)AE.TOP]["ListArea"].LongTap)// 長押し処理
+				else if (!mScrollView.IsScrolling && mAeCurBase["ListArea"].LongTap)// 長押し処理
 				{
 					if (mCellList != null && mCellList.Count >= 1)
 					{
@@ -304,7 +304,7 @@ public class CommonListEvent
 								if (((mMode == MODE.TOP) && mCellList[i].Ae["CommonListCell"].Push)
 									|| ((mMode == MODE.RESULT) && mCellList[i].Ae["TapArea"].Push))
 								{
-									if (i / CELL_NUM_PER_LINE < mScrollView.m_ScrollContents.Count && mScrollView.m_ScrollContents[i / CELL_NUM_PER_LINE].IsDisp)
+									if (i < mScrollView.m_ScrollContents.Count && mScrollView.m_ScrollContents[i].IsDisp)
 									{
 										mLongTapGG = mCellList[i];
 									}
@@ -547,7 +547,7 @@ public class CommonListEvent
 	public void SetBaseList(List<EventPrize> _list)
 	{
 		if (_list == null) { return; }
-		mBaseList.Clear();
+		if (!ReferenceEquals(mBaseList, _list)) { mBaseList.Clear(); }
 		mBaseList = _list;
 		mIsNew = true;
 	}
@@ -739,7 +739,8 @@ public class CommonListEvent
 			// whose loads were cut short is never shown half built.
 			for (var i = 0; i < mCellList.Count; i++)
 			{
-				if (mCellList[i] == null ||
+				if (!mCellList.ContainsKey(i) ||
+					mCellList[i] == null ||
 					mCellList[i].Ae == null ||
 					mCellList[i].Atlas == null ||
 					mCellList[i].Prize == null)
