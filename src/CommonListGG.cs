@@ -1098,17 +1098,17 @@ public class CommonListGG
 	/// <param name="_robot">セルに設定するロボット情報</param>
 	private void SetUpNormalCell( Garrimex.AePlayer _ae, Garrimex.Atlas _atlasRobot, Garrimex.Atlas _atlasGirl, HoldRobot _robot )
 	{
-		// Setup waits until the AE and robot atlas exist, and, for a robot in a team, also the
-		// girl atlas. A robot not in a team needs no girl atlas. Partial calls from the load
+		// Setup waits until the AE and robot atlas exist, and, for a robot in a team with a girl,
+		// also the girl atlas. Any other robot needs no girl atlas. Partial calls from the load
 		// callbacks return without doing anything.
 		if( _ae != null &&
 			_atlasRobot != null &&
-			_robot.IsTeam == ( _atlasGirl != null ) )
+			( _atlasGirl != null || !_robot.IsTeam || UserData.Teams[ _robot.TeamNo ].Unit[ _robot.TeamPos ].Girl == null ) )
 		{
 			CommonCellUtils.GGHPCell_Setup( _robot, _ae, mAtlasList, mSortInfo.Category, GrayOut );
 			_ae["GGPos"] = _atlasRobot[ 0 ];
 
-			if(_robot.IsTeam)
+			if( _atlasGirl != null )
 			{
 				_ae[ "GirlsIcon" ] = _atlasGirl[ 0 ];
 			}
@@ -1128,12 +1128,12 @@ public class CommonListGG
 	{
 		if( _ae != null &&
 			_atlasRobot != null &&
-			_robot.IsTeam == ( _atlasGirl != null ) )
+			( _atlasGirl != null || !_robot.IsTeam || UserData.Teams[ _robot.TeamNo ].Unit[ _robot.TeamPos ].Girl == null ) )
 		{
 			CommonCellUtils.GGHPCheckCell_Setup( _robot, _ae, mAtlasList, mSortInfo.Category );
 			_ae[ "GGPos" ] = _atlasRobot[ 0 ];
 
-			if( _robot.IsTeam )
+			if( _atlasGirl != null )
 			{
 				_ae[ "GirlsIcon" ] = _atlasGirl[ 0 ];
 			}
@@ -1580,7 +1580,8 @@ public class CommonListGG
 			// 再構築チェック
 			for( int i = 0 ; i < mCellList.Count ; i++ )
 			{
-				if( mCellList[ i ] == null ||
+				if( !mCellList.ContainsKey( i ) ||
+					mCellList[ i ] == null ||
 					mCellList[ i ].Ae == null || // なぜか破棄されている？
 					mCellList[ i ].Atlas == null ||
 					mCellList[ i ].Robot == null )
