@@ -1343,7 +1343,8 @@ public class CommonListGirl
 			for (int i = 0; i < mCellList.Count; i++)
 			{
 				// このいずれかが初期値なら再生成（新規ファイル読み込み）させる
-				if (mCellList[i] == null ||
+				if (!mCellList.ContainsKey(i) ||
+					mCellList[i] == null ||
 					mCellList[i].Ae == null ||
 					mCellList[i].Atlas == null ||
 					mCellList[i].Girl == null)
