@@ -343,6 +343,9 @@ public class CommonListMaterial {
                 else if( (mScrollView.IsScrolling == false) && mAe[(int)AE.BASE]["ListArea"].Tap ) {
                     if( mCellList != null && mCellList.Count >= 1 ) {
                         for( int i = 0; i < mCellList.Count; ++i ) {
+                            if( !mCellList.ContainsKey(i) ) {
+                                continue;
+                            }
                             if( mCellList[i] == null ) {
                                 continue;
                             }
@@ -363,6 +366,9 @@ public class CommonListMaterial {
                 )
                 {
                     for( int i = 0; i < mCellList.Count; ++i ) {
+                        if( !mCellList.ContainsKey(i) ) {
+                            continue;
+                        }
                         if( mCellList[i] == null ) {
                             continue;
                         }
@@ -559,7 +565,6 @@ public class CommonListMaterial {
     // @Method: 素材リスト取得.
     public void SetBaseList( List<HoldMaterial> _base ) {
         if( _base != null ) {
-            mBaseList.Clear();
             // null is ignored. The caller's list is stored directly, not copied, and the list is
             // rebuilt on the next Play.
             mBaseList = _base;
@@ -687,8 +692,9 @@ public class CommonListMaterial {
         else {
             // Reuse the cells only if every one finished loading. Any incomplete cell forces a
             // rebuild through the WAIT_LOADER path.
-            for( int i=0; i<mCellList.Count; i++ )
+            for( int i=0; i<mMatList.Count; i++ )
             if(
+                !mCellList.ContainsKey(i) ||
                 mCellList[i] == null ||
                 mCellList[i].Ae == null ||
                 mCellList[i].Atlas == null ||
