@@ -29,11 +29,11 @@ public class CoreUnit : GirlsUnit
 
     /// <summary>
     /// Score setters forward to the flagship so damage and destroy points accumulate on the boss,
-    /// while getters read the core's own values.
+    /// and getters read the flagship's values too.
     /// </summary>
-    public override int DamageAlly { get { return base.DamageAlly; } set { FlagShip.DamageAlly = value; } }
-    public override int DamageEnemy { get { return base.DamageEnemy; } set { FlagShip.DamageEnemy = value; } }
-    public override int DestroyPoint { get { return base.DestroyPoint; } set { FlagShip.DestroyPoint = value; } }
+    public override int DamageAlly { get { return FlagShip.DamageAlly; } set { FlagShip.DamageAlly = value; } }
+    public override int DamageEnemy { get { return FlagShip.DamageEnemy; } set { FlagShip.DamageEnemy = value; } }
+    public override int DestroyPoint { get { return FlagShip.DestroyPoint; } set { FlagShip.DestroyPoint = value; } }
     /// <summary>
     /// Destroying the main core is worth 100 points, any other core 40.
     /// </summary>
