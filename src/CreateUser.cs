@@ -780,6 +780,7 @@ public class CreateUser : BaseScene{
 	//タッチ音
 	TouchEffect.Se="Se/sysse0002";
 	mUserName = mInputText.Text;
+	mState=STATE.NONE;
 
 	// Registration happens only once the server check returns 1; any other value, or a missing
 	// one, shows the error and clears the name.
