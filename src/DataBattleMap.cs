@@ -467,9 +467,8 @@ public class DataBattleMap
 
 		foreach(string _parts in OriginData.RobotsBoss[_robot].Parts)
 		{
-			// The girl drop comes from the first main-core part; "NONE" part entries are looked up
-			// as keys here too.
-			if(OriginData.RobotsBossParts[_parts].MainCore)
+			// The girl drop comes from the first main-core part; "NONE" part entries are skipped.
+			if(_parts != "NONE" && OriginData.RobotsBossParts[_parts].MainCore)
 			{
 				return OriginData.RobotsBossParts[_parts].GirlDrop;
 			}
