@@ -41,7 +41,8 @@ public class DeviceInfo
 		if( string.IsNullOrEmpty( DUID ) )
 		{
 			// TelephonyManager.getDeviceId
-			var telManager	= new AndroidJavaObject("android.telephony.TelephonyManager"); 
+			var telActivity	= new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+			var telManager	= telActivity.Call<AndroidJavaObject>("getSystemService", "phone");
 			string telId	= telManager.Call<string>("getDeviceId");
 			
 			DUID	= telId;
