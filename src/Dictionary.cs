@@ -1169,8 +1169,11 @@ public class Dictionary : BaseScene
 						SetUpGG( ae, atlas, data_Robot );
 
 						//スキル
-						ae["SkillDetail"].Visible = false;
-						ae["SkillBase"].Visible = false;
+						if( ae != null )
+						{
+							ae["SkillDetail"].Visible = false;
+							ae["SkillBase"].Visible = false;
+						}
 					}, true, true );
 			}
 
