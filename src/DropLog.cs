@@ -268,6 +268,10 @@ public class DropLog
 						},null
 						);
 				}
+				else if (null != cb)
+				{
+					cb();
+				}
 			}
 		);
 	}
