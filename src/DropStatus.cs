@@ -260,8 +260,8 @@ public class DropStatus
 						// Cells are keyed by their list index, so the key matches the scroll
 						// content at the same position; a cell whose load has not finished is
 						// absent and skipped.
-						for( int ii = 0; ii < mCellList.Count; ii++ ) {
-							if( mCellList[ ii ] != null ) {
+						for( int ii = 0; ii < mDropMissionList.Count; ii++ ) {
+							if( mCellList.ContainsKey( ii ) && mCellList[ ii ] != null ) {
 								if ( mCellList[ ii ].Ae != null &&
 								   	 mCellList[ ii ].Ae["TapArea"].Tap &&
 								   	 mScrollView.m_ScrollContents[ ii ].IsDisp ) {
