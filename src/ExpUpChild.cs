@@ -146,10 +146,15 @@ public class ExpUpChild
 			{
 				type = DISP_TYPE.SEC;
 			}
+			else
+			if( DISP_TYPE.NONE == type )
+			{
+				type = DISP_TYPE.SEC;
+			}
 			
 
-			// When every part is zero the unit stays as before; if it is still NONE, the format
-			// index is -1 and the lookup throws.
+			// When every part is zero the unit stays as before; if it was still NONE, seconds
+			// are used.
 			bool bIsChangeDispType	= (old != type);
 				
 			if( (mTime != GetValue(span)) ||
