@@ -467,7 +467,7 @@ public class Factory : BaseScene
 
       // フェードアウトの開始.
       case STEP.END:
-        if (mNextScene != null)
+        if (!string.IsNullOrEmpty(mNextScene))
         {
           if (UseLoader)
           {
@@ -496,7 +496,7 @@ public class Factory : BaseScene
           mRoom.DispEnd();
           // A scene change closes the menus and the room and restores the back camera clear,
           // whereas a room change reopens through INIT.
-          if (mNextScene != null)
+          if (!string.IsNullOrEmpty(mNextScene))
           {
             MainMenu.TEvClear();
             MainMenu.Stop(MainMenu.TYPE.TOP );
