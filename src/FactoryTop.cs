@@ -28,6 +28,7 @@ public class FactoryTop : BaseRoom
         // Starts cleared on every load, so a mark from an earlier visit is not shown until
         // something sets the flag again.
         mRepairEnd = false;
+        CheckRepairEnd();
     }
 
     /// <summary>
