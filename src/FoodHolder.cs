@@ -188,6 +188,7 @@ public class FOODS
 				// KeyNotFoundException.
 				Data[fid].Count = count;
 			}
+			if(cb != null) cb();
 		}));
 	}
 
@@ -247,13 +248,13 @@ public class FOODS
 	/// </summary>
 	public void NewFlagRead()
 	{
-		// Moves items with a nonzero count from NONE to READ; zero-count items are skipped.
+		// Moves items with a nonzero count from NEW to READ; zero-count items are skipped.
 		foreach (HoldFood food in List.Values)
 		{
 			if (food == null) continue;
 			if (food.Count == 0)
 				continue;
-			if (food.NewState == UserData.NEW_FLAG.NONE)
+			if (food.NewState == UserData.NEW_FLAG.NEW)
 				food.NewState = UserData.NEW_FLAG.READ;
 		}
 	}
