@@ -521,6 +521,10 @@ public class FriendApproval : BaseRoom
 			for( int i = 0; i < mAeListCell.Length; i++ ) {
 				if(mAeListCell[i] != null) mAeListCell[i].Stop();
 			}
+			if( mAeListCell.Length < mFriendData.Count ) {
+				System.Array.Resize(ref mAeListCell, mFriendData.Count);
+				System.Array.Resize(ref mAeGirlCell, mFriendData.Count);
+			}
 			for( int i = 0; i < mFriendData.Count; i++ ) {
 				CreateFriendCell(i, mFriendData[i]);
 			}
