@@ -493,9 +493,9 @@ public class FriendList : BaseRoom
 					textureAt	= m_Atlas ["AttributeIcon_" + ((int)arms.Element + 1).ToString()];
 				} else {
 					// An empty arms slot falls back to the robot's fixed weapon; "NONE" or an
-					// empty id leaves the slot blank. This path reads Robot without the null check
-					// used above.
-					string	fixed_weapon_id = OriginData.Robots[dat.Unit.Robot.RID].FixedWeapon[i];
+					// empty id leaves the slot blank. With no robot the slot is also left
+					// blank.
+					string	fixed_weapon_id = (dat.Unit.Robot != null) ? OriginData.Robots[dat.Unit.Robot.RID].FixedWeapon[i] : string.Empty;
 					if (!string.IsNullOrEmpty(fixed_weapon_id) && fixed_weapon_id != "NONE") {
 						DataArm arms = OriginData.Arms[fixed_weapon_id];
 						name		= arms.Name;
