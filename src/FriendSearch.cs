@@ -413,7 +413,7 @@ public class FriendSearch : BaseRoom
 					_crt = mAtlas["RangeIcon_"+((int)GameCalc.GetArmsRangeType(_ha.RangeCrt)+1)];
 					_ele = mAtlas["AttributeIcon_"+((int)_ha.Element+1)];
 				}
-				else 
+				else if (dat.Unit.Robot != null)
 				{
 					string AID = OriginData.Robots[dat.Unit.Robot.RID].FixedWeapon[i];
 
