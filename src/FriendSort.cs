@@ -143,8 +143,8 @@ public class FriendSort
         mBtn[(int)SORT.GIRL_LV] = mAe["SortBtn6"] as AeLayerRange;
         mOrderBtn = mAe["SortBtn7"] as AeLayerRange;
 
-        // The same SortInfo object is kept, and Main writes the selection back into it every
-        // frame, so the user's choice persists under srot_id.
+        // The same SortInfo object is kept, and Main writes the selection back into it when
+        // Update is tapped, so the user's choice persists under srot_id.
         mSortInfo = UserData.UserSort[srot_id];
         mNextSort = mSortInfo.Category;
         mSortOrder = mSortInfo.Order;
@@ -282,14 +282,19 @@ public class FriendSort
             }
         }
 
-        // Update, cancel and reset are exclusive within one frame; Cancel only flags the exit, and
-        // the choice has still been written to mSortInfo below.
+        // Update, cancel and reset are exclusive within one frame; the choice is written to
+        // mSortInfo only on Update, and Cancel puts the panel back to the saved choice.
         if (mAe["UpdateBtn"].Tap)
         {
+            mSortInfo.Category = mNextSort;
+            mSortInfo.Order = mSortOrder;
             IsActive = false;
         }
         else if (mAe["CancelBtn"].Tap)
         {
+            FilterChange(mSortInfo.Category);
+            mSortOrder = mSortInfo.Order;
+            mOrderBtn.Range = mSortOrder == SortInfo.ORDER.DESCEND ? 1 : 0;
             Cancel = true;
             IsActive = false;
         }
@@ -300,11 +305,6 @@ public class FriendSort
             mSortOrder = SortInfo.ORDER.DESCEND;
             mOrderBtn.Range = 1;
         }
-
-        // Written every active frame, including the frame that cancels, so the shared SortInfo
-        // always mirrors the panel.
-        mSortInfo.Category = mNextSort;
-        mSortInfo.Order = mSortOrder;
     }
 
     /// <summary>
