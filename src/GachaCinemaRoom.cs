@@ -373,6 +373,7 @@ public class GachaCinemaRoom : BaseRoom
 					// the next time this player is reused.
 					mOpenTarget.Stop();
 					mOpenTarget.OnCutStart = null;
+					Open_OnLastTransStart();
 					TransSingle.Trans.Out();
 					mState = STATE.OPEN_WAIT;
 				}
