@@ -71,6 +71,10 @@ public class GachaTop : BaseRoom
 							break;
 						}
 					}
+					if (CheckCompleteLoadBanner())
+					{
+						mState = STATE.INIT;
+					}
 					break;
 				case STATE.WAIT_BANNER:
 					// The manager is polled every frame until the texture arrives.
