@@ -931,7 +931,7 @@ public class GachaTopEv : BaseRoom
 			// was held before this draw.
 			bool getI = UserData.Items[item].Get;
 			UserData.Items.SetServerData( reward );
-			mGetList.Add( new CommonListEvent.EventPrize( (REWORD)type, item, -1, getI, effect ) );
+			mGetList.Add( new CommonListEvent.EventPrize( (REWORD)type, item, -1, !getI, effect ) );
 			break;
 		case REWORD.REWARD_GGEAR:
 			HoldRobot robot = new HoldRobot();
