@@ -586,8 +586,16 @@ public class AePlayer : MonoBehaviour
 			Load();
 		}
 		if ( AutoPlay ) {
-			Play( Priority.SYSTEM_AE_DISP );
+			StartCoroutine( AutoPlayWhenReady() );
 		}
+	}
+
+	IEnumerator AutoPlayWhenReady()
+	{
+		while ( !ready_ ) {
+			yield return null;
+		}
+		Play( Priority.SYSTEM_AE_DISP );
 	}
 
 	void OnDestroy()
@@ -624,7 +632,7 @@ public class AePlayer : MonoBehaviour
 		}
 		
 		var layer_num = data.GetInt();
-		layer_ = new LayerData[ layer_num ];
+		var layer = new LayerData[ layer_num ];
 		layer_dic_ = new Dictionary<string, int>();
 		for ( int i = 0; i < layer_num; i++ ) {
 			var name = data.GetStringAscii();
@@ -633,10 +641,11 @@ public class AePlayer : MonoBehaviour
 			if ( !layer_dic_.ContainsKey( name ) ) {
 				layer_dic_.Add( name, i );
 			}
-			// layer_ is an array of structs, so Init is called on the element in place. Copying
+			// layer is an array of structs, so Init is called on the element in place. Copying
 			// the element out first would discard the result.
-			layer_[ i ].Init( data, atlas, last_frame_ );
+			layer[ i ].Init( data, atlas, last_frame_ );
 		}
+		layer_ = layer;
 		
 		ready_ = true;
 	}
@@ -938,7 +947,7 @@ public class AePlayer : MonoBehaviour
 			if ( in_frame_ <= frame && frame <= out_frame_ ) {
 				// Searches backward after a loop or a seek to an earlier frame, stopping at index
 				// 0. A frame before the first keyframe uses keyframe 0.
-				if ( frame < frame_[ now_ ].Frame ) {
+				if ( now_ > 0 && frame < frame_[ now_ ].Frame ) {
 					--now_;
 					while ( now_ > 0 && frame < frame_[ now_ ].Frame ) {
 						--now_;
