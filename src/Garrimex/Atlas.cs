@@ -169,6 +169,8 @@ public class Atlas
 				item.TexA = null;
 			}
 		}
+		if ( tex_ != null ) Object.Destroy( tex_ );
+		if ( tex_a_ != null ) Object.Destroy( tex_a_ );
 		tex_ = null;
 		tex_a_ = null;
 	}
@@ -201,6 +203,7 @@ public class Atlas
 		int w = data.GetShort();
 		int h = data.GetShort();
 
+		tex_a_ = null;
 		// Only formats 1 to 5 create a texture. Any other value leaves tex_ null, and the next
 		// line then throws.
 		if ( format == 1 ) {
@@ -276,6 +279,7 @@ public class Atlas
 	{
 		int num = data.GetInt();
 		list_ = new Texture[ num ];
+		list_dic_.Clear();
 		for ( int i = 0; i < num; i++ ) {
 			var t = new Texture();
 			list_[ i ] = t;
@@ -318,6 +322,7 @@ public class Atlas
 	IEnumerator LoadAsync( BinaryReader data )
 	{
 		var hed = data.GetStringAscii();
+		tex_a_ = null;
 		byte format = data.GetByte();
 		data.Pos += 8;
 		int w = data.GetShort();
