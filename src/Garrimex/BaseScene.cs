@@ -26,7 +26,10 @@ public class BaseScene : MonoBehaviour
 
 	public virtual void OnDestroy()
 	{
-		MainScene = null;
+		if (MainScene == this)
+		{
+			MainScene = null;
+		}
 	}
 }
 
