@@ -287,7 +287,18 @@ namespace Garrimex
 			/// <param name="ar">ステータス</param>
 			void CallBack(System.IAsyncResult ar)
 			{
-				Writing = false;
+				try
+				{
+					stm_.EndWrite(ar);
+				}
+				catch(System.Exception e)
+				{
+					Debug.LogException(e);
+				}
+				finally
+				{
+					Writing = false;
+				}
 			}
 		};
 
@@ -412,7 +423,18 @@ namespace Garrimex
 			/// <param name="ar">ステータス</param>
 			void CallBack(System.IAsyncResult ar)
 			{
-				Reading = false;
+				try
+				{
+					stm_.EndRead(ar);
+				}
+				catch(System.Exception e)
+				{
+					Debug.LogException(e);
+				}
+				finally
+				{
+					Reading = false;
+				}
 			}
 		};
 	};
