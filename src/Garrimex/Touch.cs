@@ -659,9 +659,9 @@ namespace Garrimex
 			public static void
 			Update()
 			{
-				// Only slots 0 and 1 are used, and count_ is the highest fingerId+1, so a cleared
-				// slot 0 with finger 1 still down passes this test.
-				if (count_ >= 2)
+				// Only slots 0 and 1 are used, and count_ is the highest fingerId+1, so both
+				// slots must also be held for this test to pass.
+				if (count_ >= 2 && data_[0].Push && data_[1].Push)
 				{
 					float x0  = (data_[0].X  + data_[1].X ) * 0.5f;
 					float y0  = (data_[0].Y  + data_[1].Y ) * 0.5f;
