@@ -9,7 +9,7 @@ namespace Garrimex
 	{
 		// スプライン補間
 		public static void
-		Spline(this UnityEngine.Vector3 v, UnityEngine.Vector3 p0, UnityEngine.Vector3 p1, UnityEngine.Vector3 p2, UnityEngine.Vector3 p3, float r)
+		Spline(this ref UnityEngine.Vector3 v, UnityEngine.Vector3 p0, UnityEngine.Vector3 p1, UnityEngine.Vector3 p2, UnityEngine.Vector3 p3, float r)
 		{
 			float rr  = r*r;
 			float rr3 = rr*r;
@@ -25,7 +25,7 @@ namespace Garrimex
 		}
 		// 4次元ベクトルに行列を掛ける
 		public static void
-		Apply(this UnityEngine.Vector4 a, ref UnityEngine.Matrix4x4 m)
+		Apply(this ref UnityEngine.Vector4 a, ref UnityEngine.Matrix4x4 m)
 		{
 			UnityEngine.Vector4 aa = a;
 
@@ -36,7 +36,7 @@ namespace Garrimex
 		}
 		// 3次元ベクトルに行列を掛ける
 		public static void
-		Apply(this UnityEngine.Vector3 a, ref UnityEngine.Matrix4x4 m)
+		Apply(this ref UnityEngine.Vector3 a, ref UnityEngine.Matrix4x4 m)
 		{
 			UnityEngine.Vector3 aa = a;
 
@@ -46,7 +46,7 @@ namespace Garrimex
 		}
 		// ベクトルの回転、行列の移動成分は使わない
 		public static void
-		Apply0(this UnityEngine.Vector3 a, ref UnityEngine.Matrix4x4 m)
+		Apply0(this ref UnityEngine.Vector3 a, ref UnityEngine.Matrix4x4 m)
 		{
 			UnityEngine.Vector3 aa = a;
 
