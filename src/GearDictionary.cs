@@ -55,6 +55,7 @@ public class GearDictionary
 	private Camera mGGCamera;
 	private bool mGGTurn;                // GGを回転させている
 	private int mPageIndex;
+	private int mGGLoadId;               // 最新のGG読み込み番号
 
 	private Dictionary<string, int> mCampanyDic;
 
@@ -135,6 +136,7 @@ public class GearDictionary
 
 		_ae["GG"] = new AeLayer();
 		UnityEngine.Object.Destroy(mGGModel);
+		int loadId = ++mGGLoadId;
 
 		// ロボットモデルの読み込みが既に走ってれば一回キャンセルする
 		new Task(new Task.Func(() =>
@@ -163,12 +165,20 @@ public class GearDictionary
 			// flags, and the one that finishes last is the one that builds the model.
 			Loader.Model.CreateInsertAsync(OriginData.RobotsToModelPath(_rid, "Model/Robot/"), (model) =>
 			{
+				if (loadId != mGGLoadId)
+				{
+					return;
+				}
 				modelReady = true;
 				SetUpGGModel(_rid, _ae, modelReady, motionReady);
 			}, true, true);
 	
 			Loader.Motion.CreateInsertAsync(OriginData.GetRobotMotionPath(OriginData.Robots[_rid].ContolollerType), (motion) =>
 			{
+				if (loadId != mGGLoadId)
+				{
+					return;
+				}
 				motionReady = true;
 				SetUpGGModel(_rid, _ae, modelReady, motionReady);
 			}, true, true);
