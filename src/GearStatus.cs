@@ -398,7 +398,7 @@ public class GearStatus
 
         //非同期ロード開始
         //ロボットが０件もあり得る（例えば再アクセス時）
-        if (Robot != null && Robot[Index] != null)
+        if (Robot != null && Index < Robot.Length && Robot[Index] != null)
         {
             RobotLoadAsync(Robot[Index].RID, mAe[(int)AEDATA.BASE1]);
         }
@@ -677,7 +677,7 @@ public class GearStatus
 
         //装備武器
         bool disp_arms = false;
-        string[] arms = OriginData.Robots[_robot.RID].FixedWeapon;
+        string[] arms = (string[])OriginData.Robots[_robot.RID].FixedWeapon.Clone();
 
         //メインが設定されていない場合はサブにメインがあれば入れ替える
         if (string.IsNullOrEmpty(arms[0]) || arms[0] == "NONE")
