@@ -735,10 +735,11 @@ public class HoldGirl
 	{
 		LastExperience = Experience;
 		Experience += exp;
-		// Experience is capped at the level-99 threshold. Hitting the cap returns before the level
-		// loop, so Level is not raised here even when the cap is reached.
+		// Experience is capped at the level-99 threshold. Hitting the cap sets Level to 99 and
+		// returns before the level loop.
 		if( Experience >= OriginData.ExpGirls[99] ){
 			Experience = OriginData.ExpGirls[99];
+			Level = 99;
 			return;
 		}
 		
