@@ -411,7 +411,7 @@ public class GirlsDictionary
 				{
 					// The voice starts once a full second has passed with the page at rest; the
 					// counter uses unscaled time so pausing game time does not hold it back.
-					if (mTimeCount >= 1.0f)
+					if (mTimeCount >= 1.0f && DataVoices.List.ContainsKey(mVoiceGirl))
 					{
 						VoicePlayer.Play(OriginData.GetVoicePath(DataVoices.List[mVoiceGirl]["STAT_CHK"].Voice, mVoiceGirl));
 						mVoicePlayed = true;
@@ -427,8 +427,11 @@ public class GirlsDictionary
 			}
 			if (mSlidePage.Now["VoiceBtn"].Tap)
 			{
-				VoicePlayer.Play(OriginData.GetVoicePath(DataVoices.List[mVoiceGirl]["STAT_CHK"].Voice, mVoiceGirl));
-				mVoicePlayed = true;
+				if (DataVoices.List.ContainsKey(mVoiceGirl))
+				{
+					VoicePlayer.Play(OriginData.GetVoicePath(DataVoices.List[mVoiceGirl]["STAT_CHK"].Voice, mVoiceGirl));
+					mVoicePlayed = true;
+				}
 			}
 			else if (mSlidePage.Now["SizeBtn"].Tap)
 			{
