@@ -266,12 +266,12 @@ public class HoldFriend
 			arms.SetServerData(arms2);
 			Unit.SetArms(1, arms);
 		}
-		// After the server arms are set, empty slots get the robot's fixed weapon. This reads
-		// Unit.Robot, so it relies on the robot having been set.
+		// After the server arms are set, empty slots get the robot's fixed weapon. With no robot
+		// set, empty slots stay empty.
 		for(int i=0; i < Unit.Arms.Length; ++i)
 		{
 			HoldArms arms = Unit.Arms[i];
-			if(arms == null)
+			if(arms == null && Unit.Robot != null)
 			{
 				string fixedWeapon = OriginData.Robots[Unit.Robot.RID].FixedWeapon[i];
 				if(!string.IsNullOrEmpty(fixedWeapon) && fixedWeapon != "NONE") arms = new HoldArms(fixedWeapon);
