@@ -259,8 +259,8 @@ public class ListEventBanner
                                     break;
                                 case EvBanner.TYPE.SYSTEM:
                                     // Leaving IDLE before the callback runs stops further taps
-                                    // from starting a second check. Both outcomes end in END; only
-                                    // a passed check sets a scene to move to.
+                                    // from starting a second check. A passed check sets a scene and
+                                    // ends in END; a failed one returns to IDLE.
                                     mMainState = MAIN_STATE.CONNECT;
                                     SystemEvent.HoldingCheck((check) => 
                                     {
@@ -272,7 +272,7 @@ public class ListEventBanner
                                         }
                                         else
                                         {
-                                            mMainState = MAIN_STATE.END;
+                                            mMainState = MAIN_STATE.IDLE;
                                         }
                                     }, null);
                                     break;
