@@ -45,6 +45,7 @@ namespace Loader
 					// AudioClip; otherwise indexing or the cast to AudioClip fails.
 					s.audio_ = s.bundle_.LoadAsset(s.bundle_.GetAllAssetNames()[0]) as AudioClip;
 					s.audio_.name = name;
+					s.ready_ = true;
 					AddLoader(s);
 					return s.Value;
 				}
