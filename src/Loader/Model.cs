@@ -377,10 +377,14 @@ namespace Loader
             if (bundle_ != null)
             {
                 // Unload(true) also destroys the objects loaded from this bundle; with DestroyOn
-                // false they are kept and only the reference is dropped.
+                // false the bundle is unloaded but those objects are kept.
                 if (DestroyOn)
                 {
                     bundle_.Unload(true);
+                }
+                else
+                {
+                    bundle_.Unload(false);
                 }
                 bundle_ = null;
             }
