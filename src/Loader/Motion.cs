@@ -309,11 +309,15 @@ namespace Loader
         {
             if (bundle_ != null)
             {
-                // Unload(true) destroys the loaded objects too; DestroyOn false only drops the
-                // reference.
+                // Unload(true) destroys the loaded objects too; DestroyOn false unloads only the
+                // bundle and keeps the loaded objects.
                 if (DestroyOn)
                 {
                     bundle_.Unload(true);
+                }
+                else
+                {
+                    bundle_.Unload(false);
                 }
                 bundle_ = null;
             }
