@@ -188,7 +188,7 @@ namespace Loader{
           if(requset_!=null&&requset_.isDone) {
             bundle_=requset_.assetBundle;
             // The name is set before the callback so handlers see the lookup name.
-            bundle_.name=name_;
+            if(bundle_!=null) bundle_.name=name_;
             Status=STATUS.OK;
             if(callback_!=null) callback_(bundle_);
 
@@ -213,6 +213,7 @@ namespace Loader{
         // Unload(true) also destroys objects taken from the bundle; records made with destroy
         // false only unload the bundle itself.
         if(DestroyOn) bundle_.Unload(true);
+        else bundle_.Unload(false);
         bundle_=null;
       }
     }
