@@ -522,6 +522,10 @@ public class LoginBonus : BaseRoom
                             }
                         }
                     }
+                    else
+                    {
+                        State_ = STATE.LIST;
+                    }
                     break;
 
                 case STATE.UPDATE:
