@@ -48,6 +48,7 @@ public class MessageBox
     static Garrimex.Atlas atlas_;
     static Dictionary<STYLE, Garrimex.AePlayer>   ae_;
     static int wait_frm_    = 0;
+    static bool closing_    = false;
 
     //========================================================================
     // プロパティ
@@ -549,6 +550,7 @@ public class MessageBox
         // restored at once, so the closing tap may also reach the screen underneath.
         if (instant)
         {
+            closing_ = false;
             if (mTaskDisp != null)
             {
                 DispOn = false;
@@ -583,6 +585,11 @@ public class MessageBox
 
         if (on)
         {
+            // A dialog that is still closing is torn down at once so the new one gets fresh tasks.
+            if (closing_)
+            {
+                Delete(true);
+            }
             // Tasks are created only when absent, so repeated Disp(true) calls neither duplicate
             // tasks nor replay the open animation and sound. Tap is cleared only for a fresh
             // update task.
@@ -630,6 +637,7 @@ public class MessageBox
 				// UpdateEnd keeps touch disabled for one more call before tearing down. This stops
 				// the tap that closed the dialog from also reaching the screen underneath.
 				wait_frm_ = 1;
+                closing_ = true;
                 mTaskUpdate = new Garrimex.Task(UpdateEnd, Garrimex.Priority.USER_POPUP_MAIN);
             }
         }
@@ -1536,6 +1544,7 @@ public class MessageBox
 		// wait_frm_ counts down from 1. The first call only decrements it, and the second call
 		// stops the animation, drops both tasks and re-enables touch and the EventSystem.
 		if (wait_frm_ <= 0) {
+			closing_ = false;
 			if (mTaskDisp != null) {
 				DispOn = false;
 				mAe.Stop ();
