@@ -901,6 +901,11 @@ public class MissionMap : BaseRoom {
             mMasuNow = mMasuNext;
             // NextEval can return -1, and later steps use this value as an index into mMasu.
             mMasuNext = mMasu[mMasuNow].NextEval();
+            if( mMasuNext < 0 ) {
+                mMasuNext = mMasuNow;
+                ChangeState( STATE.END_EVENT );
+                break;
+            }
             mSubState++;
             break;
         case 1:
