@@ -7,8 +7,8 @@ using UnityEngine;
 public class MissionMapBase : Garrimex.BaseScene
 {
 	/// <summary>
-	/// A null value means no scene change is pending. STEP.END and STEP.FOUT test for null rather
-	/// than for empty, so any non-null value, including an empty string, counts as a scene change.
+	/// A null or empty value means no scene change is pending. STEP.END and STEP.FOUT test for null
+	/// or empty, so only a non-empty string counts as a scene change.
 	/// </summary>
 	public static string NextScene = string.Empty;
 
@@ -317,7 +317,7 @@ public class MissionMapBase : Garrimex.BaseScene
 			case STEP.END:				// 終了処理
 			{
 				// A scene change outranks a room change when both are set.
-				if (NextScene != null)	// シーン遷移
+				if (!string.IsNullOrEmpty(NextScene))	// シーン遷移
 				{
 					if( mUseLoader )
 						Loader.Screen.OnTips( OriginData.GetTips() );
@@ -364,7 +364,7 @@ public class MissionMapBase : Garrimex.BaseScene
 
 				// The room is closed before leaving in both branches, so DispEnd and Close always
 				// run in that order.
-				if (NextScene != null) {
+				if (!string.IsNullOrEmpty(NextScene)) {
 					mRoom.Close ();
 					BgmPlayer.Stop (1f);
 
