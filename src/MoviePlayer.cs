@@ -12,6 +12,7 @@ public class MoviePlayer
 	Garrimex.Position4	uv_;
 
 	float			volume_;
+	bool			deleted_;
 
 	MoviePlayer( string prefab, bool auto_play, bool loop, string file,
 		float volume )
@@ -37,6 +38,7 @@ public class MoviePlayer
 			Garrimex.UnityEx.Delete( go_ );
 		}
 		mpc_ = null;
+		deleted_ = true;
 	}
 
 	/// <summary>
@@ -116,6 +118,7 @@ public class MoviePlayer
 			}
 		}
 
+		if( deleted_ ) yield break;
 		go_ = Object.Instantiate( Resources.Load<GameObject>( prefab ) );
 
 		var mpc			= go_.GetComponent<MediaPlayerCtrl>();
@@ -123,7 +126,7 @@ public class MoviePlayer
 		// Full-texture UVs, one corner per pair: (0,0), (1,0), (1,1), (0,1).
 		uv_				= new Garrimex.Position4(
 			0f, 0f, 1f, 0f, 1f, 1f, 0f, 1f );
-		mpc.m_bAutoPlay	= auto_play;
+		mpc.m_bAutoPlay	= auto_play || IsActive;
 		if( auto_play ) IsActive = true;
 		mpc.m_bLoop		= loop;
 		if( file != null ){
