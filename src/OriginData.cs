@@ -721,7 +721,7 @@ public class OriginData
             return SysTexts[ "MOVE_TYPE_MIDDLE" ];
 
         case MOVE_TYPE.FAR:
-            return SysTexts[ "ROBOT_TYPE_FAR" ];
+            return SysTexts[ "MOVE_TYPE_FAR" ];
         }
         return SysTexts[ "MOVE_TYPE_NEAR" ];
     }
