@@ -136,7 +136,7 @@ public class PlayLog
 				() =>
 				{
 					// Writes go through UserData.ULog.Play rather than this instance, and the cb
-					// argument is never called here.
+					// argument is called once they are done.
 					UserData.ULog.Play["BattleTotalTimes"] = BaseAPI.getInt(BaseAPI.DATA.BATTLE_TIMES);
 					UserData.ULog.Play["SortieTotalTimes"] = BaseAPI.getInt(BaseAPI.DATA.MISSION_START);
 					UserData.ULog.Play["SortieWinTimes"] = BaseAPI.getInt(BaseAPI.DATA.BATTLE_WIN_TIMES);
@@ -145,6 +145,7 @@ public class PlayLog
 					UserData.ULog.Play["LoginTotalTimes"] = BaseAPI.getInt(BaseAPI.DATA.LOGIN_COUNT);
 					UserData.ULog.Play["VoteGetTimes"] = BaseAPI.getInt(BaseAPI.DATA.VOTE_GET_TIMES);
 					UserData.ULog.Play["VoteUseTimes"] = BaseAPI.getInt(BaseAPI.DATA.VOTE_USE_TIMES);
+					if (cb != null) cb();
 				}
 			);
 		});
