@@ -145,7 +145,7 @@ public class QuestData
 		RewardNum = BaseAPI.getInt(data, BaseAPI.DATA.REWARD_NUM);										//報酬のアイテム数
 		RewardName = BaseAPI.getString(data, BaseAPI.DATA.REWARD_NAME);								//報酬アイテム名
 		// The array is sized from REWARD_NUM; if the reward list is shorter, the remaining slots
-		// stay null.
+		// stay empty, with no icon path.
 		Reward = new RewardItem[RewardNum];
 
 		JsonData r = BaseAPI.getData(data, BaseAPI.DATA.REWARD);												//報酬リスト

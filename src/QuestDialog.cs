@@ -132,7 +132,7 @@ class QuestDialog
                 mAe["ItemIcon" + (i + 1)].Texture = null;
                 mAe["RewardCount" + (i + 1)].String = string.Empty;
 
-                if (i >= mRewardItems.Length)
+                if (i >= mRewardItems.Length || mRewardItems[i].IconPath == null)
                 {
                     continue;
                 }
