@@ -173,7 +173,7 @@ public class ReceipData
 		{
 			// Recipes that are still locked are never marked read.
 			if (!d.Enable) continue;
-			if ((int)d.NewState != (int)UserData.NEW_FLAG.NONE) continue;
+			if ((int)d.NewState != (int)UserData.NEW_FLAG.NEW) continue;
 
 			d.NewState = UserData.NEW_FLAG.READ;
 		}
