@@ -35,9 +35,11 @@ public class ResourceManager : MonoBehaviour {
 	/// </summary>
 	private void OnDestroy()
 	{
-		// This clears the static reference even when the destroyed object is a later instance that
-		// was never registered.
-		Inst = null;
+		// This clears the static reference only when the destroyed object is the registered instance.
+		if(Inst == this)
+		{
+			Inst = null;
+		}
 	}
 
 	/// <summary>
@@ -93,7 +95,7 @@ public class ResourceManager : MonoBehaviour {
 	{
 		GameObject obj = null;
 
-		if(Inst != null)
+		if(Inst != null && Inst.Dic != null)
 		{
 			if(key == null)
 			{
@@ -105,7 +107,7 @@ public class ResourceManager : MonoBehaviour {
 			if(Inst.Dic.ContainsKey(key) == true)
 			{
 				// リスト内に管理対象キーが存在した場合
-				obj = Inst.Dic[key].Find((GameObject a) => {  return !a.activeSelf;  } );
+				obj = Inst.Dic[key].Find((GameObject a) => {  return a != null && !a.activeSelf;  } );
 				
 				// 非アクティブなオブジェクトが存在しない
 				if(obj == null)
