@@ -232,6 +232,12 @@ public class RoboRankUp : BaseRoom
 		// CreateGGModel does not try to reuse an old instance.
 		Loader.AeBinary.Clear(true);
 		Loader.AePlayer.Clear();
+		if ( mGGModel != null )
+		{
+			mGGUpCamera.transform.SetParent(mGGModelParent.transform);
+			mGGFrontCamera.transform.SetParent(mGGModelParent.transform);
+			Destroy(mGGModel);
+		}
 		mGGModel = null;
 
 		//TOP
@@ -1193,10 +1199,10 @@ public class RoboRankUp : BaseRoom
 			{
 				// "NONE" and empty entries in the rank-up data mean no material in that slot. They
 				// get no name, so the display loop below hides the slot.
+				//MID保存
+				mMIDList.Add( iconPath[i] );
 				if ( string.IsNullOrEmpty( iconPath[i] ) == false && iconPath[i] != "NONE" )
 				{
-					//MID保存
-					mMIDList.Add( iconPath[i] );
 					mName[i] = OriginData.Materials[ iconPath[i] ].Name;
 				}
 			}
