@@ -249,6 +249,8 @@ public class STAGE_SCORES
 						StageScoreData d = new StageScoreData(id, s.Value);
 						Data.Add(d.ID, d);
 					}
+
+					if (cb != null) cb();
 				}
 			);
 		});
