@@ -39,8 +39,7 @@ namespace Script
                 {
                     case STATUS.LOAD:
                         BaseLoader.EnableGauge = false;
-                        // Unlike CharLoad, an already loaded lip AE finishes at once and is not
-                        // set on the layer again.
+                        // An already loaded lip AE is not loaded again, but is still set on the layer.
                         if (!scr.Res.AeList.ContainsKey(ae_+"_LipSynch"))
                         {
                             ScriptResources.AePlayer res = new ScriptResources.AePlayer();
@@ -51,7 +50,8 @@ namespace Script
                             status_ = STATUS.SET;
                             return false;
                         }
-                        return true;
+                        status_ = STATUS.SET;
+                        return false;
 
                     case STATUS.SET:
                         if (BaseLoader.IsBusy)
