@@ -15,7 +15,10 @@ namespace Script
         public override void Start(ScriptPlayer scr)
         {
             //終了演出開始
-            scr.Res.CutinTelop.EndFlag = true;
+            if (scr.Res.CutinTelop != null)
+            {
+                scr.Res.CutinTelop.EndFlag = true;
+            }
         }
 
         /// <summary>
