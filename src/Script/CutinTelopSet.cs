@@ -139,13 +139,19 @@ namespace Script
                             interval_ = time_;
 
                             //リッチテキストを考慮した文字数を計測（5文字解釈増やす）
+                            if (text_.Length <= count_)
+                            {
+                                scr.Res.CutinTelop.Text = text_;
+                                status_ = STATUS.END;
+                                break;
+                            }
                             char num = text_[count_];
 
                             //リッチテキストの存在を調べる
                             if (num == '#')
                             {
                                 //表示位置がタブレットの場合に文字数を足す為にテキスト解釈を続ける
-                                char new_line_num = text_[count_ + 1];
+                                char new_line_num = (count_ + 1 < text_.Length) ? text_[count_ + 1] : '\0';
 
                                 //改行タグ検出
                                 if (new_line_num == 'r')
