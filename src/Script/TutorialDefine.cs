@@ -690,7 +690,7 @@ namespace Script
         public override bool Update(ScriptPlayer scr)
         {
             //スキップ判定
-            if (scr.Res.StoryBoard.Skip == true) { return true; }
+            if ((scr.Res.StoryBoard == null) || (scr.Res.StoryBoard.Skip == true)) { return true; }
 
             //スキップ判定
             if (scr.Res.AeList.ContainsKey("Ae/StoryBoard01") == true)
