@@ -39,6 +39,10 @@ public class ScrollRewardCell {
 			// Copy of i, so each callback reads its own item rather than the final loop value.
 			var j = i;
 			Loader.AePlayer.CreateAsync( "Ae/MessageBoxCell", "Atlas/CommonList", ( Garrimex.AePlayer ae ) => {
+				if( mAeList == null ) {
+					ae.Delete();
+					return;
+				}
 				CreateCell( ae, sc, items[ j ] );
 				ae.Play();
 				mAeList.Add( ae );
