@@ -109,7 +109,7 @@ public class SelvaToIAP : MonoBehaviour, IStoreListener
 
             Data.Description   = BaseAPI.getString( i, BaseAPI.DATA.TEXT );
             Data.Amount        = BaseAPI.getInt(    i, BaseAPI.DATA.COUNT );
-            Data.Time          = float.Parse( BaseAPI.getString( i, BaseAPI.DATA.TIME ) );
+            Data.Time          = float.Parse( BaseAPI.getString( i, BaseAPI.DATA.TIME ), System.Globalization.CultureInfo.InvariantCulture );
           }
           if( Data.Icon != "STARBADGE_PAY" ) is_list = false;
 
