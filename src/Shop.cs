@@ -227,6 +227,8 @@ public class Shop : Garrimex.BaseScene
 
     Dictionary<int, Garrimex.AePlayer> mShopIconAeList = new Dictionary<int, Garrimex.AePlayer>();//アイコンAe管理
 
+    int mShopListGen;               //　リスト作成世代
+
     Garrimex.AePlayer mPopupIcon;                                 //　アイコンAe
 
     int mHolderMaxReason;           //　所持上限監視理由
@@ -938,8 +940,12 @@ public class Shop : Garrimex.BaseScene
         }
         else if (mAe[(int)AE.LIST]["IconList"].Tap == true)
         {
-            for (int i = 0; i < mShopIconAeList.Count; i++)
+            for (int i = 0; i < mShopProductList.Count; i++)
             {
+                if (mShopIconAeList.ContainsKey(i) == false)
+                {
+                    continue;
+                }
                 // Icon i sits on scroll row i / 5. Only rows that are currently shown accept a
                 // tap.
                 if (mSCShop.m_ScrollContents[i / 5].IsDisp == true)
@@ -1533,6 +1539,7 @@ public class Shop : Garrimex.BaseScene
 
         //ツツメのページの登録数(ツツメに表示する画像の数)
         mShopIconAeList.Clear();
+        mShopListGen++;
 
         //商品リストに登録されている数が0以上だったら
         if (mShopProductList.Count > 0)
@@ -1572,6 +1579,7 @@ public class Shop : Garrimex.BaseScene
     {
         //内容変更
         Product _data = mShopProductList[_index];
+        int _gen = mShopListGen;
 
         Garrimex.AePlayer ae = null;
         Garrimex.Atlas iconItem = null;
@@ -1589,6 +1597,11 @@ public class Shop : Garrimex.BaseScene
 
             Loader.AePlayer.CreateAsync("Ae/ShopIconLine", "Atlas/Shop", (ae_line) =>
             {
+                if (_gen != mShopListGen)
+                {
+                    ae_line.Delete();
+                    return;
+                }
                 ae = ae_line;
                 sc.m_Ae = ae;
 
@@ -1636,6 +1649,11 @@ public class Shop : Garrimex.BaseScene
         {
             Loader.AePlayer.CreateAsync("Ae/ShopIcon", "Atlas/Shop", (_ae) =>
             {
+                if (_gen != mShopListGen)
+                {
+                    _ae.Delete();
+                    return;
+                }
                 ae = _ae;
                 // This attaches the cell to its row only if the row's player has already loaded.
                 // Otherwise the row's own callback picks the cell up from mShopIconAeList.
