@@ -306,7 +306,7 @@ namespace SortieUI {
           int num = sorting[i];
           // Entries of -1 or FRIEND_IDX are skipped. Swaps are applied one after another in array
           // order, so earlier swaps change what later indexes point at.
-          if( 0 <= num && num < FRIEND_IDX ) {
+          if( i < FRIEND_IDX && 0 <= num && num < FRIEND_IDX ) {
             string lyr1 = mHexPosLayerName[ i ];
             string lyr2 = mHexPosLayerName[ num ];
             AePlayer   ae  = mUISlidePage.mAe[1][lyr1].AePlayer;
