@@ -189,7 +189,9 @@ namespace SortieUI {
       if( IsEnable ) {
         // Turns off the loader gauge before the portrait request.
         BaseLoader.EnableGauge = false;
+        var gid = mUnit.Girl.GID;
         Loader.Atlas.CreateAsync(OriginData.GirlsToHexAtlas(mUnit.Girl.GID), (Garrimex.Atlas atlas) => {
+          if( mAe == null || !IsEnable || !mUnit.Girl.GID.Equals(gid) ) { return; }
           // The callback reads TeamBreak when it fires, so a later Set before the load finishes
           // decides the look.
           if( mAe["TeamBreak"].Visible ) { mAe["GirlsHex"] = new AeLayerMono(atlas[0]); }
