@@ -28,6 +28,7 @@ public class SoundReader
 
 	public AudioClip Read( int grp, Id id )
 	{
+		Unload();
 		byte[] bytes = reader_.Read( grp, id );
 		bundle_ = AssetBundle.LoadFromMemory( bytes );
 		// Only the first asset in the bundle is used.
