@@ -233,6 +233,7 @@ public class StarGazerEvent : BaseRoom
 					if (mAe[0]["EventStartBtn"].Tap && !SystemEvent.Join)
 					{
 						// キャラクター選抜・ブースター選抜なら、参加登録してスクリプトを再生
+						State = STATE.NONE;
 						SystemEvent.HoldingCheck((bool check) => {
 							if (check) {
 								// Hides the screen while the script plays; it is only shown again
