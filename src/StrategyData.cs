@@ -672,7 +672,7 @@ public class StrategyData {
 		}
 
 		public int CheckDrop(int unit_no, int item_no) {
-			if(Data[unit_no][item_no].Id == "NONE") {
+			if(string.IsNullOrEmpty(Data[unit_no][item_no].Id)) {
 				return -1;
 			}
 			return Data[unit_no][item_no].Rarity;
