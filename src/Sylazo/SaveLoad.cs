@@ -53,6 +53,10 @@ namespace Sylazo{
         Error="LoadData is null.";
         return false;
       }
+      if(binary.Length<4) {
+        Error="LoadData is too short.";
+        return false;
+      }
       //チェックサムをバイナリより取得
       BinaryReader obj=new BinaryReader(binary);
       // The last 4 bytes hold the sum; posTmp is the payload length it covers.
