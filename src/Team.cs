@@ -424,7 +424,7 @@ public class Team : BaseScene
 		{
 			UserData.Teams[tno].DelArms( uno, 0 );
 		}
-		UserData.Teams[tno].SetArms( uno, 0, tu.FixdArms[0] );
+		UserData.Teams[tno].SetArms( uno, 0, arms );
 		return arms;
 	}
 
