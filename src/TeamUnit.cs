@@ -65,6 +65,7 @@ public class TeamUnit
 					Arms [i] = null;
 				}
 				FixdArms [i] = null;
+				Arms [i] = null;
 			}
 		}
 		if (Robot != null) {
