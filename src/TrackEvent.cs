@@ -9,11 +9,14 @@ public class TrackEvent {
 	static Dictionary<string, string> Event = null;
 
 	/// <summary>
-	/// Init must run first; otherwise Event is null and Clear throws.
+	/// Init must run first to configure AppsFlyer; Event is created here if a previous Close released it.
 	/// </summary>
 	[System.Diagnostics.Conditional("SG_TRACK_ON")]
 	public static void Open( string id ) {
 		af_event = id;
+		if( Event == null ) {
+			Event = new Dictionary<string, string>();
+		}
 		Event.Clear();
 	}
 
