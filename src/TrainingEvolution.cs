@@ -68,7 +68,7 @@ public class TrainingEvolution : BaseRoom
 	private HoldGirl mRankUpGirl;				// 進化先
 	private bool mCanRankUp;					// 進化可能フラグ
 
-	private List<string> mMIDList = null;		// 必要素材数が0以上の素材リスト
+	private List<string> mMIDList = null;		// スロット順の必要素材MIDリスト
 	private int[] mUseMatCount = null;			// 素材使用数
 	private Dictionary<int, HoldMaterial> mMatDic = null;	// 素材のKeyにIndexつけて保持するDictionary
 
@@ -473,10 +473,8 @@ public class TrainingEvolution : BaseRoom
 							{
 								mGirlsList.StopMaking();
 							}
-							// mMIDList holds only the non-empty, non-"NONE" MIDs, in slot order,
-							// so its index matches the icon slot only while no earlier slot was
-							// skipped. For example, if Item1 is "NONE" and Item2 is set, slot 1
-							// would read mMIDList[1], which does not exist.
+							// mMIDList holds one MID per icon slot, in slot order, so its index
+							// matches the icon slot even when an earlier slot is empty or "NONE".
 							mTapMID = mMIDList [i];
 
 							if (mDropStatus != null)
@@ -906,9 +904,9 @@ public class TrainingEvolution : BaseRoom
 		{	// mid書き換え判断
 			// "NONE" is treated like an empty MID, so such a slot gets no name. The display loop
 			// then hides that slot and does not count it against the evolution.
+			mMIDList.Add (evo_item_mid[i]);
 			if (!string.IsNullOrEmpty (evo_item_mid[i]) && evo_item_mid[i] != "NONE")
 			{
-				mMIDList.Add (evo_item_mid[i]);
 				evo_item_name[i] = OriginData.Materials[evo_item_mid[i]].Name;
 			}
 		}
