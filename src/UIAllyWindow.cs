@@ -92,6 +92,7 @@ public class UIAllyWindow
 		if( mSpWindow != null && mSpWindow.IsBreak )
 		{
 			mSpWindow = null;
+			IsSPAction = false;
 		}
 		
 		if( mSpDetailWindow != null )
@@ -170,7 +171,7 @@ public class UIAllyWindow
 		// With one-shot reservation, the reservation clears once the special animation ends.
 		if( IsSPAction && UserData.Option.SPRepeat == UserOption.SPRESERVATION.ONCE )
 		{
-			if(mSpWindow.Ae.EndFrame)
+			if(mSpWindow != null && mSpWindow.Ae.EndFrame)
 			{
 				SPUnreserving();
 			}
