@@ -94,6 +94,7 @@ public class UIBattlePause
 			mAe["WithdrawlBtnText"].Color = Color.gray;
 		}
 		
+		mResult = false;
 		mAe["PauseText"].String = OriginData.SysTexts["BATTLE_PAUSE_WITHDRAW_MESSAGE"];
 		mAe["WithdrawlBtnText"].String = OriginData.SysTexts["BATTLE_PAUSE_WITHDRAW_BUTTON"];
 		mAe["CancelBtnText"].String = OriginData.SysTexts["BATTLE_PAUSE_CANCEL_BUTTON"];
