@@ -177,6 +177,7 @@ public class UISlidePageEx
 			mAe[1].X = Mathf.Lerp(mStartX, mTargetX, rate);
 			mAe[0].X = mAe[1].X - 1920;
 			mAe[2].X = mAe[1].X + 1920;
+			bLeft = mAe[1].X > 0 ? true : false;
 		}
 		else
 		{
