@@ -96,6 +96,9 @@ public class Unit : MonoBehaviour
 		// Passing the current label again does nothing, so repeated calls don't reload.
 		if ( GirlsLabel!=girls ) {
 			if ( girls!="NONE" ) {
+				if ( GirlsLabel!="NONE" ) {
+					Loader.Atlas.Clear( OriginData.GirlsToHexAtlas(GirlsLabel) );
+				}
 				GirlsAtlas = Loader.Atlas.Create( OriginData.GirlsToHexAtlas(girls), true, true );
 			}
 			else {
