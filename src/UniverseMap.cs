@@ -118,6 +118,17 @@ public class UniverseMap : ISortie
                 getMissionIcon: (string missionId) => { return OriginData.Missions[missionId].Icon; },
                 getMissionFlag: (string missionId) => { return UserData.UFlag[OriginData.Missions[missionId].ControlFlag]; }
             ) );
+
+            Add( AREA_TYPE.FREE_AREA, new AreaTypeData(
+                text: "UNIVERSEMAP_AREATYPE_FREE",
+                universeFrame: "Model/UniverseMap/UniverseFrame2",
+                listFrameFont: "UniversemapListFrameFont1",
+                listFrameTex: "UniversemapListFrame1",
+                getMissionDifficulty: (string missionId) => { return OriginData.Missions[missionId].ProperLv; },
+                getMissionName: (string missionId) => { return OriginData.Missions[missionId].Area; },
+                getMissionIcon: (string missionId) => { return OriginData.Missions[missionId].Icon; },
+                getMissionFlag: (string missionId) => { return UserData.UFlag[OriginData.Missions[missionId].ControlFlag]; }
+            ) );
         }
     }
 
