@@ -63,6 +63,8 @@ public class UniverseMapCamera : MonoBehaviour
 
     public void WarpOut()
     {
+        var prev_view = mViewPath[2];
+        var prev_gaze = mGazePath[1];
         for (int ii = 0; ii < mViewPath.Length; ii++ )
         {
             mViewPath[ii] = Vector3.zero;
@@ -76,16 +78,16 @@ public class UniverseMapCamera : MonoBehaviour
         mViewPath[1] = new Vector3(0.0f, 0.0f, -9.0f);
         mGazePath[0] = new Vector3(0.0f, 0.0f, 0.0f);
 
-        // This first Create only serves to read back the previous target's view and gaze points
-        // from CameraPath.
+        // This first Create only resets CameraPath to the fixed start; the previous target's view
+        // and gaze points were saved above.
         this.CameraPath.Create   (mViewPath, mGazePath, 1.0f, false);
 
 
 
         // Reversed three-point path: from the stand-off point near the old target back to the
         // fixed start.
-        var view_p = new Vector3[]{this.CameraPath.ViewPath[2], mViewPath[1], mViewPath[0]};
-        var gaze_p = new Vector3[]{this.CameraPath.GazePath[1], mGazePath[1], mGazePath[0]};
+        var view_p = new Vector3[]{prev_view, mViewPath[1], mViewPath[0]};
+        var gaze_p = new Vector3[]{prev_gaze, mGazePath[1], mGazePath[0]};
         this.CameraPath.Create(view_p, gaze_p, 1.0f, false);
         this.CameraPath.Play(this.gameObject);
     }
