@@ -85,6 +85,8 @@ public class ITEMS
 					UserData.Items[ItemId].Count = Count;
 					UserData.Items[ItemId].Get = true;
 				}
+				
+				if (cb != null) cb.Invoke();
 			}, null);
 		});
 	}
@@ -340,7 +342,7 @@ public class HoldMail
 		mail.RewardNumber = reader.GetInt();
 		
 		// Loops over the default three slots whatever the stored RewardNumber is. This matches
-		// SaveVer0003 only when the saved mail also had three rewards.
+		// SaveVer0003, which always writes three records.
 		for (int i = 0; i < mail.Rewards.Length; i++)
 		{
 			mail.Rewards[i].Type = (REWORD)reader.GetInt();
@@ -372,13 +374,14 @@ public class HoldMail
 		SaveBase( mail, writer );
 		
 		writer.Add(mail.RewardNumber);
-		// The number of records written is Rewards.Length, not RewardNumber. Load reads back as
+		// Always three records, padded with blanks, whatever RewardNumber is. Load reads back as
 		// many as the new mail's array holds.
-		for(int i = 0; i < mail.Rewards.Length; i++)
+		for(int i = 0; i < 3; i++)
 		{
-			writer.Add((int)mail.Rewards[i].Type);
-			writer.Add(mail.Rewards[i].Name);
-			writer.Add(mail.Rewards[i].Num);
+			RewardItem reward = i < mail.Rewards.Length ? mail.Rewards[i] : new RewardItem(REWORD.NONE, string.Empty, 0);
+			writer.Add((int)reward.Type);
+			writer.Add(reward.Name);
+			writer.Add(reward.Num);
 		}
 	}
 	#endregion
@@ -1383,12 +1386,11 @@ public class HoldRobot {
 			if ((TeamPos < 0) || (TeamPos >= 6)) return null;
 			if ((TeamNo < 0) || (TeamNo >= UserData.Teams.LIST_MAX)) return null;
 
-			// This indexing happens before the null check below, so a null slot throws here
-			// instead of reaching that check.
+			// An empty slot gives null.
 			TeamUnit team = UserData.Teams[TeamNo].Unit[TeamPos];
 			// Answers only when this robot really sits in the slot it has recorded. A stale TeamNo
 			// or TeamPos gives null.
-			if (team.Robot != this) return null;
+			if (team == null || team.Robot != this) return null;
 			
 			if ((team != null) && (team.Girl != null) && (team.Robot != null))
 			{
