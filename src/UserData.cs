@@ -606,6 +606,7 @@ public class UserData
 			PlayerPrefs.SetString("PROJECT",		PROJECT);
 			PlayerPrefs.SetString("VERSION_RES",	Garrimex.Define.VERSION_RES);
 			PlayerPrefs.SetString("UserID",			UserID);
+			PlayerPrefs.SetString("TakeoverId",		TakeoverId);
 			PlayerPrefs.SetString("UserName",		UserName);
 
 			NewGame();	// 必要な初期データなどを構築する
@@ -2451,6 +2452,7 @@ public class UserData
 								Holder[duid].SetServerData(BaseAPI.MethodData[i]);
 							}
 						}
+						if (cb != null) { cb(); }
 					});
 			});
 		}
@@ -2640,6 +2642,7 @@ public class UserData
 		BaseAPI.AddQueue(() => {
 			WebAPI.Friend.get_reserve_unit(() => {
 				ServerRead_ReserveRecv(BaseAPI.MethodData);
+				if (cb != null) { cb(); }
 			});
 		});
 	}
