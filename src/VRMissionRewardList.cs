@@ -461,6 +461,7 @@ public class VRMissionRewardList : IVRMission
 							WebAPI.Arena.complete_total_rp_reward(mData.mArenaID, cell.mArenaRewardID, () =>
 							{
 								var data = BaseAPI.getData( BaseAPI.DATA.REWARD );
+								if( data != null && data.IsBoolean ) data = null;
 								if( data != null )
 								{
 									for( int j = 0; j < data.Count; j ++ )
