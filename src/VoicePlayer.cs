@@ -139,6 +139,7 @@ internal class VoicePlayer
 				player_.Stop ( time );
 			}
 			stop_ = true;
+			id_ = Id.UNDEFINE;
 		}
 
 		public bool Active {
