@@ -2,6 +2,7 @@ using LitJson;
 using System.Reflection;
 using Garrimex;
 using System.Text;
+using System.Globalization;
 
 namespace WebAPI
 {
@@ -74,9 +75,9 @@ public class Battle : BaseAPI
 		request[s_Name[DATA.PLANET_ROBOT_HP]] = _planet_robot_hp.ToString();
 		request[s_Name[DATA.LOTTERY_PILOT_ID]] = _lottery_pilot_id;
 
-		// float.ToString uses the current culture, so the decimal separator can differ between
-		// devices.
-		request[s_Name[DATA.SP_GAUGE]] = _sp_gauge.ToString();
+		// Formatted with the invariant culture, so the decimal separator is the same on every
+		// device.
+		request[s_Name[DATA.SP_GAUGE]] = _sp_gauge.ToString(CultureInfo.InvariantCulture);
 		request[s_Name[DATA.DESTORY_BOSS_PARTS]] = _destoy_boss_parts;
 		request[s_Name[DATA.FLAG]] = _chara_event_flag_id;
 		request[s_Name[DATA.DROP_BONUS]] = _drop_bonus.ToString();
