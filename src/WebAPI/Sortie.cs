@@ -117,9 +117,9 @@ namespace WebAPI
 			_param[s_Name[ DATA.BATTLE_TEAM_IDS ]]	= setIntArray( _battle_team_ids );
 			_param[s_Name[ DATA.ENEMY_SET_NO ]]		= _enemy_set_no.ToString ();
 			_param[s_Name[ DATA.FIRST_DISTANCE ]]	= _first_distance.ToString ();
-			// The float goes through float.ToString with the current culture, so 1.5 may become
-			// "1,5" in locales that use a decimal comma.
-			_param[s_Name[ DATA.SP_GAUGE ]]			= _sp_gauge.ToString ();
+			// The float goes through float.ToString with the invariant culture, so 1.5 is always
+			// sent as "1.5".
+			_param[s_Name[ DATA.SP_GAUGE ]]			= _sp_gauge.ToString ( System.Globalization.CultureInfo.InvariantCulture );
 			// Unlike start, update_stg sends the gauge and skip mode and no cost or area fields.
 			_param[s_Name[ DATA.SKIP_MODE ]]		= _skip_mode.ToString();
 
