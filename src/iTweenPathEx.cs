@@ -102,7 +102,7 @@ public class iTweenPathEx : MonoBehaviour
             gp.x = -gp.x;
         }
         Scale = scale.HasValue ? scale.Value : Vector3.one;
-        Vector3 scale_set = new Vector3(Scale.x * ScaleAdjust, Scale.y * ScaleAdjust, Scale.y * ScaleAdjust);
+        Vector3 scale_set = new Vector3(Scale.x * ScaleAdjust, Scale.y * ScaleAdjust, Scale.z * ScaleAdjust);
         vp.Scale(scale_set);
         target.transform.localPosition = vp;
         if (target.transform.parent)
@@ -161,7 +161,7 @@ public class iTweenPathEx : MonoBehaviour
                 vp.x = -vp.x;
                 gp.x = -gp.x;
             }
-            Vector3 scale_set = new Vector3(Scale.x * ScaleAdjust, Scale.y * ScaleAdjust, Scale.y * ScaleAdjust);
+            Vector3 scale_set = new Vector3(Scale.x * ScaleAdjust, Scale.y * ScaleAdjust, Scale.z * ScaleAdjust);
             vp.Scale(scale_set);
             MoveUpdate(target, vp, gp);
             // Time advances after sampling, so the first update after Play samples rate 0.
