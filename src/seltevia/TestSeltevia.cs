@@ -105,7 +105,7 @@ namespace seltevia {
 			for (int i = 0; i < mEnemyTeam.Unit.Length; i++) {
 				if (!mEnemyTeam.Unit[i].IsActive(false)) continue;
 				mEnemyUnitWindow[edest].Init();
-				mAe[(int)UI.BTLMAIN]["EnemyWinPos" + (i+1).ToString()] = new Garrimex.AeLayerAe( mEnemyUnitWindow[edest].Ae );
+				mAe[(int)UI.BTLMAIN]["EnemyWinPos" + (edest+1).ToString()] = new Garrimex.AeLayerAe( mEnemyUnitWindow[edest].Ae );
 				edest++;
 			}
 
