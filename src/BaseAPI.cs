@@ -1911,7 +1911,7 @@ public class BaseAPI
 		if( data != null ) {
 			if( data.IsString ) {
 				float ret;
-				if( float.TryParse( (string)data, out ret ) ) {
+				if( float.TryParse( (string)data, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out ret ) ) {
 					return ret;
 				}
 				OpenErrorWindow("サーバの値["
