@@ -352,7 +352,7 @@ namespace Loader
                     if (requset_ != null && requset_.isDone)
                     {
                         bundle_ = requset_.assetBundle;
-                        bundle_.name = name_;
+                        if (bundle_ != null) bundle_.name = name_;
                         Status = STATUS.OK;
                         if (callback_ != null)
                         {
