@@ -274,9 +274,10 @@ namespace Loader
 		{
 			if (this.audio_)
 			{
-				// Unload(true) also destroys the loaded clip, so this is skipped when DestroyOn is
-				// false.
+				// Unload(true) also destroys the loaded clip; with DestroyOn false only the bundle
+				// is unloaded and the clip is kept.
 				if (DestroyOn) this.bundle_.Unload(true);
+				else this.bundle_.Unload(false);
 				this.audio_ = null;
 			}
 		}
