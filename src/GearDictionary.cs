@@ -454,7 +454,7 @@ public class GearDictionary
 		// とりあえず武器なかったら見ない
 		bool noWeapon = false;
 
-		string[] weapon = OriginData.Robots[_robot.RID].FixedWeapon;
+		string[] weapon = (string[])OriginData.Robots[_robot.RID].FixedWeapon.Clone();
 		
 		// メインが無くサブがあればメインに詰める
 		if (string.IsNullOrEmpty(weapon[0]) || weapon[0] == "NONE")
