@@ -356,7 +356,7 @@ namespace Script
                             char ch = this.text_[this.count_];
                             if (ch == '#')
                             {
-                                char next = this.text_[this.count_ + 1];
+                                char next = (this.count_ + 1 < this.text_.Length) ? this.text_[this.count_ + 1] : '\0';
                                 if (next == 'r') { this.count_ += 1; }
                                 else this.count_ += 6;
                                 // Limits the jump to the last index so Substring stays inside the
