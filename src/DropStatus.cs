@@ -202,7 +202,7 @@ public class DropStatus
 		
 		if( mCellList != null ) {
 			for ( int ii = 0; ii < mCellList.Count; ii ++ ) {
-				if( mCellList[ ii ] != null ) {
+				if( mCellList.ContainsKey( ii ) && mCellList[ ii ] != null ) {
 					if( mCellList[ ii ].Ae != null ) {
 						mCellList[ ii ].Ae = null;
 					}
