@@ -124,8 +124,7 @@ public class ITEMS
 	public void NewFlagOff() {
 		foreach(HoldItem item in List.Values) {
 			if(item == null) continue;
-			// NewFlagRead moves items that are held from NONE to READ. This step clears READ back
-			// to NONE. Items in NEW are left alone by both.
+			// NewFlagRead moves held items from NEW to READ. This step clears READ back to NONE.
 			if(item.NewState == UserData.NEW_FLAG.READ) {
 				item.NewState = UserData.NEW_FLAG.NONE;
 			}
@@ -140,7 +139,7 @@ public class ITEMS
 			if(item == null) continue;
 			if(item.Count == 0) continue;
 			
-			if(item.NewState == UserData.NEW_FLAG.NONE) {
+			if(item.NewState == UserData.NEW_FLAG.NEW) {
 				item.NewState = UserData.NEW_FLAG.READ;
 			}
 		}
