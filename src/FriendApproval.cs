@@ -451,8 +451,8 @@ public class FriendApproval : BaseRoom
 			mAe[(int)AEDATA.STATUS]["PartnerLVtext"].String = dat.Level.ToString();
 			mAe[(int)AEDATA.STATUS]["LastLoginTime"].String = GameCalc.GetLastLoginString( dat.LastLoginTime );
 			mAe[(int)AEDATA.STATUS]["GirlsLv"].String = dat.Unit.Girl.Level.ToString();
-			mAe[(int)AEDATA.STATUS]["GGLv"].String = dat.Unit.Robot.Level.ToString();
-			mAe[(int)AEDATA.STATUS]["GGHP"].String = dat.Unit.Robot.HpMax.ToString();
+			mAe[(int)AEDATA.STATUS]["GGLv"].String = dat.Unit.Robot != null ? dat.Unit.Robot.Level.ToString() : string.Empty;
+			mAe[(int)AEDATA.STATUS]["GGHP"].String = dat.Unit.Robot != null ? dat.Unit.Robot.HpMax.ToString() : string.Empty;
 			// Weapon slots are 0-based, but the layer names are 1-based: slot 0 fills ArmsName1,
 			// RangeIcon1 and AttributeIcon1.
 			for ( int i = 0; i < dat.Unit.Arms.Length; i++ ) {
@@ -471,7 +471,7 @@ public class FriendApproval : BaseRoom
 				}
 				else {
 					// 固定武器設定
-					string fixedWeaponId = OriginData.Robots[dat.Unit.Robot.RID].FixedWeapon[i];
+					string fixedWeaponId = (dat.Unit.Robot != null) ? OriginData.Robots[dat.Unit.Robot.RID].FixedWeapon[i] : string.Empty;
 					// An empty id or "NONE" means no weapon. The name stays empty and both icons
 					// are cleared, so values from an earlier profile are not left showing.
 					if ( !string.IsNullOrEmpty(fixedWeaponId) && fixedWeaponId != "NONE" ) {
@@ -496,6 +496,7 @@ public class FriendApproval : BaseRoom
 			}, true, true);
 
 			mAe[(int)AEDATA.STATUS]["GGTeam"].Visible = false;
+			if ( dat.Unit.Robot != null )
 			Loader.Atlas.CreateAsync(OriginData.RobotsToTeamAtlasId(dat.Unit.Robot.RID), delegate(Atlas atlas) {
 				mAe[(int)AEDATA.STATUS]["GGTeam"].Visible = true;
 				mAe[(int)AEDATA.STATUS]["GGTeam"].Texture = atlas[0];
