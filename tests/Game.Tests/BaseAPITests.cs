@@ -64,5 +64,20 @@ namespace Game.Tests
 			Assert.Equal(error, BaseAPI.Error);
 			Assert.Equal(serverError, BaseAPI.ServerError);
 		}
+
+		[Fact]
+		public void AFloatFieldReadsAsANumberOrAsTheStringTheClientSentOnAnyDevice()
+		{
+			var culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try {
+				Assert.Equal(1.5f, BaseAPI.getFloat(JsonMapper.ToObject(@"{""sp_gauge"":1.5}"), BaseAPI.DATA.SP_GAUGE));
+				Assert.Equal(2f, BaseAPI.getFloat(JsonMapper.ToObject(@"{""sp_gauge"":2}"), BaseAPI.DATA.SP_GAUGE));
+				Assert.Equal(1.5f, BaseAPI.getFloat(JsonMapper.ToObject(@"{""sp_gauge"":""1.5""}"), BaseAPI.DATA.SP_GAUGE));
+			}
+			finally {
+				System.Globalization.CultureInfo.CurrentCulture = culture;
+			}
+		}
 	}
 }

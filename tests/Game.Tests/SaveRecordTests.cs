@@ -34,5 +34,20 @@ namespace Game.Tests
 			Assert.Equal("第３小隊 Ä", TeamData.LoadVer0001(r).TNAME);
 			Assert.Equal(r.Size, r.Pos);
 		}
+
+		[Fact]
+		public void AMailWithoutThreeRewardsKeepsTheStreamAligned()
+		{
+			var mail = new HoldMail();
+			mail.SetServerData(LitJson.JsonMapper.ToObject(@"{""read"":0,""id"":7,""mail_id"":3,""title"":""Welcome"",""heading"":""h"",""text"":""t"",""delivery_at"":""2026-12-14 10:00:00"",""delete_at"":""1 02:03:04"",""reward_num"":0,""reward"":[]}"));
+			var w = new BinaryBuilder();
+			HoldMail.SaveVer0003(mail, w);
+			HoldMail.SaveVer0003(mail, w);
+
+			var r = new BinaryReader(w.GetArray());
+			HoldMail.LoadVer0003(r);
+			Assert.Equal("Welcome", HoldMail.LoadVer0003(r).Title);
+			Assert.Equal(r.Size, r.Pos);
+		}
 	}
 }
