@@ -1,4 +1,4 @@
-// Stand-in for the game server: the strategy map's, the battle's and the results' answers (jobs J29-J31: MissionMap,
+// Stand-in for the game server: the strategy map's, the battle's and the results' answers (MissionMap,
 // BattleRoom/NormalBattle, BattleResult), and what the CDN stand-in packs for the models they load. The server decides
 // no battle: a battle's result is what the program reports.
 using System;
@@ -61,17 +61,17 @@ namespace GameServer
 	{
 		static partial void RegisterBattle()
 		{
-			// J30 battle, J31 results
+			// Battle, results
 			handlers_["battle/start"] = BattleStart;
 			handlers_["battle/result"] = BattleResult;
 			handlers_["battle/time_extension"] = TimeExtension;
-			// J29 the battle shop
+			// The battle shop
 			handlers_["shop/get_battle_shop_list"] = (q, u) => new[] { ResourcePack() };
 			var buy = handlers_.TryGetValue("shop/buy", out var b) ? b : null;	// the shop's (ApiGacha.cs registers before)
 			handlers_["shop/buy"] = (q, u) => Str(q, "type") == RESOURCE_PACK ? BuyResourcePack(q, u) : buy(q, u);
 		}
 
-		// ---- J30 battle, J31 results ----
+		// ---- Battle, results ----
 
 		static object BattleStart(JsonData q, User u)
 		{
@@ -192,7 +192,7 @@ namespace GameServer
 				"star", Obj("distribute", u.Star, "buy", u.StarBuy));
 		}
 
-		// ---- J29 the battle shop a short march cost offers (MissionMap State_CostNg) ----
+		// ---- The battle shop a short march cost offers (MissionMap State_CostNg) ----
 
 		/// <summary>The resource pack: star badges for resources of each kind.</summary>
 		const string RESOURCE_PACK = "SP_RESOURCE_PACK";

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the factory answers (jobs J33-J41: repair dock, GG merge, GG rank-up, scrap, hangar,
+// Stand-in for the game server: the factory answers (repair dock, GG merge, GG rank-up, scrap, hangar,
 // arms build, arms rank-up and version-up, armory, warehouse). Each call changes the user's holdings as it asks: the
 // units it names are spent, raised or removed, and the cost it names (from the master records in
 // src/Resources/Param) is taken. New levels, ranks and gains come from the master records.
@@ -41,7 +41,7 @@ namespace GameServer
 					return reply;
 				};
 
-			// J33 repair dock.
+			// Repair dock.
 			handlers_["robot/get_repair_state"] = (q, u) => FactoryRepairState(u);
 			handlers_["robot/repair"] = (q, u) => {
 				var robot = FactoryUnit(u.Robots, FactoryInt(q, "id"));
@@ -78,7 +78,7 @@ namespace GameServer
 				return NONE;
 			};
 
-			// J34 GG merge: the sources are removed; the target gains each source's merge EXP (DataRobots MergeExp times
+			// GG merge: the sources are removed; the target gains each source's merge EXP (DataRobots MergeExp times
 			// its level, as the client's GameCalc.RobotMergeExp shows it) and takes the level DataExpRobo gives, up to
 			// its rank's cap (DataRobotsLevelCap).
 			handlers_["robot/strength"] = (q, u) => {
@@ -97,7 +97,7 @@ namespace GameServer
 					"skill_lv1", target["skill_lv1"], "skill_lv2", target["skill_lv2"], "skill_lv3", target["skill_lv3"]);
 			};
 
-			// J35 GG rank-up: the rank's RankUpData (DataRobots: price, then three material and count pairs) is taken.
+			// GG rank-up: the rank's RankUpData (DataRobots: price, then three material and count pairs) is taken.
 			handlers_["robot/rankup"] = (q, u) => {
 				var robot = FactoryUnit(u.Robots, FactoryInt(q, "id"));
 				var row = FactoryRow("DataRobots", robot["type"].ToString());
@@ -110,7 +110,7 @@ namespace GameServer
 				return Obj("rank", robot["rank"], "credit", u.Credit, "materials", mats.ToArray());
 			};
 
-			// J36 scrap: the units are removed; the user gains the master's scrap resources (ReCost G R N P, a fifth of
+			// Scrap: the units are removed; the user gains the master's scrap resources (ReCost G R N P, a fifth of
 			// each as the client's GameCalc shows them) and its ReMaterial.
 			handlers_["robot/scrap_batch"] = (q, u) => FactoryScrap(u, FactoryIds(q, "ids").Select(id => FactoryUnit(u.Robots, id)).Where(x => x != null)
 				.Select(x => { u.Robots.Remove(x); var r = FactoryRow("DataRobots", x["type"].ToString()); return (r, 7, 11, 1); }));
@@ -128,7 +128,7 @@ namespace GameServer
 				return FactoryScrap(u, parts, spent);
 			};
 
-			// J38-J39 arms: build from a recipe, rank up to the target recipe, version up; the recipe's credit and
+			// Arms: build from a recipe, rank up to the target recipe, version up; the recipe's credit and
 			// materials (DataArmsRecipe) are taken.
 			handlers_["armsrecipe/get_list"] = (q, u) => FactoryRecipes(u);
 			handlers_["armsrecipe/check_flag"] = (q, u) => Obj("recipe", string.Join(",", u.ArmsRecipes));

@@ -1,4 +1,4 @@
-// Stand-in for the game server: gacha and shop (jobs J16-J24: gacha top, observation, star-badge, material and event-box
+// Stand-in for the game server: gacha and shop (gacha top, observation, star-badge, material and event-box
 // gacha, item shop, star-badge purchase, expansion dialogs). Each call takes the cost it names from the user's state
 // and adds what it hands out; draws pick at random among the master records of their kind (src/Resources/Param).
 // The server's own offer (shop products, pay products, gacha buttons, event box contents) is the data below.
@@ -60,7 +60,7 @@ namespace GameServer
 				P("SP_VR_BP_RECOVER", "BP Recovery", 2, 3, 5, 0, (2, "BP_RECOVER", 1)),
 				P("SP_VR_TICKET", "Gacha Ticket", 2, 10, 5, 0, (2, "GACHA_TICKET01", 1)),
 			};
-			// The tabs; the fifth is the arena's exchange, which the VR lobby's exchange button opens by its name (J57).
+			// The tabs; the fifth is the arena's exchange, which the VR lobby's exchange button opens by its name.
 			static readonly string[] shopTabs_ = { "Items", "Materials", "Lucky Bags", "Specials", "演習" };
 			static readonly Dictionary<string, string> holderOf_ = new Dictionary<string, string> {
 				{ "DOPEN_OBSERVE", "observe_holder_max" }, { "DOPEN_REPAIR", "repair_holder_max" }, { "DOPEN_HANGAR", "robot_holder_max" },

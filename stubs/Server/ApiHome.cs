@@ -1,4 +1,4 @@
-// Stand-in for the game server: the home screen's answers (jobs J10-J15: CCC and its batch calls, the menu bar's
+// Stand-in for the game server: the home screen's answers (CCC and its batch calls, the menu bar's
 // notices, the login and event login boards, the ticker, the event list, and the revival of girls lost in battle).
 // Server settings (environment): GAME_SERVER_TICKER (the ticker message the server broadcasts; "-" for none),
 // GAME_SERVER_EVENT=1 (the server runs an event: its banner in the event list and its seven-day login board).

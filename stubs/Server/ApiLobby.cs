@@ -1,4 +1,4 @@
-// Stand-in for the game server: the star lobby's answers (jobs J42-J48: lounge, girls and stamina, dismissal, cooking,
+// Stand-in for the game server: the star lobby's answers (lounge, girls and stamina, dismissal, cooking,
 // girl power-up, rank-up and evolution). Each call changes the user's holdings as it asks: the girls it names are
 // spent, raised or removed, and the cost it names (from the master records in src/Resources/Param) is taken. New ranks
 // and forms come from the master records.
@@ -36,7 +36,7 @@ namespace GameServer
 				return reply;
 			};
 
-			// J43 stamina: an item (RECOVER) or its badge price (DataItem) rests the girl fully.
+			// Stamina: an item (RECOVER) or its badge price (DataItem) rests the girl fully.
 			handlers_["pilot/recovery"] = (q, u) => {
 				var g = Girl(u, Int(q, "id"));
 				g["fatigue"] = 100;
@@ -50,13 +50,13 @@ namespace GameServer
 				return Obj("fatigue", 100, "star", Obj("distribute", u.Star, "buy", u.StarBuy));
 			};
 
-			// J44 dismissal: the girl leaves; the vote tickets stay as they are.
+			// Dismissal: the girl leaves; the vote tickets stay as they are.
 			handlers_["pilot/dismissal"] = (q, u) => {
 				u.Girls.Remove(Girl(u, Int(q, "dismissal_pilot_id")));
 				return Obj("point", u.VoteTicket);
 			};
 
-			// J45 cooking: every dish of the master is known; a dish spends its foods (DataCooking) and its buff runs
+			// Cooking: every dish of the master is known; a dish spends its foods (DataCooking) and its buff runs
 			// for its Duration (minutes). Auto cooking (rely 1) makes the first dish whose foods are held.
 			handlers_["recipe/get_list"] = (q, u) => {
 				var ids = Master("DataCooking").Select(r => r[0]).ToList();
@@ -77,7 +77,7 @@ namespace GameServer
 					"fatigue", Int(g, "fatigue"), "use_food", used.ToArray());
 			};
 
-			// J46 power-up: the sources leave; each adds its star class's growth (DataGirlsClass) to the target's bonus
+			// Power-up: the sources leave; each adds its star class's growth (DataGirlsClass) to the target's bonus
 			// stats, up to her Upper values (DataGirls).
 			handlers_["pilot/strength"] = (q, u) => {
 				var target = Girl(u, Int(q, "target_id"));
@@ -95,7 +95,7 @@ namespace GameServer
 				return o;
 			};
 
-			// J47 rank-up: the rank's RankUpData (DataGirls: price, then three material and count pairs) is taken.
+			// Rank-up: the rank's RankUpData (DataGirls: price, then three material and count pairs) is taken.
 			handlers_["pilot/rankup"] = (q, u) => {
 				var g = Girl(u, Int(q, "id"));
 				var mats = LobbyCost(u, LobbyRow("DataGirls", g["type"].ToString()), 60 + 7 * (Int(g, "rank") - 1));
@@ -103,7 +103,7 @@ namespace GameServer
 				return Obj("rank", g["rank"], "credit", u.Credit, "materials", mats);
 			};
 
-			// J48 evolution: the EvoData (DataGirls: price, three material and count pairs) is taken; the girl becomes
+			// Evolution: the EvoData (DataGirls: price, three material and count pairs) is taken; the girl becomes
 			// her EvolutionNext.
 			handlers_["pilot/evolution"] = (q, u) => {
 				var g = Girl(u, Int(q, "id"));

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the modes' answers (jobs J57-J60: the VR arena lobby, its battles, the events and their
+// Stand-in for the game server: the modes' answers (the VR arena lobby, its battles, the events and their
 // girl selection; Cosmic Draft calls none). The server keeps each user's arena standing (RP, total RP, battle log, the
 // total-RP rewards taken), battle points and event entry in memory and changes them as each call asks. It decides no
 // battle: arena/battle_end moves RP by the grade the program reports, by the table below. Every user is in the arena;

@@ -1,5 +1,5 @@
-// Stand-in for the game server: social and settings answers (jobs J49-J56: friends, mail, quests, options' push
-// settings, backup (the takeover code and password J5 reads), the play log's counters and the name change). The
+// Stand-in for the game server: social and settings answers (friends, mail, quests, options' push
+// settings, backup (the takeover code and password the account takeover reads), the play log's counters and the name change). The
 // server keeps each user's friends and requests, mail, quest standing, settings and counters in memory and changes
 // them as each call asks; it decides no rule of the game.
 // The server's own data: the mail a new user finds (welcome mail, below) and the quests it runs (the master records
@@ -78,7 +78,7 @@ namespace GameServer
 					n["notice_challenge"] = u.QuestsCleared.Any(id => !u.QuestsReceived.Contains(id)) ? 1 : 0;
 				});
 
-				// J49 friends
+				// Friends
 				handlers_["Friend/get_list"] = (q, u) => u.Friends.Select(o => Entry(o, "FRIEND", "friend_id", o.FriendId)).ToArray();
 				handlers_["Friend/get_request_list"] = (q, u) => u.FriendRequests.Select(r => Entry(r.from, "REQUEST", "request_id", r.id)).ToArray();
 				handlers_["Friend/search"] = (q, u) => {
@@ -114,7 +114,7 @@ namespace GameServer
 					return Obj("success", 1);
 				};
 
-				// J50 mail
+				// Mail
 				handlers_["mail/check"] = (q, u) => u.Mails.Count == 0 ? new JsonData(false) : ToJson(u.Mails.Select(m => Obj(
 					"id", m.Id, "mail_id", m.MailId, "read", m.Read ? 1 : 0, "title", m.Title, "heading", m.Heading, "text", m.Text,
 					"delivery_at", m.At.ToString("yyyy-MM-dd HH:mm:ss"), "delete_at", "30 00:00:00", "reward_num", m.Rewards.Length,
@@ -129,11 +129,11 @@ namespace GameServer
 					return Obj("receive_num", receive.Count, "receive", receive.ToArray());
 				};
 
-				// J51 quests
+				// Quests
 				handlers_["Challenge/check_challenge_list"] = (q, u) => Obj("server_at", Now(), "challenges", Quests(u));
 				handlers_["Challenge/receive_reward"] = Receive;
 
-				// J53 push settings
+				// Push settings
 				handlers_["User_setting/get"] = (q, u) => {
 					var o = Obj();
 					foreach (var k in settings_) o[k] = u.Settings.TryGetValue(k, out var v) ? v : "1";
@@ -144,7 +144,7 @@ namespace GameServer
 					return NONE;
 				};
 
-				// J55 backup: the takeover code (8 letters and digits, as the takeover's entry takes) and its password.
+				// Backup: the takeover code (8 letters and digits, as the takeover's entry takes) and its password.
 				handlers_["changelog/pass_exist_check"] = (q, u) => u.TakeoverPass.Length > 0 ? Obj("success", 1, "code", u.TakeoverCode)
 					: Obj("success", -2);
 				handlers_["changelog/pass_regist"] = (q, u) => {
@@ -165,7 +165,7 @@ namespace GameServer
 					return Obj("code", u.TakeoverCode);
 				};
 
-				// J56 play log
+				// Play log
 				handlers_["userct/get_data"] = (q, u) => {
 					var o = Obj();
 					foreach (var k in counters_) o[k] = u.Counters.TryGetValue(k, out int n) ? n : 0;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: team, sortie and probe answers (jobs J25-J32: Team, FriendReserve,
+// Stand-in for the game server: team, sortie and probe answers (Team, FriendReserve,
 // Sortie/UniverseMap/StarMap, FleetSelect, MissionMap, probes; battle/start, battle/result and battle/time_extension are
 // in ApiBattle.cs). The server keeps the teams, the
 // reserve (support) unit, the running sortie, the probes, the flags and the missions cleared in memory and changes them as
@@ -105,7 +105,7 @@ namespace GameServer
 	{
 		static partial void RegisterSortie()
 		{
-			// J25 team setup
+			// Team setup
 			handlers_["unit/team_all"] = TeamAll;
 			handlers_["unit/update"] = (q, u) => { SetTeam(u, q); return NONE; };
 			handlers_["unit/update_all"] = (q, u) => {
@@ -113,20 +113,20 @@ namespace GameServer
 				return NONE;
 			};
 			handlers_["unit/getunit"] = (q, u) => TeamJson(u, Int(q, "no"));
-			// J26 support unit
+			// Support unit
 			handlers_["Friend/set_reserve_unit"] = (q, u) => {
 				u.Reserve = new[] { Int(q, "pilot_id"), Int(q, "robot_id"), Int(q, "arms1_id"), Int(q, "arms2_id") };
 				return NONE;
 			};
 			handlers_["Friend/get_reserve_unit"] = (q, u) => u.ReserveJson();
-			// J27 universe map
+			// Universe map
 			handlers_["battle/battle_all"] = BattleAll;
 			handlers_["mission/area"] = (q, u) => Obj("server_at", Now(), "areas", AreaList(u));
-			// J28 fleet select, mission start
+			// Fleet select, mission start
 			handlers_["Friend/get_planet"] = (q, u) => users_.Values.Where(o => o != u && o.Girl(o.ReserveUnit[0]) != null)
 				.Select(o => Helper(u, o)).ToArray();
 			handlers_["sortie/start2"] = Start2;
-			// J29 strategy map
+			// Strategy map
 			handlers_["sortie/update_stg"] = (q, u) => { SetStg(u, q); return NONE; };
 			handlers_["sortie/resource"] = SortieResource;
 			handlers_["resource/reduce"] = (q, u) => { Pay(u, q); return ResourceJson(u); };
@@ -136,7 +136,7 @@ namespace GameServer
 				if (u.Stg != null && u.Stg.ContainsKey("clear_rank")) MissionCleared(u, Str(u.Stg, "map_no"), Int(u.Stg, "clear_rank"));
 				u.Stg = null; u.Planet = null; u.BattleLottery = null; u.BattleExt = null; return NONE;
 			};
-			// J27, J32 the flags the clears changed
+			// Universe map and probes: the flags the clears changed
 			handlers_["flag/get_list"] = (q, u) => FlagList(u);
 			// Minimal until the home group's lands (it registers first): the main menu's notice poll, nothing to notice.
 			if (!handlers_.ContainsKey("Connection_bind/notice_check_apis")) handlers_["Connection_bind/notice_check_apis"] = (q, u) => Notices();
@@ -149,7 +149,7 @@ namespace GameServer
 				if (f != null) foreach (var g in users_[reply["hash"].ToString()].Girls) g["fatigue"] = int.Parse(f[1]);
 				return reply;
 			};
-			// J32 probes
+			// Probes
 			handlers_["unit/probe"] = ProbeStart;
 			// A called-back probe is on its way home (state 3, RETURN as the star map numbers it), at once: CCC's probe_check tells of its return (cancel 1).
 			handlers_["unit/probe_cancel"] = (q, u) => {
@@ -221,7 +221,7 @@ namespace GameServer
 			u.Resources["nanomachine"] -= Int(q, "costn");
 		}
 
-		// ---- J25 teams ----
+		// ---- Teams ----
 
 		internal static JsonData TeamJson(User u, int no)
 		{
@@ -254,7 +254,7 @@ namespace GameServer
 				"getunits", u.GetUnits(), "notice_check_apis", Notices());
 		}
 
-		// ---- J27 universe map ----
+		// ---- Universe map ----
 
 		static JsonData[] AreaList(User u) => u.Areas.Concat(Modes.EventAreas()).Select(a => Obj("area", a, "end_at", "")).ToArray();
 
@@ -268,7 +268,7 @@ namespace GameServer
 				"check_now_boost", Obj("exp_boost_num", 0, "server_at", Now(), "exp_boost", new JsonData[0]));
 		}
 
-		// ---- J28 helpers, sortie start ----
+		// ---- Helpers, sortie start ----
 
 		/// <summary>One helper candidate: the other user's reserve unit.</summary>
 		static JsonData Helper(User u, User o)
@@ -303,7 +303,7 @@ namespace GameServer
 			return Obj("girl_level", 0, "robot_level", 0);
 		}
 
-		// ---- J29 strategy map: the mission layout the server serves ----
+		// ---- Strategy map: the mission layout the server serves ----
 
 		/// <summary>The layout of one mission point: (type, exp, credit, drop, resource name, params).</summary>
 		static (int type, int exp, int credit, string drop, string resource, int[] param)? MapPoint(string mapNo, string point)
@@ -338,7 +338,7 @@ namespace GameServer
 			return r;
 		}
 
-		// ---- J32 probes ----
+		// ---- Probes ----
 
 		static JsonData[] ProbeStates(User u) => u.Probes.Select(p => Obj("no", p.Key, "probe_area_id", p.Value.AreaId,
 			"server_at", Now(), "probe_at", Time(p.Value.End), "probe_state", p.Value.State == 3 ? 3 : p.Value.End <= DateTime.Now ? 2 : 1)).ToArray();
@@ -391,7 +391,7 @@ namespace GameServer
 			return reply;
 		}
 
-		// ---- J27, J32 progress: the flags and the missions cleared ----
+		// ---- Universe map and probe progress: the flags and the missions cleared ----
 
 		static IEnumerable<string[]> Param(string table) => File.ReadAllLines(Path.Combine(Program.SrcDir, "Resources", "Param", table + ".tsv"))
 			.Where(l => l.Length > 0 && l[0] != '#' && l[0] != '@').Select(l => l.Split('\t'));

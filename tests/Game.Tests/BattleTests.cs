@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The strategy map, the battle and its results (jobs J29-J31), played as a user through the Player and the server stand-in.
+	// The strategy map, the battle and its results, played as a user through the Player and the server stand-in.
 	public class BattleTests
 	{
 		static string[] Cmds(params IEnumerable<string>[] parts) => parts.SelectMany(p => p).ToArray();
@@ -15,7 +15,7 @@ namespace Game.Tests
 		/// <summary>A tap on the result screen, as many as it takes to leave it.</summary>
 		static readonly string[] ThroughResult = Enumerable.Repeat(new[] { "tap 640 360", "wait 60" }, 10).SelectMany(c => c).ToArray();
 
-		// J30 time-out: the lead unit's sub arms set to the chaff pod (power 0) at the team set-up, so that untapped (main arms
+		// Time-out: the lead unit's sub arms set to the chaff pod (power 0) at the team set-up, so that untapped (main arms
 		// fire only on a tap; auto is off) she does no damage and mission 101's first enemy lives to the 90 s time-out. Its
 		// dialog (shop/get_dialog_item) shows the missing item in red (DIALOG_POSSESSION_RED) and refuses its button; the star
 		// badges (a new user's 50) buy the extension (battle/time_extension) and the battle goes on for 15 s more.
@@ -43,7 +43,7 @@ namespace Game.Tests
 			Assert.Contains("\"distribute\":45", play.Api("star/get_data", "{\"hash\":\"" + play.UserHash + "\"}"));
 		}
 
-		// J30-J31 map clear: mission 101 from CCC, the first battle won, the resource point, then the boss (map101 P3: one
+		// Map clear: mission 101 from CCC, the first battle won, the resource point, then the boss (map101 P3: one
 		// scout at 20% HP, the drop REWARD_GIRL:VEGA) won by the code's AI with rank S. The cleared map plays
 		// Script/BattleEventEnd, which ends the battle. Each result screen shows the rank, the EXP and the user's rank-up
 		// (LV 2, then 3), the GG and credits obtained; the girl obtained goes to the GetStarGirlRoom room; the map's end
@@ -78,7 +78,7 @@ namespace Game.Tests
 			Assert.Contains("\"VEGA\"", play.Api("pilot/get_ids", "{\"hash\":\"" + play.UserHash + "\"}"));
 		}
 
-		// J29-J31: mission 101 from CCC. At the enemy point the user advances; in the battle a tap holds and releases the main
+		// Mission 101 from CCC. At the enemy point the user advances; in the battle a tap holds and releases the main
 		// arms, an upward flick reserves the special attack, pause opens and is cancelled; the units fight on by the code's AI
 		// until the enemy is wiped out (battle/start, resource/reduce, battle/result), and the result screen shows the mission,
 		// the win and the GG dropped. The map goes on to the resource point (sortie/resource: 50 graviton), then at the boss
@@ -117,7 +117,7 @@ namespace Game.Tests
 			Assert.Equal(4, LitJson.JsonMapper.ToObject(play.Api("robot/get_ids", "{\"hash\":\"" + play.UserHash + "\"}")).Count);
 		}
 
-		// J30 retreat: at mission 101's boss the user pauses the battle and retreats; the battle ends on the withdrawal
+		// Retreat: at mission 101's boss the user pauses the battle and retreats; the battle ends on the withdrawal
 		// (battle/result with withdraw) and its result screen follows.
 		[Fact]
 		public void ABattlePausedAndRetreatedFromEndsOnTheWithdrawal()

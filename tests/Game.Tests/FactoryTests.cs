@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The factory (jobs J33-J41: repair dock, GG merge, GG rank-up, scrap, hangar, arms build, arms rank-up and
+	// The factory (repair dock, GG merge, GG rank-up, scrap, hangar, arms build, arms rank-up and
 	// version-up, armory, warehouse), played as a user through the Player and the server stand-in.
 	public class FactoryTests
 	{
@@ -21,7 +21,7 @@ namespace Game.Tests
 		/// <summary>Back to the factory's top room.</summary>
 		static readonly string[] Back = { "tap-layer Ae/Menu_Top:ReturnButton", "wait-layer Ae/Factory/FactoryTop:WarehouseBtnTapArea", "wait 60" };
 
-		// J33, J37, J41: the damaged GG goes into the first dock (get_repair_state, repair) and counts down; its rapid finish
+		// The damaged GG goes into the first dock (get_repair_state, repair) and counts down; its rapid finish
 		// (get_dialog_item) with no badges offers DIALOG_LABEL_BUY_BADGE, which leads to StarBadgeShop; back in the dock
 		// the item finishes it (repair_rapid), a tap on the dock takes the GG out (repair_check, repair_complete) and the
 		// hangar lists it at full HP; a tap on it opens its status. The repair kit was the only item: the warehouse's item
@@ -58,7 +58,7 @@ namespace Game.Tests
 				Assert.Contains("POST /api/robot/" + call + "\n", play.ServerLog.Replace("\r", ""));
 		}
 
-		// J34: TERRA takes SARGAS (robot/strength): the source is gone and the level and EXP from the reply show; then
+		// GG merge: TERRA takes SARGAS (robot/strength): the source is gone and the level and EXP from the reply show; then
 		// SIRIUS takes the now trained TERRA, which asks ROBOMERGE_WARNING first.
 		[Fact]
 		public void AGGMergeTakesTheSourcesAndATrainedSourceAsksFirst()
@@ -84,7 +84,7 @@ namespace Game.Tests
 			Assert.Equal(2, play.ServerLog.Split("POST /api/robot/strength").Length - 1);
 		}
 
-		// J35: SARGAS's rank-up wants a material the user lacks: its count shows 0 (red), the button RankUpBtnFont04, and
+		// SARGAS's rank-up wants a material the user lacks: its count shows 0 (red), the button RankUpBtnFont04, and
 		// a tap on it is ignored; SIRIUS's is held, and robot/rankup raises its rank (the new star), takes its credit
 		// (10000 to 9000) and its material (5 to 4).
 		[Fact]
@@ -111,7 +111,7 @@ namespace Game.Tests
 			Assert.Equal(1, play.ServerLog.Split("POST /api/robot/rankup").Length - 1);
 		}
 
-		// J36: with nothing selected the scrap asks SCRAP_WARNING_CHK_NOTHING; then a GG (robot/scrap_batch), an arm
+		// With nothing selected the scrap asks SCRAP_WARNING_CHK_NOTHING; then a GG (robot/scrap_batch), an arm
 		// (arms/scrap_batch) and a material (material/scrap_batch) are scrapped, each after SCRAP_CONFIRM, and the
 		// resources and materials gained show, the totals in the menu bar.
 		[Fact]
@@ -144,7 +144,7 @@ namespace Game.Tests
 				Assert.Contains("POST /api/" + call + "/scrap_batch", play.ServerLog);
 		}
 
-		// J38, J39: the recipes unlocked (check_flag) list; Chaff Pod wants a crystal the user lacks: StartBtnFont3, and a
+		// Arms build and rank-up: the recipes unlocked (check_flag) list; Chaff Pod wants a crystal the user lacks: StartBtnFont3, and a
 		// tap on start is ignored; a handgun is built (arms/build: 100 credits); a handgun is ranked up to Handgun II
 		// (arms/rankup with the target recipe: 200) and a missile pod versioned up (arms/version_up: 150), check_flag after.
 		[Fact]
@@ -177,7 +177,7 @@ namespace Game.Tests
 				Assert.Contains("POST /api/" + call, play.ServerLog);
 		}
 
-		// J40, J41: the armory (room 8) lists the user's six arms, a tap opens one's status; the warehouse's material, item
+		// The armory (room 8) lists the user's six arms, a tap opens one's status; the warehouse's material, item
 		// and food tabs list the holdings.
 		[Fact]
 		public void TheArmoryListsTheArmsAndTheWarehouseTheHoldings()

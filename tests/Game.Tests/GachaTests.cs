@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Gacha and shop (jobs J16-J24), played as a user through the Player and the server stand-in.
+	// Gacha and shop, played as a user through the Player and the server stand-in.
 	public class GachaTests
 	{
 		/// <summary>A new user (with these start holdings, GAME_SERVER_NEW_USER) from the start to CCC, then the menu's
@@ -26,7 +26,7 @@ namespace Game.Tests
 			foreach (var call in calls) Assert.Contains("POST /api/" + call + "\n", play.ServerLog.Replace("\r", ""));
 		}
 
-		// J16, J20 and J21 in the gacha scene: the gacha top shows the server's four banners (the event one while the server
+		// The gacha top, the event box gacha and the new girl presentation in the gacha scene: the gacha top shows the server's four banners (the event one while the server
 		// runs the event box); the event box drawn empty with 14 tickets reveals its girl, shows its gear prize (a tap on its
 		// status), lists the other prizes, and is reset after GACHA_BOX_RESET.
 		[Fact]
@@ -56,7 +56,7 @@ namespace Game.Tests
 				"Event_gatcha_box/get_prize_list", "Event_gatcha_box/play", "Event_gatcha_box/reset");
 		}
 
-		// J17 with the reveal room (J21 in the gacha scene): costs above the held resources are refused; then a free dock, the
+		// The observation draw with the reveal room: costs above the held resources are refused; then a free dock, the
 		// costs, OBSERVATION_CONFIRM, the rapid finish with star badges, the check on the finished dock and the new girl.
 		[Fact]
 		public void AnObservationTakesItsCostsFinishesRapidlyAndRevealsTheGirl()
@@ -84,7 +84,7 @@ namespace Game.Tests
 			Called(play, "pilot/observe", "shop/get_dialog_item", "pilot/observe_rapid", "pilot/observe_check", "pilot/observe_complete");
 		}
 
-		// J18: a single and a ten-fold star-badge draw through the capsule cinema list the drawn GG and arms, which join the
+		// A single and a ten-fold star-badge draw through the capsule cinema list the drawn GG and arms, which join the
 		// hangar; with too few bought badges the third button shows SB_GACHA_SB_BUY_NONE, whose Yes opens StarBadgeShop.
 		[Fact]
 		public void StarBadgeDrawsListTheirGearAndTooFewBadgesLeadToTheBadgeShop()
@@ -113,7 +113,7 @@ namespace Game.Tests
 			Called(play, "Gt_normal/get_valid_id", "Gt_normal/lottery");
 		}
 
-		// J19 and J24 at the cap: ten material draws for 10000 credits are listed and fill the warehouse (500 slots, its cap);
+		// The material gacha and its storage-full dialog at the cap: ten material draws for 10000 credits are listed and fill the warehouse (500 slots, its cap);
 		// the next draw first asks the server for DOPEN_MATERIAL and shows DIALOG_MATERIAL_HOLDER_MAX, whose Yes at the cap
 		// shows DIALOG_EXPAND_ERROR, and whose No opens Factory.
 		[Fact]
@@ -139,7 +139,7 @@ namespace Game.Tests
 			Called(play, "Gt_material/lottery_multi", "shop/get_dialog_item");
 		}
 
-		// J24: with the hangar full (3 of 3), a star-badge draw first asks the server for DOPEN_HANGAR and shows
+		// With the hangar full (3 of 3), a star-badge draw first asks the server for DOPEN_HANGAR and shows
 		// DIALOG_GG_HOLDER_MAX; Yes offers DIALOG_HANGAR_EXPAND for badges, whose Yes buys it (shop/buy) and the limit rises.
 		// The next draw finds the armory full (6 of 6): DIALOG_ARMS_EXPAND with too few badges offers to buy them, and opens
 		// StarBadgeShop.
@@ -168,7 +168,7 @@ namespace Game.Tests
 			Called(play, "shop/get_dialog_item");
 		}
 
-		// J22 with J21 and J23 unpaid: a full warehouse shows DIALOG_MATERIAL_HOLDER_MAX for a material pack; a ticket is bought
+		// The item shop, with the new girl presentation and the star-badge purchase unpaid: a full warehouse shows DIALOG_MATERIAL_HOLDER_MAX for a material pack; a ticket is bought
 		// for credit and a lucky bag for star badges (shop/buy; the currency before and after, the top bar); the bag's contents
 		// are listed and its two girls are revealed by GetStarGirl, which returns to Shop; an item the badges no longer pay
 		// for shows SHOP_ATTENTION, whose purchase button lists the STARBADGE_PAY products; the store answers unpaid and
@@ -215,7 +215,7 @@ namespace Game.Tests
 			Called(play, "shop/get_shop_list", "shop/buy", "shop/get_pay_list");
 		}
 
-		// J23, paid: only this test's own store hook answers the purchase as paid; the game code then sends its purchase
+		// The star-badge purchase, paid: only this test's own store hook answers the purchase as paid; the game code then sends its purchase
 		// log to the server stand-in (run as the program runs it), and the badges it adds come back.
 		[Fact]
 		public void APaidStarBadgePackBringsItsBadgesFromTheServer()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The home screen and its menus (jobs J10-J15), played as a user through the Player and the server stand-in.
+	// The home screen and its menus, played as a user through the Player and the server stand-in.
 	public class HomeTests
 	{
 		/// <summary>CCC's top room is up: the secretary's message window and the news.</summary>
@@ -21,7 +21,7 @@ namespace Game.Tests
 
 		static string LastScreen(string output) => Play.Screens(output).LastOrDefault() ?? "";
 
-		// J10: the secretary (team 0's leading girl) with her CCC_LOGIN line and the server's ticker; a tap on her plays a
+		// The secretary (team 0's leading girl) with her CCC_LOGIN line and the server's ticker; a tap on her plays a
 		// voice line; EventButton with no event running is ignored; VR Mission opens VRMissionLobby.
 		[Fact]
 		public void TheHomeScreenShowsTheSecretaryAndTheTickerAndHerVoiceOnATap()
@@ -50,12 +50,12 @@ namespace Game.Tests
 		static readonly string[] SortieDraft = { "tap-layer Ae/Menu_Top:CccButton", "wait-scene CCC", "wait-layer Ae/CCC/InfoBase:InfoArea", "wait 300",
 			"tap-layer Ae/Menu_CCC:SortieButton", "wait-layer Ae/MessageBox_06:ButtonNo", "wait 10" };
 
-		// J11: the top bar shows the user's state from the server (the day's login bonus, 100 credits, taken), and the
+		// The top bar shows the user's state from the server (the day's login bonus, 100 credits, taken), and the
 		// welcome mail waiting (notice_check_apis) lights MenuMessage. With a sortie draft kept (the fleet left by the top
 		// bar), SortieButton asks SORTIE_READY_CONFIRM: YES opens Sortie at that fleet, NO drops the draft. Then each top-bar
 		// and side-bar button opens its scene (SortieButton without the question), and CccButton comes back (the other
 		// screens' notice check is Connection_bind/notice_check_apis).
-		// J14: MenuButton opens SubMenu, and each of its links opens its scene.
+		// MenuButton opens SubMenu, and each of its links opens its scene.
 		[Fact]
 		public void TheMenuBarAndTheSubMenuOpenTheirScenes()
 		{
@@ -93,7 +93,7 @@ namespace Game.Tests
 			Assert.Contains("POST /api/Connection_bind/notice_check_apis", play.ServerLog);
 		}
 
-		// J12: with an event the server runs, the next day's first CCC shows the event card (its first day's 500 credits
+		// With an event the server runs, the next day's first CCC shows the event card (its first day's 500 credits
 		// taken), then the login card (day 1: 100 credits); a second CCC the same day shows neither. The lit EventButton
 		// lists the event's banner (Event_list/get_event_list).
 		[Fact]
@@ -121,7 +121,7 @@ namespace Game.Tests
 			Assert.Contains("layer Credits text \"10600\"", LastScreen(output));
 		}
 
-		// J13: the news web view's link ("OpenURL") opens CCCInfo, which opens INFO_TOP in the browser, and CCC comes back.
+		// The news web view's link ("OpenURL") opens CCCInfo, which opens INFO_TOP in the browser, and CCC comes back.
 		[Fact]
 		public void TheNewsLinkOpensTheInfoPageInTheBrowserAndCCCComesBack()
 		{
@@ -133,7 +133,7 @@ namespace Game.Tests
 			Assert.Contains("scene: CCC ", after);
 		}
 
-		// J15 set-up through the server's own API that the program calls: the girls the battle reports lost (battle/result
+		// Revival set-up through the server's own API that the program calls: the girls the battle reports lost (battle/result
 		// DEAD_IDS), and, for the mistake, the badges a star-badge gacha draw takes (Gt_normal/lottery, 50 badges).
 		/// <summary>The user the Player signed in as; the ids of two of her girls not leading team 0, now lost.</summary>
 		static (string hash, int[] lost) LoseTwoGirls(Play play)
@@ -147,7 +147,7 @@ namespace Game.Tests
 
 		static readonly string[] RevivalWindow = { "wait-layer Ae/ReturnEarthWin:Hex1_Girls", "wait 60" };
 
-		// J15: girls lost in battle are listed for revival when CCC opens from Title; OK with nobody checked asks
+		// Girls lost in battle are listed for revival when CCC opens from Title; OK with nobody checked asks
 		// RETURN_EARTH_REVIVAL_CHECK_TEXT1; the first checked costs one star badge (pilot/revival) and is back; the other
 		// plays the return to Earth with her name and RETURN_EARTH_TEXT, and at the next CCC (flag/get_list in ccc_all) she
 		// has left (the CCC log names her).
@@ -174,7 +174,7 @@ namespace Game.Tests
 			Assert.Contains("layer SG text \"2/50\"", screens[3]);
 		}
 
-		// J15 mistake: with too few badges the confirmation counts them red (DIALOG_POSSESSION_RED) and YES opens SimpleShop's
+		// Revival mistake: with too few badges the confirmation counts them red (DIALOG_POSSESSION_RED) and YES opens SimpleShop's
 		// star-badge pack, whose purchase the billing stand-in answers unpaid (SBSHOP_SOOMLA_ERROR_0).
 		[Fact]
 		public void WithTooFewBadgesTheRevivalOffersThePackWhichStaysUnpaid()

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The star lobby (jobs J42-J48), played as a user through the Player and the server stand-in: from CCC through the menu's
+	// The star lobby, played as a user through the Player and the server stand-in: from CCC through the menu's
 	// StarLobbyButton to the lounge, then each room's button.
 	public class LobbyTests
 	{
@@ -19,39 +19,39 @@ namespace Game.Tests
 		/// <summary>Taps through a training result back to the room.</summary>
 		static readonly string[] PastResult = { "tap 640 360", "wait 30", "tap 640 360", "wait 30", "tap 640 360", "wait 60" };
 
-		// A new user holds Sirius (team 0), Terra and Sargas. J42: the lounge shows one of her girls, whose voice line plays
-		// in her message window on a tap. J45: the rice ball spends its rice, and its buff runs in the menu bar. J47: Terra's
-		// rank-up takes its credit and alloy and shows the next level cap. J48: Sargas (level 1 of 10) shows RankUpBtnFont03
-		// and her tap is ignored; Terra becomes Terra Kai. J46: Sirius takes Terra Kai, who is ranked up (a trained source
-		// asks TRAINING_POWERUP_WARNING), and shows her new stats. J44: No keeps Sargas, Yes lets her go with her farewell.
+		// A new user holds Sirius (team 0), Terra and Sargas. The lounge shows one of her girls, whose voice line plays
+		// in her message window on a tap. Cooking: the rice ball spends its rice, and its buff runs in the menu bar. Terra's
+		// rank-up takes its credit and alloy and shows the next level cap. Evolution: Sargas (level 1 of 10) shows RankUpBtnFont03
+		// and her tap is ignored; Terra becomes Terra Kai. Power-up: Sirius takes Terra Kai, who is ranked up (a trained source
+		// asks TRAINING_POWERUP_WARNING), and shows her new stats. Dismissal: No keeps Sargas, Yes lets her go with her farewell.
 		[Fact]
 		public void TheLoungesRoomsCookRankUpEvolvePowerUpAndDismissTheUsersGirls()
 		{
 			using var play = new Play();
 			var output = play.Run(Cmds(Play.NewUserToCCC, ToLounge, new[] { "tap-layer Ae/StarLobbyGirls:TapArea", "wait 30", "screen",
-				// J45
+				// Cooking
 				"tap-layer Ae/StarLobbyButton:CookBtnTapArea", "wait-layer Ae/CookCell:CookingName", "wait 60",
 				"tap-layer Ae/CookCell{Rice Ball}:CellTapArea", "wait 30", "tap-layer Ae/CookTop:CookConfirmBtn", "wait-layer Ae/MessageBox_01:ButtonYes",
 				"wait 10", "tap-layer Ae/MessageBox_01:ButtonYes", "wait-layer Ae/CookComplete:CookCompleteName", "wait 30", "screen",
 				"tap-layer Ae/CookComplete:CompleteOkBtn", "wait-layer Ae/StarLobbyButton:CookingNameText", "wait 30", "screen" },
-				// J47
+				// Rank-up
 				OpenList("RankUpBtnTapArea", "GirlsRankUpTopBefore"), new[] { "tap-layer Ae/CommonListCell_Girls#0:TapArea",
 				"wait-layer Ae/GirlsRankUpTopAfter:SGName", "wait 30", "tap-layer Ae/GirlsRankUpTopAfter:RankUpBtn", "wait-layer Ae/GirlsRankUpBG:Name",
 				"wait 30", "screen" }, PastResult, BackToLounge,
-				// J48
+				// Evolution
 				OpenList("EvoLutionUpBtnTapArea", "GirlEvolutionTopBefore"), new[] { "tap-layer Ae/CommonListCell_Girls#0:TapArea",
 				"wait-layer Ae/GirlsEvolutionTopAfter:SGName", "wait 30", "tap-layer Ae/GirlsEvolutionTopAfter:EvolutionBtn", "wait 30", "screen",
 				"tap-layer Ae/GirlsEvolutionTopAfter:BaseChangeBtn", "wait-layer Ae/CommonListLine_Girls:GirlsIcon", "wait 30",
 				"tap-layer Ae/CommonListLine_Girls:TapArea", "wait 60", "tap-layer Ae/GirlsEvolutionTopAfter:EvolutionBtn",
 				"wait-layer Ae/GirlsEvolutionBG:Name", "wait 30", "screen" }, PastResult, BackToLounge,
-				// J46
+				// Power-up
 				OpenList("PowerUpBtnTapArea", "GirlsPowerUpSelectBefore"), new[] { "tap-layer Ae/CommonListLine_Girls:TapArea",
 				"wait-layer Ae/GirlsPowerUpSelectAfter:SGName", "wait 30", "tap-layer Ae/GirlsPowerUpSelectAfter:MergeSelectBtn",
 				"wait-layer Ae/CommonListLine_Girls:GirlsIcon", "wait 30", "tap-layer Ae/CommonListLine_Girls:TapArea", "wait 30",
 				"tap-layer Ae/CommonList:DecisionButton", "wait 60", "tap-layer Ae/GirlsPowerUpSelectAfter:StatusUPBtn",
 				"wait-layer Ae/MessageBox_01:ButtonYes", "wait 10", "screen", "tap-layer Ae/MessageBox_01:ButtonYes",
 				"wait-layer Ae/GirlsPowerUpStatus:Physical", "wait 30", "screen" }, PastResult, BackToLounge,
-				// J44
+				// Dismissal
 				new[] { "tap-layer Ae/StarLobbyButton:GirlsDismissTapArea", "wait-layer Ae/CommonListLine_Girls:GirlsIcon", "wait 30", "screen",
 				"tap-layer Ae/CommonListLine_Girls:TapArea", "wait-layer Ae/MessageBox_01:ButtonNo", "wait 10", "screen",
 				"tap-layer Ae/MessageBox_01:ButtonNo", "wait 30", "tap-layer Ae/CommonListLine_Girls:TapArea", "wait-layer Ae/MessageBox_01:ButtonYes",
@@ -59,11 +59,11 @@ namespace Game.Tests
 				"tap 640 360", "wait 30", "tap 640 360", "wait 120", "screen" }));
 			var s = Play.Screens(output);
 			Assert.Equal(12, s.Count);
-			// J42
+			// Lounge
 			Assert.Matches("layer GirlsPos ae Ae/GirlsFullBL/(SIRIUS|TERRA|SARGAS)_FACE01", s[0]);
 			Assert.Matches("layer MessageText text \"CCC_SG_TOUCH[123]\"", s[0]);
 			Assert.Matches("play: CCC_SG_TOUCH[123]", output);
-			// J45
+			// Cooking
 			foreach (var call in new[] { "recipe/get_list", "food/get_data", "cook/start_cook" })
 				Assert.Contains("POST /api/" + call, play.ServerLog);
 			Assert.Contains("layer CookCompleteName text \"Rice Ball\"", s[1]);
@@ -71,23 +71,23 @@ namespace Game.Tests
 			Assert.Matches("layer CookingEffectTime text \"0:59:\\d\\d\"", s[2]);
 			Assert.Contains("layer CookingEffectText text \"Rice Ball\"", s[2]);
 			Assert.Contains("layer CookingNameText text \"Rice Ball\"", s[2]);
-			// J47
+			// Rank-up
 			Assert.Contains("POST /api/pilot/rankup", play.ServerLog);
 			foreach (var shown in new[] { "layer Name text \"Terra\"", "layer Lv text \"20\"", "layer LvNext text \"30\"", "layer Credits text \"9000\"" })
 				Assert.Contains(shown, s[3]);
-			// J48
+			// Evolution
 			Assert.Contains("layer SGName text \"Sargas\"", s[4]);
 			Assert.Contains("layer EvolutionBtnFont atlas Atlas/GirlsEvolution:RankUpBtnFont03", s[4]);
 			Assert.Contains("layer Name text \"Terra Kai\"", s[5]);
 			Assert.Contains("layer GirlsPos atlas Atlas/GirlsFull/TERRA_KAI:ChipAdd", s[5]);
 			Assert.Single(play.ServerLog.Split('\n'), l => l.Contains("POST /api/pilot/evolution"));
 			Assert.Contains("play: RBY_SG_EVOL", output);
-			// J46
+			// Power-up
 			Assert.Contains("layer MainText text \"TRAINING_POWERUP_WARNING\"", s[6]);
 			Assert.Contains("layer Physical text \"305\"", s[7]);
 			Assert.Contains("layer Melee text \"55\"", s[7]);
 			Assert.Contains("play: RBY_SG_PILE", output);
-			// J44
+			// Dismissal
 			Assert.Contains("layer GirlsIcon atlas Atlas/GirlsHex/SARGAS:BuildSelectFont", s[8]);
 			Assert.DoesNotContain("Atlas/GirlsHex/SIRIUS", s[8]);
 			Assert.Contains("layer MainText text \"DISMISSAL_CONF_TEXT\"", s[9]);
@@ -98,8 +98,8 @@ namespace Game.Tests
 			Assert.DoesNotContain("Atlas/GirlsHex/SARGAS", s[11]);
 		}
 
-		// J43: the list and Sirius's card; her stamina (the girls' fatigue 40) comes back for the recovery item, after which her stamina
-		// button says DIALOG_STAMINA_MAX. J45: with one rice, auto-cooking finds nothing to cook: COOK_CANTSTART_TEXT. J42: Terra and
+		// The girl list and Sirius's card; her stamina (the girls' fatigue 40) comes back for the recovery item, after which her stamina
+		// button says DIALOG_STAMINA_MAX. With one rice, auto-cooking finds nothing to cook: COOK_CANTSTART_TEXT. Terra and
 		// Sargas dismissed, and Sirius's team sent on probe P-1, no girl is left to cook: the lounge shows COOK_NO_GIRL_TEXT.
 		[Fact]
 		public void AGirlsStaminaComesBackForAnItemAndCookingNeedsFoodAndAGirl()

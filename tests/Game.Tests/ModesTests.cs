@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The modes (jobs J57-J60: VR arena lobby, arena battle, events, Cosmic Draft), played as a user through the Player and
+	// The modes (VR arena lobby, arena battle, events, Cosmic Draft), played as a user through the Player and
 	// the server stand-in.
 	public class ModesTests
 	{
@@ -25,10 +25,10 @@ namespace Game.Tests
 			"tap-layer Ae/Menu_Right:VrMission", "wait-scene VRMissionLobby", "wait-layer Ae/Arena/ArenaTop:OpponentButton", "wait 60",
 		};
 
-		// J57: the lobby shows the user's rank, RP and battle points from the server (battle_point/timeover); with none the
+		// The lobby shows the user's rank, RP and battle points from the server (battle_point/timeover); with none the
 		// opponents show VRMISSION_BP_ERROR; a BP_RECOVER brings one back (recover_one), a BP_RECOVER_FULL the rest
 		// (recover_all); at full points the recovery shows VRMISSION_BPREPAIR_NG; the total-RP reward list's reward is claimed
-		// (complete_total_rp_reward) and shown. J58: the opponents list the second user (made first); choosing yourself shows
+		// (complete_total_rp_reward) and shown. The opponents list the second user (made first); choosing yourself shows
 		// VRMISSION_ERROR_MYSELF; the second user's VRMISSION_BATTLE_CONFIRM leads through arena/battle_start to the battle, which
 		// runs to its end; arena/battle_end's RP change shows against the opponent's name, then unit/getunit and CCC. Back in
 		// the lobby (4 points), the exchange opens the Shop on its "演習" tab: a BP_RECOVER bought for 3 of the 5 VR badges
@@ -85,7 +85,7 @@ namespace Game.Tests
 			Assert.Contains("POST /api/unit/getunit", play.ServerLog.Substring(play.ServerLog.IndexOf("arena/battle_end")));
 		}
 
-		// J59: with an event the server runs, CCC's event list leads to the event page (check_now_event, check_entry); its
+		// With an event the server runs, CCC's event list leads to the event page (check_now_event, check_entry); its
 		// start plays the event script and opens SelectGirls, where cancel returns to the choice; the chosen girl enters
 		// (entry), and a changed difficulty goes to the server (change_difficulty) on the way to Sortie, which lands on that
 		// difficulty's event area (AREA_E101_L2, opened by the server while the event runs); its mission 502 is fought as
@@ -132,7 +132,7 @@ namespace Game.Tests
 			Assert.Contains("POST /api/Event_gatcha_box/get_valid_id", play.ServerLog);
 		}
 
-		// J60: the quest list's Cosmic Draft quest (not cleared) asks to jump; Yes opens the entrance (its top with the held
+		// The quest list's Cosmic Draft quest (not cleared) asks to jump; Yes opens the entrance (its top with the held
 		// CP inside, over its background), and the menu bar's CCC button leads out.
 		[Fact]
 		public void AQuestJumpOpensTheCosmicDraftEntranceAndTheMenuLeadsOut()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Social and settings (jobs J49-J56: friends, mail, quests, dictionary, options, other, backup, play log), played as a
+	// Social and settings (friends, mail, quests, dictionary, options, other, backup, play log), played as a
 	// user through the Player and the server stand-in.
 	public class SocialTests
 	{
@@ -26,7 +26,7 @@ namespace Game.Tests
 			"wait 30", "tap-layer " + button, "wait-scene " + scene,
 		};
 
-		// J50: the mail the server holds lists; "All" reads each unread mail (mail/read) and shows the rewards together; they
+		// The mail the server holds lists; "All" reads each unread mail (mail/read) and shows the rewards together; they
 		// reach the holdings, and with every mail read the unread tab is empty (MAIL_BOX_NONE_TEXT1). Another user opens one
 		// mail: its OK reads it and shows its reward, the mail moves to the read tab, where OK only closes it; the menu answers.
 		[Fact]
@@ -63,9 +63,9 @@ namespace Game.Tests
 			Assert.Equal(3, Regex.Matches(play.ServerLog, "POST /api/mail/read").Count);
 		}
 
-		// J55: the password goes to pass_regist only when both entries match (BACKUP_PASSWORD_INVALID) and hold 4-12 characters
+		// The password goes to pass_regist only when both entries match (BACKUP_PASSWORD_INVALID) and hold 4-12 characters
 		// (BACKUP_WORD_COUNT_FALSE); the transfer code shows, "Again" reissues it, and GooglePlayBtn shows the code's own message.
-		// On a new device the title's takeover (J5) accepts the reissued code and the password: the user is back at CCC.
+		// On a new device the title's takeover accepts the reissued code and the password: the user is back at CCC.
 		[Fact]
 		public void BackupIssuesATransferCodeThatTheTakeoverAccepts()
 		{
@@ -97,7 +97,7 @@ namespace Game.Tests
 			Assert.Contains("layer Name text \"Alice\"", Play.Screens(output)[0]);
 		}
 
-		// J56: the play log shows the userct/get_data counters; an empty name shows PLAY_LOG_NAME_EMPTY, a new name renames the
+		// The play log shows the userct/get_data counters; an empty name shows PLAY_LOG_NAME_EMPTY, a new name renames the
 		// user (user/change_name) on the play log and the menu bar, and a name the server refuses shows INPUT_TEXT_ERROR; after
 		// it another name is accepted, and the menu leaves.
 		[Fact]
@@ -121,7 +121,7 @@ namespace Game.Tests
 			Assert.Contains("layer Name text \"Carol\"", screens[4]);
 		}
 
-		// J54 and J53: each of Other's links opens through the browser stand-in with its DataSysLink URL; in Options a slider
+		// Each of Other's links opens through the browser stand-in with its DataSysLink URL; in Options a slider
 		// changes the BGM volume at once, Quality asks RESTART_RESOLUTION_CHANGE (No keeps the old quality), the arrows step
 		// each volume by 10, and leaving through a menu button keeps the volume and the old quality in the PlayerPrefs keys and
 		// sends the push toggles (User_setting/set); the next start shows the kept volume and reads back the battle point
@@ -163,7 +163,7 @@ namespace Game.Tests
 			Assert.Contains("i\tBattlePointPush\t0", System.IO.File.ReadAllText(System.IO.Path.Combine(play.DataDir, "playerprefs.txt")));
 		}
 
-		// J51: the quest list (check_challenge_list) shows the server's quests; a cleared one is claimed (receive_reward), its
+		// The quest list (check_challenge_list) shows the server's quests; a cleared one is claimed (receive_reward), its
 		// rewards reach the holdings and the list is read again; a filter with no quests of its kind shows QUEST_NONE; an
 		// uncleared quest's Yes jumps to its target (Clear 2-1: Sortie).
 		[Fact]
@@ -190,7 +190,7 @@ namespace Game.Tests
 			Assert.Contains("POST /api/Challenge/receive_reward", play.ServerLog);
 		}
 
-		// J49: a search for an id nobody holds shows FRIEND_MENU_ERR_USER_NONE; a search by a second user's friend id finds
+		// Friends: a search for an id nobody holds shows FRIEND_MENU_ERR_USER_NONE; a search by a second user's friend id finds
 		// them and requests (search, request). That user agrees (Friend/agree) and a third requests; back at CCC the approval
 		// list shows the request and accepts it (agree), the friend list shows both friends, and releasing one (reject)
 		// leaves the other.
@@ -234,7 +234,7 @@ namespace Game.Tests
 				Assert.Contains("POST /api/Friend/" + call, play.ServerLog);
 		}
 
-		// J52: the dictionary lists the GG robots, arms, dishes and girls of the master records; those not yet obtained show as
+		// The dictionary lists the GG robots, arms, dishes and girls of the master records; those not yet obtained show as
 		// unknown ("????", the UNKNOWN icon) and tapping one opens nothing; an obtained girl opens her detail.
 		[Fact]
 		public void TheDictionaryListsEverythingAndOpensAnObtainedGirl()

@@ -8,13 +8,13 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Team setup, the support unit, the universe map, fleet select and probes (jobs J25-J28, J32), played as a user through
+	// Team setup, the support unit, the universe map, fleet select and probes, played as a user through
 	// the Player and the server stand-in.
 	public class SortieTests
 	{
 		static string[] Cmds(params IEnumerable<string>[] parts) => parts.SelectMany(p => p).ToArray();
 
-		// J29: Alice (2 rare metal, 20 free star badges) sorties on mission 101 with Bob, a new user who is not her friend, as
+		// Strategy map: Alice (2 rare metal, 20 free star badges) sorties on mission 101 with Bob, a new user who is not her friend, as
 		// her helper. The first battle's cost (resource/reduce) leaves her no rare metal, so at the boss the march cost is
 		// short: the battle shop's resource pack (get_battle_shop_list) is offered by MISSION_COST_NG_DIALOG for 10 badges,
 		// bought (shop/buy) and the march goes on. She withdraws; the route's end offers Bob a friend request (request_check),
@@ -64,7 +64,7 @@ namespace Game.Tests
 			"tap-layer Ae/TeamUnit:UnitAutoButton", "wait 60", "tap-layer Ae/TeamUnit:DecideBtnTapArea", "wait-layer Ae/TeamFrame{Unit1}:GirlsTeam", "wait 60",
 		};
 
-		// J25: the lead unit broken up (girl kept, GG and arms off) cannot be decided (TEAM_ERROR_TEXT); its girl changed to
+		// The lead unit broken up (girl kept, GG and arms off) cannot be decided (TEAM_ERROR_TEXT); its girl changed to
 		// Sargas and back (the flagship's line ORG_FLAG), filled again by its auto button it is decided (update_all) and the
 		// team, that full lead unit alone, is saved as preset 1 (on the device); unit 2 is decided with another girl (her line
 		// ORG_SET). On the next visit (team_all) unit 2 is still hers; a drag moves her to unit 3
@@ -105,7 +105,7 @@ namespace Game.Tests
 			Assert.Equal(2, play.ServerLog.Replace("\r", "").Split("POST /api/unit/update\n").Length - 1);
 		}
 
-		// J27, J28: battle_all fills the areas; the all-missions list shows every open mission, probe P-1 too; area 1's mission 101
+		// Universe map, fleet select: battle_all fills the areas; the all-missions list shows every open mission, probe P-1 too; area 1's mission 101
 		// has no drop log yet (STARMAP_DROPLIST_NODATA); its fleet select lists the helpers (get_planet); a tired girl leads
 		// the team, so the sortie shows SORTIE_NG. A rested user (another server) clears 1-1 (its boss won with rank S, as in
 		// BattleTests): the server keeps it (sortie/result), and at her next login 1-2 (FLAG_M102, shown once FLAG_M101 is
@@ -154,7 +154,7 @@ namespace Game.Tests
 			"wait-layer Ae/SubMenu/FriendDetail:GirlsLv", "wait 60",
 		};
 
-		// J26, J28: Alice's support unit (her starting unit until she sets one) broken up cannot be decided
+		// Alice's support unit (her starting unit until she sets one) broken up cannot be decided
 		// (FRIEND_RESERVE_ERR); Terra, her GG and two arms picked from the lists are (Friend/set_reserve_unit), and at her
 		// next login (login_all reserve) the unit is Terra's. Bob, a new user on the same server, finds Alice's unit among
 		// the helpers (Friend/get_planet), picks it and sorties (sortie/start2): MissionMap loads mission 101's layout.
@@ -200,7 +200,7 @@ namespace Game.Tests
 			"tap-layer Ae/SortieProbeMemberBase:ProbeButtonArea",
 		};
 
-		// J32: team 1 sent on probe P-1 (unit/probe takes its 120 graviton) is called back (PROBE_CANCEL, probe_cancel);
+		// Team 1 sent on probe P-1 (unit/probe takes its 120 graviton) is called back (PROBE_CANCEL, probe_cancel);
 		// sent again, once the server's probe time is past CCC's probe_check opens the report (probe_complete) with
 		// P-1's EXP and resources; P-1 done opens P-2 (FLAG_PROVE002, shown once FLAG_PROVE001 is cleared), but the 110
 		// graviton left are too few for it (SORTIE_COST_NG).

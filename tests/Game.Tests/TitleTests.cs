@@ -7,11 +7,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// From Title to the home screen (jobs J3-J9), played as a user through the Player and the server stand-in.
+	// From Title to the home screen, played as a user through the Player and the server stand-in.
 	public class TitleTests
 	{
-		// J3: Title shows the server's resource version; Download all asks TITLE_ALL_INITIAL while assets are missing.
-		// J4: its Yes downloads every bundle and stream file not installed, the "now/max" count shows, then Title.
+		// Title shows the server's resource version; Download all asks TITLE_ALL_INITIAL while assets are missing.
+		// Its Yes downloads every bundle and stream file not installed, the "now/max" count shows, then Title.
 		[Fact]
 		public void DownloadAllInstallsEveryMissingFileAndComesBackToTitle()
 		{
@@ -30,7 +30,7 @@ namespace Game.Tests
 			Assert.DoesNotContain("DownloadButton", screens[3]);
 		}
 
-		// J3 quality, J8 restart: Yes to the quality question saves it and opens Restart, which runs the whole start
+		// Quality and restart: Yes to the quality question saves it and opens Restart, which runs the whole start
 		// again (server list, maintenance, version, install, pay list), then _Start_ and Title.
 		[Fact]
 		public void AQualityChangeRestartsTheWholeStart()
@@ -44,11 +44,11 @@ namespace Game.Tests
 				Assert.Equal(2, Count(play.ServerLog, call));
 		}
 
-		// J5 new account, with the mistakes its code checks: declining the terms shows LOGIN_TERM_CHECK_NG and its Button goes
+		// New account, with the mistakes its code checks: declining the terms shows LOGIN_TERM_CHECK_NG and its Button goes
 		// back; Button with the name box empty does nothing; a name user/ngword refuses shows INPUT_TEXT_ERROR and clears the
 		// box. A drag on SwipeArea turns the carousel to the next girl (name, class, CV from the master data); she is picked
 		// (user/create, login, drop-list calls) and CCC opens.
-		// J9: there the Prologue plays: the sub-captain's line, a tap goes on to the choice, "Later" takes its branch, and
+		// There the Prologue plays: the sub-captain's line, a tap goes on to the choice, "Later" takes its branch, and
 		// TutorialEnd (user/exit_tutorial) and MainMenuEnable release the menus (MenuButton opens SubMenu).
 		[Fact]
 		public void ANewUserNamesHerselfPicksAGirlAndThePrologueEndsTheTutorial()
@@ -92,7 +92,7 @@ namespace Game.Tests
 			Assert.Equal("TERRA", (string)girls[0]["type"]);
 		}
 
-		// J5 takeover on a new device, with the code and password the user's backup issued (changelog/pass_regist):
+		// Takeover on a new device, with the code and password the user's backup issued (changelog/pass_regist):
 		// GooglePlayBtn shows its fixed message; a wrong password shows BACKUP_PASS_NOT_MATCH, an unknown code
 		// BACKUP_DATA_NOT_EXIST; the right ones (changelog/check) show the user's name, and Button3 (changelog/update, login)
 		// opens CCC as that user, without StartGirls.
@@ -123,9 +123,9 @@ namespace Game.Tests
 			Assert.Equal(hash, play.UserHash);
 		}
 
-		// J6 returning user: a broken save.dat shows TITLE_SAVEDATA_BREAK, then the login goes on (check_user_exist, login,
+		// Returning user: a broken save.dat shows TITLE_SAVEDATA_BREAK, then the login goes on (check_user_exist, login,
 		// drop-list calls, title_sortie_check) to CCC. With a sortie left running (Play.CCCToStrategyMap, sortie/start2), the
-		// next start's login sends unit/getunit and opens MissionMap at its strategy map (state MAP: forward or back). J3: Title's Contact logs in and opens the CONTACT page
+		// next start's login sends unit/getunit and opens MissionMap at its strategy map (state MAP: forward or back). Title's Contact logs in and opens the CONTACT page
 		// with device, os, user name and friend id; Backup opens the Backup scene.
 		[Fact]
 		public void AReturningUserLogsInToCCCOrBackIntoARunningSortieAndTitlesButtonsWork()
