@@ -139,6 +139,23 @@ namespace Game.Tests
 			Called(play, "Gt_material/lottery_multi", "shop/get_dialog_item");
 		}
 
+		// A skipped material draw: a hurried user taps all through the load and the cinema of a single material draw (a tap every other
+		// frame; the cut is short here), which skips its opening; the skipped opening still shows the prize's status and the
+		// next tap lists the prize.
+		[Fact]
+		public void AMaterialDrawWhoseOpeningIsSkippedByTapsStillListsItsPrize()
+		{
+			using var play = NewPlay("credit=1000");
+			string output = Gacha(play, new[] { "tap-layer Ae/GachaTop:Material", "wait-layer Ae/GachaMain_Material:GachaBtn1", "wait 60",
+				"tap-layer Ae/GachaMain_Material:GachaBtn1", "wait-layer PkgAe/LoadGauge:Gauge" }.Concat(Enumerable.Repeat("tap 640 360", 80))
+				.Concat(new[] { "wait-layer Ae/GachaResult_Material:OkBtn", "wait 200", "screen" }).ToArray());
+			Assert.DoesNotContain("at GachaCinemaRoom.", output);
+			var screens = Play.Screens(output);
+			Assert.Single(screens);
+			Assert.Contains("layer Credits text \"0\"", screens[0]);
+			Assert.Single(Regex.Matches(screens[0], "layer ItemIcon atlas Atlas/ItemIcon/MAT_(ALLOY|CIRCUIT|CRYSTAL)01"));
+		}
+
 		// With the hangar full (3 of 3), a star-badge draw first asks the server for DOPEN_HANGAR and shows
 		// DIALOG_GG_HOLDER_MAX; Yes offers DIALOG_HANGAR_EXPAND for badges, whose Yes buys it (shop/buy) and the limit rises.
 		// The next draw finds the armory full (6 of 6): DIALOG_ARMS_EXPAND with too few badges offers to buy them, and opens
