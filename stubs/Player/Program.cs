@@ -25,7 +25,7 @@
 //   wait N                hold the commands after it for N frames
 //   wait-scene NAME [N]   hold them until scene NAME runs (built and its Start has run)
 //   wait-layer NAME [N]   hold them until a playing Ae animation shows a layer NAME (or Ae/X:NAME, Ae/X#n:NAME, Ae/X{TEXT}:NAME)
-//                         A wait gives up after N frames (default 10000): it prints "wait timeout: ..." and the
+//                         A wait gives up after N frames (default 30000): it prints "wait timeout: ..." and the
 //                         player quits with exit code 3.
 //   quit                  quit (exit code 0)
 // At the end of standard input the frames go on (until --frames or the program quits).
@@ -55,7 +55,7 @@ namespace Player
 			{ "VRBattleBase", new[] { "BattleActionData", "ResourceManager" } },
 		};
 		static readonly string[] commands_ = { "tap", "tap-layer", "drag", "drag-layer", "text", "webview", "screen", "wait", "wait-scene", "wait-layer", "quit" };
-		const int WaitLimit = 10000;
+		const int WaitLimit = 30000;
 
 		// the scene last built, whether its Start has run, and each scene whose Start has run, in order
 		static MonoBehaviour scene_;

@@ -121,13 +121,15 @@ namespace Game.Tests
 			Assert.Contains("layer Credits text \"10600\"", LastScreen(output));
 		}
 
-		// The news web view's link ("OpenURL") opens CCCInfo, which opens INFO_TOP in the browser, and CCC comes back.
+		// The news web view's link ("OpenURL") opens CCCInfo, which opens INFO_TOP in the browser, and CCC comes back. The link
+		// is taken only once the top runs again after the login card (its UpdateStart clears a scene asked for before), which
+		// can take some frames after the top shows under load.
 		[Fact]
 		public void TheNewsLinkOpensTheInfoPageInTheBrowserAndCCCComesBack()
 		{
 			using var play = new Play();
 			play.Run(Play.NewUserToCCC);
-			var output = play.Run(Cmds(Play.ReturningUserToCCC, LoginCard, AtTop, new[] { "webview OpenURL", "wait 10", "wait-scene CCC" }));
+			var output = play.Run(Cmds(Play.ReturningUserToCCC, LoginCard, AtTop, new[] { "wait 300", "webview OpenURL", "wait 10", "wait-scene CCC" }));
 			var after = output.Substring(output.IndexOf("scene: CCCInfo", StringComparison.Ordinal));
 			Assert.Contains("Application.OpenURL: https://www.game-site.example/web/info_top", after);
 			Assert.Contains("scene: CCC ", after);

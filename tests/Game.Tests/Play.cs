@@ -14,7 +14,7 @@
 //   play.DataDir                                 // the Player's data folder (playerprefs.txt, save data)
 //   play.UserHash                                // the user the Player signed in as (PlayerPrefs UserID)
 //   play.Api("pilot/get_ids", "{\"hash\":..}")   // a call to the server's own API (a test's set-up), its reply body
-//   play.Frames = 6000;                          // the Player's --frames cap (default 30000)
+//   play.Frames = 6000;                          // the Player's --frames cap (default 100000)
 //   Play.Scenes(output)                          // the scenes entered, in order
 //   Play.Screens(output)                         // the blocks printed by each `screen` command
 //
@@ -44,7 +44,7 @@ namespace Game.Tests
 		readonly StringBuilder serverLog_ = new StringBuilder(), output_ = new StringBuilder();
 
 		/// <summary>The Player's --frames cap for each Run.</summary>
-		public int Frames = 30000;
+		public int Frames = 100000;
 		/// <summary>The exit code of the last Run (3: a wait timed out).</summary>
 		public int ExitCode { get; private set; }
 

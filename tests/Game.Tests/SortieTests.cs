@@ -194,9 +194,9 @@ namespace Game.Tests
 			"wait-layer Ae/UniverseMapListCell_Area:TapArea", "wait 30", "tap-layer Ae/UniverseMapListCell_Area#0:TapArea",
 			"wait-layer Ae/AreaMap/AreaMapArea_Probe:StageID", "wait 60",
 		};
-		/// <summary>Probe P-1's fleet select, then its probe button.</summary>
+		/// <summary>Probe P-1's fleet select, then its probe button once its loads are done (it takes no tap while the loader is busy).</summary>
 		static readonly string[] ProbeP1 = {
-			"tap-layer Ae/AreaMap/AreaMapArea_Probe{PROVE001}:AreaMapMiniWindow", "wait-layer Ae/SortieProbeMemberBase:TeamName", "wait 60",
+			"tap-layer Ae/AreaMap/AreaMapArea_Probe{PROVE001}:AreaMapMiniWindow", "wait-layer Ae/SortieProbeMemberBase:TeamName", "wait 300",
 			"tap-layer Ae/SortieProbeMemberBase:ProbeButtonArea",
 		};
 
