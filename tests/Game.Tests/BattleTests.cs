@@ -52,8 +52,10 @@ namespace Game.Tests
 		public void AClearedMapsBossBattleShowsItsResultTheGirlObtainedAndTheRankUp()
 		{
 			// The rank stays until a tap; two taps lead to the EXP count, where the rank-up shows; a tap to the items, one to leave.
+			// The rank takes taps only once its animation has ended, so a third tap stands in for one that came too early (at
+			// the EXP count it only skips the count).
 			string[] result = { "wait-layer Ae/Battle/StrategyTitle:QuestTitle 15000", "wait 300", "screen", "tap 640 360", "wait 30",
-				"tap 640 360", "wait-layer Ae/Battle/ResultUserRankUp:UserRankUpFont2 600", "screen", "wait 120", "tap 640 360",
+				"tap 640 360", "wait 30", "tap 640 360", "wait-layer Ae/Battle/ResultUserRankUp:UserRankUpFont2 600", "screen", "wait 120", "tap 640 360",
 				"wait-layer Ae/Battle/ResultGetItem:GetCredit 600", "wait 60", "screen", "tap 640 360" };
 			using var play = new Play();
 			var output = play.Run(Cmds(Play.NewUserToCCC, Play.CCCToStrategyMap, AtEnemy, new[] { "tap-layer Ae/GoOrBack:BattleButton" }, result,
