@@ -56,6 +56,11 @@ namespace BattleCommonUI {
 			Loader.Atlas.CreateAsync( AtlasFaceName,( Atlas atlas ) => {
 				mAtlasFace = atlas;
 				mAe[LayerFace] = mAtlasFace[0];
+				// The mono face is chosen here, once the atlas exists, as in the big panel.
+				if( Robot.IsBroken ){
+					//顔をモノクロに
+					mAe[LayerFace] = new AeLayerMono( mAtlasFace[ 0 ] );
+				}
 			},true,true);
 
 			//タイプフレーム
@@ -81,14 +86,9 @@ namespace BattleCommonUI {
 			// previous unit.
 			mTimer = 0.0f;
 			mDamageStart = false;
-			// The mono face is set here from mAtlasFace, which is the previous atlas, or null,
-			// until the async load finishes; the callback then puts back the colour face.
 			if( Robot.IsBroken ){
 				IsBreak = true;
 				mAe[LayerBreak].Visible = true;
-
-				//顔をモノクロに
-				mAe[LayerFace] = new AeLayerMono( mAtlasFace[ 0 ] );
 			}else{
 				IsBreak = false;
 				mAe[LayerBreak].Visible = false;
