@@ -34,8 +34,9 @@ internal class BgmPlayer
 		if( id_play_ == id ) { return; }
 		if( player_ != null ) {
 			player_.Stop( time );
-			id_play_ = Id.UNDEFINE;
 		}
+		// Cleared even while the track is still loading, since that load is cancelled below.
+		id_play_ = Id.UNDEFINE;
 		id_ = id;
 		loop_ = loop;
 		// Marks any clip still loading as cancelled, so the ASYNC step unloads it instead of
@@ -54,8 +55,8 @@ internal class BgmPlayer
 	{
 		if( player_ != null ) {
 			player_.Stop ( time );
-			id_play_ = Id.UNDEFINE;
 		}
+		id_play_ = Id.UNDEFINE;
 		id_ = Id.UNDEFINE;
 		stop_ = true;
 	}
