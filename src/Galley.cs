@@ -780,9 +780,7 @@ public class Galley : BaseRoom
 
         // ここでスクロールビューをONにする
         mScrollView.gameObject.SetActive (true);
-        // This moves the scroll view and all of its children to the layer named by an empty
-        // string.
-        Dalrenex.Utility.SetLayerAll(mScrollView.gameObject, LayerMask.NameToLayer(string.Empty));
+        Dalrenex.Utility.SetLayerAll(mScrollView.gameObject, LayerMask.NameToLayer("UI"));
 
         // Opening the screen starts with no selection and the confirm button grey, so cooking
         // needs either a pick or the auto button.
