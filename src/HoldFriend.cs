@@ -50,7 +50,7 @@ public class HoldFriend
 
 		for(int i=0; i < _friend.Unit.Arms.Length; ++i)
 		{
-			HoldArms arms = _friend.Unit.Arms[i];
+			HoldArms arms = (_friend.Unit.Arms[i] != null) ? new HoldArms(_friend.Unit.Arms[i]) : null;
 			if(arms == null)
 			{
 				string fixedWeapon = OriginData.Robots[_friend.Unit.Robot.RID].FixedWeapon[i];
