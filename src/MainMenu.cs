@@ -281,20 +281,17 @@ public class MainMenu
 		// AE.
 		if(ae_name != data_[(int)type].ae_name)
 		{
-			// A new player is built only when no player name is held yet or the held name is no
-			// longer in the AE binary cache; otherwise ae_name keeps its old value.
-			if(string.IsNullOrEmpty(data_[(int)type].ae_name) || (!Loader.AeBinary.Contains(data_[(int)type].ae_name)))
+			// A new player is built for the new name, whether or not the held one is still in the
+			// AE binary cache.
+			if(data_[(int)type].aeplayer != null)
 			{
-				if(data_[(int)type].aeplayer != null)
-				{
-					data_[(int)type].aeplayer.Delete();
-					data_[(int)type].aeplayer = null;
-				}
-				data_[(int)type].ae_name = ae_name;
-				Loader.AePlayer.CreateAsync(data_[(int)type].ae_name, data_[(int)type].atlas_name, (AePlayer ap) => {
-					data_[(int)type].aeplayer = ap;
-				});
+				data_[(int)type].aeplayer.Delete();
+				data_[(int)type].aeplayer = null;
 			}
+			data_[(int)type].ae_name = ae_name;
+			Loader.AePlayer.CreateAsync(data_[(int)type].ae_name, data_[(int)type].atlas_name, (AePlayer ap) => {
+				data_[(int)type].aeplayer = ap;
+			});
 		}
 	}
 
