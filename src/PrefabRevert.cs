@@ -21,7 +21,7 @@ public class PrefabRevert : MonoBehaviour
 	/// <summary>修復対象のリスト.</summary>
 	private static List<RevertActionData> mRevertAction;
 	/// <summary>
-	/// Found among the children when the component is built; when it is null, Awake queues nothing.
+	/// Found among the children when the component wakes; when it is null, Awake queues nothing.
 	/// </summary>
 	private CinemaPrefabManager mPrefabMan;
 
@@ -29,19 +29,15 @@ public class PrefabRevert : MonoBehaviour
 	public static bool IsBusy = false;
 	//--------------------------------------------------------
 
-	/// <summary>コンストラクタ.</summary>
-	public PrefabRevert()
-	{
-		// The loader entry is looked up by this object's name, and its AutoDelete flag is passed
-		// on to every bundle load queued in Awake.
-		BaseLoader data = Loader.Model.FindData(gameObject.name);
-		auto_delete = data.AutoDelete;
-		mPrefabMan = GetComponentInChildren<CinemaPrefabManager>();
-    	}
-
 	/// <summary>1フレーム目の処理.</summary>
 	private void Awake()
 	{
+		// The loader entry is looked up by this object's name, and its AutoDelete flag is passed
+		// on to every bundle load queued below. The engine gives a component its object only
+		// from Awake on, so this is not done in a constructor.
+		BaseLoader data = Loader.Model.FindData(gameObject.name);
+		auto_delete = data.AutoDelete;
+		mPrefabMan = GetComponentInChildren<CinemaPrefabManager>();
 		if (mPrefabMan == null)
 		{
 			return;
