@@ -100,8 +100,9 @@ public class QUESTS
 	{
 		foreach (QuestData d in List.Values)
 		{
-			// Only NONE becomes READ here; NEW and READ are left unchanged.
-			if ((int)d.NewState != (int)UserData.NEW_FLAG.NONE) continue;
+			// Only NEW becomes READ here, so NewFlagOff can then clear it; NONE and READ are left
+			// unchanged.
+			if ((int)d.NewState != (int)UserData.NEW_FLAG.NEW) continue;
 
 			d.NewState = UserData.NEW_FLAG.READ;
 		}
