@@ -93,23 +93,26 @@ public class ScriptManager : MonoBehaviour
 	{
 		if (instance_ != null)
 		{
-			// Clears the task itself; the GameObject is left in place.
+			// Clears the script player and the task, then the GameObject.
+			instance_.Clr();
 			instance_.OnDestroy();
+			UnityEngine.Object.Destroy(instance_.gameObject);
 			instance_ = null;
 		}
 	}
 	
 	//----------------------------------------//
-	// Awakeメソッド                          //
+	// Startメソッド                          //
 	//----------------------------------------//
-	void Awake()
+	void Start()
 	{
 	}
 
 	//----------------------------------------//
-	// Startメソッド                          //
+	// Awakeメソッド                          //
 	//----------------------------------------//
-	void Start()
+	// Runs inside Create's AddComponent, so a ScriptSet in the same frame is not reset.
+	void Awake()
 	{
 		Name		=	string.Empty;
 		Label		=	0;
