@@ -358,8 +358,8 @@ public class TrainingRankUp : BaseRoom {
                             {
                                 mGirlsList.StopMaking();
                             }
-                            // The slot index is used to read mMIDList, which is built from the
-                            // non-empty MIDs in order.
+                            // The slot index is used to read mMIDList, which holds one MID per
+                            // slot.
                             mTapMID = mMIDList[i];
                             if(mDropStatus != null) {
                                 mState = STATE.DROP_STATUS;
@@ -714,8 +714,7 @@ public class TrainingRankUp : BaseRoom {
                 }
             }
 
-            // mMIDList is filled only with MIDs that are present and not "NONE", so its positions
-            // can drift from the icon slots when an earlier item is empty. The icon tap handler
+            // mMIDList holds each slot's MID, empty ones included, because the icon tap handler
             // reads it by slot index.
             mMIDList.Clear();
 
@@ -727,8 +726,8 @@ public class TrainingRankUp : BaseRoom {
             matMID[1] = rankup.Item2;
             matMID[2] = rankup.Item3;
             for(Int32 i = 0; i < MAT_MAX; i++) {
+                mMIDList.Add(matMID[i]);
                 if(!String.IsNullOrEmpty(matMID[i]) && matMID[i] != "NONE") {
-                    mMIDList.Add(matMID[i]);
                     mats[i] = OriginData.Materials[matMID[i]].Name;
                 }
             }
