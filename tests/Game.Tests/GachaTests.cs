@@ -33,7 +33,7 @@ namespace Game.Tests
 		public void GachaTopOpensTheEventBoxWhichIsDrawnEmptyRevealsItsGirlAndIsReset()
 		{
 			using var play = NewPlay("item:GACHA_TICKET01=14");
-			string output = Gacha(play, "screen", "tap-layer Ae/GachaTop:Event", "wait-layer Ae/GachaMain_Event:ReminderText", "wait 60",
+			string output = Gacha(play, "screen", "tap-layer Ae/GachaTop:Event", "wait-layer Ae/GachaMain_Event:ReminderText", "wait-layer Ae/GachaMain_Event:MainProduct", "wait 60",
 				"tap-layer Ae/GachaMain_Event:GachaBtn3", "wait-layer Ae/GetStarGirls:AdvPos", "wait 200", "screen",
 				"tap 640 360", "wait 30", "tap 640 360", "wait 30", "tap 640 360", "wait-layer Rank1", "wait 20", "tap-layer Rank1", "wait-layer Rank1",
 				"wait 20", "tap-layer Rank1", "wait-layer Ae/CommonListCell_EventGirls:GirlsIcon", "wait 60", "screen", "tap-layer Ae/GachaResult_Event:OkBtn",
@@ -86,6 +86,7 @@ namespace Game.Tests
 
 		// A single and a ten-fold star-badge draw through the capsule cinema list the drawn GG and arms, which join the
 		// hangar; with too few bought badges the third button shows SB_GACHA_SB_BUY_NONE, whose Yes opens StarBadgeShop.
+		// A draw page takes taps once its banner shows (MainProduct).
 		[Fact]
 		public void StarBadgeDrawsListTheirGearAndTooFewBadgesLeadToTheBadgeShop()
 		{
@@ -94,10 +95,10 @@ namespace Game.Tests
 			// not take a tap there): one for a single draw, up to ten for ten (a tap between two prizes may go unheeded).
 			string[] tapPrize = { "wait-layer Rank1", "wait 20", "tap-layer Rank1" };
 			string[] result = { "wait-layer Ae/GachaResult_StarBadge:OkBtn", "wait 60", "screen", "tap-layer Ae/GachaResult_StarBadge:OkBtn" };
-			string output = Gacha(play, new[] { "tap-layer Ae/GachaTop:StarBadge", "wait-layer Ae/GachaMain_StarBadge:Btn1", "wait 60",
-				"tap-layer Ae/GachaMain_StarBadge:Btn1" }.Concat(tapPrize).Concat(result).Concat(new[] { "wait-layer Ae/GachaMain_StarBadge:Btn2",
+			string output = Gacha(play, new[] { "tap-layer Ae/GachaTop:StarBadge", "wait-layer Ae/GachaMain_StarBadge:MainProduct", "wait 60",
+				"tap-layer Ae/GachaMain_StarBadge:Btn1" }.Concat(tapPrize).Concat(result).Concat(new[] { "wait-layer Ae/GachaMain_StarBadge:MainProduct",
 				"wait 60", "tap-layer Ae/GachaMain_StarBadge:Btn2" }).Concat(Enumerable.Repeat(tapPrize, 20).SelectMany(t => t)).Concat(result)
-				.Concat(new[] { "wait-layer Ae/GachaMain_StarBadge:Btn3", "wait 60", "tap-layer Ae/GachaMain_StarBadge:Btn3", "wait 30", "screen",
+				.Concat(new[] { "wait-layer Ae/GachaMain_StarBadge:MainProduct", "wait 60", "tap-layer Ae/GachaMain_StarBadge:Btn3", "wait 30", "screen",
 				"tap-layer Ae/MessageBox_01:ButtonYes", "wait-scene StarBadgeShop" }).ToArray());
 			var screens = Play.Screens(output);
 			Assert.Equal(3, screens.Count);
@@ -164,7 +165,7 @@ namespace Game.Tests
 		public void AFullHangarIsExpandedForStarBadgesAndAFullArmoryWithoutThemLeadsToTheBadgeShop()
 		{
 			using var play = NewPlay("robot_holder_max=3,arms_holder_max=6,star=10");
-			string output = Gacha(play, "tap-layer Ae/GachaTop:StarBadge", "wait-layer Ae/GachaMain_StarBadge:Btn1", "wait 60",
+			string output = Gacha(play, "tap-layer Ae/GachaTop:StarBadge", "wait-layer Ae/GachaMain_StarBadge:MainProduct", "wait 60",
 				"tap-layer Ae/GachaMain_StarBadge:Btn1", "wait-layer Ae/MessageBox_06:MainText", "wait 10", "screen",
 				"tap-layer Ae/MessageBox_06:ButtonYes", "wait-layer Ae/MessageBox_05:MainText", "wait 10", "screen",
 				"tap-layer Ae/MessageBox_05:ButtonYes", "wait 120", "screen", "tap-layer Ae/GachaMain_StarBadge:Btn1",
