@@ -188,7 +188,10 @@ namespace Game.Tests
 		}
 
 		/// <summary>From CCC to the star map of the probe area (AREA_P001) through the universe map's probe-area list.</summary>
-		static readonly string[] ToProbeArea = { "tap-layer Ae/Menu_CCC:SortieButton", "wait-scene Sortie", "wait 300" };
+		/// <summary>The Sortie button is tapped again a little later, as a user does when the first tap came before CCC's top
+		/// took taps (after a login card, its start clears a scene asked for before it).</summary>
+		static readonly string[] ToProbeArea = { "tap-layer Ae/Menu_CCC:SortieButton", "wait 300", "tap-layer Ae/Menu_CCC:SortieButton",
+			"wait-scene Sortie", "wait 300" };
 		static readonly string[] ProbeList = {
 			"tap-layer Ae/UniverseMapListButton:ProbeBtn", "wait 30", "tap-layer Ae/UniverseMapListButton:ProbeBtn",
 			"wait-layer Ae/UniverseMapListCell_Area:TapArea", "wait 30", "tap-layer Ae/UniverseMapListCell_Area#0:TapArea",
